@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class CompleteBtnView : MonoBehaviour {
+    public GameObject BuildingOBJ;
+
+    public long BuildingDBKey;
+    public UIImageButton AcceptBtn;
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (TownMaster.Instance != null && TownMaster.Instance.GetMode() != TownMode.Normal)
+        {
+            NGUITools.SetLayer(gameObject, LayerMask.NameToLayer("Hide"));
+        }
+        else
+        {
+            NGUITools.SetLayer(gameObject, LayerMask.NameToLayer("Default"));
+        }
+    }
+}

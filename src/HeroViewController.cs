@@ -1,0 +1,10 @@
+using UnityEngine;
+using Shared;
+using Mecha.ShaderForm;
+
+/// <summary>
+/// Adds nothing to GameViewController.
+/// </summary>
+public class HeroViewController : GameViewController
+{
+}

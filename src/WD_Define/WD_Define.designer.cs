@@ -1,0 +1,181 @@
+namespace WD_Define {
+	using System;
+	using ReaL;
+
+	//[A]CSV에 저장된 컬럼명입니다.
+	#region CSV컬럼명
+
+	//Item[good_buff]의 good_target에 들어갈 데이터 항목
+	[System.Serializable]
+	public enum BUFF_CATEGORY
+	{
+		BFC_NONE,
+		BFC_TOWN,
+		BFC_BATTLE,
+		BFC_TRIGGER,
+		BFC_MAX,
+	}
+
+	;
+
+	//Item[good_buff]의 good_category에 들어갈 데이터 항목
+	[System.Serializable]
+	public enum BUFF_USE_TYPE
+	{
+		BUT_NONE,
+		BUT_CASH,
+		BUT_GUILDGRADE,
+		BUT_GUILDRANKING,
+		BUT_TEMPLE,
+		BUT_BUBU,
+		BUT_BEGINNER_PACKAGE,
+		BUT_KEEPER,
+		BUT_HEROTEAM,
+		BUT_ADMIN,
+		BUT_MAX,
+	}
+
+	;
+
+	//Item[good_buff]의 good_buff_type에 들어갈 데이터 항목
+	[System.Serializable]
+	public enum BUFF_EFFECT_TYPE
+	{
+		BFT_NONE,
+		BFT_RESOURCE_PRODUCTION_BOOSTER, //자원 증가량
+		BFT_PVE_RESOURCE_UP,//PVE 자원도둑
+		BFT_PVE_HERO_CHANCEUP,//PVE 영웅도둑
+		BFT_PVE_STONE_CHANCEUP,//PVE 스톤도둑
+		BFT_PVP_HERO_CHANCEUP,//PVP 영웅사냥
+		BFT_PVP_DESTROY_BONUS,//PVP 파괴도움
+		BFT_PVP_GEM_CHANCEUP,//PVP 보석사냥
+		BFT_PVP_PLUNDER_UP,//PVP 추가약탈
+		BFT_BUILDINGUPGRADE_TIMEDOWN,//건설시간 단축
+		BFT_BUILDINGUPGRADE_PRICEDOWN,//건설비용 감면
+		BFT_SOLDIER_RECRUIT_TIMEDOWN,//주둔지 훈련시간 단축
+		BFT_SOLDIER_RECRUIT_PRICEDOWN,//주둔지 훈련비용 감면
+		BFT_SOLDIER_LEVELUP_TIMEDOWN,//강화소 훈련시간 단축
+		BFT_SOLDIER_LEVELUP_PRICEDOWN,//강화소 훈련비용 감면
+		BFT_PROTECT_TOWN,//마을보호
+		BUT_BATTLE,//전투계수
+		BFT_MAX,
+	}
+
+	;
+
+	[System.Serializable]
+	public enum BATTLE_MSG_TYPE    // 복합전투 기록 메시지 타입
+	{
+		BMT_START,
+		BMT_BD_DESTROY,
+		BMT_ATK_HERO_DEATH,
+		BMT_DEF_HERO_DEATH,
+		BMT_DESTROY_RATE,
+	}
+
+	;
+
+	//빌더의 타입
+	[System.Serializable]
+	public enum BUILDER_TYPE
+	{
+		BUILDER_NONE = 0,
+		BUILDER_1,
+		BUILDER_2,
+		BUILDER_3,
+		BUILDER_MAX,
+	}
+
+	;
+
+	//[F]전투 결과 데이터 항목
+	//BATTLE_RESULT_TYPE
+	[System.Serializable]
+	public enum BATTLE_RESULT_TYPE
+	{
+		RESULT_WIN,
+		RESULT_DEFEAT,
+	}
+
+	;
+
+	//전투결과 계산 방식
+	[System.Serializable]
+	public enum BATTLE_RESULT_CALC_TYPE
+	{
+		BRC_NONE,
+		BRC_BUILDINGDESTROYREWARD_GOLD,
+		BRC_BUILDINGDESTROYREWARD_MANA,
+		BRC_SOLDIERDESTROYREWARD_GOLD1,
+		BRC_SOLDIERDESTROYREWARD_GOLD2,
+		BRC_SOLDIERDESTROYREWARD_MANA1,
+		BRC_SOLDIERDESTROYREWARD_MANA2,
+		BRC_PVP_PLUNDER1,
+		BRC_PVP_PLUNDER2,
+		BRC_PVP_PLUNDER3,
+		BRC_PVP_PLUNDER1_VALUE,
+		BRC_PVP_PLUNDER2_VALUE,
+		BRC_PVP_PLUNDER3_VALUE,
+		BRC_MISSION3_SOUL,
+		BRC_HERODESTROYREWARD_GOLD,
+		BRC_HERODESTROYREWARD_MANA,
+		BRC_PVP_WINGETGOLD,
+		BRC_PVP_WINGETMANA,
+		BRC_PVP_LOSEGETGOLD,
+		BRC_PVP_LOSEGETMANA,
+		BRC_PVP_PLAYERLVGETGOLD,
+		BRC_PVP_PLAYERLVGETMANA,
+		BRC_PVE_WINGETGOLD,
+		BRC_PVE_WINGETMANA,
+		BRC_PVE_LOSEGETGOLD,
+		BRC_PVE_LOSEGETMANA,
+		BRC_PVE_PLAYERLVGETGOLD,
+		BRC_PVE_PLAYERLVGETMANA,
+		BRC_MAXGETGOLD,
+		BRC_MAXGETMANA,
+		BRC_PLUNDER_RESOURCE,
+		BRC_MAX,
+	}
+
+	;
+
+	//복합전투 승패 조건
+	[System.Serializable]
+	public enum BATTLE_WIN_TYPE
+	{
+		WIN_ALL_DESTROY_BUILDING,
+		WIN_DESTROY_BUILDING,
+		WIN_DESTROY_CITYHALL,
+	}
+
+	;
+
+	//Item[good_gamble]의 good_battleCalc에 들어갈 데이터 항목 BATTLE_DESTROY_CALC_TYPE
+	[System.Serializable]
+	public enum BATTLE_DESTROY_CALC_TYPE
+	{
+		BDC_DESTROY_WAREHOUSE,
+		BDC_DESTROY_PRODUCEBUILDING,
+		BDC_DESTROY_GOLDMINE,
+		BDC_DESTROY_CRYSTALMINE,
+		BDC_DESTROY_CITYHALL,
+		BDC_MAX,
+	}
+
+	;
+
+	//BATTLE_EVENT_TYPE
+	[System.Serializable]
+	public enum BATTLE_EVENT_TYPE
+	{
+		BST_CHANGE_STATE,
+		BST_ATK_DESTROY_RATE_50,
+		BST_ATK_DESTROY_RATE_75,
+		BST_ATK_DESTROY_RATE_90,
+	}
+
+	;
+
+	#endregion
+
+} // WD_Define

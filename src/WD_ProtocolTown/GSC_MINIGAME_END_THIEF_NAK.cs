@@ -1,0 +1,122 @@
+using System;
+
+namespace WD_ProtocolTown
+{
+	[Serializable]
+	public class GSC_MINIGAME_END_THIEF_NAK : ReaL.Protocol
+	{
+		public class Factory : ReaL.ProtocolFactory
+		{
+			public static long count;
+
+			public static Factory selfInstance = null;
+
+			public Factory()
+			{
+			}
+
+			public static void Init()
+			{
+				// Uses number 176, the failure reply for the end request with number 174.
+				Factory.selfInstance = (Factory)ReaL.ProtocolBroker.registProtocolFactory("ProtocolTown", 176, new Factory());
+			}
+
+			public static Factory Instance()
+			{
+				return Factory.selfInstance;
+			}
+
+			public override string repository_id()
+			{
+				return "WD_ProtocolTown.GSC_MINIGAME_END_THIEF_NAK";
+			}
+
+			public override ReaL.Protocol Create()
+			{
+				return new GSC_MINIGAME_END_THIEF_NAK();
+			}
+		}
+
+		/// <summary>
+		/// The error code for an end request that failed, sent as a short and reset to zero by
+		/// Init.
+		/// </summary>
+		public short m_wErrorCode;
+
+		public static GSC_MINIGAME_END_THIEF_NAK CreateInstance()
+		{
+			return (GSC_MINIGAME_END_THIEF_NAK)GSC_MINIGAME_END_THIEF_NAK.Factory.Instance().getProtocol();
+		}
+
+		public override ReaL.Protocol Create()
+		{
+			Console.Write("ProtocolCreate");
+
+			GSC_MINIGAME_END_THIEF_NAK packet = new GSC_MINIGAME_END_THIEF_NAK();
+
+			return packet;
+		}
+
+		public override string repository_id()
+		{
+			return "WD_ProtocolTown.GSC_MINIGAME_END_THIEF_NAK";
+		}
+
+		public override void Init()
+		{
+			GSC_MINIGAME_END_THIEF_NAK.Init(this);
+		}
+
+		/// <summary>
+		/// Init resets the code so that a reused instance does not report a stale error.
+		/// </summary>
+		public static void Init(GSC_MINIGAME_END_THIEF_NAK self)
+		{
+			self.m_wErrorCode = 0;
+		}
+
+		public override ReaL.ProtocolFactory factoryObject()
+		{
+			return GSC_MINIGAME_END_THIEF_NAK.Factory.Instance();
+		}
+
+		public void CopyFrom(GSC_MINIGAME_END_THIEF_NAK arg)
+		{
+			this.m_wErrorCode = arg.m_wErrorCode;
+		}
+
+		public bool Compare(GSC_MINIGAME_END_THIEF_NAK arg)
+		{
+			bool ret = true;
+
+			ret &= this.m_wErrorCode.Equals(arg.m_wErrorCode);
+
+			return ret;
+		}
+
+		public override void WritePacket(ReaL.Packet packet)
+		{
+			Write(packet, (ReaL.Protocol)this);
+			Write(packet, this);
+		}
+
+		public override void ReadPacket(ReaL.Packet packet)
+		{
+			GSC_MINIGAME_END_THIEF_NAK arg = this;
+			Read(packet, ref arg);
+		}
+
+		/// <summary>
+		/// One short after the base header; keep it in step with Read.
+		/// </summary>
+		public static void Write(ReaL.Packet packet, GSC_MINIGAME_END_THIEF_NAK arg)
+		{
+			Write(packet, arg.m_wErrorCode);
+		}
+
+		public static void Read(ReaL.Packet packet, ref GSC_MINIGAME_END_THIEF_NAK arg)
+		{
+			Read(packet, ref arg.m_wErrorCode);
+		}
+	}
+}

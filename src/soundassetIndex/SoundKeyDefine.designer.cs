@@ -1,0 +1,4 @@
+namespace soundassetIndex {
+	using ReaL;
+
+} // soundassetIndex
