@@ -26,7 +26,7 @@ public class TerrainManager {
 
     [NonSerialized]
     [HideInInspector]
-    public List<StageInfo> StageList = new List<StageInfo>();
+    public List<WD_Struct.StageInfo> StageList = new List<WD_Struct.StageInfo>();
 
 	[NonSerialized]
 	[HideInInspector]
