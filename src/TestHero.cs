@@ -39,7 +39,7 @@ public class TestHero : HeroUnit
             // applied twice.
             foreach (var BuffIndex in TeamBuffs)
             {
-                ((Unit)kResult[i]).BuffList.AddSkillBuff(UniqueKey, BuffIndex, SkillDataTable.eTargetType.TargetType_Self, null, false);
+                kResult[i].BuffList.AddSkillBuff(UniqueKey, BuffIndex);
             }
         }
         // The same result list is reused for the enemy search, so it has to be cleared first or
@@ -51,7 +51,7 @@ public class TestHero : HeroUnit
         {
             foreach (var BuffIndex in EnemyBuffs)
             {
-                ((Unit)kResult[i]).BuffList.AddSkillBuff(UniqueKey, BuffIndex, SkillDataTable.eTargetType.TargetType_Self, null, false);
+                kResult[i].BuffList.AddSkillBuff(UniqueKey, BuffIndex);
             }
         }
     }

@@ -238,19 +238,19 @@ namespace GameCore
             return szTemp;
         }
 
-        public static bool GetXmlNode_Boolean(XmlNode kNode, string szNodeName, bool bDefaultValue)
+        public static bool GetXmlNode_Boolean(XmlNode kNode, string szNodeName, bool bDefaultValue = false)
         {
             XmlNode kChild = kNode.SelectSingleNode(szNodeName);
             if (kChild == null) return bDefaultValue;
             return System.Convert.ToBoolean(kChild.InnerText);
         }
-        public static int GetXmlNode_Int(XmlNode kNode, string szNodeName, int iDefaultValue)
+        public static int GetXmlNode_Int(XmlNode kNode, string szNodeName, int iDefaultValue = 0)
         {
             XmlNode kChild = kNode.SelectSingleNode(szNodeName);
             if (kChild == null) return iDefaultValue;
             return System.Convert.ToInt32(kChild.InnerText);
         }
-        public static float GetXmlNode_Float(XmlNode kNode, string szNodeName, float fDefaultValue)
+        public static float GetXmlNode_Float(XmlNode kNode, string szNodeName, float fDefaultValue = 0.0f)
         {
             XmlNode kChild = kNode.SelectSingleNode(szNodeName);
             if (kChild == null) return fDefaultValue;
