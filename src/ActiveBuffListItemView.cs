@@ -77,10 +77,10 @@ public class ActiveBuffListItemView : UnityEngine.MonoBehaviour
 			return;
 		}
 		TownMaster.Instance.SetSpriteImage(ref Spr_BuffImg, buffBase.SpriteName, buffBase.AtlasName);
-		if (_TimeEventInfo.eEventType == eTimeEventType.TIME_EVENT_CASH_BUFF)
+		if (_TimeEventInfo.eEventType == WD_Define.TIME_EVENT_TYPE.TET_NONE)
 		{
-			// The cash buff counts down to the stored booster end date against the device clock
-			// (DateTime.Now), not GlobalData's clock.
+			// The cash buff (stored by BuffController with TET_NONE) counts down to the stored
+			// booster end date against the device clock (DateTime.Now), not GlobalData's clock.
 			DateTime dateTime = new DateTime(UserDataManager.Instance.BoosterEndDate.m_Year, UserDataManager.Instance.BoosterEndDate.m_nMonth, UserDataManager.Instance.BoosterEndDate.m_Day, UserDataManager.Instance.BoosterEndDate.m_Hour, UserDataManager.Instance.BoosterEndDate.m_Minute, UserDataManager.Instance.BoosterEndDate.m_Second);
 			TimeSpan timeSpan = dateTime - DateTime.Now;
 			RemainTime = (float)timeSpan.TotalSeconds;

@@ -88,7 +88,7 @@ public class BackButtonManager : MonoBehaviour
     /// <summary>
     /// Pushes a handler; the latest added runs first on back. Duplicates are allowed.
     /// </summary>
-    public void AddBackMessage(GameObject _target, string _function, GameObject _param)
+    public void AddBackMessage(GameObject _target, string _function, GameObject _param = null)
     {
         BackMessage bm = new BackMessage();
         bm.target = _target;

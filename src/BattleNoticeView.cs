@@ -2,6 +2,7 @@ using UnityEngine;
 using TBLDefine;
 using WD_Define;
 using WD_Struct;
+using BuildingMgr = DefaultBuilding;
 
 /// <summary>
 /// Panel of notices pushing the player toward idle resources. Item01 is heroes, Item02 is items,

@@ -170,7 +170,7 @@ public class BattleWaitingViewController : MonoBehaviour
 					// part, so a partial list is never shown.
 					NetBattleData.Instance.IsReEnterBattle = false;
 					LevelLoadManager.SceneType = LoadingSceneType.Loading_GoToTown;
-					LevelLoadManager.LoadLevel("town", false);
+					LevelLoadManager.LoadLevel("Town");
 				}
 			}
 			if (protocol2.repository_id() == "WD_ProtocolTown.GSC_BUILDING_LIST_NAK")

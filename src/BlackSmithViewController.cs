@@ -2,11 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using TBL;
-using WD_ProtocolTown = ReaL.WD_ProtocolTown;
-using WD_ProtocolShop = ReaL.WD_ProtocolShop;
-using WD_Struct = ns_WD_Struct.WD_Struct;
 
-using UserDataManager = ClientPlayerPrefs.UserDataManager;
 
 public class BlackSmithViewController : UpgradeViewController {
     public string NoticeMessage = string.Empty;

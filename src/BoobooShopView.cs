@@ -575,7 +575,7 @@ public class BoobooShopView : MonoBehaviour {
 	/// <summary>
 	/// Shop entries with MaxClass above 3 use the special reveal; the rest use the normal one.
 	/// </summary>
-	public void OnBoobooShopEffectHero(ReaL.WD_Struct.HeroInfo _HeroInfo, int shopIndex)
+	public void OnBoobooShopEffectHero(WD_Struct.HeroInfo _HeroInfo, int shopIndex)
 	{
 		// 클래스가 3이 넘어가는 등급은 연출이 따로 동작되도록 할것
 		if(TableManager.GetNPCShopInfo(shopIndex).MaxClass > 3)
@@ -675,7 +675,7 @@ public class BoobooShopView : MonoBehaviour {
 				UserDataManager.Instance.IncreaseBoobooShopBuyCount();
 				
 				// 로그남기기
-				ReaL.WD_Struct.UserDataInfo _tmpUserInfo = UserDataManager.Instance.GetUserData();
+				WD_Struct.UserDataInfo _tmpUserInfo = UserDataManager.Instance.GetUserData();
 				
 				// 자원 송신/수신
 				UserDataManager.Instance.SetMyCapital(ack.m_kUserPoint);
@@ -709,7 +709,7 @@ public class BoobooShopView : MonoBehaviour {
 					if(Debug.isDebugBuild)
 					{
 					}
-					ReaL.WD_Struct.HeroInfo _HeroInfo = new ReaL.WD_Struct.HeroInfo();
+					WD_Struct.HeroInfo _HeroInfo = new WD_Struct.HeroInfo();
 					_HeroInfo.m_nUnitIndex = ack.m_nAddHeroIndex;
 					OnBoobooShopEffectHero(_HeroInfo, shopIndex);
 					UserDataManager.Instance.AddHeroList(ack.m_llAddHeroIdentity, ack.m_nAddHeroIndex, 1, 0);

@@ -35,8 +35,8 @@ public class Shopbuilding : DefaultBuilding
     {
         base.Start2();
 
-        // No notice is made in the MAGIC state or during the tutorial.
-        if (BuildingState != eBuildingState.MAGIC && !GlobalData.Instance.IsTutorialPlaying)
+        // No notice is made while the building is being built or during the tutorial.
+        if (BuildingState != WD_Define.BUILDING_STATE.BS_BUILD && !GlobalData.Instance.IsTutorialPlaying)
         {
             OnBuildingNotice();
         }
@@ -139,8 +139,8 @@ public class StatueBuilding : BunkerBuilding
         base.Start2();
 
         // The altar notice appears only in the town scene, outside the tutorial, and when the
-        // building is not in the MAGIC state. SettingStatueSkill still runs in every scene.
-        if (GlobalData.Instance.mSceneType == eSceneType.TOWN && this is StatueBuilding && GlobalData.Instance.IsTownScene && BuildingState != eBuildingState.MAGIC && !GlobalData.Instance.IsTutorialPlaying )
+        // building is not being built. SettingStatueSkill still runs in every scene.
+        if (GlobalData.Instance.mSceneType == eSceneType.TOWN && this is StatueBuilding && GlobalData.Instance.IsTownScene && BuildingState != WD_Define.BUILDING_STATE.BS_BUILD && !GlobalData.Instance.IsTutorialPlaying )
         {
             OnBuildingNotice();
         }

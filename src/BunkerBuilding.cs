@@ -64,7 +64,7 @@ public class BunkerBuilding : DefenceBuilding
         // construction has none to ask for.
         if (GlobalData.Instance.mSceneType == eSceneType.TOWN && !(this is StatueBuilding))
         {
-            if (GlobalData.Instance.IsTownScene && BuildingState != eBUILDING_STATE.STATE_CONSTRUCTION)
+            if (GlobalData.Instance.IsTownScene && BuildingState != WD_Define.BUILDING_STATE.BS_BUILD)
             {
                 ReqGuardSoldierList(UserDataManager.Instance.GetUserDBKey(), DBKey);
             }

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using ReaL;
 
-using TBL = WD_TABLE;
 
 [System.Serializable]
 public class Caption

@@ -9,7 +9,7 @@ public class CompleteBtnView : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        if (TownMaster.Instance != null && TownMaster.Instance.GetMode() != TownMode.Normal)
+        if (TownMaster.Instance != null && TownMaster.Instance.GetMode() != TownMaster.TOWN_MODE.VIEW)
         {
             NGUITools.SetLayer(gameObject, LayerMask.NameToLayer("Hide"));
         }

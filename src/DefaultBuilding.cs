@@ -1782,7 +1782,7 @@ public partial class DefaultBuilding : Entity
             else if( NewBattleMaster.Instance != null )
             {
                 // AutoHideTime of -1 keeps the bar visible while the battle is before END.
-                if( NewBattleMaster.Instance.GetBattleState() < BATTLE_STATE.END )
+                if( NewBattleMaster.Instance.GetBattleState() < NewBattleMaster.BattleState.BattleEnd )
                 {
                     InstanceOfHPBar.AutoHideTime = -1;
                 }
@@ -1792,7 +1792,7 @@ public partial class DefaultBuilding : Entity
 			// no name or level.
 			if( GetHPRate() > 0.0f )
 			{
-				if( NetBattleData.Instance.mBattleState < BATTLE_STATE.END &&
+				if( NetBattleData.Instance.mBattleState < NewBattleMaster.BattleState.BattleEnd &&
 					null != GetBuildingInfo() )
 					InstanceOfHPBar.Show(TableManager.GetBuildingNameForTableIndex(TableIndex), GetBuildingInfo().BuildingLevel );
 				else

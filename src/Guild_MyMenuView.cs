@@ -1395,7 +1395,7 @@ public class Guild_MyMenuView : MonoBehaviour
     {
         foreach(WD_Struct.BuildingInfo elementVector in UserDataManager.Instance.MyBuildingList.elementVector)
         {
-            BuildingBaseTableType tempBuilding = TableManager.GetBuildingBaseByTableIndex(elementVector.m_nBuildingIndex);
+            var tempBuilding = TableManager.GetBuildingBaseByTableIndex(elementVector.m_nBuildingIndex);
             if (tempBuilding == null) { continue; }
 
             // The building type is stored as text, so it is compared with the enum member's name.

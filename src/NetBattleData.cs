@@ -16,18 +16,6 @@ using System.IO;
 using UnityEditor;
 #endif
 
-public enum eBattleState
-{
-    eState_Deploy = 0,
-    eState_Arrange,
-    eState_MyBattle,
-    eState_EnemyBattle,
-    eState_Prepare,
-    eState_WaitArrange,
-
-    Max,
-}
-
 public enum eBattleType
 {
     eBattle_PvP,

@@ -281,7 +281,7 @@ public class RebuildUIViewController : MonoBehaviour
         if (!GlobalData.Instance.IsTownScene && !GlobalData.Instance.IsFriendTownScene)
             return;
 
-        if (ObjectManager.Instance.fishingUnitController.CurrentState != FishingUnitController.FishingState.EMPTY)
+        if (ObjectManager.Instance.fishingUnitController.CurrentState != FishingUnitController.eState.FISHING_UNIT_IDLE)
             return;
 
         // Seconds left before the idle popup. Example: with a 20 s limit and the last touch 15 s

@@ -4498,7 +4498,7 @@ public class SoldierUnit : DefaultUnit
             Owner2.ProcessBulletTime();
             
 
-            if (!Owner2.CurrentSkill.IsBaseSkill && Owner2.CurrentSkill.SkillTrigger != WD_Define.SKILL_TRIGGER.ST_NONE)
+            if (!Owner2.CurrentSkill.IsBaseSkill && Owner2.CurrentSkill.SkillTrigger != SKILL_TRIGGER.ST_NONE)
             {
                 Owner2.DoHeroSkillEffect(Owner2.CurrentSkill.SkillIndex);
             }

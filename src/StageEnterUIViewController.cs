@@ -650,7 +650,7 @@ public class StageEnterUIViewController : MonoBehaviour
 		{
 			bMySelect = false;
 
-			if(UserDataManager.Instance.MyFriendList.elementVector[i].m_eState != WD_Define.ENUM_FRIEND_STATE.ENUM_FRIEND_STATE_FRIEND)
+			if(UserDataManager.Instance.MyFriendList.elementVector[i].m_eState != WD_Define.FRIEND_STATE.FRIEND_MADE)
 				continue;
 
 			GameObject Obj_FriendList = Instantiate((Object)Prefab_FriendList) as GameObject;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TBL = WD_Table;
 
 public class StageUIView : MonoBehaviour
 {

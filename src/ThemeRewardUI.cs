@@ -3,7 +3,6 @@ using System;
 
 using ReaL;
 
-using TBL = WD_TABLE;
 
 using ExitGames.Client.Photon;
 

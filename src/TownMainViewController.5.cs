@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 using Facebook.MiniJSON;
 
 public partial class TownMainViewController : GameViewController

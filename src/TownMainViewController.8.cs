@@ -89,7 +89,7 @@ public partial class TownMainViewController : GameViewController
 					IsServerRequestRepair = false;
 					if(TownMaster.Instance != null) 
 					{
-						TownMaster.Instance.DetectTownError( (WD_Define.eERRORCODE)recvData.m_wErrorCode, "WD_ProtocolTown" );
+						TownMaster.Instance.DetectTownError( recvData.m_wErrorCode, "WD_ProtocolTown" );
 					}
 				}
 			}
@@ -142,7 +142,7 @@ public partial class TownMainViewController : GameViewController
 					WD_ProtocolCommunity.CSC_FRIEND_LIST_NAK recvData = tempPro as WD_ProtocolCommunity.CSC_FRIEND_LIST_NAK;
 					if(TownMaster.Instance != null) 
 					{
-						TownMaster.Instance.DetectTownError( (WD_Define.eERRORCODE)recvData.m_wErrorCode, "WD_ProtocolCommunity" );
+						TownMaster.Instance.DetectTownError( recvData.m_wErrorCode, "WD_ProtocolCommunity" );
 					}
 				}
 			}

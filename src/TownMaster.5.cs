@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using TBL;
-using Network;
 
 public partial class TownMaster : MonoBehaviour
 {

@@ -121,7 +121,7 @@ public partial class TownMaster : MonoBehaviour
 
 		// The fishing icon comes back only if the fishing unit is idle, so it stays hidden during
 		// a running catch.
-		if (ObjectManager.Instance.fishingUnitController.CurrentState == FishingUnitController.State.Nomal)
+		if (ObjectManager.Instance.fishingUnitController.CurrentState == FishingUnitController.eState.FISHING_UNIT_IDLE)
 		{
 			FishingGameUI.GetComponent<FishingGameViewController>().OnFishingIcon();
 		}

@@ -106,7 +106,7 @@ public partial class TownMaster : MonoBehaviour
 
     public BuffController               _BuffController;
     public GameObject                   Obj_DefenceBattleNotice;
-    eBattleState mBattleState = eBattleState.NONE;
+    eBattleState mBattleState = eBattleState.eState_Max;
 
     public UIImageButton                ImageBtn_SearchBtn;
     public UISprite                     Spr_SearchBtn;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using AsyncSocketBase;
+using static AsyncSocketBase;
 using ReaL;
 
 using LitJson;

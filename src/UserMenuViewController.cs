@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using AsyncSocketBase;
+using static AsyncSocketBase;
 using ReaL;
 
 using TBL;

@@ -82,7 +82,7 @@ public class VisitTownMaster : MonoBehaviour
 		foreach(WD_Struct.FriendInfo Info in UserDataManager.Instance.MyFriendList.elementVector)
 		{
 			if(UserDataManager.Instance.VisitUser.VisitUserNickName == Info.m_UserNick
-				&& Info.m_eState == WD_Define.SNS_FRIEND_STATE.SFS_FRIEND)
+				&& Info.m_eState == WD_Define.FRIEND_STATE.FRIEND_MADE)
 			{
 				NowUserState = VisitUSER_STATE.FRIEND;
 			}

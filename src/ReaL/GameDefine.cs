@@ -225,6 +225,7 @@ public enum TownButtonType
 	Max
 }
 
+namespace WD_Define {
 /// <summary>
 /// Max equals 5, which makes it usable as an array size indexed by the theme value. None takes slot
 /// 0.
@@ -237,6 +238,8 @@ public enum StageTheme
 	Theme_3 = 3,
 	Theme_4 = 4,
 	Max = 5,
+	Theme_Max = Max,
+}
 }
 
 /// <summary>
@@ -325,23 +328,6 @@ public enum ScreenShakeType
 	Larger = 4,
 	Largest = 5,
 }
-
-/// <summary>
-/// eBattle_Replay plays back recorded turns instead of live input.
-/// </summary>
-public enum eBattleType
-{
-	eBattle_SingleTest = 0,
-	eBattle_PvE,
-	eBattle_NetPvP,
-	eBattle_FakePvE,
-	eBattle_Replay,
-	eBattle_NetDefencePvE,
-	eBattle_TutorialDefence,
-	eBattle_TutorialAttack,
-	eBattle_StageTest,
-	eBattle_GuildWar,
-};
 
 /// <summary>
 /// 튜토리얼 메시지
