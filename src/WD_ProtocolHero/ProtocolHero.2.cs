@@ -1,7 +1,6 @@
 using System;
 using ReaL;
 using WD_Struct;
-using WD_Const;
 namespace WD_ProtocolHero
 {
     [Serializable]

@@ -1,6 +1,4 @@
 using System;
-using System.Runtime.Remoting.Contexts;
-using System.Runtime.Remoting.Messaging;
 using ReaL;
 
 namespace WD_ProtocolShop

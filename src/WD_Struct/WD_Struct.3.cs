@@ -101,7 +101,7 @@ namespace WD_Struct
 		{
 			// Writes the base Protocol header first, then this type's fields; the reader must
 			// consume them in the same order.
-			base.Write (packet, this);
+			ReaL.Protocol.Write (packet, this);
 			Write (packet, this);
 		}
 
@@ -243,7 +243,7 @@ namespace WD_Struct
 
 		public override void WritePacket (ReaL.Packet packet)
 		{
-			base.Write (packet, this);
+			ReaL.Protocol.Write (packet, this);
 			Write (packet, this);
 		}
 
@@ -363,7 +363,7 @@ namespace WD_Struct
 
 		public override void WritePacket (ReaL.Packet packet)
 		{
-			base.Write (packet, this);
+			ReaL.Protocol.Write (packet, this);
 			Write (packet, this);
 		}
 
@@ -485,7 +485,7 @@ namespace WD_Struct
 
 		public override void WritePacket (ReaL.Packet packet)
 		{
-			base.Write (packet, this);
+			ReaL.Protocol.Write (packet, this);
 			Write (packet, this);
 		}
 
@@ -609,7 +609,7 @@ namespace WD_Struct
 
 		public override void WritePacket (ReaL.Packet packet)
 		{
-			base.Write (packet, this);
+			ReaL.Protocol.Write (packet, this);
 			Write (packet, this);
 		}
 
@@ -730,7 +730,7 @@ namespace WD_Struct
 
 		public override void WritePacket (ReaL.Packet packet)
 		{
-			base.Write (packet, this);
+			ReaL.Protocol.Write (packet, this);
 			Write (packet, this);
 		}
 
@@ -1007,7 +1007,7 @@ namespace WD_Struct
 
 		public override void WritePacket (ReaL.Packet packet)
 		{
-			base.Write (packet, this);
+			ReaL.Protocol.Write (packet, this);
 			Write (packet, this);
 		}
 
@@ -1167,7 +1167,7 @@ namespace WD_Struct
 
 		public override void WritePacket (ReaL.Packet packet)
 		{
-			base.Write (packet, this);
+			ReaL.Protocol.Write (packet, this);
 			Write (packet, this);
 		}
 
