@@ -1,0 +1,105 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolAuth
+{
+    [System.Serializable]
+    public class GSC_USER_UNREGISTER_ACK : Protocol 
+    {
+        public GSC_USER_UNREGISTER_ACK()
+        {
+        }
+
+        public static GSC_USER_UNREGISTER_ACK CreateInstance()
+        {
+            return (GSC_USER_UNREGISTER_ACK)GSC_USER_UNREGISTER_ACK.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new GSC_USER_UNREGISTER_ACK();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolAuth.GSC_USER_UNREGISTER_ACK";
+        }
+
+        public override void Init()
+        {
+            GSC_USER_UNREGISTER_ACK.Init(this);
+        }
+
+        public static void Init(GSC_USER_UNREGISTER_ACK self)
+        {
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return GSC_USER_UNREGISTER_ACK.Factory.Instance();
+        }
+
+        public void CopyFrom(GSC_USER_UNREGISTER_ACK arg)
+        {
+        }
+
+        public Boolean Compare(GSC_USER_UNREGISTER_ACK arg)
+        {
+            Boolean bResult = true;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            GSC_USER_UNREGISTER_ACK.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            GSC_USER_UNREGISTER_ACK obj = this;
+            GSC_USER_UNREGISTER_ACK.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, GSC_USER_UNREGISTER_ACK arg)
+        {
+        }
+
+        public static void Read(Packet packet, ref GSC_USER_UNREGISTER_ACK arg)
+        {
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 23 in "ProtocolAuth".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolAuth", (int)23, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolAuth.GSC_USER_UNREGISTER_ACK";
+            }
+
+            public override Protocol Create()
+            {
+                return new GSC_USER_UNREGISTER_ACK();
+            }
+        }
+    }
+}

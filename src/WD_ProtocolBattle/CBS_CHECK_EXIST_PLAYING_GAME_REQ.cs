@@ -1,0 +1,105 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolBattle
+{
+    [System.Serializable]
+    public class CBS_CHECK_EXIST_PLAYING_GAME_REQ : Protocol 
+    {
+        public CBS_CHECK_EXIST_PLAYING_GAME_REQ()
+        {
+        }
+
+        public static CBS_CHECK_EXIST_PLAYING_GAME_REQ CreateInstance()
+        {
+            return (CBS_CHECK_EXIST_PLAYING_GAME_REQ)CBS_CHECK_EXIST_PLAYING_GAME_REQ.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new CBS_CHECK_EXIST_PLAYING_GAME_REQ();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolBattle.CBS_CHECK_EXIST_PLAYING_GAME_REQ";
+        }
+
+        public override void Init()
+        {
+            CBS_CHECK_EXIST_PLAYING_GAME_REQ.Init(this);
+        }
+
+        public static void Init(CBS_CHECK_EXIST_PLAYING_GAME_REQ self)
+        {
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return CBS_CHECK_EXIST_PLAYING_GAME_REQ.Factory.Instance();
+        }
+
+        public void CopyFrom(CBS_CHECK_EXIST_PLAYING_GAME_REQ arg)
+        {
+        }
+
+        public Boolean Compare(CBS_CHECK_EXIST_PLAYING_GAME_REQ arg)
+        {
+            Boolean bResult = true;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            CBS_CHECK_EXIST_PLAYING_GAME_REQ.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            CBS_CHECK_EXIST_PLAYING_GAME_REQ obj = this;
+            CBS_CHECK_EXIST_PLAYING_GAME_REQ.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, CBS_CHECK_EXIST_PLAYING_GAME_REQ arg)
+        {
+        }
+
+        public static void Read(Packet packet, ref CBS_CHECK_EXIST_PLAYING_GAME_REQ arg)
+        {
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 38 in "ProtocolBattle".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolBattle", (int)38, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolBattle.CBS_CHECK_EXIST_PLAYING_GAME_REQ";
+            }
+
+            public override Protocol Create()
+            {
+                return new CBS_CHECK_EXIST_PLAYING_GAME_REQ();
+            }
+        }
+    }
+}

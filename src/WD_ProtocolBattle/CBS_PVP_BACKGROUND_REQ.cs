@@ -1,0 +1,112 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolBattle
+{
+    [System.Serializable]
+    public class CBS_PVP_BACKGROUND_REQ : Protocol 
+    {
+        public byte	m_bFlag;
+
+        public CBS_PVP_BACKGROUND_REQ()
+        {
+        }
+
+        public static CBS_PVP_BACKGROUND_REQ CreateInstance()
+        {
+            return (CBS_PVP_BACKGROUND_REQ)CBS_PVP_BACKGROUND_REQ.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new CBS_PVP_BACKGROUND_REQ();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolBattle.CBS_PVP_BACKGROUND_REQ";
+        }
+
+        public override void Init()
+        {
+            CBS_PVP_BACKGROUND_REQ.Init(this);
+        }
+
+        public static void Init(CBS_PVP_BACKGROUND_REQ self)
+        {
+            self.m_bFlag = 0;
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return CBS_PVP_BACKGROUND_REQ.Factory.Instance();
+        }
+
+        public void CopyFrom(CBS_PVP_BACKGROUND_REQ arg)
+        {
+            this.m_bFlag = arg.m_bFlag;
+        }
+
+        public Boolean Compare(CBS_PVP_BACKGROUND_REQ arg)
+        {
+            Boolean bResult = true;
+            bResult &= this.m_bFlag == arg.m_bFlag;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            CBS_PVP_BACKGROUND_REQ.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            CBS_PVP_BACKGROUND_REQ obj = this;
+            CBS_PVP_BACKGROUND_REQ.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, CBS_PVP_BACKGROUND_REQ arg)
+        {
+            Protocol.Write(packet, arg.m_bFlag);
+        }
+
+        public static void Read(Packet packet, ref CBS_PVP_BACKGROUND_REQ arg)
+        {
+            Protocol.Read(packet, ref arg.m_bFlag);
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 67 in "ProtocolBattle".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolBattle", (int)67, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolBattle.CBS_PVP_BACKGROUND_REQ";
+            }
+
+            public override Protocol Create()
+            {
+                return new CBS_PVP_BACKGROUND_REQ();
+            }
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolBattle
+{
+    [System.Serializable]
+    public class SBC_CREATE_BUNKER_UNIT_ACK : Protocol 
+    {
+        public SBC_CREATE_BUNKER_UNIT_ACK()
+        {
+        }
+
+        public static SBC_CREATE_BUNKER_UNIT_ACK CreateInstance()
+        {
+            return (SBC_CREATE_BUNKER_UNIT_ACK)SBC_CREATE_BUNKER_UNIT_ACK.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new SBC_CREATE_BUNKER_UNIT_ACK();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolBattle.SBC_CREATE_BUNKER_UNIT_ACK";
+        }
+
+        public override void Init()
+        {
+            SBC_CREATE_BUNKER_UNIT_ACK.Init(this);
+        }
+
+        public static void Init(SBC_CREATE_BUNKER_UNIT_ACK self)
+        {
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return SBC_CREATE_BUNKER_UNIT_ACK.Factory.Instance();
+        }
+
+        public void CopyFrom(SBC_CREATE_BUNKER_UNIT_ACK arg)
+        {
+        }
+
+        public Boolean Compare(SBC_CREATE_BUNKER_UNIT_ACK arg)
+        {
+            Boolean bResult = true;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            SBC_CREATE_BUNKER_UNIT_ACK.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            SBC_CREATE_BUNKER_UNIT_ACK obj = this;
+            SBC_CREATE_BUNKER_UNIT_ACK.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, SBC_CREATE_BUNKER_UNIT_ACK arg)
+        {
+        }
+
+        public static void Read(Packet packet, ref SBC_CREATE_BUNKER_UNIT_ACK arg)
+        {
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 80 in "ProtocolBattle".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolBattle", (int)80, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolBattle.SBC_CREATE_BUNKER_UNIT_ACK";
+            }
+
+            public override Protocol Create()
+            {
+                return new SBC_CREATE_BUNKER_UNIT_ACK();
+            }
+        }
+    }
+}

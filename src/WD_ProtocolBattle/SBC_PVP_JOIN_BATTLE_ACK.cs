@@ -1,0 +1,105 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolBattle
+{
+    [System.Serializable]
+    public class SBC_PVP_JOIN_BATTLE_ACK : Protocol 
+    {
+        public SBC_PVP_JOIN_BATTLE_ACK()
+        {
+        }
+
+        public static SBC_PVP_JOIN_BATTLE_ACK CreateInstance()
+        {
+            return (SBC_PVP_JOIN_BATTLE_ACK)SBC_PVP_JOIN_BATTLE_ACK.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new SBC_PVP_JOIN_BATTLE_ACK();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolBattle.SBC_PVP_JOIN_BATTLE_ACK";
+        }
+
+        public override void Init()
+        {
+            SBC_PVP_JOIN_BATTLE_ACK.Init(this);
+        }
+
+        public static void Init(SBC_PVP_JOIN_BATTLE_ACK self)
+        {
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return SBC_PVP_JOIN_BATTLE_ACK.Factory.Instance();
+        }
+
+        public void CopyFrom(SBC_PVP_JOIN_BATTLE_ACK arg)
+        {
+        }
+
+        public Boolean Compare(SBC_PVP_JOIN_BATTLE_ACK arg)
+        {
+            Boolean bResult = true;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            SBC_PVP_JOIN_BATTLE_ACK.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            SBC_PVP_JOIN_BATTLE_ACK obj = this;
+            SBC_PVP_JOIN_BATTLE_ACK.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, SBC_PVP_JOIN_BATTLE_ACK arg)
+        {
+        }
+
+        public static void Read(Packet packet, ref SBC_PVP_JOIN_BATTLE_ACK arg)
+        {
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 45 in "ProtocolBattle".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolBattle", (int)45, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolBattle.SBC_PVP_JOIN_BATTLE_ACK";
+            }
+
+            public override Protocol Create()
+            {
+                return new SBC_PVP_JOIN_BATTLE_ACK();
+            }
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolBattle
+{
+    [System.Serializable]
+    public class SBC_PVP_STATE_START_EFFECT_NAK : Protocol 
+    {
+        public Int16	m_nErrorCode;
+
+        public SBC_PVP_STATE_START_EFFECT_NAK()
+        {
+        }
+
+        public static SBC_PVP_STATE_START_EFFECT_NAK CreateInstance()
+        {
+            return (SBC_PVP_STATE_START_EFFECT_NAK)SBC_PVP_STATE_START_EFFECT_NAK.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new SBC_PVP_STATE_START_EFFECT_NAK();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolBattle.SBC_PVP_STATE_START_EFFECT_NAK";
+        }
+
+        public override void Init()
+        {
+            SBC_PVP_STATE_START_EFFECT_NAK.Init(this);
+        }
+
+        public static void Init(SBC_PVP_STATE_START_EFFECT_NAK self)
+        {
+            self.m_nErrorCode = 0;
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return SBC_PVP_STATE_START_EFFECT_NAK.Factory.Instance();
+        }
+
+        public void CopyFrom(SBC_PVP_STATE_START_EFFECT_NAK arg)
+        {
+            this.m_nErrorCode = arg.m_nErrorCode;
+        }
+
+        public Boolean Compare(SBC_PVP_STATE_START_EFFECT_NAK arg)
+        {
+            Boolean bResult = true;
+            bResult &= this.m_nErrorCode == arg.m_nErrorCode;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            SBC_PVP_STATE_START_EFFECT_NAK.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            SBC_PVP_STATE_START_EFFECT_NAK obj = this;
+            SBC_PVP_STATE_START_EFFECT_NAK.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, SBC_PVP_STATE_START_EFFECT_NAK arg)
+        {
+            Protocol.Write(packet, arg.m_nErrorCode);
+        }
+
+        public static void Read(Packet packet, ref SBC_PVP_STATE_START_EFFECT_NAK arg)
+        {
+            Protocol.Read(packet, ref arg.m_nErrorCode);
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 14 in "ProtocolBattle".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolBattle", (int)14, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolBattle.SBC_PVP_STATE_START_EFFECT_NAK";
+            }
+
+            public override Protocol Create()
+            {
+                return new SBC_PVP_STATE_START_EFFECT_NAK();
+            }
+        }
+    }
+}

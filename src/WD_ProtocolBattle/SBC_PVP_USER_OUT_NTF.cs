@@ -1,0 +1,112 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolBattle
+{
+    [System.Serializable]
+    public class SBC_PVP_USER_OUT_NTF : Protocol 
+    {
+        public Int32	m_nTickTime;
+
+        public SBC_PVP_USER_OUT_NTF()
+        {
+        }
+
+        public static SBC_PVP_USER_OUT_NTF CreateInstance()
+        {
+            return (SBC_PVP_USER_OUT_NTF)SBC_PVP_USER_OUT_NTF.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new SBC_PVP_USER_OUT_NTF();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolBattle.SBC_PVP_USER_OUT_NTF";
+        }
+
+        public override void Init()
+        {
+            SBC_PVP_USER_OUT_NTF.Init(this);
+        }
+
+        public static void Init(SBC_PVP_USER_OUT_NTF self)
+        {
+            self.m_nTickTime = 0;
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return SBC_PVP_USER_OUT_NTF.Factory.Instance();
+        }
+
+        public void CopyFrom(SBC_PVP_USER_OUT_NTF arg)
+        {
+            this.m_nTickTime = arg.m_nTickTime;
+        }
+
+        public Boolean Compare(SBC_PVP_USER_OUT_NTF arg)
+        {
+            Boolean bResult = true;
+            bResult &= this.m_nTickTime == arg.m_nTickTime;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            SBC_PVP_USER_OUT_NTF.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            SBC_PVP_USER_OUT_NTF obj = this;
+            SBC_PVP_USER_OUT_NTF.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, SBC_PVP_USER_OUT_NTF arg)
+        {
+            Protocol.Write(packet, arg.m_nTickTime);
+        }
+
+        public static void Read(Packet packet, ref SBC_PVP_USER_OUT_NTF arg)
+        {
+            Protocol.Read(packet, ref arg.m_nTickTime);
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 34 in "ProtocolBattle".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolBattle", (int)34, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolBattle.SBC_PVP_USER_OUT_NTF";
+            }
+
+            public override Protocol Create()
+            {
+                return new SBC_PVP_USER_OUT_NTF();
+            }
+        }
+    }
+}

@@ -1,0 +1,118 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolCommunity
+{
+    [System.Serializable]
+    public class CCS_REGISTER_FRIEND_REQ : Protocol 
+    {
+        public Int32	m_nFriendIdentity;
+        public byte	m_byDBIndex;
+
+        public CCS_REGISTER_FRIEND_REQ()
+        {
+        }
+
+        public static CCS_REGISTER_FRIEND_REQ CreateInstance()
+        {
+            return (CCS_REGISTER_FRIEND_REQ)CCS_REGISTER_FRIEND_REQ.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new CCS_REGISTER_FRIEND_REQ();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolCommunity.CCS_REGISTER_FRIEND_REQ";
+        }
+
+        public override void Init()
+        {
+            CCS_REGISTER_FRIEND_REQ.Init(this);
+        }
+
+        public static void Init(CCS_REGISTER_FRIEND_REQ self)
+        {
+            self.m_nFriendIdentity = 0;
+            self.m_byDBIndex = 0;
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return CCS_REGISTER_FRIEND_REQ.Factory.Instance();
+        }
+
+        public void CopyFrom(CCS_REGISTER_FRIEND_REQ arg)
+        {
+            this.m_nFriendIdentity = arg.m_nFriendIdentity;
+            this.m_byDBIndex = arg.m_byDBIndex;
+        }
+
+        public Boolean Compare(CCS_REGISTER_FRIEND_REQ arg)
+        {
+            Boolean bResult = true;
+            bResult &= this.m_nFriendIdentity == arg.m_nFriendIdentity;
+            bResult &= this.m_byDBIndex == arg.m_byDBIndex;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            CCS_REGISTER_FRIEND_REQ.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            CCS_REGISTER_FRIEND_REQ obj = this;
+            CCS_REGISTER_FRIEND_REQ.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, CCS_REGISTER_FRIEND_REQ arg)
+        {
+            Protocol.Write(packet, arg.m_nFriendIdentity);
+            Protocol.Write(packet, arg.m_byDBIndex);
+        }
+
+        public static void Read(Packet packet, ref CCS_REGISTER_FRIEND_REQ arg)
+        {
+            Protocol.Read(packet, ref arg.m_nFriendIdentity);
+            Protocol.Read(packet, ref arg.m_byDBIndex);
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 13 in "ProtocolCommunity".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolCommunity", (int)13, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolCommunity.CCS_REGISTER_FRIEND_REQ";
+            }
+
+            public override Protocol Create()
+            {
+                return new CCS_REGISTER_FRIEND_REQ();
+            }
+        }
+    }
+}

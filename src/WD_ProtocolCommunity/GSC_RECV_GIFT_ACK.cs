@@ -1,0 +1,105 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolCommunity
+{
+    [System.Serializable]
+    public class GSC_RECV_GIFT_ACK : Protocol 
+    {
+        public GSC_RECV_GIFT_ACK()
+        {
+        }
+
+        public static GSC_RECV_GIFT_ACK CreateInstance()
+        {
+            return (GSC_RECV_GIFT_ACK)GSC_RECV_GIFT_ACK.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new GSC_RECV_GIFT_ACK();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolCommunity.GSC_RECV_GIFT_ACK";
+        }
+
+        public override void Init()
+        {
+            GSC_RECV_GIFT_ACK.Init(this);
+        }
+
+        public static void Init(GSC_RECV_GIFT_ACK self)
+        {
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return GSC_RECV_GIFT_ACK.Factory.Instance();
+        }
+
+        public void CopyFrom(GSC_RECV_GIFT_ACK arg)
+        {
+        }
+
+        public Boolean Compare(GSC_RECV_GIFT_ACK arg)
+        {
+            Boolean bResult = true;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            GSC_RECV_GIFT_ACK.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            GSC_RECV_GIFT_ACK obj = this;
+            GSC_RECV_GIFT_ACK.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, GSC_RECV_GIFT_ACK arg)
+        {
+        }
+
+        public static void Read(Packet packet, ref GSC_RECV_GIFT_ACK arg)
+        {
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 27 in "ProtocolCommunity".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolCommunity", (int)27, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolCommunity.GSC_RECV_GIFT_ACK";
+            }
+
+            public override Protocol Create()
+            {
+                return new GSC_RECV_GIFT_ACK();
+            }
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolGuild
+{
+    [System.Serializable]
+    public class CGS_DESTROY_GUILD_REQ : Protocol 
+    {
+        public CGS_DESTROY_GUILD_REQ()
+        {
+        }
+
+        public static CGS_DESTROY_GUILD_REQ CreateInstance()
+        {
+            return (CGS_DESTROY_GUILD_REQ)CGS_DESTROY_GUILD_REQ.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new CGS_DESTROY_GUILD_REQ();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolGuild.CGS_DESTROY_GUILD_REQ";
+        }
+
+        public override void Init()
+        {
+            CGS_DESTROY_GUILD_REQ.Init(this);
+        }
+
+        public static void Init(CGS_DESTROY_GUILD_REQ self)
+        {
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return CGS_DESTROY_GUILD_REQ.Factory.Instance();
+        }
+
+        public void CopyFrom(CGS_DESTROY_GUILD_REQ arg)
+        {
+        }
+
+        public Boolean Compare(CGS_DESTROY_GUILD_REQ arg)
+        {
+            Boolean bResult = true;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            CGS_DESTROY_GUILD_REQ.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            CGS_DESTROY_GUILD_REQ obj = this;
+            CGS_DESTROY_GUILD_REQ.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, CGS_DESTROY_GUILD_REQ arg)
+        {
+        }
+
+        public static void Read(Packet packet, ref CGS_DESTROY_GUILD_REQ arg)
+        {
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 31 in "ProtocolGuild".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolGuild", (int)31, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolGuild.CGS_DESTROY_GUILD_REQ";
+            }
+
+            public override Protocol Create()
+            {
+                return new CGS_DESTROY_GUILD_REQ();
+            }
+        }
+    }
+}

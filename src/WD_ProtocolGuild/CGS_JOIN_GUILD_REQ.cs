@@ -1,0 +1,112 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolGuild
+{
+    [System.Serializable]
+    public class CGS_JOIN_GUILD_REQ : Protocol 
+    {
+        public String	m_szGuildName = string.Empty;
+
+        public CGS_JOIN_GUILD_REQ()
+        {
+        }
+
+        public static CGS_JOIN_GUILD_REQ CreateInstance()
+        {
+            return (CGS_JOIN_GUILD_REQ)CGS_JOIN_GUILD_REQ.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new CGS_JOIN_GUILD_REQ();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolGuild.CGS_JOIN_GUILD_REQ";
+        }
+
+        public override void Init()
+        {
+            CGS_JOIN_GUILD_REQ.Init(this);
+        }
+
+        public static void Init(CGS_JOIN_GUILD_REQ self)
+        {
+            self.m_szGuildName = string.Empty;
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return CGS_JOIN_GUILD_REQ.Factory.Instance();
+        }
+
+        public void CopyFrom(CGS_JOIN_GUILD_REQ arg)
+        {
+            this.m_szGuildName = arg.m_szGuildName;
+        }
+
+        public Boolean Compare(CGS_JOIN_GUILD_REQ arg)
+        {
+            Boolean bResult = true;
+            bResult &= this.m_szGuildName == arg.m_szGuildName;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            CGS_JOIN_GUILD_REQ.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            CGS_JOIN_GUILD_REQ obj = this;
+            CGS_JOIN_GUILD_REQ.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, CGS_JOIN_GUILD_REQ arg)
+        {
+            Protocol.Write(packet, arg.m_szGuildName);
+        }
+
+        public static void Read(Packet packet, ref CGS_JOIN_GUILD_REQ arg)
+        {
+            Protocol.Read(packet, ref arg.m_szGuildName);
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 10 in "ProtocolGuild".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolGuild", (int)10, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolGuild.CGS_JOIN_GUILD_REQ";
+            }
+
+            public override Protocol Create()
+            {
+                return new CGS_JOIN_GUILD_REQ();
+            }
+        }
+    }
+}

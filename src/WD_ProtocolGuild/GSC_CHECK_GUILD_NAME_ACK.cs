@@ -1,0 +1,105 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolGuild
+{
+    [System.Serializable]
+    public class GSC_CHECK_GUILD_NAME_ACK : Protocol 
+    {
+        public GSC_CHECK_GUILD_NAME_ACK()
+        {
+        }
+
+        public static GSC_CHECK_GUILD_NAME_ACK CreateInstance()
+        {
+            return (GSC_CHECK_GUILD_NAME_ACK)GSC_CHECK_GUILD_NAME_ACK.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new GSC_CHECK_GUILD_NAME_ACK();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolGuild.GSC_CHECK_GUILD_NAME_ACK";
+        }
+
+        public override void Init()
+        {
+            GSC_CHECK_GUILD_NAME_ACK.Init(this);
+        }
+
+        public static void Init(GSC_CHECK_GUILD_NAME_ACK self)
+        {
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return GSC_CHECK_GUILD_NAME_ACK.Factory.Instance();
+        }
+
+        public void CopyFrom(GSC_CHECK_GUILD_NAME_ACK arg)
+        {
+        }
+
+        public Boolean Compare(GSC_CHECK_GUILD_NAME_ACK arg)
+        {
+            Boolean bResult = true;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            GSC_CHECK_GUILD_NAME_ACK.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            GSC_CHECK_GUILD_NAME_ACK obj = this;
+            GSC_CHECK_GUILD_NAME_ACK.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, GSC_CHECK_GUILD_NAME_ACK arg)
+        {
+        }
+
+        public static void Read(Packet packet, ref GSC_CHECK_GUILD_NAME_ACK arg)
+        {
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 8 in "ProtocolGuild".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolGuild", (int)8, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolGuild.GSC_CHECK_GUILD_NAME_ACK";
+            }
+
+            public override Protocol Create()
+            {
+                return new GSC_CHECK_GUILD_NAME_ACK();
+            }
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolShop
+{
+    [System.Serializable]
+    public class CGS_BUY_HERO_REQ : Protocol 
+    {
+        public Int16	m_nShopIndex;
+
+        public CGS_BUY_HERO_REQ()
+        {
+        }
+
+        public static CGS_BUY_HERO_REQ CreateInstance()
+        {
+            return (CGS_BUY_HERO_REQ)CGS_BUY_HERO_REQ.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new CGS_BUY_HERO_REQ();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolShop.CGS_BUY_HERO_REQ";
+        }
+
+        public override void Init()
+        {
+            CGS_BUY_HERO_REQ.Init(this);
+        }
+
+        public static void Init(CGS_BUY_HERO_REQ self)
+        {
+            self.m_nShopIndex = 0;
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return CGS_BUY_HERO_REQ.Factory.Instance();
+        }
+
+        public void CopyFrom(CGS_BUY_HERO_REQ arg)
+        {
+            this.m_nShopIndex = arg.m_nShopIndex;
+        }
+
+        public Boolean Compare(CGS_BUY_HERO_REQ arg)
+        {
+            Boolean bResult = true;
+            bResult &= this.m_nShopIndex == arg.m_nShopIndex;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            CGS_BUY_HERO_REQ.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            CGS_BUY_HERO_REQ obj = this;
+            CGS_BUY_HERO_REQ.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, CGS_BUY_HERO_REQ arg)
+        {
+            Protocol.Write(packet, arg.m_nShopIndex);
+        }
+
+        public static void Read(Packet packet, ref CGS_BUY_HERO_REQ arg)
+        {
+            Protocol.Read(packet, ref arg.m_nShopIndex);
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 6 in "ProtocolShop".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolShop", (int)6, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolShop.CGS_BUY_HERO_REQ";
+            }
+
+            public override Protocol Create()
+            {
+                return new CGS_BUY_HERO_REQ();
+            }
+        }
+    }
+}

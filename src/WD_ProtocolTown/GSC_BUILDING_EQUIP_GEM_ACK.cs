@@ -1,0 +1,113 @@
+using System;
+using ReaL;
+using WD_Struct;
+
+namespace WD_ProtocolTown
+{
+    [System.Serializable]
+    public class GSC_BUILDING_EQUIP_GEM_ACK : Protocol 
+    {
+        public GemSlotInfo	m_kGemSlotInfo = new GemSlotInfo();
+
+        public GSC_BUILDING_EQUIP_GEM_ACK()
+        {
+        }
+
+        public static GSC_BUILDING_EQUIP_GEM_ACK CreateInstance()
+        {
+            return (GSC_BUILDING_EQUIP_GEM_ACK)GSC_BUILDING_EQUIP_GEM_ACK.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new GSC_BUILDING_EQUIP_GEM_ACK();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolTown.GSC_BUILDING_EQUIP_GEM_ACK";
+        }
+
+        public override void Init()
+        {
+            GSC_BUILDING_EQUIP_GEM_ACK.Init(this);
+        }
+
+        public static void Init(GSC_BUILDING_EQUIP_GEM_ACK self)
+        {
+            self.m_kGemSlotInfo.Init();
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return GSC_BUILDING_EQUIP_GEM_ACK.Factory.Instance();
+        }
+
+        public void CopyFrom(GSC_BUILDING_EQUIP_GEM_ACK arg)
+        {
+            this.m_kGemSlotInfo.CopyFrom((GemSlotInfo)arg.m_kGemSlotInfo);
+        }
+
+        public Boolean Compare(GSC_BUILDING_EQUIP_GEM_ACK arg)
+        {
+            Boolean bResult = true;
+            bResult &= this.m_kGemSlotInfo.Compare((GemSlotInfo)arg.m_kGemSlotInfo);
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            GSC_BUILDING_EQUIP_GEM_ACK.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            GSC_BUILDING_EQUIP_GEM_ACK obj = this;
+            GSC_BUILDING_EQUIP_GEM_ACK.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, GSC_BUILDING_EQUIP_GEM_ACK arg)
+        {
+            GemSlotInfo.Write(packet, (GemSlotInfo)arg.m_kGemSlotInfo);
+        }
+
+        public static void Read(Packet packet, ref GSC_BUILDING_EQUIP_GEM_ACK arg)
+        {
+            GemSlotInfo.Read(packet, ref arg.m_kGemSlotInfo);
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 124 in "ProtocolTown".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolTown", (int)124, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolTown.GSC_BUILDING_EQUIP_GEM_ACK";
+            }
+
+            public override Protocol Create()
+            {
+                return new GSC_BUILDING_EQUIP_GEM_ACK();
+            }
+        }
+    }
+}

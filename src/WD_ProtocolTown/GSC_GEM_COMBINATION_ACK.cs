@@ -1,0 +1,105 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolTown
+{
+    [System.Serializable]
+    public class GSC_GEM_COMBINATION_ACK : Protocol 
+    {
+        public GSC_GEM_COMBINATION_ACK()
+        {
+        }
+
+        public static GSC_GEM_COMBINATION_ACK CreateInstance()
+        {
+            return (GSC_GEM_COMBINATION_ACK)GSC_GEM_COMBINATION_ACK.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new GSC_GEM_COMBINATION_ACK();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolTown.GSC_GEM_COMBINATION_ACK";
+        }
+
+        public override void Init()
+        {
+            GSC_GEM_COMBINATION_ACK.Init(this);
+        }
+
+        public static void Init(GSC_GEM_COMBINATION_ACK self)
+        {
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return GSC_GEM_COMBINATION_ACK.Factory.Instance();
+        }
+
+        public void CopyFrom(GSC_GEM_COMBINATION_ACK arg)
+        {
+        }
+
+        public Boolean Compare(GSC_GEM_COMBINATION_ACK arg)
+        {
+            Boolean bResult = true;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            GSC_GEM_COMBINATION_ACK.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            GSC_GEM_COMBINATION_ACK obj = this;
+            GSC_GEM_COMBINATION_ACK.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, GSC_GEM_COMBINATION_ACK arg)
+        {
+        }
+
+        public static void Read(Packet packet, ref GSC_GEM_COMBINATION_ACK arg)
+        {
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 127 in "ProtocolTown".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolTown", (int)127, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolTown.GSC_GEM_COMBINATION_ACK";
+            }
+
+            public override Protocol Create()
+            {
+                return new GSC_GEM_COMBINATION_ACK();
+            }
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolTown
+{
+    [System.Serializable]
+    public class GSC_HERO_UNEQUIP_GEM_ACK : Protocol 
+    {
+        public Int32	m_nTotalCashPoint;
+
+        public GSC_HERO_UNEQUIP_GEM_ACK()
+        {
+        }
+
+        public static GSC_HERO_UNEQUIP_GEM_ACK CreateInstance()
+        {
+            return (GSC_HERO_UNEQUIP_GEM_ACK)GSC_HERO_UNEQUIP_GEM_ACK.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new GSC_HERO_UNEQUIP_GEM_ACK();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolTown.GSC_HERO_UNEQUIP_GEM_ACK";
+        }
+
+        public override void Init()
+        {
+            GSC_HERO_UNEQUIP_GEM_ACK.Init(this);
+        }
+
+        public static void Init(GSC_HERO_UNEQUIP_GEM_ACK self)
+        {
+            self.m_nTotalCashPoint = 0;
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return GSC_HERO_UNEQUIP_GEM_ACK.Factory.Instance();
+        }
+
+        public void CopyFrom(GSC_HERO_UNEQUIP_GEM_ACK arg)
+        {
+            this.m_nTotalCashPoint = arg.m_nTotalCashPoint;
+        }
+
+        public Boolean Compare(GSC_HERO_UNEQUIP_GEM_ACK arg)
+        {
+            Boolean bResult = true;
+            bResult &= this.m_nTotalCashPoint == arg.m_nTotalCashPoint;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            GSC_HERO_UNEQUIP_GEM_ACK.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            GSC_HERO_UNEQUIP_GEM_ACK obj = this;
+            GSC_HERO_UNEQUIP_GEM_ACK.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, GSC_HERO_UNEQUIP_GEM_ACK arg)
+        {
+            Protocol.Write(packet, arg.m_nTotalCashPoint);
+        }
+
+        public static void Read(Packet packet, ref GSC_HERO_UNEQUIP_GEM_ACK arg)
+        {
+            Protocol.Read(packet, ref arg.m_nTotalCashPoint);
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 156 in "ProtocolTown".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolTown", (int)156, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolTown.GSC_HERO_UNEQUIP_GEM_ACK";
+            }
+
+            public override Protocol Create()
+            {
+                return new GSC_HERO_UNEQUIP_GEM_ACK();
+            }
+        }
+    }
+}

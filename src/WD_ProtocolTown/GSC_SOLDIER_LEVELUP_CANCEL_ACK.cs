@@ -1,0 +1,105 @@
+using System;
+using ReaL;
+
+namespace WD_ProtocolTown
+{
+    [System.Serializable]
+    public class GSC_SOLDIER_LEVELUP_CANCEL_ACK : Protocol 
+    {
+        public GSC_SOLDIER_LEVELUP_CANCEL_ACK()
+        {
+        }
+
+        public static GSC_SOLDIER_LEVELUP_CANCEL_ACK CreateInstance()
+        {
+            return (GSC_SOLDIER_LEVELUP_CANCEL_ACK)GSC_SOLDIER_LEVELUP_CANCEL_ACK.Factory.Instance().getProtocol();
+        }
+
+        public override Protocol Create()
+        {
+            Console.Write("ProtocolCreate");
+            return new GSC_SOLDIER_LEVELUP_CANCEL_ACK();
+        }
+
+        public override string repository_id()
+        {
+            return "WD_ProtocolTown.GSC_SOLDIER_LEVELUP_CANCEL_ACK";
+        }
+
+        public override void Init()
+        {
+            GSC_SOLDIER_LEVELUP_CANCEL_ACK.Init(this);
+        }
+
+        public static void Init(GSC_SOLDIER_LEVELUP_CANCEL_ACK self)
+        {
+        }
+
+        public override ProtocolFactory factoryObject()
+        {
+            return GSC_SOLDIER_LEVELUP_CANCEL_ACK.Factory.Instance();
+        }
+
+        public void CopyFrom(GSC_SOLDIER_LEVELUP_CANCEL_ACK arg)
+        {
+        }
+
+        public Boolean Compare(GSC_SOLDIER_LEVELUP_CANCEL_ACK arg)
+        {
+            Boolean bResult = true;
+            return bResult;
+        }
+
+        public override void WritePacket(Packet packet)
+        {
+            Protocol.Write(packet, this);
+            GSC_SOLDIER_LEVELUP_CANCEL_ACK.Write(packet, this);
+        }
+
+        public override void ReadPacket(Packet packet)
+        {
+            GSC_SOLDIER_LEVELUP_CANCEL_ACK obj = this;
+            GSC_SOLDIER_LEVELUP_CANCEL_ACK.Read(packet, ref obj);
+        }
+
+        public static void Write(Packet packet, GSC_SOLDIER_LEVELUP_CANCEL_ACK arg)
+        {
+        }
+
+        public static void Read(Packet packet, ref GSC_SOLDIER_LEVELUP_CANCEL_ACK arg)
+        {
+        }
+
+        public class Factory : ProtocolFactory
+        {
+            public static long count = 0;
+
+            public Factory()
+            {
+            }
+
+            public static Factory selfInstance = null;
+
+            public static void Init()
+            {
+                // Id 62 in "ProtocolTown".
+                selfInstance = (Factory)ProtocolBroker.registProtocolFactory("ProtocolTown", (int)62, new Factory());
+            }
+
+            public static Factory Instance()
+            {
+                return Factory.selfInstance;
+            }
+
+            public override string repository_id()
+            {
+                return "WD_ProtocolTown.GSC_SOLDIER_LEVELUP_CANCEL_ACK";
+            }
+
+            public override Protocol Create()
+            {
+                return new GSC_SOLDIER_LEVELUP_CANCEL_ACK();
+            }
+        }
+    }
+}
