@@ -99,6 +99,19 @@ namespace UnityEngine
             return c;
         }
 
+        // Unity 4 form: the component's class by name.
+        public Component AddComponent(string className)
+        {
+            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = a.GetType(className);
+                if (t != null && typeof(Component).IsAssignableFrom(t))
+                    return AddComponent(t);
+            }
+            Debug.LogError("AddComponent asking for invalid class name '" + className + "'");
+            return null;
+        }
+
         public Component GetComponent(Type type)
         {
             foreach (Component c in components)

@@ -347,17 +347,18 @@ namespace UnityEngine
         {
             Scene s = FindScene(name, -1);
             if (s != null)
-                DoLoad(s);
+                DoLoad(s, false);
         }
 
         public static void LoadScene(int buildIndex)
         {
             Scene s = FindScene(null, buildIndex);
             if (s != null)
-                DoLoad(s);
+                DoLoad(s, false);
         }
 
-        private static void DoLoad(Scene s)
+        // OnLevelWasLoaded goes out after loads the game asked for, not after the first scene.
+        private static void DoLoad(Scene s, bool notify)
         {
             isLoadingLevel = true;
             foreach (GameObject go in objects.ToArray())
@@ -382,6 +383,8 @@ namespace UnityEngine
                 if (!go.destroyed && (object)go.transform.parent == null)
                     Activate(go);
             isLoadingLevel = false;
+            if (!notify)
+                return;
             foreach (MonoBehaviour m in behaviours.ToArray())
                 if (!m.destroyed && m.gameObject.activeInHierarchy)
                     Messages.Send(m, "OnLevelWasLoaded", s.index);
@@ -442,7 +445,7 @@ namespace UnityEngine
                 AsyncOperation op = pendingOperation;
                 pendingScene = null;
                 pendingOperation = null;
-                DoLoad(s);
+                DoLoad(s, true);
                 op.progress = 1f;
                 op.isDone = true;
             }
