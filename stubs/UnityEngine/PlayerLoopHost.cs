@@ -480,6 +480,7 @@ namespace UnityEngine
         }
 
         // Runs frames until Stop(), Application.Quit() or maxFrames (0 = no limit); returns the frames run.
+        // The start calls Quit() afterwards.
         public static int Run(int maxFrames)
         {
             stopRequested = false;
@@ -489,8 +490,6 @@ namespace UnityEngine
                 Step();
                 n++;
             }
-            if (quitRequested)
-                Quit();
             return n;
         }
 
