@@ -73,7 +73,7 @@ public class WareHouseUpgradeView : MonoBehaviour
         IsServerRequest = true;
 
         int iNowSlot = UserDataManager.Instance.GetWareHouseMaxCount();
-        int iGold = UserDataManager.Instance.GetUserData().m_nGold;
+        int iGold = UserDataManager.Instance.GetGold();
 
         AsyncSocketBase.Send_Process send_proc = delegate(AsyncSocketBase.Recv_Process recv_proc)
         {
