@@ -82,7 +82,8 @@ public class GemMixBoardView : GameViewController
 
     int GetNeedManaStone(int iItemIndex)
     {
-        TBL.WD_Gem.GemInfo.Values kGem = TableManager.GetGemBase(iItemIndex);
+        TBL.WD_Item.ItemInfo.Values kItem = TableManager.GetItemBase(iItemIndex);
+        TBL.WD_Gem.GemInfo.Values kGem = kItem != null ? TableManager.GetGemBaseByGemGroup(kItem.GemIndex) : null;
         if (kGem == null)
             return 0;
         foreach (TBL.WD_GemCombination.GemCompose.Values kCompose in TBL.WD_GemCombination.GemCompose.list)

@@ -65,7 +65,7 @@ public class HeroManageInfoView : MonoBehaviour
         {
             GemSlotInfo kSlot = i < kHero.m_kGemSlotList.elementVector.Count ? kHero.m_kGemSlotList.elementVector[i] : null;
             bool bOpened = kSlot != null && kSlot.m_byOpened != 0;
-            bool bHasGem = bOpened && kSlot.m_nGemIndex > 0;
+            bool bHasGem = bOpened && kSlot.m_nItemIndex > 0;
 
             if (Obj_GemSlotLocks != null && i < Obj_GemSlotLocks.Length && Obj_GemSlotLocks[i] != null)
                 Obj_GemSlotLocks[i].SetActive(bOpened == false);
@@ -74,7 +74,7 @@ public class HeroManageInfoView : MonoBehaviour
             kSprite.enabled = bHasGem;
             if (bHasGem)
             {
-                TBL.WD_Item.ItemInfo.Values kItem = TableManager.GetItemBase(kSlot.m_nGemIndex);
+                TBL.WD_Item.ItemInfo.Values kItem = TableManager.GetItemBase(kSlot.m_nItemIndex);
                 if (kItem != null)
                     TownMaster.Instance.SetSpriteImage(ref kSprite, kItem.SpriteName, kItem.AtlasName);
             }
