@@ -15,7 +15,7 @@ public class AdvancePvPData
     // 턴 싱글 모드인가?
     // 턴 싱글 모드인 경우, 턴 싱크를 맞추기 위한 턴 전용 패킷만 주고 받는다. 
     [HideInInspector]
-    public SolriTroSV.SolriTroSVByte mIsPvPSingleMode = new SolriTroSV.SolriTroSVByte();
+    public NFreeSV.NFreeSVByte mIsPvPSingleMode = new NFreeSV.NFreeSVByte();
 
 	// 턴 다수 정보
 	private WD_Struct.BattleTurnUserDataList mBattleTurnUserDataList = new WD_Struct.BattleTurnUserDataList();

@@ -612,9 +612,9 @@ public class EventMenuView : MonoBehaviour
 		EventManager.Instance.OpenAttendPromotion( false );
 	}
 
-	private void OnShowEventView( SolriTroUIView.SolriTroUIViewState viewState )
+	private void OnShowEventView( NFreeUIView.NFreeUIViewState viewState )
 	{
-		if( viewState == SolriTroUIView.SolriTroUIViewState.CLOSED )
+		if( viewState == NFreeUIView.NFreeUIViewState.CLOSED )
 		{
 			if( TownMaster.Instance != null && TownMaster.Instance._PresentBoxViewController != null )
 			{

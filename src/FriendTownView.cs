@@ -128,7 +128,7 @@ public partial class FriendTownView : MonoBehaviour {
     {
         // Bots, whether a visited bot user or a PvP bot, are treated as recommend-only because no
         // real friendship can exist with them.
-        if (UserDataManager.Instance.VisitUser.IsBot > 0 || NetBattleData.Instance.m_IsPvPBot.Value > 0)
+        if (UserDataManager.Instance.VisitUser.IsBot > 0 || NetBattleData.Instance.m_IsPvPBot.get() > 0)
         {
             StateRecommand.SetActive(true);
             StateMyFriend.SetActive(false);
@@ -441,7 +441,7 @@ public partial class FriendTownView : MonoBehaviour {
             return;
         }
 
-        if(NetBattleData.Instance.m_IsPvPBot.Value > 0)
+        if(NetBattleData.Instance.m_IsPvPBot.get() > 0)
         {
             _FriendTownMaster.OnWarnningMessage(TableManager.GetETCString(350001927));
 

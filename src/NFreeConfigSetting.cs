@@ -1,3 +1,4 @@
+global using SolriTroConfigSetting = NFreeConfigSetting; // the SDK's newer name
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,3 +1,6 @@
+global using SolriTroResult = NFreeResult; // the SDK's newer names for these enums
+global using SolriTroChannel = NFreeChannel;
+global using SolriTroChannelOptionType = NFreeChannelOptionType;
 /// <summary>
 /// Result codes are grouped by source in numeric bands: general codes below 1000, then Facebook,
 /// Google+, Game Center, push registration, in-app purchase and server API from 10000. Values are
@@ -6,6 +9,7 @@
 public enum NFreeResult
 {
 	SUCCESS = 0,
+	OK = SUCCESS, // the name the store calls use for success
 
 	/// <summary>
 	/// The value 1 is not assigned, so any 1 received maps to no named member.

@@ -1,3 +1,4 @@
+global using SolriTroPush = NFreePush; // the SDK's newer name
 using UnityEngine;
 public class NFreePush
 {	
@@ -8,7 +9,7 @@ public class NFreePush
 	public static int SetLocalNotification(int nSecond, int nNotificationID, string szTitle, string szMsg, string szSnd, bool bVibrate)
 	{
 		NFreeLog.Log("[NFreePush] SetLocalNotification");
-		return NFreeUnityController.nfree_setLocalNotification(nSecond, nNotificationID, szTitle, szMsg, szSnd, bVibrate);
+		return SolriTroUnityController.solritro_setLocalNotification(nSecond, nNotificationID, szTitle, szMsg, szSnd, bVibrate);
 	} 
 
 	/// <summary>
@@ -17,7 +18,7 @@ public class NFreePush
 	public static bool CancelLocalNotification(int nPushID)
 	{
 		NFreeLog.Log("[NFreePush] CancelLocalNotification");
-		return NFreeUnityController.nfree_cancelLocalNotification(nPushID);
+		return SolriTroUnityController.solritro_cancelLocalNotification(nPushID);
 	}
 	
 	public delegate void DelegateSendPushNotification(NFreeResult eResult);
@@ -36,7 +37,7 @@ public class NFreePush
 
 		NFreeLog.Log("[NFreeSession] SendPushNotification : " + hash);
         // The literal 1 goes in every call, between the player id and the title.
-        NFreeUnityController.nfree_sendPushNotification(hash, szPlayerID, 1, szTitle, szMsg, szSound, bVibrate);
+        SolriTroUnityController.solritro_sendPushNotification(hash, szPlayerID, 1, szTitle, szMsg, szSound, bVibrate);
 	}
 
     public delegate void DeleteUsePushNotification(NFreeResult eResult);
@@ -50,7 +51,7 @@ public class NFreePush
         }
 
         NFreeLog.Log("[NFreeSession] SetUsePushNotification : " + hash);
-        NFreeUnityController.nfree_setUsePushNotification(hash, bUse);
+        SolriTroUnityController.solritro_setUsePushNotification(hash, bUse);
     }
 
     public delegate void DeleteGetUsePushNotification(NFreeResult eResult, bool bUse);
@@ -67,6 +68,6 @@ public class NFreePush
         }
 
         NFreeLog.Log("[NFreeSession] GetUsePushNotification : " + hash);
-        NFreeUnityController.nfree_getUsePushNotification(hash);
+        SolriTroUnityController.solritro_getUsePushNotification(hash);
     }
 }

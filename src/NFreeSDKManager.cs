@@ -1,3 +1,4 @@
+global using SolriTroSDKManager = NFreeSDKManager; // the newer name
 using UnityEngine;
 using System;
 using System.Collections;
@@ -649,7 +650,7 @@ public class NFreeSDKManager : MonoBehaviour {
 	{
 		for(int i = 0 ; i < mChannelConnectOptionList.Count ; i++)
 		{
-			if(mChannelConnectOptionList[i].Type == NFreeChannelOptionType.CancelConnection)
+			if(mChannelConnectOptionList[i].Type == NFreeChannelOptionType.Cancel)
 			{
 				NFreeSession.GetInstance().SelectChannelOption( mChannelConnectOptionList[i], new NFreeSession.DelegateSelectChannelOption(OnSelectCancelConnectOption));
 			}
@@ -943,7 +944,7 @@ public class NFreeSDKManager : MonoBehaviour {
 		AsyncSocketBase.Send_Process Send = null;
 		AsyncSocketBase.Recv_Process Recv = null;
 		AsyncSocketBase.Error_Process Error = null;
-		NFreeChannel eChannel = NFreeChannel.Infovine;
+		NFreeChannel eChannel = NFreeChannel.Quavovo;
 
 		Send = delegate(AsyncSocketBase.Recv_Process recv_proc) {
 			WD_ProtocolAuth.CGS_CHANGE_ACCOUNT_REQ packet = WD_ProtocolAuth.CGS_CHANGE_ACCOUNT_REQ.CreateInstance();

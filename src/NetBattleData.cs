@@ -78,7 +78,7 @@ public class NetBattleData : MonoBehaviour {
     }
 
     [HideInInspector]
-    public SolriTroSV.SolriTroSVByte m_IsPvPBot = new SolriTroSV.SolriTroSVByte();
+    public NFreeSV.NFreeSVByte m_IsPvPBot = new NFreeSV.NFreeSVByte();
 
     [HideInInspector] public int m_AttackerCityHallLevel;
     [HideInInspector] public int m_DefenderCityHallLevel;
@@ -348,7 +348,7 @@ public class NetBattleData : MonoBehaviour {
     public string RentedHeroNick = string.Empty;
 
     // 전투 종료 후 루팅 가능하게 되었는지 여부
-    public SolriTroSV.SolriTroSVFloat BattleDestroyRate = new SolriTroSV.SolriTroSVFloat();
+    public NFreeSV.NFreeSVFloat BattleDestroyRate = new NFreeSV.NFreeSVFloat();
 
     // 현재 배치하는 팀 번호
     [HideInInspector]
@@ -387,7 +387,7 @@ public class NetBattleData : MonoBehaviour {
 
     #region ***** 이벤트에 의해 명령을 내릴수 있는 상태 처리( 클라이언트가 대기중인지 여부 ) *****
 
-    private SolriTroSV.SolriTroSVByte _IsAttacker = new SolriTroSV.SolriTroSVByte();
+    private NFreeSV.NFreeSVByte _IsAttacker = new NFreeSV.NFreeSVByte();
 
     [NonSerialized]
     [HideInInspector]
@@ -408,7 +408,7 @@ public class NetBattleData : MonoBehaviour {
         set { _IsPlaying.set(value ? (byte)1 : (byte)0); }
     }
 
-    private SolriTroSV.SolriTroSVByte _IsPlaying = new SolriTroSV.SolriTroSVByte();
+    private NFreeSV.NFreeSVByte _IsPlaying = new NFreeSV.NFreeSVByte();
 
     #endregion
 

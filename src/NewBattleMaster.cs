@@ -1830,7 +1830,7 @@ public class NewBattleMaster : MonoBehaviour
             return;
         }
 
-        if (NetBattleData.Instance.m_IsPvPBot != 1)
+        if (NetBattleData.Instance.m_IsPvPBot.get() != 1)
         {
             return;
         }

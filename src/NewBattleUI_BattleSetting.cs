@@ -58,7 +58,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
     
     private List<UITweener> TweenObjects = new List<UITweener>();
     
-    [System.NonSerialized][HideInInspector]    public SolriTroSV.SolriTroSVInt   NowPopulation = new SolriTroSV.SolriTroSVInt();
+    [System.NonSerialized][HideInInspector]    public NFreeSV.NFreeSVInt   NowPopulation = new NFreeSV.NFreeSVInt();
     public List<BattleSoldierButtonController> SoldierButtonList = new List<BattleSoldierButtonController >();
     
     [System.NonSerialized]

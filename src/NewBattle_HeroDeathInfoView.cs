@@ -107,7 +107,7 @@ public class NewBattle_HeroDeathInfoView : MonoBehaviour {
 
                 if (NewBattleUI_Base.Instance != null)
                 {
-                    if (NetBattleData.Instance.m_IsPvPBot.Get() == 1)
+                    if (NetBattleData.Instance.m_IsPvPBot.get() == 1)
                     {                        
                         NewBattleUI_Base.Instance.Label_RealtimeDisplay.color = new Color32(242, 134, 240, 255);
                         NewBattleUI_Base.Instance.Label_RealtimeDisplay.text = "Real Time Match";

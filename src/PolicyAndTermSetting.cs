@@ -57,15 +57,15 @@ public class PolicyAndTermSetting : MonoBehaviour
     /// <summary>
     /// Every state is ignored here, and nothing in this class registers this handler.
     /// </summary>
-    void OnShowPromotionView(SolriTroUIView.SolriTroUIViewState viewState)
+    void OnShowPromotionView(NFreeUIView.NFreeUIViewState viewState)
     {
         switch (viewState)
         {
-            case SolriTroUIView.SolriTroUIViewState.CLOSED:
+            case NFreeUIView.NFreeUIViewState.CLOSED:
                 break;
-            case SolriTroUIView.SolriTroUIViewState.FAILED:
+            case NFreeUIView.NFreeUIViewState.FAILED:
                 break;
-            case SolriTroUIView.SolriTroUIViewState.REWARDED:
+            case NFreeUIView.NFreeUIViewState.REWARDED:
                 break;
         }
     }
@@ -93,11 +93,11 @@ public class PolicyAndTermSetting : MonoBehaviour
     /// <summary>
     /// A close needs no follow-up, so the view state is only checked and then dropped.
     /// </summary>
-    void OnShowWebView(SolriTroUIView.SolriTroUIViewState viewState)
+    void OnShowWebView(NFreeUIView.NFreeUIViewState viewState)
     {
         switch (viewState)
         {
-            case SolriTroUIView.SolriTroUIViewState.CLOSED:
+            case NFreeUIView.NFreeUIViewState.CLOSED:
                 break;
         }
     }

@@ -1,3 +1,4 @@
+global using NFreeChannelInfo = SolriTroChannelInfo; // the SDK's older name
 using UnityEngine;
 
 /// <summary>

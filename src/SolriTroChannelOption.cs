@@ -1,3 +1,4 @@
+global using NFreeChannelOption = SolriTroChannelOption; // the SDK's older name
 using UnityEngine;
 using System;
 

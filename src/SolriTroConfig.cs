@@ -1,3 +1,4 @@
+global using NFreeConfig = SolriTroConfig; // the SDK's older name
 using UnityEngine;
 
 public class SolriTroConfig

@@ -1,3 +1,4 @@
+global using NFreeFacebook = SolriTroFacebook; // the SDK's older name
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,3 +1,4 @@
+global using NFreeGooglePlus = SolriTroGooglePlus; // the SDK's older name
 using UnityEngine;
 
 public class SolriTroGooglePlus

@@ -1,3 +1,4 @@
+global using NFreeIAPImplement = SolriTroIAPImplement; // the older name
 /// <summary>
 /// Wraps the store plugin for crystal purchases: loads prices, runs each purchase through server
 /// verification, credits the result and consumes the store transaction. Used as a single shared

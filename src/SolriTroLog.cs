@@ -1,3 +1,4 @@
+global using NFreeLog = SolriTroLog; // the SDK's older name
 using LitJson;
 using UnityEngine;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+global using NFreeSession = SolriTroSession; // the SDK's older name
 using UnityEngine;
 using System.Collections.Generic;
 using System;

@@ -1,3 +1,4 @@
+global using NFreeUnityController = SolriTroUnityController; // the SDK's older name
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -20,7 +21,7 @@ public class SolriTroUnityController : MonoBehaviour
     /// Every static native call below goes through this class. It is assigned only in Awake, so
     /// calling any of them before a controller has woken throws a NullReferenceException.
     /// </summary>
-    static AndroidJavaClass mActivityClass; //네이티브 함수 실행을 위한 java object
+    static SolriTroUnityPlayerActivity mActivityClass; //네이티브 함수 실행을 위한 java object
 
     #region .. Variable
 
@@ -76,7 +77,7 @@ public class SolriTroUnityController : MonoBehaviour
         // after a scene change.
         GameObject.DontDestroyOnLoad(this.gameObject);
 
-        mActivityClass = new AndroidJavaClass("com.solritro.unitysdk.SolriTroUnityPlayerActivity");
+        mActivityClass = new SolriTroUnityPlayerActivity("com.solritro.unitysdk.SolriTroUnityPlayerActivity");
 
         // The log helper is created here, and Update advances it once per frame.
         mLogInstance.Create(true);
@@ -897,7 +898,7 @@ public class SolriTroUnityController : MonoBehaviour
 
             if (oHandler is SolriTroUIView.DelegateUIView)
             {
-                ((SolriTroUIView.DelegateUIView)oHandler)((SolriTroUIView.SolriTroUIViewState)state);
+                ((SolriTroUIView.DelegateUIView)oHandler)((NFreeUIView.NFreeUIViewState)state);
             }
         }
     }
@@ -919,7 +920,7 @@ public class SolriTroUnityController : MonoBehaviour
 
             if (oHandler is SolriTroUIView.DelegateUIView)
             {
-                ((SolriTroUIView.DelegateUIView)oHandler)((SolriTroUIView.SolriTroUIViewState)state);
+                ((SolriTroUIView.DelegateUIView)oHandler)((NFreeUIView.NFreeUIViewState)state);
             }
         }
     }
@@ -941,7 +942,7 @@ public class SolriTroUnityController : MonoBehaviour
 
             if (oHandler is SolriTroUIView.DelegateUIView)
             {
-                ((SolriTroUIView.DelegateUIView)oHandler)((SolriTroUIView.SolriTroUIViewState)state);
+                ((SolriTroUIView.DelegateUIView)oHandler)((NFreeUIView.NFreeUIViewState)state);
             }
         }
     }
@@ -963,7 +964,7 @@ public class SolriTroUnityController : MonoBehaviour
 
             if (oHandler is SolriTroUIView.DelegateUIView)
             {
-                ((SolriTroUIView.DelegateUIView)oHandler)((SolriTroUIView.SolriTroUIViewState)state);
+                ((SolriTroUIView.DelegateUIView)oHandler)((NFreeUIView.NFreeUIViewState)state);
             }
         }
     }
@@ -985,7 +986,7 @@ public class SolriTroUnityController : MonoBehaviour
 
             if (oHandler is SolriTroUIView.DelegateUIView)
             {
-                ((SolriTroUIView.DelegateUIView)oHandler)((SolriTroUIView.SolriTroUIViewState)state);
+                ((SolriTroUIView.DelegateUIView)oHandler)((NFreeUIView.NFreeUIViewState)state);
             }
         }
     }

@@ -1,3 +1,4 @@
+global using SolriTroLogAsset = NFreeLogAsset; // the SDK's newer name
 namespace NFreeLogAsset {
 
 	using ReaL;
