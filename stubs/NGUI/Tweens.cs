@@ -111,6 +111,11 @@ public abstract class UITweener : MonoBehaviour
 		OnUpdate(f, isFinished);
 	}
 
+	public void Play()
+	{
+		Play(true);
+	}
+
 	/// Runs the tween towards `to` (forward) or back towards `from`, from where it stands now.
 	public void Play(bool forward)
 	{
