@@ -893,7 +893,7 @@ public class SolriTroUnityController : MonoBehaviour
         {
             int state = 0;
             // UI view replies carry only a state int after the handler key, with no result code.
-            // It is cast directly to SolriTroUIViewState.
+            // It is cast directly to NFreeUIViewState.
             SolriTroParamParser.GetIntValue(ref result, ref state);
 
             if (oHandler is SolriTroUIView.DelegateUIView)
