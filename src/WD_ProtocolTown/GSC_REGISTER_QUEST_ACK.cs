@@ -1,11 +1,14 @@
 using System;
 using ReaL;
+using WD_Struct;
 
 namespace WD_ProtocolTown
 {
     [System.Serializable]
     public class GSC_REGISTER_QUEST_ACK : Protocol 
     {
+        public QuestInfo	m_kQuestInfo = new QuestInfo();
+
         public GSC_REGISTER_QUEST_ACK()
         {
         }
@@ -33,6 +36,7 @@ namespace WD_ProtocolTown
 
         public static void Init(GSC_REGISTER_QUEST_ACK self)
         {
+            self.m_kQuestInfo.Init();
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +46,13 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(GSC_REGISTER_QUEST_ACK arg)
         {
+            this.m_kQuestInfo.CopyFrom((QuestInfo)arg.m_kQuestInfo);
         }
 
         public Boolean Compare(GSC_REGISTER_QUEST_ACK arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_kQuestInfo.Compare((QuestInfo)arg.m_kQuestInfo);
             return bResult;
         }
 
@@ -64,10 +70,12 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, GSC_REGISTER_QUEST_ACK arg)
         {
+            QuestInfo.Write(packet, (QuestInfo)arg.m_kQuestInfo);
         }
 
         public static void Read(Packet packet, ref GSC_REGISTER_QUEST_ACK arg)
         {
+            QuestInfo.Read(packet, ref arg.m_kQuestInfo);
         }
 
         public class Factory : ProtocolFactory
