@@ -563,8 +563,11 @@ public sealed class QuestManager
 			ReaL.Protocol kProtocol = (ReaL.Protocol)protocol;
 			if (kProtocol.repository_id() == "WD_ProtocolTown.GSC_REGISTER_QUEST_ACK")
 			{
-				WD_ProtocolTown.GSC_REGISTER_QUEST_ACK kAck = kProtocol as WD_ProtocolTown.GSC_REGISTER_QUEST_ACK;
-				MyQuestInfo kInfo = AddQuest(kAck.m_kQuestInfo, true);
+				// the quest starts in progress with nothing counted
+				QuestInfo kQuest = new QuestInfo();
+				kQuest.m_QuestIndex = iQuestIndex;
+				kQuest.eState = QUEST_STATE.eQUESTSTATE_DOING;
+				MyQuestInfo kInfo = AddQuest(kQuest, true);
 				kInfo.bSentAccept = true;
 				// what was done before the quest opened may already fulfil it
 				CheckAllQuestCondition(QUEST_CONDITION.QT_MAX, 0, 0);

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -176,8 +177,16 @@ public class SoundEffectModule : MonoBehaviour
         kSource.loop = bLoop;
         kSource.volume = fVolume;
         if (fDelay > 0.0f)
-            kSource.PlayDelayed(fDelay);
+            Instance.StartCoroutine(PlayDelayed(kSource, kClip, fDelay));
         else
+            kSource.Play();
+    }
+
+    // the source plays after the delay unless another sound took it meanwhile
+    private static IEnumerator PlayDelayed(AudioSource kSource, AudioClip kClip, float fDelay)
+    {
+        yield return new WaitForSeconds(fDelay);
+        if (kSource != null && kSource.clip == kClip)
             kSource.Play();
     }
 }

@@ -6,6 +6,8 @@ namespace WD_ProtocolTown
     [System.Serializable]
     public class CGS_REWARD_QUEST_REQ : Protocol 
     {
+        public Int32	m_QuestIndex;
+
         public CGS_REWARD_QUEST_REQ()
         {
         }
@@ -33,6 +35,7 @@ namespace WD_ProtocolTown
 
         public static void Init(CGS_REWARD_QUEST_REQ self)
         {
+            self.m_QuestIndex = 0;
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +45,13 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(CGS_REWARD_QUEST_REQ arg)
         {
+            this.m_QuestIndex = arg.m_QuestIndex;
         }
 
         public Boolean Compare(CGS_REWARD_QUEST_REQ arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_QuestIndex == arg.m_QuestIndex;
             return bResult;
         }
 
@@ -64,10 +69,12 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, CGS_REWARD_QUEST_REQ arg)
         {
+            Protocol.Write(packet, arg.m_QuestIndex);
         }
 
         public static void Read(Packet packet, ref CGS_REWARD_QUEST_REQ arg)
         {
+            Protocol.Read(packet, ref arg.m_QuestIndex);
         }
 
         public class Factory : ProtocolFactory

@@ -1,11 +1,16 @@
 using System;
 using ReaL;
+using WD_Struct;
 
 namespace WD_ProtocolTown
 {
     [System.Serializable]
     public class GSC_REWARD_MISSION_ACK : Protocol 
     {
+        public UserPointInfo	kTotalPoint = new UserPointInfo();
+        public HeroInfo	m_kHeroInfo = new HeroInfo();
+        public Int32	m_nItemIndex;
+
         public GSC_REWARD_MISSION_ACK()
         {
         }
@@ -33,6 +38,9 @@ namespace WD_ProtocolTown
 
         public static void Init(GSC_REWARD_MISSION_ACK self)
         {
+            self.kTotalPoint.Init();
+            self.m_kHeroInfo.Init();
+            self.m_nItemIndex = 0;
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +50,17 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(GSC_REWARD_MISSION_ACK arg)
         {
+            this.kTotalPoint.CopyFrom((UserPointInfo)arg.kTotalPoint);
+            this.m_kHeroInfo.CopyFrom((HeroInfo)arg.m_kHeroInfo);
+            this.m_nItemIndex = arg.m_nItemIndex;
         }
 
         public Boolean Compare(GSC_REWARD_MISSION_ACK arg)
         {
             Boolean bResult = true;
+            bResult &= this.kTotalPoint.Compare((UserPointInfo)arg.kTotalPoint);
+            bResult &= this.m_kHeroInfo.Compare((HeroInfo)arg.m_kHeroInfo);
+            bResult &= this.m_nItemIndex == arg.m_nItemIndex;
             return bResult;
         }
 
@@ -64,10 +78,16 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, GSC_REWARD_MISSION_ACK arg)
         {
+            UserPointInfo.Write(packet, (UserPointInfo)arg.kTotalPoint);
+            HeroInfo.Write(packet, (HeroInfo)arg.m_kHeroInfo);
+            Protocol.Write(packet, arg.m_nItemIndex);
         }
 
         public static void Read(Packet packet, ref GSC_REWARD_MISSION_ACK arg)
         {
+            UserPointInfo.Read(packet, ref arg.kTotalPoint);
+            HeroInfo.Read(packet, ref arg.m_kHeroInfo);
+            Protocol.Read(packet, ref arg.m_nItemIndex);
         }
 
         public class Factory : ProtocolFactory

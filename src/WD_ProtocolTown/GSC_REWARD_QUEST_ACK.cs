@@ -1,11 +1,14 @@
 using System;
 using ReaL;
+using WD_Struct;
 
 namespace WD_ProtocolTown
 {
     [System.Serializable]
     public class GSC_REWARD_QUEST_ACK : Protocol 
     {
+        public UserPointInfo	kTotalPoint = new UserPointInfo();
+
         public GSC_REWARD_QUEST_ACK()
         {
         }
@@ -33,6 +36,7 @@ namespace WD_ProtocolTown
 
         public static void Init(GSC_REWARD_QUEST_ACK self)
         {
+            self.kTotalPoint.Init();
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +46,13 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(GSC_REWARD_QUEST_ACK arg)
         {
+            this.kTotalPoint.CopyFrom((UserPointInfo)arg.kTotalPoint);
         }
 
         public Boolean Compare(GSC_REWARD_QUEST_ACK arg)
         {
             Boolean bResult = true;
+            bResult &= this.kTotalPoint.Compare((UserPointInfo)arg.kTotalPoint);
             return bResult;
         }
 
@@ -64,10 +70,12 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, GSC_REWARD_QUEST_ACK arg)
         {
+            UserPointInfo.Write(packet, (UserPointInfo)arg.kTotalPoint);
         }
 
         public static void Read(Packet packet, ref GSC_REWARD_QUEST_ACK arg)
         {
+            UserPointInfo.Read(packet, ref arg.kTotalPoint);
         }
 
         public class Factory : ProtocolFactory
