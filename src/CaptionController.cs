@@ -2,6 +2,7 @@ using UnityEngine;
 
 using ReaL;
 
+using WD_TABLE = TBL;
 
 [System.Serializable]
 public class Caption

@@ -176,7 +176,7 @@ public class ChallengeViewController : GameViewController
 
         BaseInitUSerDataSetting();
         
-        SetBaseMenuBuildingName(TableManager.GetETCString(350001507,TBL.eRegionCode.NONE));
+        SetBaseMenuBuildingName(TableManager.GetETCString(350001507,eRegionCode.NONE));
 
         OnBaseMenu();
 
@@ -411,7 +411,7 @@ public class ChallengeViewController : GameViewController
         
         // The table text holds %1 and %2 placeholders. For example, 12 rewarded out of 40 gives
         // "12/40" in the localized sentence.
-        string Temp = TableManager.GetETCString(350001508,TBL.eRegionCode.NONE)+"\n";  // 현재 %1/%2 완료
+        string Temp = TableManager.GetETCString(350001508,eRegionCode.NONE)+"\n";  // 현재 %1/%2 완료
 
         Temp = Temp.Replace("%1", HelpCount.ToString());
         Temp = Temp.Replace("%2", AllChallengeCount.ToString());
@@ -867,33 +867,33 @@ public class ChallengeViewController : GameViewController
         // 돈의 양이 허용치보다 클 경우, 리턴.
         if (TableManager.GetQuestReward(SelectMyChallengeInfo.m_QuestIndex).Reward_Gold != -1 && UserDataManager.Instance.GetRemainGold() < TableManager.GetQuestReward(SelectMyChallengeInfo.m_QuestIndex).Reward_Gold)
         {
-            OnNoticeWindow(TableManager.GetETCString(350001311,TBL.eRegionCode.NONE), TableManager.GetETCString(350001312,TBL.eRegionCode.NONE));   // 골드 창고 오버 / 건설소에서 골드 창고를 건설해 주시기 바랍니다.
+            OnNoticeWindow(TableManager.GetETCString(350001311,eRegionCode.NONE), TableManager.GetETCString(350001312,eRegionCode.NONE));   // 골드 창고 오버 / 건설소에서 골드 창고를 건설해 주시기 바랍니다.
             return;
         }
         // 마나스톤의 양이 허용치보다 클 경우, 리턴.
         else if (TableManager.GetQuestReward(SelectMyChallengeInfo.m_QuestIndex).Reward_ManaStone != -1 && UserDataManager.Instance.GetRemainManaStone() < TableManager.GetQuestReward(SelectMyChallengeInfo.m_QuestIndex).Reward_ManaStone)
         {
-            OnNoticeWindow(TableManager.GetETCString(350001313,TBL.eRegionCode.NONE), TableManager.GetETCString(350001314,TBL.eRegionCode.NONE));   // 마나스톤 창고 오버 /건설소에서 마나스톤 창고를 건설해 주시기 바랍니다.
+            OnNoticeWindow(TableManager.GetETCString(350001313,eRegionCode.NONE), TableManager.GetETCString(350001314,eRegionCode.NONE));   // 마나스톤 창고 오버 /건설소에서 마나스톤 창고를 건설해 주시기 바랍니다.
             return;
         }
         // 소울의 양이 허용치보다 클 경우, 리턴.
         else if (TableManager.GetQuestReward(SelectMyChallengeInfo.m_QuestIndex).Reward_Soul != -1 && UserDataManager.Instance.GetRemainSoul() < TableManager.GetQuestReward(SelectMyChallengeInfo.m_QuestIndex).Reward_Soul)
         {
-            OnNoticeWindow(TableManager.GetETCString(350001283,TBL.eRegionCode.NONE), TableManager.GetETCString(350001284,TBL.eRegionCode.NONE));   // 부화장 창고 오버 /건설소에서 부화장 창고를 건설해 주시기 바랍니다.
+            OnNoticeWindow(TableManager.GetETCString(350001283,eRegionCode.NONE), TableManager.GetETCString(350001284,eRegionCode.NONE));   // 부화장 창고 오버 /건설소에서 부화장 창고를 건설해 주시기 바랍니다.
             return;
         }
         // 크리스탈의 양이 허용치보다 클 경우, 리턴.
         else if (TableManager.GetQuestReward(SelectMyChallengeInfo.m_QuestIndex).Reward_Cash != -1 && UserDataManager.Instance.GetRemainCash() < TableManager.GetQuestReward(SelectMyChallengeInfo.m_QuestIndex).Reward_Cash)
         {
             // The crystal check only shows a message and offers no force-claim option.
-            TownMaster.Instance.OnNoticeMessage(TableManager.GetETCString(350001518,TBL.eRegionCode.NONE));   // 크리스탈 창고 오버
+            TownMaster.Instance.OnNoticeMessage(TableManager.GetETCString(350001518,eRegionCode.NONE));   // 크리스탈 창고 오버
             return;
         }
         // 인벤토리에 보관할 수 있는 아이템의 제한이 넘어설 경우, 리턴.
         else if (TableManager.GetQuestReward(SelectMyChallengeInfo.m_QuestIndex).Reward_Item != -1 && UserDataManager.Instance.GetRemainItem() < 1)
         {
             // 창고 오버./ 건물에서 아이템 보관 용량을 늘려주십시요.
-            OnWarningWindow(TableManager.GetETCString(350001086,TBL.eRegionCode.NONE), TableManager.GetETCString(350001315,TBL.eRegionCode.NONE));
+            OnWarningWindow(TableManager.GetETCString(350001086,eRegionCode.NONE), TableManager.GetETCString(350001315,eRegionCode.NONE));
             return;
         }
 

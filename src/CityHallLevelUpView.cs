@@ -593,7 +593,7 @@ public class CityHallLevelUpView : MonoBehaviour
                 int nCurTableIndex = TableManager.GetBuildingTableIndex(kData.BaseBuildingIndex, 1);
                 if(nCurTableIndex == -1) 
                 {
-                    Debug.LogError("TableID=" + kData.ID);
+                    Debug.LogError("TableID=" + kData.BaseBuildingIndex);
                     continue;
                 }
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using WD_Struct;
 using TBL;
 using WD_ProtocolBattle;
-using TBL.WD_ItemTable;
 using TBL.WD_Soldier;
 using TBL.WD_HeroFriend;
 

@@ -511,7 +511,7 @@ namespace ChestGame
           float totaldia = 0f;
           int addgold = 0, addmana = 0, addsoul = 0, addhero = 0;
 
-          TBL.WD_Item.ItemInfo.Values item = TBL.TableManager.GetItemBase(get_protocol.kRewardInfo.m_nItemIndex);
+          TBL.WD_Item.ItemInfo.Values item = TableManager.GetItemBase(get_protocol.kRewardInfo.m_nItemIndex);
 
           if (item.ItemCategory == "IC_GOLD")
           {

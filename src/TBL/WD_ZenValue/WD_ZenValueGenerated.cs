@@ -110,7 +110,7 @@ namespace TBL.WD_ZenValue
 				{
 					length = stream.Read (buffer, 0, buffer.GetLength (0));
 					pBuffer.addBuffer (buffer, length);
-					while (pBuffer.readPacket (out packet))
+					while (pBuffer.readPacket (ref packet))
 					{
 						Protocol protocol = ProtocolBroker.createProtocol (packet);
 						if (protocol == null)
@@ -281,9 +281,9 @@ namespace TBL.WD_ZenValue
 			}
 			public static void Read(Packet packet, ref Values arg)
 			{
-				Protocol.Read (packet , out arg.ZenValueIndex);
-				Protocol.Read (packet , out arg.ZenValue);
-				Protocol.Read (packet , out arg.EventValue);
+				Protocol.Read (packet , ref arg.ZenValueIndex);
+				Protocol.Read (packet , ref arg.ZenValue);
+				Protocol.Read (packet , ref arg.EventValue);
 			}
 
 			public class Factory : ProtocolFactory

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 
 using ReaL;
-using ZALNOREL.WD_Quest;
+using TBL.WD_Quest;
 
-namespace ZALNOREL.WD_Quest
+namespace TBL.WD_Quest
 {
 	/// <summary>
 	/// One row of the QuestCondition sheet, serialized as a Protocol record and registered in the
@@ -40,7 +40,7 @@ namespace ZALNOREL.WD_Quest
 				}
 				public override string repository_id()
 				{
-					return "ZALNOREL.WD_Quest.QuestCondition";
+					return "TBL.WD_Quest.QuestCondition";
 				}
 
 				public override Protocol Create()
@@ -74,7 +74,7 @@ namespace ZALNOREL.WD_Quest
 			#region Override
 			public override Protocol Create() { return new Values();}
 			// rtti repository id
-			public override string repository_id() { return "ZALNOREL.WD_Quest.QuestCondition"; }
+			public override string repository_id() { return "TBL.WD_Quest.QuestCondition"; }
 
 			// 초기화
 			public override void Init() { Init(this); }

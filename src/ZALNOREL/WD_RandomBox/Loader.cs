@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using ReaL;
 
-namespace ZALNOREL.WD_RandomBox
+namespace TBL.WD_RandomBox
 {
 	/// <summary>
 	/// Loads, writes and reads the WD_RandomBox tables. All four tables share one output file, in a
@@ -169,10 +169,10 @@ namespace ZALNOREL.WD_RandomBox
 						// its repository_id.
 						switch(buf.repository_id())
                       	{
-							case "ZALNOREL.WD_RandomBox.MainRandom" : MainRandom.Add((MainRandom.Values)buf); break;
-                            case "ZALNOREL.WD_RandomBox.PrivateHero" : PrivateHero.Add((PrivateHero.Values)buf); break;
-                            case "ZALNOREL.WD_RandomBox.PrivateGem" : PrivateGem.Add((PrivateGem.Values)buf); break;
-							case "ZALNOREL.WD_RandomBox.EventHero" : EventHero.Add((EventHero.Values)buf); break;
+							case "TBL.WD_RandomBox.MainRandom" : MainRandom.Add((MainRandom.Values)buf); break;
+                            case "TBL.WD_RandomBox.PrivateHero" : PrivateHero.Add((PrivateHero.Values)buf); break;
+                            case "TBL.WD_RandomBox.PrivateGem" : PrivateGem.Add((PrivateGem.Values)buf); break;
+							case "TBL.WD_RandomBox.EventHero" : EventHero.Add((EventHero.Values)buf); break;
 						}
 				    }
 				} 

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 
 using ReaL;
-using ZALNOREL.WD_RandomBox;
+using TBL.WD_RandomBox;
 
-namespace ZALNOREL.WD_RandomBox
+namespace TBL.WD_RandomBox
 {
 	/// <summary>
 	/// One row of the MainRandom sheet, registered in the "WD_RandomBox" broker under slot 0.
@@ -33,7 +33,7 @@ namespace ZALNOREL.WD_RandomBox
 				}
 				public override string repository_id()
 				{
-					return "ZALNOREL.WD_RandomBox.MainRandom";
+					return "TBL.WD_RandomBox.MainRandom";
 				}
 
 				public override Protocol Create()
@@ -70,7 +70,7 @@ namespace ZALNOREL.WD_RandomBox
 			/// </summary>
 			public override Protocol Create() { return new MainRandom.Values();}
 			// rtti repository id
-			public override string repository_id() { return "ZALNOREL.WD_RandomBox.MainRandom"; }
+			public override string repository_id() { return "TBL.WD_RandomBox.MainRandom"; }
 
 			// 초기화
 			public override void Init() { Init(this); }
