@@ -1,0 +1,111 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Root of everything the EntityMaster updates: buildings, units, residents, walls and bullets.
+/// Unity's Awake, Start and Update are turned into Awake2, Start2 and Update2 (once per rendered
+/// frame). The deterministic simulation runs in LogicUpdate (once per logic frame) and FastUpdate
+/// (once per fast frame), both called by the EntityMaster on every registered entity.
+/// An entity with AutoRegisterToManager set registers itself with the EntityMaster on its first
+/// Start, unless it was registered already; spawners that register later clear the flag first.
+/// </summary>
+public class EntityBase : MonoBehaviour, IDisposable
+{
+    /// <summary>
+    /// What an entity is, as the battle rules tell them apart. The first four follow
+    /// WD_Define.ENTITY_TYPE.
+    /// </summary>
+    public enum EntityType
+    {
+        ENT_HERO = 0,
+        ENT_BUILDING,
+        ENT_SOLDIER,
+        ENT_RESIDENT,
+        ENT_BULLET,
+        ENT_NONE,
+    }
+
+    [HideInInspector]
+    [NonSerialized]
+    public Transform OwnerTransform;
+
+    [HideInInspector]
+    public bool AutoRegisterToManager = true;
+
+    [HideInInspector]
+    public TeamType Team = TeamType.Attacker;
+
+    private bool mDisposed = false;
+
+    void Awake()
+    {
+        OwnerTransform = transform;
+        Awake2();
+    }
+
+    void Start()
+    {
+        Start2();
+
+        if (AutoRegisterToManager && EntityMaster.Instance != null && !EntityMaster.Instance.UpdateEntities.Contains(this))
+        {
+            EntityMaster.Instance.AddEntity(this);
+        }
+    }
+
+    void Update()
+    {
+        Update2(Time.frameCount, Time.deltaTime);
+    }
+
+    void OnDestroy()
+    {
+        Dispose(true);
+    }
+
+    public virtual void Initialize()
+    {
+    }
+
+    protected virtual void Awake2()
+    {
+    }
+
+    protected virtual void Start2()
+    {
+    }
+
+    protected virtual void Update2(int CurFrame, float DeltaTime)
+    {
+    }
+
+    public virtual void LogicUpdate(int CurFrame, float DeltaTime)
+    {
+    }
+
+    public virtual void FastUpdate(int CurFrame, float DeltaTime)
+    {
+    }
+
+    /// <summary>Called by the EntityMaster before it destroys the entity.</summary>
+    public virtual void Release()
+    {
+        Dispose(true);
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+
+    protected virtual void Dispose(bool disposing)
+    {
+        mDisposed = true;
+    }
+
+    protected bool IsDisposed
+    {
+        get { return mDisposed; }
+    }
+}
