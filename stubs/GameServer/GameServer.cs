@@ -1,0 +1,241 @@
+// Stands in for the game server (TCP, ReaL frames) the client logs in to. It is not a game server:
+// it reads each request with the project's own ReaL core and message classes and answers it from
+// the data file (account.json: request name → the messages sent back, with their field values),
+// echoes pings, and answers every other request with its ACK at default values. Replies carry the
+// request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using LitJson;
+using ReaL;
+
+namespace GameServer
+{
+    public class GameServer
+    {
+        public TextWriter Log = Console.Out;
+        public int Port { get { return ((IPEndPoint)mListener.LocalEndpoint).Port; } }
+
+        private readonly JsonData mReplies;
+        private readonly Dictionary<string, ProtocolFactory> mFactories = new Dictionary<string, ProtocolFactory>();
+        private TcpListener mListener;
+        private readonly List<TcpClient> mClients = new List<TcpClient>();
+
+        // Messages sent so far, in order (what the client was told).
+        public readonly List<Protocol> Sent = new List<Protocol>();
+
+        public GameServer(string szDataFile)
+        {
+            mReplies = JsonMapper.ToObject(File.ReadAllText(szDataFile));
+
+            // The groups the client's sockets register.
+            ProtocolAuth_Init.Init();
+            ProtocolSystem_Init.Init();
+            ProtocolBattle_Init.Init();
+            ProtocolTown_Init.Init();
+            ProtocolCommunity_Init.Init();
+            ProtocolShop_Init.Init();
+            ProtocolGuild_Init.Init();
+            ProtocolHero_Init.Init();
+            ProtocolServerChat_Init.Init();
+            ProtocolServerGuildEvent_Init.Init();
+            WD_Struct_Init.Init();
+            WD_GuildStruct_Init.Init();
+
+            // Every registered message class by name.
+            foreach (Type kType in typeof(Protocol).Assembly.GetTypes())
+            {
+                Type kFactoryType = kType.GetNestedType("Factory");
+                FieldInfo kSelf = kFactoryType == null ? null : kFactoryType.GetField("selfInstance", BindingFlags.Public | BindingFlags.Static);
+                ProtocolFactory kFactory = kSelf == null ? null : kSelf.GetValue(null) as ProtocolFactory;
+                if (kFactory != null)
+                    mFactories[kFactory.repository_id()] = kFactory;
+            }
+        }
+
+        public void Start(int nPort)
+        {
+            mListener = new TcpListener(IPAddress.Loopback, nPort);
+            mListener.Start();
+            Log.WriteLine("[GameServer] listening on 127.0.0.1:" + Port);
+            new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer" }.Start();
+        }
+
+        public void Stop()
+        {
+            mListener.Stop();
+            lock (mClients)
+            {
+                foreach (TcpClient kClient in mClients)
+                    kClient.Close();
+            }
+        }
+
+        private void AcceptLoop()
+        {
+            try
+            {
+                while (true)
+                {
+                    TcpClient kClient = mListener.AcceptTcpClient();
+                    lock (mClients)
+                        mClients.Add(kClient);
+                    new Thread(() => Serve(kClient)) { IsBackground = true, Name = "GameServer client" }.Start();
+                }
+            }
+            catch (SocketException)
+            {
+                // Stop() closed the listener.
+            }
+        }
+
+        private void Serve(TcpClient kClient)
+        {
+            Log.WriteLine("[GameServer] client connected from " + kClient.Client.RemoteEndPoint);
+            NetworkStream kStream = kClient.GetStream();
+            PacketBuffer kBuffer = new PacketBuffer();
+            byte[] kRead = new byte[8192];
+            try
+            {
+                int nRead;
+                while ((nRead = kStream.Read(kRead, 0, kRead.Length)) > 0)
+                {
+                    kBuffer.addBuffer(kRead, nRead);
+                    Packet kPacket = null;
+                    while (kBuffer.readPacket(ref kPacket))
+                    {
+                        Protocol kRequest = ProtocolBroker.createProtocol(kPacket);
+                        if (kRequest == null)
+                        {
+                            Log.WriteLine("[GameServer] recv a frame of no registered message");
+                            continue;
+                        }
+                        Log.WriteLine("[GameServer] recv " + kRequest.repository_id() + " tag " + kRequest.m_nTag);
+                        foreach (Protocol kReply in Answer(kRequest))
+                            Send(kStream, kReply);
+                    }
+                }
+            }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+            {
+            }
+            Log.WriteLine("[GameServer] client disconnected");
+            lock (mClients)
+                mClients.Remove(kClient);
+            kClient.Close();
+        }
+
+        private List<Protocol> Answer(Protocol kRequest)
+        {
+            List<Protocol> kReplies = new List<Protocol>();
+            string szName = kRequest.repository_id();
+            if (szName == "WD_ProtocolSystem.CGS_PING_REQ")
+            {
+                kReplies.Add(kRequest);
+                return kReplies;
+            }
+
+            if (mReplies.Keys.Contains(szName))
+            {
+                foreach (JsonData kEntry in mReplies[szName])
+                {
+                    string szMessage = (string)kEntry["message"];
+                    Protocol kReply = mFactories[szMessage].getProtocol();
+                    Fill(kReply, kEntry);
+                    kReply.m_nTag = IsReply(szMessage) ? kRequest.m_nTag : 0;
+                    kReplies.Add(kReply);
+                }
+                return kReplies;
+            }
+
+            ProtocolFactory kAck = FindAck(szName);
+            if (kAck == null)
+            {
+                Log.WriteLine("[GameServer] no ACK class for " + szName);
+                return kReplies;
+            }
+            Protocol kDefault = kAck.getProtocol();
+            kDefault.m_nTag = kRequest.m_nTag;
+            kReplies.Add(kDefault);
+            return kReplies;
+        }
+
+        private static bool IsReply(string szMessage)
+        {
+            return szMessage.EndsWith("_ACK") || szMessage.EndsWith("_NAK");
+        }
+
+        // "NS.CGS_X_REQ" is answered by "NS.<any prefix>_X_ACK" (GSC_, SBC_, LSC_ ...).
+        private ProtocolFactory FindAck(string szRequest)
+        {
+            if (!szRequest.EndsWith("_REQ"))
+                return null;
+            string szWanted = WithoutPrefix(szRequest.Substring(0, szRequest.Length - 4));
+            foreach (KeyValuePair<string, ProtocolFactory> kPair in mFactories)
+                if (kPair.Key.EndsWith("_ACK") && WithoutPrefix(kPair.Key.Substring(0, kPair.Key.Length - 4)) == szWanted)
+                    return kPair.Value;
+            return null;
+        }
+
+        // "NS.CGS_X" -> "NS.X"
+        private static string WithoutPrefix(string szName)
+        {
+            int nDot = szName.LastIndexOf('.');
+            int nBar = szName.IndexOf('_', nDot + 1);
+            return nBar < 0 ? szName : szName.Substring(0, nDot + 1) + szName.Substring(nBar + 1);
+        }
+
+        private void Send(NetworkStream kStream, Protocol kReply)
+        {
+            Packet kPacket = new Packet();
+            kReply.WritePacket(kPacket);
+            kPacket.setValidPacket(true);
+            lock (kStream)
+                kStream.Write(kPacket.getPacketBuffer(), 0, kPacket.getPacketSize());
+            lock (Sent)
+                Sent.Add(kReply);
+            Log.WriteLine("[GameServer] send " + kReply.repository_id() + " tag " + kReply.m_nTag);
+        }
+
+        // Sets the fields the JSON object names (nested objects and lists too); the others keep their defaults.
+        public static void Fill(object kTarget, JsonData kJson)
+        {
+            foreach (string szKey in kJson.Keys)
+            {
+                if (szKey == "message")
+                    continue;
+                FieldInfo kField = kTarget.GetType().GetField(szKey);
+                if (kField == null)
+                    throw new InvalidDataException(kTarget.GetType().FullName + " has no field " + szKey);
+                kField.SetValue(kTarget, Value(kField.FieldType, kField.GetValue(kTarget), kJson[szKey]));
+            }
+        }
+
+        private static object Value(Type kType, object kCurrent, JsonData kJson)
+        {
+            if (kType == typeof(string))
+                return (string)kJson;
+            if (kType.IsEnum)
+                return kJson.IsString ? Enum.Parse(kType, (string)kJson) : Enum.ToObject(kType, Convert.ToInt64(kJson.ToString(), CultureInfo.InvariantCulture));
+            if (kType.IsPrimitive)
+                return Convert.ChangeType(kJson.ToString(), kType, CultureInfo.InvariantCulture);
+            if (typeof(IList).IsAssignableFrom(kType))
+            {
+                IList kList = (IList)(kCurrent ?? Activator.CreateInstance(kType));
+                kList.Clear();
+                foreach (JsonData kItem in kJson)
+                    kList.Add(Value(kType.GetGenericArguments()[0], null, kItem));
+                return kList;
+            }
+            object kObject = kCurrent ?? Activator.CreateInstance(kType);
+            Fill(kObject, kJson);
+            return kObject;
+        }
+    }
+}
