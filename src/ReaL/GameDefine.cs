@@ -404,23 +404,6 @@ namespace AsyncNetwork
 		CompleteReceive,
 		CompleteSend,
 	}
-
-	/// <summary>
-	/// One item on the network event queue. Together it holds the event kind, the protocol and the
-	/// handler that will process the reply.
-	/// </summary>
-	public struct NetEventQueue
-	{
-		public AsyncNetEvent mEventType;
-		public ReaL.Protocol mProtocol;
-		public AsyncSocketBase.Recv_Process mRecvProcess;
-	}
-
-	public struct CallBackPair
-	{
-		public AsyncSocketBase.Recv_Process mCallbackFunc;
-		public System.Object mArg;
-	}
 }
 
 public delegate void WWWAsyncCallback( WWW www );

@@ -39,7 +39,8 @@ namespace Game.Tests
             foreach (Type kType in typeof(Protocol).Assembly.GetTypes())
             {
                 Type kFactoryType = kType.GetNestedType("Factory");
-                if (kType.IsAbstract || !typeof(Protocol).IsAssignableFrom(kType) || kFactoryType == null)
+                // Table rows (TBL.*.X.Values) are nested and named after their table; the loader tests cover them.
+                if (kType.IsAbstract || !typeof(Protocol).IsAssignableFrom(kType) || kFactoryType == null || kType.IsNested)
                     continue;
                 bool bMessage = kType.Namespace != null && kType.Namespace.StartsWith("WD_Protocol");
                 ProtocolFactory kFactory = (ProtocolFactory)kFactoryType.GetField("selfInstance").GetValue(null);
