@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using WD_Struct;
 using TBL;
 using WD_ProtocolBattle;
-using TBL.WD_ItemTable;
 using TBL.WD_Soldier;
 using TBL.WD_HeroFriend;
 
@@ -58,7 +57,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
     
     private List<UITweener> TweenObjects = new List<UITweener>();
     
-    [System.NonSerialized][HideInInspector]    public SolriTroSV.SolriTroSVInt   NowPopulation = new SolriTroSV.SolriTroSVInt();
+    [System.NonSerialized][HideInInspector]    public NFreeSV.NFreeSVInt   NowPopulation = new NFreeSV.NFreeSVInt();
     public List<BattleSoldierButtonController> SoldierButtonList = new List<BattleSoldierButtonController >();
     
     [System.NonSerialized]
