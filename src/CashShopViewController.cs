@@ -2969,7 +2969,7 @@ public class CashShopViewController : GameViewController
 
                         // The Facebook button is offered only when some hero is class 4 or higher
                         // and both the session and the Facebook connection are live.
-                        if (TableManager.GetHeroBase(TempInfo.m_nUnitIndex).Class >= 4 && SolriTroSDKManager.Instance.IsEnableSolriTroSession() && SolriTroSDKManager.Instance.IsConnectFaceBook()) {
+                        if (TableManager.GetHeroBase(TempInfo.m_nUnitIndex).Class >= 4 && SolriTroSDKManager.Instance.IsEnableNFreeSession() && SolriTroSDKManager.Instance.IsConnectFaceBook()) {
                             isAddFaceBook = true;
                         }
 
@@ -2985,7 +2985,7 @@ public class CashShopViewController : GameViewController
                         UnitManager.Instance.GetUnitPrefabByIndex(TempInfo.m_nUnitIndex, 1);
                         StartCoroutine(IEnumerator_LoadHeroReady(TempInfo.m_nUnitIndex));
 
-                        if (TableManager.GetHeroBase(TempInfo.m_nUnitIndex).Class >= 4 && SolriTroSDKManager.Instance.IsEnableSolriTroSession() && SolriTroSDKManager.Instance.IsConnectFaceBook()) {
+                        if (TableManager.GetHeroBase(TempInfo.m_nUnitIndex).Class >= 4 && SolriTroSDKManager.Instance.IsEnableNFreeSession() && SolriTroSDKManager.Instance.IsConnectFaceBook()) {
                             isAddFaceBook = true;
                         }
 

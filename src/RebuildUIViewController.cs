@@ -447,7 +447,7 @@ public class RebuildUIViewController : MonoBehaviour
         }
 
         GlobalData.Instance.ScreenLog("IamHere Call!!");
-        if (SolriTroSDKManager.Instance.IsEnableSolriTroSession())
+        if (SolriTroSDKManager.Instance.IsEnableNFreeSession())
         {
         }
 

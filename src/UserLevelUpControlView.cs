@@ -32,7 +32,7 @@ public class UserLevelUpControlView : MonoBehaviour
         Obj_CloseBtn.SetActive( true );
 
         // 페이스북 버튼은 2단위 레벨업 상황에서만 표현된다.
-        if( SolriTroSDKManager.Instance.IsEnableSolriTroSession() && SolriTroSDKManager.Instance.Conf.facebookpost_yn )
+        if( SolriTroSDKManager.Instance.IsEnableNFreeSession() && SolriTroSDKManager.Instance.Conf.facebookpost_yn )
         {
             if( SolriTroSDKManager.Instance.IsConnectFaceBook() )
             {
