@@ -406,7 +406,7 @@ public class GetHeroesControllerView : MonoBehaviour
 			
 			// Sharing needs an active session, a linked Facebook account, a special hero and the
 			// server's post flag.
-			if(SolriTroSDKManager.Instance.IsEnableSolriTroSession() && SolriTroSDKManager.Instance.IsConnectFaceBook() && IsFindSpecialHero && Btn_FaceBook!=null && SolriTroSDKManager.Instance.Conf.facebookpost_yn)
+			if(SolriTroSDKManager.Instance.IsEnableNFreeSession() && SolriTroSDKManager.Instance.IsConnectFaceBook() && IsFindSpecialHero && Btn_FaceBook!=null && SolriTroSDKManager.Instance.Conf.facebookpost_yn)
 			{
 				Btn_FaceBook.gameObject.SetActive(true);
 			}
@@ -473,7 +473,7 @@ public class GetHeroesControllerView : MonoBehaviour
 					Btn_OneMoreBuy.gameObject.SetActive(true);
 				}
 				
-				if(SolriTroSDKManager.Instance.IsEnableSolriTroSession() && SolriTroSDKManager.Instance.IsConnectFaceBook() && IsFindSpecialHero && Btn_FaceBook!=null && SolriTroSDKManager.Instance.Conf.facebookpost_yn)
+				if(SolriTroSDKManager.Instance.IsEnableNFreeSession() && SolriTroSDKManager.Instance.IsConnectFaceBook() && IsFindSpecialHero && Btn_FaceBook!=null && SolriTroSDKManager.Instance.Conf.facebookpost_yn)
 				{
 					Btn_FaceBook.gameObject.SetActive(true);
 				}
@@ -534,7 +534,7 @@ public class GetHeroesControllerView : MonoBehaviour
 				if(Btn_GoHeroLobby!=null)
 					Btn_GoHeroLobby.gameObject.SetActive(true);
 				
-				if(SolriTroSDKManager.Instance.IsEnableSolriTroSession() && SolriTroSDKManager.Instance.IsConnectFaceBook() && IsFindSpecialHero && Btn_FaceBook!=null && SolriTroSDKManager.Instance.Conf.facebookpost_yn)
+				if(SolriTroSDKManager.Instance.IsEnableNFreeSession() && SolriTroSDKManager.Instance.IsConnectFaceBook() && IsFindSpecialHero && Btn_FaceBook!=null && SolriTroSDKManager.Instance.Conf.facebookpost_yn)
 				{
 					Btn_FaceBook.gameObject.SetActive(true);
 				}
@@ -612,7 +612,7 @@ public class GetHeroesControllerView : MonoBehaviour
 					Btn_OneMoreBuy.gameObject.SetActive(true);
 				}
 				
-				if(SolriTroSDKManager.Instance.IsEnableSolriTroSession() && SolriTroSDKManager.Instance.IsConnectFaceBook() && IsFindSpecialHero && Btn_FaceBook!=null && SolriTroSDKManager.Instance.Conf.facebookpost_yn)
+				if(SolriTroSDKManager.Instance.IsEnableNFreeSession() && SolriTroSDKManager.Instance.IsConnectFaceBook() && IsFindSpecialHero && Btn_FaceBook!=null && SolriTroSDKManager.Instance.Conf.facebookpost_yn)
 				{
 					Btn_FaceBook.gameObject.SetActive(true);
 				}
