@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using EntitySystem;
-using EntitySystem.FiniteStateMachineBehavior;
 using ClassDefine;
 using GameCore;
 

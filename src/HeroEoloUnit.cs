@@ -40,7 +40,7 @@ public class HeroEoloUnit : HeroUnit
 	public	EoloIllusionInfo	Illusion;
 	public List<int>	ChangeBuffIndexes = new List<int>();
 	
-	private List<HeroKayaUnit>	kIllusions	= new List<HeroKayaUnit>();
+	private List<HeroEoloUnit>	kIllusions	= new List<HeroEoloUnit>();
 	private float mIllusionIdleTime = 1.0f;
 	
 	//--------------------------------------------------

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using EntitySystem;
+using GameCore;
 using TemplateData;
 using XmlThemeLoader;
 

@@ -6,6 +6,7 @@ using TBL;
 using EntitySystem;
 using Game;
 using GameCore;
+using DashFire;
 using WD_ProtocolBattle;
 using PD_Protocol;
 

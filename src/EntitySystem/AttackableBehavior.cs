@@ -1,5 +1,7 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
+using Microsoft.Collections.Extensions;
 using System.Linq;
 using GameCore;
 
