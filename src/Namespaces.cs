@@ -46,6 +46,12 @@ namespace PjwdLog { }
 namespace PjwdPlugin.Scripts.Utility { }
 namespace pvpSystem { }
 namespace Raldelor.WebRequest { }
+namespace ReaL.AdvancePvP { }
+namespace ReaL.Client.Protocols { }
+namespace ReaL.Component { }
+namespace ReaL.Network { }
+namespace ReaL.Send { }
+namespace ReaL.Utility { }
 namespace ReaLNetwork { }
 namespace RealSync.Common { }
 namespace RoomOfDragon.Core { }

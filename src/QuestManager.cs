@@ -563,11 +563,11 @@ public sealed class QuestManager
 			ReaL.Protocol kProtocol = (ReaL.Protocol)protocol;
 			if (kProtocol.repository_id() == "WD_ProtocolTown.GSC_REGISTER_QUEST_ACK")
 			{
-				// the quest starts in progress with nothing counted
-				QuestInfo kQuest = new QuestInfo();
-				kQuest.m_QuestIndex = iQuestIndex;
-				kQuest.eState = QUEST_STATE.eQUESTSTATE_DOING;
-				MyQuestInfo kInfo = AddQuest(kQuest, true);
+				WD_ProtocolTown.GSC_REGISTER_QUEST_ACK kAck = kProtocol as WD_ProtocolTown.GSC_REGISTER_QUEST_ACK;
+				// an answer that names no quest registers the one asked for, in progress
+				if (kAck.m_kQuestInfo.m_QuestIndex <= 0)
+					kAck.m_kQuestInfo.m_QuestIndex = iQuestIndex;
+				MyQuestInfo kInfo = AddQuest(kAck.m_kQuestInfo, true);
 				kInfo.bSentAccept = true;
 				// what was done before the quest opened may already fulfil it
 				CheckAllQuestCondition(QUEST_CONDITION.QT_MAX, 0, 0);
