@@ -136,7 +136,7 @@ public class BattleFormula
         {
             switch (kTarget.EntityType)
             {
-                case EntityType.Building:
+                case EntityBase.EntityType.ENT_BUILDING:
                     {
                         // Rate 1 means no change; clamping the offset to -0.99..10 keeps the
                         // multiplier between 0.01 and 11.
@@ -146,7 +146,7 @@ public class BattleFormula
                     }
                     break;
 
-                case EntityType.Soldier:
+                case EntityBase.EntityType.ENT_SOLDIER:
                     {
                         float fAtkRate = kAttacker.GetAPRate_Soldier() - 1;
                         fAtkRate = Mathf.Clamp(fAtkRate, -0.99f, 10.0f);
@@ -154,7 +154,7 @@ public class BattleFormula
                     }
                     break;
 
-                case EntityType.Hero:
+                case EntityBase.EntityType.ENT_HERO:
                     {
                         float fAtkRate = kAttacker.GetAPRate_Hero() - 1;
                         fAtkRate = Mathf.Clamp(fAtkRate, -0.99f, 10.0f);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using EntitySystem;
-using EntitySystem.FiniteStateMachineBehavior;
+using static EntitySystem.FiniteStateMachineBehavior;
 using ClassDefine;
 using GameCore;
 

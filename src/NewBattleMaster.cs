@@ -928,7 +928,7 @@ public class NewBattleMaster : MonoBehaviour
                     continue;
                 }
 
-                if (entity.EntityType != eENTITYTYPE.BUILDING)
+                if (entity.EntityType != EntityBase.EntityType.ENT_BUILDING)
                 {
                     continue;
                 }

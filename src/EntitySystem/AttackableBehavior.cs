@@ -412,7 +412,7 @@ namespace EntitySystem
 
             float fSize = GameData.Instance.WeightSizeForBuilding;
 
-            if(kEntity.EntityType == EntityType.Hero || kEntity.EntityType == EntityType.Soldier)
+            if(kEntity.EntityType == EntityBase.EntityType.ENT_HERO || kEntity.EntityType == EntityBase.EntityType.ENT_SOLDIER)
             {
                 fSize = GameData.Instance.WeightSizeForUnit;
             }
