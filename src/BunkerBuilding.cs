@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using EntitySystem;
+using static EntitySystem.FiniteStateMachineBehavior;
 using ClassDefine;
 using GameCore;
 
