@@ -1,5 +1,7 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
+using Microsoft.Collections.Extensions;
 using System.Linq;
 using GameCore;
 
@@ -412,7 +414,7 @@ namespace EntitySystem
 
             float fSize = GameData.Instance.WeightSizeForBuilding;
 
-            if(kEntity.EntityType == EntityType.Hero || kEntity.EntityType == EntityType.Soldier)
+            if(kEntity.EntityType == EntityBase.EntityType.ENT_HERO || kEntity.EntityType == EntityBase.EntityType.ENT_SOLDIER)
             {
                 fSize = GameData.Instance.WeightSizeForUnit;
             }
