@@ -143,12 +143,12 @@ namespace ReaL
 
 		private static byte[] Encrypt(byte[] kPlain)
 		{
-			throw new NotSupportedException("encryption needs GameCore.Utility in the build");
+			return GameCore.Utility.AESEncrypt256(kPlain, sEncryptKey);
 		}
 
 		private static byte[] Decrypt(byte[] kEncrypted)
 		{
-			throw new NotSupportedException("encryption needs GameCore.Utility in the build");
+			return GameCore.Utility.AESDecrypt256(kEncrypted, sEncryptKey);
 		}
 	}
 }

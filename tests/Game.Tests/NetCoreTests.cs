@@ -129,5 +129,34 @@ namespace Game.Tests
             SBC_INVASION_NAK kRead = Assert.IsType<SBC_INVASION_NAK>(ProtocolBroker.createProtocol(kPacket));
             Assert.Equal(eNetResultBattle.eNetFailed_OverlapLogin, kRead.m_eResult);
         }
+
+        [Fact]
+        public void EncryptedFramesRoundTripAndPlainOnesStillRead()
+        {
+            SBC_INVASION_NTF kSent = MakeInvasion();
+            byte[] kPlainFrame = Frame(kSent);
+            try
+            {
+                Packet.SetEncrypt(Packet.EncryptType.Encrypt_JW_v100, "ENCRYPT_KEY_PLACEHOLDER");
+                Packet.SetEnableEncrypt(true);
+                byte[] kEncryptedFrame = Frame(kSent);
+
+                Assert.Equal(Packet.FLAG_ENCRYPTED, kEncryptedFrame[4]);
+                Assert.DoesNotContain("ProtocolBattle", Encoding.ASCII.GetString(kEncryptedFrame));
+                Assert.True(kSent.Compare(ReadInTwoPieces(kEncryptedFrame)));
+                // Table files are written plain and read while the socket's encryption is on.
+                Assert.True(kSent.Compare(ReadInTwoPieces(kPlainFrame)));
+
+                // Replays and turn lists switch to Encrypt_None: frames go out plain again.
+                Packet.SetEncrypt(Packet.EncryptType.Encrypt_None, "ENCRYPT_KEY_PLACEHOLDER");
+                Assert.Equal(kPlainFrame, Frame(kSent));
+            }
+            finally
+            {
+                // The key stays, so frames other tests encrypt meanwhile still read back.
+                Packet.SetEnableEncrypt(false);
+                Packet.SetEncrypt(Packet.EncryptType.Encrypt_JW_v100, "ENCRYPT_KEY_PLACEHOLDER");
+            }
+        }
     }
 }
