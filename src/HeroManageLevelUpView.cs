@@ -262,6 +262,9 @@ public class HeroManageLevelUpView : MonoBehaviour
 
                 InputSoul = 0;
                 SettingView();
+
+                if (GlobalData.Instance.IsTutorialPlaying)
+                    MainTutorial.Instance.OnCompleteHeroLevelUp(ack.m_nHeroLevel >= GetMaxLevel());
             }
 
             if (response.repository_id() == "WD_ProtocolHero.GCS_HERO_LEVEUP_NAK")
