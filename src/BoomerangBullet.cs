@@ -116,7 +116,7 @@ public class BoomerangBullet : Bullet
 
         if (isReturned)
         {
-            FixedVector3 EntityPos = FixedVector3.Create(owner.transform.position);
+            FixedVector3 EntityPos = FixedVector3.Create(Owner.transform.position);
             FixedVector3 BulletPos = FixedVector3.Create(OwnerTransform.position);
             FixedVector3 Dir = BulletPos.Sub(EntityPos);
             FixedVector3 ReverseDir = FixedVector3.Normalized(Dir);
@@ -136,7 +136,7 @@ public class BoomerangBullet : Bullet
     {
         // Distance is measured to the owner, not the target; the target's size minus the bullet
         // radius, never negative, is taken off before comparing with 3 units.
-        FixedVector3 EntityPos = FixedVector3.Create(owner.transform.position);
+        FixedVector3 EntityPos = FixedVector3.Create(Owner.transform.position);
         FixedFloat dist = FixedVector3.Distance(EntityPos, OwnerTransform.position);
         
         if (TargetHitable != null)

@@ -425,7 +425,7 @@ public class BunkerBuilding : DefenceBuilding
             }
             else
             {
-                pkInfo.m_nCount = pkInfo.m_nCount + 1;
+                pkInfo.m_nCount++;
             }
         }
 

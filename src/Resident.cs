@@ -201,7 +201,7 @@ public class Resident : Entity
 
         if (bCheckGoalNearPos && TileLayerHelper.Instance != null)
         {
-            kTargetPos = TileLayerHelper.Instance.GetNearEmptyPos(kTargetPos);
+            kTargetPos = TileLayerHelper.Instance.GetNearEmptyPos(kTargetPos, 1.0f, false);
         }
 
         return kTargetPos;

@@ -31,7 +31,7 @@ public class ResidentDoobo : Resident
         base.SetFinishTalk();
     }
 
-    public ScenarioInfo GetRandomScenario()
+    public override ScenarioInfo GetRandomScenario()
     {
         // Null with no scenarios, which makes Update2 skip the talk.
         if (TalkScenarios == null || TalkScenarios.Length == 0)

@@ -45,7 +45,7 @@ public class Skill
     [HideInInspector]
     public SKILL_TRIGGER SkillTrigger = SKILL_TRIGGER.ST_NONE;
     [HideInInspector]
-    public SKILL_AREA_TYPE SkillAreaType = SKILL_AREA_TYPE.SA_TARGET;
+    public SKILL_AREA_TYPE SkillAreaType = SKILL_AREA_TYPE.SA_ONETARGET;
     [HideInInspector]
     public ATTACK_TARGET SkillAtkTarget = ATTACK_TARGET.ATT_ENEMY_ALL;
     [HideInInspector]

@@ -2488,7 +2488,7 @@ public class SoldierUnit : DefaultUnit
     {
         SKILL_AREA_TYPE eSkillType = GetSkillAreaType(this.UsedSkill);
 
-        if (eSkillType == SKILL_AREA_TYPE.SA_TARGET)
+        if (eSkillType == SKILL_AREA_TYPE.SA_ONETARGET)
         {
             if (this.GetAttackTarget() != null)
             {

@@ -1899,7 +1899,7 @@ public class TileLayerHelper : MonoBehaviour
     /// bIsBuilding they are marked disable-build, and with bForTutorial they are also marked
     /// non-arrangeable. If no centre passes, it returns kPos itself and not Vector3.zero.
     /// </summary>
-    public Vector3 GetNearEmptyPos(Vector3 kPos, float fSize, bool bIsBuilding, bool bWriteDisable = false, bool bForTutorial = false, bool bCheckArrangeArea = true, bool bIsCheckWaterLayer = false)
+    public Vector3 GetNearEmptyPos(Vector3 kPos, float fSize = 1.0f, bool bIsBuilding = false, bool bWriteDisable = false, bool bForTutorial = false, bool bCheckArrangeArea = true, bool bIsCheckWaterLayer = false)
     {
         int iState = 0;
         int iStep = 0;

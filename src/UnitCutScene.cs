@@ -48,4 +48,9 @@ public class ScenarioInfo
 	/// Talk actions for one scenario, kept in the order they are played.
 	/// </summary>
 	public ActionInfo[] TalkActions;
+
+	/// <summary>
+	/// Table model of the talk; when it is not 0 the two residents cannot talk again afterwards.
+	/// </summary>
+	public int TableModelID;
 }

@@ -439,7 +439,7 @@ namespace EntitySystem
                 return 0.0f;
 
             ProvocationType eProvocationType = kDefenceBuilding.GetProvocationType(kEntity);
-            if (eProvocationType == ProvocationType.None)
+            if (eProvocationType == ProvocationType.Aggro_None)
                 return 0.0f;
 
             // Plus or minus 100000 outweighs any ordinary squared distance. A provoking target is
@@ -470,7 +470,7 @@ namespace EntitySystem
 
             float fTemp = 0.0f;
             ProvocationType eProvocationType = Owner.GetProvocationType(kEntity);
-            if (eProvocationType == ProvocationType.None)
+            if (eProvocationType == ProvocationType.Aggro_None)
                 fTemp = 0.0f;
             else if (eProvocationType == ProvocationType.Aggro_Added)
                 fTemp = -100000.0f;
@@ -861,7 +861,7 @@ namespace EntitySystem
             SKILL_AREA_TYPE skillAreaType = Owner.GetSkillAreaType(CurrentSkill);
             // Single-target skills hit only the current attack target, and only if it is alive and
             // hittable.
-            if (skillAreaType == SKILL_AREA_TYPE.SA_TARGET)
+            if (skillAreaType == SKILL_AREA_TYPE.SA_ONETARGET)
             {
                 if (Owner.GetAttackTarget() != null && Owner.GetAttackTarget().IsAlive() == true && Owner.GetAttackTarget().IsHittable == true)
                 {
@@ -1002,7 +1002,7 @@ namespace EntitySystem
 
             SKILL_AREA_TYPE skillAreaType = Owner.GetSkillAreaType(CurrentSkill);
             bool bIsBulletFired = false;
-            bool bIsRangeAttack = skillAreaType != SKILL_AREA_TYPE.SA_TARGET;
+            bool bIsRangeAttack = skillAreaType != SKILL_AREA_TYPE.SA_ONETARGET;
 
             int nBulletCount = 0;
             bool bExistBulletForAttack = false;

@@ -835,6 +835,30 @@ namespace EntitySystem
         /// kTarget stands within the buff's hit area (measured to kTarget's edge). A hit area of 0
         /// reaches any distance.
         /// </summary>
+        /// <summary>
+        /// Whether the skill buff iSkillBuffIndex that this entity gave still reaches kTarget. The
+        /// giver's own copy of the buff is used when it has one (aura skills), otherwise the copy the
+        /// target holds, which carries the same table rows. A buff found on neither has ended.
+        /// </summary>
+        public bool IsSkillBuffArea(int iSkillBuffIndex, Entity kTarget)
+        {
+            if (kTarget == null)
+            {
+                return false;
+            }
+
+            SkillBuffActive kInfo = BuffList != null ? BuffList.GetSkillBuff(iSkillBuffIndex) : null;
+            if (kInfo == null && kTarget.BuffList != null)
+            {
+                kInfo = kTarget.BuffList.GetSkillBuff(iSkillBuffIndex);
+            }
+            if (kInfo == null)
+            {
+                return false;
+            }
+            return IsInsideSkillBuffArea(kInfo, kTarget);
+        }
+
         public bool IsInsideSkillBuffArea(SkillBuffActive kInfo, Entity kTarget)
         {
             if (kInfo == null || kTarget == null)
