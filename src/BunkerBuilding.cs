@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using EntitySystem;
-using EntitySystem.FiniteStateMachineBehavior;
+using static EntitySystem.FiniteStateMachineBehavior;
 using ClassDefine;
 using GameCore;
 
@@ -425,7 +425,7 @@ public class BunkerBuilding : DefenceBuilding
             }
             else
             {
-                pkInfo.m_nCount = pkInfo.m_nCount + 1;
+                pkInfo.m_nCount++;
             }
         }
 
