@@ -26,6 +26,7 @@ namespace Start
         public static GameServer.GameServer Server;
         public static GameServer.PatchServer Patch;
         private static JsonData sComponents;
+        private static string sBuilt;
 
         public static int Main(string[] args)
         {
@@ -61,6 +62,7 @@ namespace Start
             Console.WriteLine("Ran " + ran + " frames (" + Time.time.ToString("F1") + " s of game time), scene '" + Application.loadedLevelName + "'.");
             Server.Stop();
             Patch.Stop();
+            Directory.Delete(sBuilt, true);
             return 0;
         }
 
@@ -76,9 +78,17 @@ namespace Start
             Directory.CreateDirectory(PlayerLoopHost.TemporaryCachePath);
             sComponents = settings["components"];
 
+            // The tables are exported from the sheets to where the patch step downloads them; the
+            // login tables the code reads from Resources come from the same folder.
+            string content = Path.Combine(AppContext.BaseDirectory, "PatchServer");
+            string built = sBuilt = Directory.CreateTempSubdirectory("game-patch").FullName;
+            string tables = Path.Combine(built, (string)settings["TableFolder"]);
+            TableExport.Export(Path.Combine(content, "Sheets"), tables);
+            PlayerLoopHost.ResourcesPath = Path.GetDirectoryName(tables);
+
             Server = new GameServer.GameServer(Path.Combine(AppContext.BaseDirectory, "account.json"));
             Server.Start(FreePort((int)settings["GameServerPort"]));
-            Patch = new GameServer.PatchServer(Path.Combine(AppContext.BaseDirectory, "PatchServer")) { GamePort = Server.Port };
+            Patch = new GameServer.PatchServer(built, content) { GamePort = Server.Port };
             Patch.Start(FreePort((int)settings["PatchServerPort"]));
             sComponents["PatchManager"]["PatchURL"] = Patch.Url;
             sComponents["AsyncSocketBase"]["mServerPort"] = Server.Port;
