@@ -27,6 +27,7 @@ namespace Game.Tests
             ProtocolLogin_Init.Init();
             WD_Struct_Init.Init();
             WD_GuildStruct_Init.Init();
+            idlbase_Init.Init();
             ProtocolAuth_Init.Init();
         }
 
