@@ -1,11 +1,14 @@
 using System;
 using ReaL;
+using WD_Struct;
 
 namespace WD_ProtocolTown
 {
     [System.Serializable]
     public class GCS_RESOURCE_HARVEST_ACK : Protocol 
     {
+        public UserPointInfo	m_kUserPoint = new UserPointInfo();
+
         public GCS_RESOURCE_HARVEST_ACK()
         {
         }
@@ -33,6 +36,7 @@ namespace WD_ProtocolTown
 
         public static void Init(GCS_RESOURCE_HARVEST_ACK self)
         {
+            self.m_kUserPoint.Init();
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +46,13 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(GCS_RESOURCE_HARVEST_ACK arg)
         {
+            this.m_kUserPoint.CopyFrom((UserPointInfo)arg.m_kUserPoint);
         }
 
         public Boolean Compare(GCS_RESOURCE_HARVEST_ACK arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_kUserPoint.Compare((UserPointInfo)arg.m_kUserPoint);
             return bResult;
         }
 
@@ -64,10 +70,12 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, GCS_RESOURCE_HARVEST_ACK arg)
         {
+            UserPointInfo.Write(packet, (UserPointInfo)arg.m_kUserPoint);
         }
 
         public static void Read(Packet packet, ref GCS_RESOURCE_HARVEST_ACK arg)
         {
+            UserPointInfo.Read(packet, ref arg.m_kUserPoint);
         }
 
         public class Factory : ProtocolFactory
