@@ -56,6 +56,7 @@ public class ProductItemParameter : MonoBehaviour
     public GameObject LockObj;
     public UILabel Label_Lock;
     public UISlider Slider_Progress;
+    public UITweener Tween_BtnEffect;
 
     bool mIsProgress;
 
@@ -86,6 +87,17 @@ public class ProductItemParameter : MonoBehaviour
     {
         mIsProgress = true;
         UpdateProgressbar();
+    }
+
+    /// <summary>
+    /// Plays the entry's button effect (one more of it was queued).
+    /// </summary>
+    public void StartBtnEffect()
+    {
+        if (Tween_BtnEffect == null)
+            return;
+        Tween_BtnEffect.Reset();
+        Tween_BtnEffect.Play(true);
     }
 
     void Update()
