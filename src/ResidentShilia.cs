@@ -144,7 +144,7 @@ public class ResidentShilia : Resident
         if (GlobalData.Instance.IsTutorialPlaying == true)
             return;
 
-        if (TownMaster.Instance.Mode != TownMaster.MODE.NORMAL)
+        if (TownMaster.Instance.Mode != TownMaster.TOWN_MODE.VIEW)
             return;
 
         //-------------------------------------------

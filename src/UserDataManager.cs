@@ -117,6 +117,8 @@ public sealed class UserDataManager
     public int PlunderableManaStone             = 0;
     public int PlunderableSoul                  = 0;
     public int PlunderableItem                  = 0;
+    // Existed: 1 when a battle field of the player was still running at login
+    public enum eExisted { NO = 0, OK = 1 }
     public byte Existed                         = 0;
     public int PvPUnusableGold                  = 0;
     public int PvPUnusableMana                  = 0;

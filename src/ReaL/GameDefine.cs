@@ -166,6 +166,7 @@ public enum NoticeKind
 	NightTime,  // 야간 공격으로 공격
 	EventNotice, // 이벤트 공지
 	MAX,
+	EventMessage = EventNotice,
 }
 
 public enum TeamType
@@ -173,6 +174,9 @@ public enum TeamType
 	None = 0,
 	Attacker = 1,
 	Defender = 2,
+	// both teams, where a team is asked for
+	MAX = 3,
+	Defencer = Defender,
 };
 
 /// <summary>
@@ -222,7 +226,15 @@ public enum TownButtonType
     UserInfo = 18,
     Package = 19,
     SlideBtn = 20,
-	Max
+	Max,
+	// the tutorial's names of the same buttons
+	HeroLobby = Hero,
+	PlayCharacter = Soldier,
+	Memorybook = HeroBook,
+	BuyItem = CashShop,
+	BalloonButton = Balloon,
+	BuildingButton = Build,
+	Money = Resource,
 }
 
 namespace WD_Define {
@@ -310,6 +322,9 @@ public enum TurnEventType
 	/// None sits last, so it equals the count of real events, which is 12.
 	/// </summary>
 	None,
+	// the generation event under its older names
+	Generation = UnitGeneration,
+	HeroGeneration = UnitGeneration,
 };
 
 public enum ProvocationType
