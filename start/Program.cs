@@ -153,29 +153,52 @@ namespace Start
             return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
         }
 
-        // Adds a component as a scene or prefab holds it: its inspector values from the settings, and a
-        // blank placeholder object for each reference to another object the scene would have wired.
-        private static Component Add(GameObject go, Type type)
+        // Adds components as a scene or prefab holds them: their inspector values from the settings,
+        // then each reference to another object that the scene would have wired: a component of the
+        // game already there (in this scene, else a live one), else a blank placeholder object
+        // (a child named after the field) holding the referenced component.
+        private static void Add(Func<Type, GameObject> holder, Type[] types)
         {
-            Component c = go.AddComponent(type);
-            for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
-                if (sComponents.Keys.Contains(t.Name))
-                    GameServer.GameServer.Fill(c, sComponents[t.Name]);
-            foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            System.Collections.Generic.List<Component> added = new System.Collections.Generic.List<Component>();
+            foreach (Type type in types)
             {
-                bool serialized = f.IsPublic ? !f.IsNotSerialized : f.IsDefined(typeof(SerializeFieldAttribute), false);
-                if (!serialized || f.GetValue(c) != null || f.FieldType.IsAbstract || !(f.FieldType == typeof(GameObject) || f.FieldType.IsSubclassOf(typeof(Component))))
-                    continue;
-                GameObject placeholder = new GameObject(f.Name);
-                placeholder.transform.parent = go.transform;
-                f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)placeholder : PlaceholderComponent(placeholder, f.FieldType));
+                Component c = holder(type).AddComponent(type);
+                for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
+                    if (sComponents.Keys.Contains(t.Name))
+                        GameServer.GameServer.Fill(c, sComponents[t.Name]);
+                added.Add(c);
             }
-            return c;
-        }
-
-        private static Component PlaceholderComponent(GameObject go, Type type)
-        {
-            return type == typeof(Transform) ? go.transform : go.AddComponent(type);
+            for (int i = 0; i < added.Count; i++)
+            {
+                Component c = added[i];
+                foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    bool serialized = f.IsPublic ? !f.IsNotSerialized : f.IsDefined(typeof(SerializeFieldAttribute), false);
+                    Type type = f.FieldType;
+                    if (!serialized || type.IsAbstract || !(type == typeof(GameObject) || type.IsSubclassOf(typeof(Component))) || f.GetValue(c) as UnityEngine.Object != null)
+                        continue;
+                    bool game = type.Assembly == typeof(ReaL.Protocol).Assembly;
+                    Component found = game ? (added.Find(a => type.IsInstanceOfType(a)) ?? UnityEngine.Object.FindObjectOfType(type) as Component) : null;
+                    if (found != null)
+                    {
+                        f.SetValue(c, found);
+                        continue;
+                    }
+                    GameObject placeholder = new GameObject(f.Name);
+                    placeholder.transform.parent = c.transform;
+                    if (type == typeof(GameObject))
+                        f.SetValue(c, placeholder);
+                    else if (type == typeof(Transform))
+                        f.SetValue(c, placeholder.transform);
+                    else
+                    {
+                        Component made = placeholder.AddComponent(type);
+                        f.SetValue(c, made);
+                        if (game)
+                            added.Add(made);
+                    }
+                }
+            }
         }
 
         private static void Scene(string name, int index, params Type[] types)
@@ -183,18 +206,13 @@ namespace Start
             PlayerLoopHost.RegisterScene(name, index, delegate
             {
                 new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-                foreach (Type t in types)
-                    Add(new GameObject(t.Name), t);
+                Add(t => new GameObject(t.Name), types);
             });
         }
 
         private static void Prefab(string path, params Type[] types)
         {
-            PlayerLoopHost.RegisterPrefab(path, delegate (GameObject root)
-            {
-                foreach (Type t in types)
-                    Add(root, t);
-            });
+            PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
         }
 
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
