@@ -450,7 +450,7 @@ public class BuildController : MonoBehaviour
 
 			if (bReloadObstacle)
 			{
-				TileLayerHelper.Instance.ReloadObstacle(scriptOfBuilding);
+				TileLayerHelper.Instance.ReloadObstacle(scriptOfBuilding, Vector3.zero);
 			}
 			
 			if (kBDInfo.m_nRemainBuildSec == 0) //건설 중이 아님
@@ -699,7 +699,7 @@ public class BuildController : MonoBehaviour
 						= new Vector3(newPos.x, towerAreaRangePos.y, newPos.z); 
 					
 					bool isOK = TownMaster.Instance.TownMainView.CheckCanBuildOKTile(_SelectDefaultScript.gameObject, false);
-					_SelectDefaultScript.ChangeBottomType((isOK ? BuildingBottom.BottomType.OK : BuildingBottom.BottomType.DISABLE));
+					_SelectDefaultScript.ChangeBottomType((isOK ? BuildingBottom.BottomType.Enable : BuildingBottom.BottomType.Disable));
 					TileLayerHelper.Instance.ShowDisableArea(true, -1);
 				}
 			}
@@ -740,9 +740,9 @@ public class BuildController : MonoBehaviour
 				
 			bool isOK = TownMaster.Instance.TownMainView.CheckCanBuildOKTile(_SelectDefaultScript.gameObject, false);
 			if (bNormalize)
-				_SelectDefaultScript.ChangeBottomType((isOK ? BuildingBottom.BottomType.NORMAL : BuildingBottom.BottomType.DISABLE));
+				_SelectDefaultScript.ChangeBottomType((isOK ? BuildingBottom.BottomType.Normal : BuildingBottom.BottomType.Disable));
 			else
-				_SelectDefaultScript.ChangeBottomType((isOK ? BuildingBottom.BottomType.OK : BuildingBottom.BottomType.DISABLE));
+				_SelectDefaultScript.ChangeBottomType((isOK ? BuildingBottom.BottomType.Enable : BuildingBottom.BottomType.Disable));
 				
 			TileLayerHelper.Instance.ShowDisableArea(true, -1);
 		}
@@ -851,7 +851,7 @@ public class BuildController : MonoBehaviour
 				{
 					Pathfinder.Instance.Recheck(null, OriginalBuildInfo.Position, szScript.Size);
 				}
-				_tileLayerHelper.ReloadObstacle(szScript);
+				_tileLayerHelper.ReloadObstacle(szScript, Vector3.zero);
 				szScript.ChangeColliderToOriginSize();
 			}
 		}
@@ -896,7 +896,7 @@ public class BuildController : MonoBehaviour
 		selectPoint = TileLayerHelper.Instance.WorldNormalize(selectPoint);
 
 		szScript.transform.position = TileLayerHelper.Instance.GetNearEmptyPos(selectPoint, szScript.Size, true, false, false, true, false); 
-		_tileLayerHelper.ReloadObstacle(szScript);
+		_tileLayerHelper.ReloadObstacle(szScript, Vector3.zero);
 
 		szScript.OffBuildGuidePanel();
 
@@ -917,7 +917,7 @@ public class BuildController : MonoBehaviour
 		if (TownMaster.Instance.GetMode() == TownMaster.TOWN_MODE.BUILD)
 		{
 			bool isOK = TownMaster.Instance.TownMainView.CheckCanBuildOKTile(_SelectDefaultScript.gameObject, false);
-			_SelectDefaultScript.ChangeBottomType((isOK ? BuildingBottom.BottomType.OK : BuildingBottom.BottomType.DISABLE));
+			_SelectDefaultScript.ChangeBottomType((isOK ? BuildingBottom.BottomType.Enable : BuildingBottom.BottomType.Disable));
 		}
 	}
 

@@ -359,7 +359,7 @@ public class BuilderShopView : MonoBehaviour
 #region Request Buy
 	public void OnCompleteBuyItemForBuilder( WD_ProtocolShop.eNetResultShop eResult )
 	{
-		if( eResult == WD_ProtocolShop.eNetResultShop.eSuccess )
+		if( eResult == WD_ProtocolShop.eNetResultShop.eNetSuccess_Shop )
 		{
 			// 빌더 구입 성공
 			BuilderController.Instance.BuilderRentSuccess(SelectBuilderListItemView.BuilderTableItem);

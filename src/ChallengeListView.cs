@@ -352,12 +352,12 @@ public class ChallengeListView : MonoBehaviour {
 	}
 
     /// <summary>
-    /// READY shows progress; COMPLETED shows the claim button; any other state is treated as
+    /// DOING shows progress; COMPLETED shows the claim button; any other state is treated as
     /// already rewarded, grayed out and marked complete.
     /// </summary>
     public void SettingProressMission(MyQuestInfo kInfo)
     {
-        if (kInfo.mQuestInfo.eState == WD_Define.QUEST_STATE.eQUESTSTATE_READY)
+        if (kInfo.mQuestInfo.eState == WD_Define.QUEST_STATE.eQUESTSTATE_DOING)
         {
             Challenge_RewardObject.SetActive(true);
             Spr_ChallengeType.enabled = true;

@@ -985,7 +985,7 @@ public class EventMenuView : MonoBehaviour
 		{
 			SolriTroIAPImplement.GetInstance().BuyInAppItem(kShopItem.CashCode, delegate(WD_ProtocolShop.eNetResultShop eResult)
 			{
-				if(eResult != WD_ProtocolShop.eNetResultShop.eOK)
+				if(eResult != WD_ProtocolShop.eNetResultShop.eNetSuccess_Shop)
 				{
 					if(eResult == WD_ProtocolShop.eNetResultShop.eFailure_CashItem_UserCanceled)
 					{
@@ -1039,7 +1039,7 @@ public class EventMenuView : MonoBehaviour
 		{
 			SolriTroIAPImplement.GetInstance().BuyInAppItem(kShopItem.CashCode, delegate(WD_ProtocolShop.eNetResultShop eResult)
 			{
-				if(eResult != WD_ProtocolShop.eNetResultShop.eOK)
+				if(eResult != WD_ProtocolShop.eNetResultShop.eNetSuccess_Shop)
 				{
 					if(eResult == WD_ProtocolShop.eNetResultShop.eFailure_CashItem_UserCanceled)
 					{
@@ -1081,7 +1081,7 @@ public class EventMenuView : MonoBehaviour
 		{
 			SolriTroIAPImplement.GetInstance().BuyInAppItem(kShopItem.CashCode, delegate(WD_ProtocolShop.eNetResultShop eResult)
 			{
-				if(eResult != WD_ProtocolShop.eNetResultShop.eOK)
+				if(eResult != WD_ProtocolShop.eNetResultShop.eNetSuccess_Shop)
 				{
 					if(eResult == WD_ProtocolShop.eNetResultShop.eFailure_CashItem_UserCanceled)
 					{

@@ -95,7 +95,7 @@ public class FriendTownMaster : MonoBehaviour
                     continue;
             }
 
-            DefaultBuilding building = BuildingManager.Instance.InstantiateBuilding(BuildInfo.m_nBuildingIndex);
+            DefaultBuilding building = BuildingManager.Instance.InstantiateBuilding(BuildInfo.m_nBuildingIndex, 0);
 
             if (building == null)
                 continue;

@@ -717,7 +717,7 @@ public class FriendsViewController : GameViewController
 
         foreach (WD_Struct.MessageInfo Msg in UserDataManager.Instance.MyReceiveMessageList.elementVector)
         {
-            if (Msg.m_eReadType == WD_Define.MSG_READ_TYPE.MRT_UNREAD)
+            if (Msg.m_eReadType == WD_Define.MSG_READ_TYPE.MRT_NOT_READ)
                 FriendMsgTotalCount++;
         }
 
@@ -2241,7 +2241,7 @@ public class FriendsViewController : GameViewController
                                                                     TableManager.GetETCString(350002830),
                                                                     0, string.Empty,
                                                                     350002831, "Button00",
-                                                                    350002832, "Button02");
+                                                                    350002832, "Button02", true);
                     }
                     else if (result == NFreeResult.CONNECT_CHANNEL_USED_CHANNELID)
                     {
@@ -2262,7 +2262,7 @@ public class FriendsViewController : GameViewController
                                                                     TableManager.GetETCString(350002934),
                                                                     0, string.Empty,
                                                                     350002935, "Button00",
-                                                                    350002832, "Button02");
+                                                                    350002832, "Button02", true);
                     }
                     else if (result == NFreeResult.USER_CANCELED || result == NFreeResult.TIMEOUT)
                     {
@@ -2299,7 +2299,7 @@ public class FriendsViewController : GameViewController
         strCurrentUserInfo = strCurrentUserInfo.Replace("%1", UserDataManager.Instance.GetMyNick());
         strCurrentUserInfo = strCurrentUserInfo.Replace("%2", UserDataManager.Instance.GetLevel().ToString());
         string strMessage = strTitle + strPreviousUserInfo + strCurrentUserInfo;
-        AuthPopupView.Instance.ShowAuthPopupWindow(TableManager.GetETCString(350002819), strMessage, 0, string.Empty, 350002838, "Button00", 350002839, "Button02");
+        AuthPopupView.Instance.ShowAuthPopupWindow(TableManager.GetETCString(350002819), strMessage, 0, string.Empty, 350002838, "Button00", 350002839, "Button02", true);
     }
 
     private void PostSelectCancelConnectOptionDelegate(NFreeResult result, NFreeChannel channelType)

@@ -1269,8 +1269,8 @@ public class Guild_MyMenuView : MonoBehaviour
 
         for(int i = 0; i < GuildManager.Instance.List_GuildChatData.Count; ++i)
         {
-            // Entries of type GMT_NONE are skipped and get no row.
-            if (GuildManager.Instance.List_GuildChatData[i].MsgType == WD_Define.GUILD_MESSAGE_TYPE.GMT_NONE)
+            // Entries still of type GMT_MAX (no message type set) are skipped and get no row.
+            if (GuildManager.Instance.List_GuildChatData[i].MsgType == WD_Define.GUILD_MESSAGE_TYPE.GMT_MAX)
             {
                 continue;
             }
@@ -1279,7 +1279,7 @@ public class Guild_MyMenuView : MonoBehaviour
         }
 
 		// The empty marker here depends on the cached chat data count, so a list made only of
-		// GMT_NONE entries still counts as not empty.
+		// GMT_MAX entries still counts as not empty.
 		if( GuildManager.Instance.List_GuildChatData.Count <= 0)
 		{
 			OnEmptyGuildBoard();

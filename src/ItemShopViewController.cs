@@ -628,8 +628,8 @@ public class ItemShopViewController : GameViewController
                 {
 					Debug.Log("recv GSC_BUY_ITEM_ACK");
 			
-					Debug.Log("GetMyStoreHouseItemsCount: " + TownMaster.Instance.GetMyStoreHouseItemsCount());
-					Debug.Log("MaxStorageSize: " + TownMaster.Instance.MaxStorageSize);
+					Debug.Log("GetMyStoreHouseItemsCount: " + UserDataManager.Instance.GetMyItemCount());
+					Debug.Log("MaxStorageSize: " + UserDataManager.Instance.GetWareHouseMaxCount());
 					Debug.Log("구매한 아이템 Item_Index: " + Res.m_nItemIndex);
 					Debug.Log("구매한 아이템의 수량: " + ItemCount);
                 }

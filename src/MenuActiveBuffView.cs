@@ -186,9 +186,9 @@ public class MenuActiveBuffView : MonoBehaviour
 	public void EmptyEventListProcess()
 	{
 		SelectBuffClear();
-		if(ActiveBuffViewController.Instance!=null && ActiveBuffViewController.Instance._BuffController !=null)
+		if(TownMaster.Instance!=null && TownMaster.Instance._BuffController !=null)
 		{
-			ActiveBuffViewController.Instance._BuffController.OffActiveBuffBtn();
+			TownMaster.Instance._BuffController.OffActiveBuffBtn();
 		}		
 		if (TownMaster.Instance.TownMainView.NowViewType == TownMainViewController.ViewType.ActiveBuffMenu)
 		{

@@ -430,7 +430,7 @@ public class MissionViewController : GameViewController
         ChallengeView.Challenge_Desc.text = TableManager.GetQuestDesc(_QuestInfo.m_QuestIndex);
 
 		string forSort = "";
-		if (_QuestInfo.eState == QUEST_STATE.eQUESTSTATE_INPROCESS)
+		if (_QuestInfo.eState == QUEST_STATE.eQUESTSTATE_DOING)
 		{
 			// 진행중
 			forSort = "1_";
@@ -464,7 +464,7 @@ public class MissionViewController : GameViewController
 
 		    // Progress counts every mission that is no longer in progress, whether completed or
 		    // already rewarded. CheckMissionProgress compares this count against the list size.
-		    if (_QuestInfo.eState != QUEST_STATE.eQUESTSTATE_INPROCESS)
+		    if (_QuestInfo.eState != QUEST_STATE.eQUESTSTATE_DOING)
 		    {
 		        dayProgress++;
 		    }
@@ -484,7 +484,7 @@ public class MissionViewController : GameViewController
 
 	        WeekViewList.Add(ChallengeView);
 
-		    if (_QuestInfo.eState != QUEST_STATE.eQUESTSTATE_INPROCESS)
+		    if (_QuestInfo.eState != QUEST_STATE.eQUESTSTATE_DOING)
 		    {
 		        weekProgress++;
 		    }
@@ -501,7 +501,7 @@ public class MissionViewController : GameViewController
 
             MonthViewList.Add(ChallengeView);
 
-            if (_QuestInfo.eState != QUEST_STATE.eQUESTSTATE_INPROCESS)
+            if (_QuestInfo.eState != QUEST_STATE.eQUESTSTATE_DOING)
             {
                 monthProgress++;
             }

@@ -357,7 +357,7 @@ public class NFreeSDKManager : MonoBehaviour {
 		}
 	}
 	
-	public void CancelPNSOfMine(PushManager.PushType eType, long iLocalKey)
+	public void CancelPNSOfMine(PushManager.PushType eType, long iLocalKey = 0)
 	{
 		if ((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) )
 		{

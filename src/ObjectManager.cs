@@ -352,7 +352,7 @@ public class ObjectManager : MonoBehaviour
                 NewBattleUI_Base.Instance.OpenUserKickWindow();
             }
         }
-        else if (mDisconnectedType == WD_Define.DISCONNECT_TYPE.DCT_NOTLOGIN)
+        else if (mDisconnectedType == WD_Define.DISCONNECT_TYPE.DCT_OVERLAPID)
         {
             SetServerWarnning(true);
 
@@ -423,7 +423,7 @@ public class ObjectManager : MonoBehaviour
         if (TownMaster.Instance != null)
         {
             // 개척민이 아니면 내부 진입불가
-            if (TownMaster.Instance.Mode != TownMaster.TOWN_MODE.GENERAL)
+            if (TownMaster.Instance.Mode != TownMaster.TOWN_MODE.VIEW)
                 return;
 
             if (TownMaster.Instance.IsOpenFishingGame == false && TownMaster.Instance.GetMode() != TownMaster.TOWN_MODE.REMODELING)
@@ -438,7 +438,7 @@ public class ObjectManager : MonoBehaviour
         if (TownMaster.Instance != null)
         {
             // 개척민이 아니면 내부 진입불가
-            if (TownMaster.Instance.Mode != TownMaster.TOWN_MODE.GENERAL)
+            if (TownMaster.Instance.Mode != TownMaster.TOWN_MODE.VIEW)
                 return;
 
             if (TownMaster.Instance.IsOpenFishingGame == false && TownMaster.Instance.GetMode() != TownMaster.TOWN_MODE.REMODELING)
@@ -455,7 +455,7 @@ public class ObjectManager : MonoBehaviour
         if (TownMaster.Instance != null)
         {
             // 개척민이 아니면 내부 진입불가
-            if (TownMaster.Instance.Mode != TownMaster.TOWN_MODE.GENERAL)
+            if (TownMaster.Instance.Mode != TownMaster.TOWN_MODE.VIEW)
                 return;
 
             TownMaster.Instance.OnFishingGameMenu();

@@ -22,7 +22,7 @@ public class OptionNoticeListItemView : MonoBehaviour {
 
 	private bool _isApplyState;
 	/// <summary>
-	/// Assign noticeKind before this, since it picks which widgets are changed. EventMessage
+	/// Assign noticeKind before this, since it picks which widgets are changed. EventNotice
 	/// entries change a mark icon and the description; every other kind changes the on/off
 	/// background and state label.
 	/// </summary>
@@ -30,7 +30,7 @@ public class OptionNoticeListItemView : MonoBehaviour {
 		set{
 			_isApplyState = value;
 			
-			if(noticeKind != NoticeKind.EventMessage)
+			if(noticeKind != NoticeKind.EventNotice)
 			{
 				if (_isApplyState)
 				{

@@ -2247,7 +2247,7 @@ public class QuestViewController : GameViewController {
         // The index is added after it.
         string UICheckCode = string.Empty;
         //퀘스트 테이블(30003)에 값 목표값 9케이스 7케이스, 즉 2(9%7)가 남아버려 미션도 연달아 완료체크되던 문제
-        if (kQuestInfo.eState == WD_Define.QUEST_STATE.eQUESTSTATE_NOSTART)
+        if (kQuestInfo.eState == WD_Define.QUEST_STATE.eQUESTSTATE_DOING)
         {
             UICheckCode = "2_";
 

@@ -1421,7 +1421,7 @@ public class RebuildUIViewController : MonoBehaviour
             // The obstacle grid is rechecked at the position the building had before it was
             // restored (v3), freeing the tiles it was occupying while dragged.
             TileLayerHelper.Instance.Recheck(null, v3, kBuilding.Size);
-            TileLayerHelper.Instance.ReloadObstacle(kBuilding);
+            TileLayerHelper.Instance.ReloadObstacle(kBuilding, Vector3.zero);
         }
 
         if (kBuilding != null)

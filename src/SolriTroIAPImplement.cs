@@ -517,7 +517,7 @@ public class SolriTroIAPImplement
 					TownMaster.Instance.OpenNoticeWindow(TableManager.GetETCString(350002428, eRegionCode.NONE), TableManager.GetETCString(350001228, eRegionCode.NONE));
 				}
 			}
-			else if (packageType == WD_Define.PACKAGEITEM_TYPE.PIT_MONTHLY)
+			else if (packageType == WD_Define.PACKAGEITEM_TYPE.PIT_PACKAGE_MONTHLY)
 			{
 				UserDataManager.Instance.MyEventInfo.m_byMonthlyCount = 1;
 				if (TownMaster.Instance != null && TownMaster.Instance._EventMenuViewController != null && TownMaster.Instance._EventMenuViewController._EventMenuView != null)

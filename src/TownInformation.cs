@@ -70,7 +70,7 @@ public class InfoUI_ProductSoldier : BuildingInfoUI
 				if (!SolriTroSDKManager.Instance.Conf.soldierguardian_yn && Temp.SoldierIndex == 20000901)
 					continue;
 
-				TempObj = Instantiate(AddSoldierListPrefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+				TempObj = GameObject.Instantiate(AddSoldierListPrefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
 
 				AddSoldierListItemView View_Data = TempObj.GetComponent<AddSoldierListItemView>();
 				TownMaster.Instance.SetSpriteImage(ref View_Data.SoldierImage, TableManager.GetSoldierResource(Temp.SoldierIndex, 1).SpriteName1,
@@ -240,7 +240,7 @@ public class InfoUI_CrystalTemple : BuildingInfoUI
 
 				string category = TBL.WD_Buff.BuffBase.map[Temp.BuffIndex].BuffCategory;
 
-				GameObject TempObj = Instantiate(InfoProductItemListPrefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+				GameObject TempObj = GameObject.Instantiate(InfoProductItemListPrefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
 
 				UpgradeProductListItemView View_Data = TempObj.GetComponent<UpgradeProductListItemView>();
 
@@ -372,7 +372,7 @@ public class InfoUI_BlackSmith : BuildingInfoUI
 				if (TableManager.GetSoldierProduction(Temp.SoldierIndex, Temp.Level) == null) continue;
 				if (TableManager.GetSoldierProduction(Temp.SoldierIndex, Temp.Level).OrderNum == -1) continue;
 
-				TempObj = Instantiate(AddSoldierListPrefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+				TempObj = GameObject.Instantiate(AddSoldierListPrefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
 
 				AddSoldierListItemView View_Data = TempObj.GetComponent<AddSoldierListItemView>();
 				TownMaster.Instance.SetSpriteImage(ref View_Data.SoldierImage, TableManager.GetSoldierResource(Temp.SoldierIndex, 1).SpriteName1,

@@ -109,7 +109,7 @@ public partial class TownMainViewController : GameViewController
 			return;
 		}
 
-		if(TownMaster.Instance.GetMode() != TownMaster.MODE.BASE)
+		if(TownMaster.Instance.GetMode() != TownMaster.TOWN_MODE.VIEW)
 		{
 			return;
 		}
@@ -179,7 +179,7 @@ public partial class TownMainViewController : GameViewController
 			return;
 		}
 		
-		if(TownMaster.Instance.GetMode() != TownMaster.MODE.BASE)
+		if(TownMaster.Instance.GetMode() != TownMaster.TOWN_MODE.VIEW)
 		{
 			return;
 		}

@@ -398,7 +398,7 @@ public partial class TownMainViewController : GameViewController
 
 	public void SelectReBuildMenu()
 	{
-		if(TownMaster.Instance.Mode != TownMaster.TOWN_MODE.TOWN)
+		if(TownMaster.Instance.Mode != TownMaster.TOWN_MODE.VIEW)
 			return;
 		
 		TownMaster.Instance.TownMainView.CloseFolderButton();
@@ -811,7 +811,7 @@ public partial class TownMainViewController : GameViewController
 
 
 
-	public void ReBuildModeEnd(GameObject item)
+	public void ReBuildModeEnd(GameObject item = null)
 	{
 		// BUILD mode is placing a new building that has not been paid for yet, so it is destroyed.
 		// REMODELING restores the original layout only for a total rebuild.

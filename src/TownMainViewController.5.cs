@@ -426,7 +426,7 @@ public partial class TownMainViewController : GameViewController
 		temp.BuildingState = WD_Define.BUILDING_STATE.BS_REPAIR;
 
 		float tempRepairTime = BuildingInfo.m_nRemainBuildSec;
-		helperView.SetProgressbar( DefaultBuildingScript.gameObject, tempRepairTime);
+		helperView.SetProgressbar( DefaultBuildingScript.gameObject, tempRepairTime, null);
 		helperView.StartProgressbar();
 
 	}

@@ -579,7 +579,7 @@ public partial class TownMainViewController : GameViewController
 							TempBuildingInfo.m_stPos.m_fPosX = TempNuFlt.m_fPosX;
 							TempBuildingInfo.m_stPos.m_fPosY = TempNuFlt.m_fPosY;
 							
-							MainBuilder.SettingLoadBuilding( TempBuildingInfo );
+							MainBuilder.SettingLoadBuilding( TempBuildingInfo, true );
 							
 							break;
 						}

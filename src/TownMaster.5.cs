@@ -313,7 +313,7 @@ public partial class TownMaster : MonoBehaviour
 		if(!GlobalData.Instance.IsTutorialPlaying && GlobalData.Instance.IsRemainTutorial())
 		{
 			// 퀘스트 튜터리얼 실행
-			MainTutorial.Instance.DoTutorial(MainTutorial.TUTORIAL_TITLE.QUEST_TUTORIAL, false, true);
+			MainTutorial.Instance.DoTutorial((int)TUTORIAL_TYPE.START_TUTORIAL, false, true);
 		}
 	}	
 	//---------------------------------------------------------

@@ -775,11 +775,11 @@ public partial class TownMaster : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Building icons are shown only in defence mode; in any other mode this method returns without
+	/// Building icons are shown only in view mode; in any other mode this method returns without
 	/// changing anything.
 	/// </summary>
 	public void OnBuildingIcons() {
-		if( TownMaster.TOWN_MODE.TM_DEFENCE != Instance.Mode ) {
+		if( TownMaster.TOWN_MODE.VIEW != Instance.Mode ) {
 			return;
 		}
 

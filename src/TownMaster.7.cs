@@ -405,7 +405,7 @@ public partial class TownMaster : MonoBehaviour
 				
 				if (Debug.isDebugBuild == true)
 				{
-					Debug.Log("CurExp : " + UserDataManager.Instance.GetUserExp() + "/ NeedExp : " + Protocol.m_fNeedExp);
+					Debug.Log("CurExp : " + UserDataManager.Instance.GetExp() + "/ NeedExp : " + Protocol.m_fNeedExp);
 				}
 
 				UserDataManager.Instance.SetLevel(Protocol.m_nUpgradeLevel);
@@ -591,7 +591,7 @@ public partial class TownMaster : MonoBehaviour
 				
 				if (Debug.isDebugBuild == true && Debug.isDebugBuild == true) 
 				{
-					Debug.Log("DBKey = " + Protocol.m_UserData.m_nUserDBKey);
+					Debug.Log("DBKey = " + Protocol.m_UserBase.m_nUserDBKey);
 				}
 
 				// 로그인 직후 ProcTick 값은 UserData.m_nUserProcTick값이며 이것을 넣어줌으로써

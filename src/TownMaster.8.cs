@@ -118,7 +118,7 @@ public partial class TownMaster : MonoBehaviour
 				WD_ProtocolShop.CGS_OPEN_NPC_SHOP_REQ send_msg = WD_ProtocolShop.CGS_OPEN_NPC_SHOP_REQ.CreateInstance();
 				if (true == Debug.isDebugBuild)
 				{
-					ReaLDebug.Log("SEND get_item_shop_list_req, userId: " + UserDataManager.Instance.GetUserData().m_nUserID + ", total_count:" + send_msg.GetSize());
+					ReaLDebug.Log("SEND get_item_shop_list_req, userId: " + UserDataManager.Instance.MyBaseInfo.m_nUserDBKey + ", total_count:" + send_msg.GetSize());
 				}
 				AsyncSocket.Instance.Send(send_msg, recv_proc);
 			};
@@ -134,7 +134,7 @@ public partial class TownMaster : MonoBehaviour
 				{
 					if (true == Debug.isDebugBuild)
 					{
-						ReaLDebug.Log("RECEIVED GSC_OPEN_NPC_SHOP_ACK, userId: " + UserDataManager.Instance.GetUserData().m_nUserID + ", total_count:" + request.GetSize());
+						ReaLDebug.Log("RECEIVED GSC_OPEN_NPC_SHOP_ACK, userId: " + UserDataManager.Instance.MyBaseInfo.m_nUserDBKey + ", total_count:" + request.GetSize());
 					}
 					WD_ProtocolShop.GSC_OPEN_NPC_SHOP_ACK recv_msg = request as WD_ProtocolShop.GSC_OPEN_NPC_SHOP_ACK;
 
@@ -189,7 +189,7 @@ public partial class TownMaster : MonoBehaviour
 			WD_ProtocolTown.CGS_HERO_ACHIEVEMENT_LIST_REQ send_msg = WD_ProtocolTown.CGS_HERO_ACHIEVEMENT_LIST_REQ.CreateInstance();
 			if (true == Debug.isDebugBuild)
 			{
-				ReaLDebug.Log("SEND get_item_list_req, userId: " + UserDataManager.Instance.GetUserData().m_nUserID + ", total_count:" + send_msg.GetSize());
+				ReaLDebug.Log("SEND get_item_list_req, userId: " + UserDataManager.Instance.MyBaseInfo.m_nUserDBKey + ", total_count:" + send_msg.GetSize());
 			}
 			AsyncSocket.Instance.Send(send_msg, recv_proc);
 		};
@@ -204,7 +204,7 @@ public partial class TownMaster : MonoBehaviour
 				WD_ProtocolTown.GSC_HERO_ACHIEVEMENT_LIST_ACK recv_msg = request as WD_ProtocolTown.GSC_HERO_ACHIEVEMENT_LIST_ACK;
 				if (true == Debug.isDebugBuild)
 				{
-					ReaLDebug.Log("RECEIVED GSC_HERO_ACHIEVEMENT_LIST_ACK, userId: " + UserDataManager.Instance.GetUserData().m_nUserID + ", total_count:" + request.GetSize());
+					ReaLDebug.Log("RECEIVED GSC_HERO_ACHIEVEMENT_LIST_ACK, userId: " + UserDataManager.Instance.MyBaseInfo.m_nUserDBKey + ", total_count:" + request.GetSize());
 				}
 	
 				// The whole received list replaces the stored one, not merged with it.
@@ -218,7 +218,7 @@ public partial class TownMaster : MonoBehaviour
 				WD_ProtocolTown.GSC_HERO_ACHIEVEMENT_LIST_NAK recv_msg = request as WD_ProtocolTown.GSC_HERO_ACHIEVEMENT_LIST_NAK;
 				if (true == Debug.isDebugBuild)
 				{
-					ReaLDebug.Log("RECEIVED GSC_HERO_ACHIEVEMENT_LIST_NAK, userId: " + UserDataManager.Instance.GetUserData().m_nUserID + ", total_count:" + request.GetSize() + " nErrorCode:" + recv_msg.m_wErrorCode);
+					ReaLDebug.Log("RECEIVED GSC_HERO_ACHIEVEMENT_LIST_NAK, userId: " + UserDataManager.Instance.MyBaseInfo.m_nUserDBKey + ", total_count:" + request.GetSize() + " nErrorCode:" + recv_msg.m_wErrorCode);
 				}
 				
 				// 초기화 되어있지 않으면 에러 메세지 출력 안함 ( 생성되지 않는 버그 때문에 )
@@ -278,7 +278,7 @@ public partial class TownMaster : MonoBehaviour
 				WD_ProtocolCommunity.GSC_SET_NOTICE_NOTIFICATIONS_NAK recv_msg = request as WD_ProtocolCommunity.GSC_SET_NOTICE_NOTIFICATIONS_NAK;
 				if (true == Debug.isDebugBuild)
 				{
-					ReaLDebug.Log("RECEIVED GSC_SET_NOTICE_NOTIFICATIONS_NAK, userId: " + UserDataManager.Instance.GetUserData().m_nUserID + ", total_count:" + request.GetSize() + " nErrorCode:" + recv_msg.m_wErrorCode);
+					ReaLDebug.Log("RECEIVED GSC_SET_NOTICE_NOTIFICATIONS_NAK, userId: " + UserDataManager.Instance.MyBaseInfo.m_nUserDBKey + ", total_count:" + request.GetSize() + " nErrorCode:" + recv_msg.m_wErrorCode);
 				}
 			}
 		};
@@ -307,7 +307,7 @@ public partial class TownMaster : MonoBehaviour
 			WD_ProtocolTown.CGS_PROTECT_BUFF_TIME_REQ send_msg = WD_ProtocolTown.CGS_PROTECT_BUFF_TIME_REQ.CreateInstance();
 			if (true == Debug.isDebugBuild)
 			{
-				ReaLDebug.Log("SEND CGS_PROTECT_BUFF_TIME_REQ, userId: " + UserDataManager.Instance.GetUserData().m_nUserID + ", total_count:" + send_msg.GetSize());
+				ReaLDebug.Log("SEND CGS_PROTECT_BUFF_TIME_REQ, userId: " + UserDataManager.Instance.MyBaseInfo.m_nUserDBKey + ", total_count:" + send_msg.GetSize());
 			}
 			AsyncSocket.Instance.Send(send_msg, recv_proc);
 		};
@@ -322,7 +322,7 @@ public partial class TownMaster : MonoBehaviour
 				WD_ProtocolTown.GSC_PROTECT_BUFF_TIME_ACK recv_msg = request as WD_ProtocolTown.GSC_PROTECT_BUFF_TIME_ACK;
 				if (true == Debug.isDebugBuild)
 				{
-					ReaLDebug.Log("RECEIVED GSC_PROTECT_BUFF_TIME_ACK, userId: " + UserDataManager.Instance.GetUserData().m_nUserID + ", total_count:" + request.GetSize());
+					ReaLDebug.Log("RECEIVED GSC_PROTECT_BUFF_TIME_ACK, userId: " + UserDataManager.Instance.MyBaseInfo.m_nUserDBKey + ", total_count:" + request.GetSize());
 				}
 
 				WD_Struct.BuffInfo temptType = new WD_Struct.BuffInfo();
@@ -365,7 +365,7 @@ public partial class TownMaster : MonoBehaviour
 				WD_ProtocolTown.GSC_PROTECT_BUFF_TIME_NAK recv_msg = request as WD_ProtocolTown.GSC_PROTECT_BUFF_TIME_NAK;
 				if (true == Debug.isDebugBuild)
 				{
-					ReaLDebug.Log("RECEIVED GSC_PROTECT_BUFF_TIME_NAK, userId: " + UserDataManager.Instance.GetUserData().m_nUserID + ", total_count:" + request.GetSize() + " nErrorCode:" + recv_msg.m_wErrorCode);
+					ReaLDebug.Log("RECEIVED GSC_PROTECT_BUFF_TIME_NAK, userId: " + UserDataManager.Instance.MyBaseInfo.m_nUserDBKey + ", total_count:" + request.GetSize() + " nErrorCode:" + recv_msg.m_wErrorCode);
 				}
 				
 				// 초기화 되어있지 않으면 에러 메세지 출력 안함 ( 생성되지 않는 버그 때문에 )

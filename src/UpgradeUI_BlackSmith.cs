@@ -48,7 +48,7 @@ public class UpgradeUI_BlackSmith : BuildingUpgradeUI{
         {
 
             items[i] = AddSoldierList.transform.GetChild(i);
-            Destroy(items[i].gameObject);
+            GameObject.Destroy(items[i].gameObject);
 
         }
 
@@ -102,7 +102,7 @@ public class UpgradeUI_BlackSmith : BuildingUpgradeUI{
                 if ( soldierData.SoldierLevelUp_NeedBlackSmithLevel == newBuildingInfo.BuildingLevel ) {
                     Obj_NewSoldier.SetActive( true );
 
-                    GameObject createInst = Instantiate( AddSoldierListPrefab, new Vector3( 0f, 0f, 0f ), Quaternion.identity ) as GameObject;
+                    GameObject createInst = GameObject.Instantiate( AddSoldierListPrefab, new Vector3( 0f, 0f, 0f ), Quaternion.identity ) as GameObject;
                     AddSoldierListItemView SoldierView = createInst.GetComponent<AddSoldierListItemView>();
                     TownMaster.Instance.SetSpriteImage( ref SoldierView.SoldierImage, TableManager.GetSoldierResource( soldierData.SoldierIndex, 1 ).SpriteName1, TableManager.GetSoldierResource( soldierData.SoldierIndex, 1 ).AtlasName );
                     SoldierView.NewObj.SetActive( false );
@@ -133,7 +133,7 @@ public class UpgradeUI_BlackSmith : BuildingUpgradeUI{
 
                     // Removes the prefab's own panel so the row draws inside the grid's panel.
                     if ( createInst.GetComponent<UIPanel>() != null ) {
-                        Destroy( createInst.GetComponent<UIPanel>() );
+                        GameObject.Destroy( createInst.GetComponent<UIPanel>() );
                     }
                 }
             }

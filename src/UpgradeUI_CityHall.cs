@@ -74,7 +74,7 @@ public class UpgradeUI_CityHall : BuildingUpgradeUI{
 
                     int diffCount = buildingBaseInfo.CH_BuildCounts[newLevel - 1] - buildingBaseInfo.CH_BuildCounts[newLevel - 2];
 
-                    GameObject createInst = Instantiate( AddBuildingListPrefab, new Vector3( 0f, 0f, 0f ), Quaternion.identity ) as GameObject;
+                    GameObject createInst = GameObject.Instantiate( AddBuildingListPrefab, new Vector3( 0f, 0f, 0f ), Quaternion.identity ) as GameObject;
                     AddBuildingListItemView buildingView = createInst.GetComponent<AddBuildingListItemView>();
 
 					buildingView.BuildingCount.text = "*" + diffCount.ToString();
@@ -86,7 +86,7 @@ public class UpgradeUI_CityHall : BuildingUpgradeUI{
 					
 					
 					if( buildingView.Obj_3DInst != null)
-						Destroy( buildingView.Obj_3DInst);
+						GameObject.Destroy( buildingView.Obj_3DInst);
 					
                     buildingView.Obj_3DInst = BuildingManager.Instance.InstantiateBuildingForUI( thisBuildingIndex, false);
 					if( buildingView.Obj_3DInst)
@@ -122,7 +122,7 @@ public class UpgradeUI_CityHall : BuildingUpgradeUI{
 
                     // Removes the prefab's own panel so the row draws inside the grid's panel.
                     if ( createInst.GetComponent<UIPanel>() != null ) {
-                        Destroy( createInst.GetComponent<UIPanel>() );
+                        GameObject.Destroy( createInst.GetComponent<UIPanel>() );
                     }
                 }
 
@@ -153,7 +153,7 @@ public class UpgradeUI_CityHall : BuildingUpgradeUI{
         for ( int i=0; i < AddBuildingList.transform.childCount; ++i ) {
 
             items[i] = AddBuildingList.transform.GetChild( i );
-            Destroy( items[i].gameObject );
+            GameObject.Destroy( items[i].gameObject );
         }
 
         AddBuildingList.GetComponent<UIGrid>().repositionNow = true;

@@ -118,6 +118,9 @@ public sealed class UserDataManager
     public int PlunderableSoul                  = 0;
     public int PlunderableItem                  = 0;
     public byte Existed                         = 0;
+    // Existed as the resource view reads it: OK (0) no battle field was open at login, so every
+    // resource is usable; NO (1) a battle field on the town is still open and part is locked.
+    public enum eExisted { OK = 0, NO = 1 }
     public int PvPUnusableGold                  = 0;
     public int PvPUnusableMana                  = 0;
     public int PvPUnusableSoul                  = 0;
@@ -1637,6 +1640,12 @@ public sealed class UserDataManager
         return (MyDataInfo);
     }
 
+    // The battle tick the server last reported (TickTime, from the playing-field check).
+    public int GetProcTick()
+    {
+        return TickTime;
+    }
+
     public UserCommunityInfo GetUserCommunity()
     {
         return (MyCommunityInfo);
@@ -2646,7 +2655,7 @@ public sealed class UserDataManager
         }
     }
 
-    public void SetMyCapital(UserPointInfo kData, bool bCheckNewQuest)
+    public void SetMyCapital(UserPointInfo kData, bool bCheckNewQuest = false)
     {
         if (null != MyDataInfo)
         {
@@ -3037,7 +3046,7 @@ public sealed class UserDataManager
         }
     }
 
-    public void SetMyData(UserDataInfo kData, bool bCheckNewQuest)
+    public void SetMyData(UserDataInfo kData, bool bCheckNewQuest = false)
     {
         // The object passed in becomes the live data. Every setter first builds a copy with
         // CopyFrom and passes that copy, so any reference to the old MyDataInfo object taken

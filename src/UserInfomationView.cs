@@ -294,7 +294,7 @@ public class UserInfomationView : MonoBehaviour
 
     /// <summary>
     /// Guild panel has three states: a member (member list not empty), a pending applicant
-    /// (GJS_REGISTERING) or no guild (GJS_DENY); a null info changes nothing.
+    /// (GJS_REGISTERING) or no guild (GJS_NONE); a null info changes nothing.
     /// </summary>
     public void SettingGuildInfo( GuildDetailInfo MyGuildInfo )
     {
@@ -365,7 +365,7 @@ public class UserInfomationView : MonoBehaviour
             Obj_GuildMaster.SetActive( false );
             Obj_GuildElder.SetActive( false );
 
-            if( GuildManager.Instance.GetMyGuildJoinState() == GUILD_JOIN_STATE.GJS_DENY)
+            if( GuildManager.Instance.GetMyGuildJoinState() == GUILD_JOIN_STATE.GJS_NONE)
             {
                 NothaveGuild();
             }

@@ -1108,7 +1108,7 @@ public class UserSurportSetting : MonoBehaviour
                 for (int i = 0; i < ack.m_GiftList.elementVector.Count; i++)
                 {
                     if (Debug.isDebugBuild)
-                        Debug.LogWarning("KindID : " + ack.m_GiftList.elementVector[i].m_iKindID + " Kind : " + ack.m_GiftList.elementVector[i].m_GiftKind);
+                        Debug.LogWarning("KindID : " + ack.m_GiftList.elementVector[i].m_nValueIndex + " Kind : " + ack.m_GiftList.elementVector[i].m_eGiftCategory);
 
                     UserDataManager.Instance.AddMyGiftList(ack.m_GiftList.elementVector[i]);             //선물함 등록        보상지급관련  포워딩 처리 요청
                 }

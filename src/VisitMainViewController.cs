@@ -226,7 +226,7 @@ public class VisitMainViewController : MonoBehaviour
     {
         foreach (FriendInfo Tmp in UserDataManager.Instance.MyFriendList.elementVector)
         {
-            if (UserNick == Tmp.m_UserNick && Tmp.m_eState == WD_Define.FRIEND_STATE.FRIEND_ACCEPT)
+            if (UserNick == Tmp.m_UserNick && Tmp.m_eState == WD_Define.FRIEND_STATE.FRIEND_MADE)
             {
                 return true;
             }

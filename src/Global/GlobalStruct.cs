@@ -44,8 +44,8 @@ namespace Global
 		public WD_Struct.VisitBuildingList VisitUserBuildingList = new WD_Struct.VisitBuildingList();
 		public WD_Struct.VisitHeroList VisitUserHeroList = new WD_Struct.VisitHeroList();
 		/// <summary>
-		/// Starts at FS_NONE until the friend relation is known.
+		/// Starts at FRIEND_DELETED ("not friends") until the friend relation is known.
 		/// </summary>
-		public WD_Define.FRIEND_STATE VisitUserFriendState	= WD_Define.FRIEND_STATE.FS_NONE;
+		public WD_Define.FRIEND_STATE VisitUserFriendState	= WD_Define.FRIEND_STATE.FRIEND_DELETED;
 	}
 }

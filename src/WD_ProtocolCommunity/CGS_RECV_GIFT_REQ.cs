@@ -6,6 +6,10 @@ namespace WD_ProtocolCommunity
     [System.Serializable]
     public class CGS_RECV_GIFT_REQ : Protocol 
     {
+        public Int64 m_llGiftIdentity;
+        public WD_Define.GIFT_TYPE m_eGiftType;
+        public WD_Define.GIFT_CATEGORY m_eGiftCategory;
+
         public CGS_RECV_GIFT_REQ()
         {
         }
@@ -33,6 +37,9 @@ namespace WD_ProtocolCommunity
 
         public static void Init(CGS_RECV_GIFT_REQ self)
         {
+            self.m_llGiftIdentity = 0;
+            self.m_eGiftType = (WD_Define.GIFT_TYPE)0;
+            self.m_eGiftCategory = (WD_Define.GIFT_CATEGORY)0;
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +49,17 @@ namespace WD_ProtocolCommunity
 
         public void CopyFrom(CGS_RECV_GIFT_REQ arg)
         {
+            this.m_llGiftIdentity = arg.m_llGiftIdentity;
+            this.m_eGiftType = arg.m_eGiftType;
+            this.m_eGiftCategory = arg.m_eGiftCategory;
         }
 
         public Boolean Compare(CGS_RECV_GIFT_REQ arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_llGiftIdentity == arg.m_llGiftIdentity;
+            bResult &= this.m_eGiftType == arg.m_eGiftType;
+            bResult &= this.m_eGiftCategory == arg.m_eGiftCategory;
             return bResult;
         }
 
@@ -64,10 +77,18 @@ namespace WD_ProtocolCommunity
 
         public static void Write(Packet packet, CGS_RECV_GIFT_REQ arg)
         {
+            Protocol.Write(packet, arg.m_llGiftIdentity);
+            Protocol.Write(packet, (char)arg.m_eGiftType);
+            Protocol.Write(packet, (char)arg.m_eGiftCategory);
         }
 
         public static void Read(Packet packet, ref CGS_RECV_GIFT_REQ arg)
         {
+            Protocol.Read(packet, ref arg.m_llGiftIdentity);
+            char m_eGiftTypeValue = '\0';
+            Protocol.Read(packet, ref m_eGiftTypeValue); arg.m_eGiftType = (WD_Define.GIFT_TYPE)m_eGiftTypeValue;
+            char m_eGiftCategoryValue = '\0';
+            Protocol.Read(packet, ref m_eGiftCategoryValue); arg.m_eGiftCategory = (WD_Define.GIFT_CATEGORY)m_eGiftCategoryValue;
         }
 
         public class Factory : ProtocolFactory

@@ -153,6 +153,7 @@ namespace WD_ProtocolHero
 		public long	m_nBDBaseIndex;	// ‰ïŽÐ‚Ì“oò•¨ƒCƒ“ƒfƒbƒNƒX
 		public long	m_nRegisterHeroIdentity;	// ‰Šú—LŽÒŽæ“¾‚µ‚½Šè‚µ—LƒnƒCƒ‰ƒCƒgID
 		public long	m_nDeleteHeroIdentity;	// íœ‚³‚ê‚½•R–¤ƒnƒCƒ‰ƒCƒgID
+		public WD_Struct.HeroInfo m_KeeperInfo = new WD_Struct.HeroInfo();
 
 		//! ƒRƒ“ƒXƒgƒ‰ƒNƒ^
 		public  GSC_REGISTER_KEEPER_ACK () 
@@ -190,6 +191,7 @@ namespace WD_ProtocolHero
 			self.m_nBDBaseIndex = (long)0;
 			self.m_nRegisterHeroIdentity = (long)0;
 			self.m_nDeleteHeroIdentity = (long)0;
+			self.m_KeeperInfo.Init();
 		}
 		
 		//! ƒtƒ@ƒNƒgƒŠ‚Ì—p‚Ì“o˜^Ší
@@ -203,6 +205,7 @@ namespace WD_ProtocolHero
 			m_nBDBaseIndex = arg.m_nBDBaseIndex;
 			m_nRegisterHeroIdentity = arg.m_nRegisterHeroIdentity;
 			m_nDeleteHeroIdentity = arg.m_nDeleteHeroIdentity;
+			this.m_KeeperInfo.CopyFrom((WD_Struct.HeroInfo)arg.m_KeeperInfo);
 		}
 		
 		public bool Compare( GSC_REGISTER_KEEPER_ACK arg )
@@ -211,6 +214,7 @@ namespace WD_ProtocolHero
 			bResult &= m_nBDBaseIndex == (long)arg.m_nBDBaseIndex;
 			bResult &= m_nRegisterHeroIdentity == (long)arg.m_nRegisterHeroIdentity;
 			bResult &= m_nDeleteHeroIdentity == (long)arg.m_nDeleteHeroIdentity;
+			bResult &= this.m_KeeperInfo.Compare((WD_Struct.HeroInfo)arg.m_KeeperInfo);
 			return bResult;
 		}
 
@@ -231,10 +235,11 @@ namespace WD_ProtocolHero
 		//! ƒpƒPƒbƒg‚É“á‚éB
 		public static new void Write( ReaL.Packet packet, GSC_REGISTER_KEEPER_ACK arg )
 		{
-			// Three longs in this fixed order; the reader must consume exactly the same three.
+			// Three longs and the keeper info in this fixed order; the reader must consume exactly the same.
 			ReaL.Protocol.Write( packet, arg.m_nBDBaseIndex );
 			ReaL.Protocol.Write( packet, arg.m_nRegisterHeroIdentity );
 			ReaL.Protocol.Write( packet, arg.m_nDeleteHeroIdentity );
+			WD_Struct.HeroInfo.Write(packet, (WD_Struct.HeroInfo)arg.m_KeeperInfo);
 		}
 		
 		//! ƒpƒPƒbƒg‚©‚ç“Ç‚Ýo‚·
@@ -243,6 +248,7 @@ namespace WD_ProtocolHero
 			ReaL.Protocol.Read( packet, ref arg.m_nBDBaseIndex );
 			ReaL.Protocol.Read( packet, ref arg.m_nRegisterHeroIdentity );
 			ReaL.Protocol.Read( packet, ref arg.m_nDeleteHeroIdentity );
+			WD_Struct.HeroInfo.Read(packet, ref arg.m_KeeperInfo);
 		}
 
 		//! ƒCƒ“ƒXƒ^ƒ“ƒX¶¬ƒNƒ‰ƒX
@@ -506,6 +512,8 @@ namespace WD_ProtocolHero
 	[global::System.Serializable]
 	public class GSC_CANCEL_KEEPER_ACK : ReaL.Protocol
 	{
+		public long m_nBDBaseIndex;
+		public WD_Struct.HeroInfo m_KeeperInfo = new WD_Struct.HeroInfo();
 
 		//! ƒRƒ“ƒXƒgƒ‰ƒNƒ^
 		public  GSC_CANCEL_KEEPER_ACK () 
@@ -540,6 +548,8 @@ namespace WD_ProtocolHero
 		//!  self‚©‚ç‰Šú‰»
 		public static void Init( GSC_CANCEL_KEEPER_ACK self )
 		{
+			self.m_nBDBaseIndex = 0;
+			self.m_KeeperInfo.Init();
 		}
 		
 		//! ƒtƒ@ƒNƒgƒŠ‚Ì—p‚Ì“o˜^Ší
@@ -550,12 +560,15 @@ namespace WD_ProtocolHero
 
 		public void CopyFrom( GSC_CANCEL_KEEPER_ACK arg )
 		{
+			this.m_nBDBaseIndex = arg.m_nBDBaseIndex;
+			this.m_KeeperInfo.CopyFrom((WD_Struct.HeroInfo)arg.m_KeeperInfo);
 		}
 		
 		public bool Compare( GSC_CANCEL_KEEPER_ACK arg )
 		{
 			bool bResult = true;
-			// With no fields, any two instances compare equal.
+			bResult &= this.m_nBDBaseIndex == arg.m_nBDBaseIndex;
+			bResult &= this.m_KeeperInfo.Compare((WD_Struct.HeroInfo)arg.m_KeeperInfo);
 			return bResult;
 		}
 
@@ -576,11 +589,15 @@ namespace WD_ProtocolHero
 		//! ƒpƒPƒbƒg‚É“á‚éB
 		public static new void Write( ReaL.Packet packet, GSC_CANCEL_KEEPER_ACK arg )
 		{
+			ReaL.Protocol.Write(packet, arg.m_nBDBaseIndex);
+			WD_Struct.HeroInfo.Write(packet, (WD_Struct.HeroInfo)arg.m_KeeperInfo);
 		}
 		
 		//! ƒpƒPƒbƒg‚©‚ç“Ç‚Ýo‚·
 		public new static void Read(ReaL.Packet packet, ref GSC_CANCEL_KEEPER_ACK arg)
 		{
+			ReaL.Protocol.Read(packet, ref arg.m_nBDBaseIndex);
+			WD_Struct.HeroInfo.Read(packet, ref arg.m_KeeperInfo);
 		}
 
 		//! ƒCƒ“ƒXƒ^ƒ“ƒX¶¬ƒNƒ‰ƒX

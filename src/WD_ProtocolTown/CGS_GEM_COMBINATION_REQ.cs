@@ -6,6 +6,8 @@ namespace WD_ProtocolTown
     [System.Serializable]
     public class CGS_GEM_COMBINATION_REQ : Protocol 
     {
+        public Int32 m_nItemIndex;
+
         public CGS_GEM_COMBINATION_REQ()
         {
         }
@@ -33,6 +35,7 @@ namespace WD_ProtocolTown
 
         public static void Init(CGS_GEM_COMBINATION_REQ self)
         {
+            self.m_nItemIndex = 0;
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +45,13 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(CGS_GEM_COMBINATION_REQ arg)
         {
+            this.m_nItemIndex = arg.m_nItemIndex;
         }
 
         public Boolean Compare(CGS_GEM_COMBINATION_REQ arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_nItemIndex == arg.m_nItemIndex;
             return bResult;
         }
 
@@ -64,10 +69,12 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, CGS_GEM_COMBINATION_REQ arg)
         {
+            Protocol.Write(packet, arg.m_nItemIndex);
         }
 
         public static void Read(Packet packet, ref CGS_GEM_COMBINATION_REQ arg)
         {
+            Protocol.Read(packet, ref arg.m_nItemIndex);
         }
 
         public class Factory : ProtocolFactory

@@ -6,6 +6,8 @@ namespace WD_ProtocolTown
     [System.Serializable]
     public class CGS_RESOURCE_HARVEST_REQ : Protocol 
     {
+        public Int64 m_nBuildingIdentity;
+
         public CGS_RESOURCE_HARVEST_REQ()
         {
         }
@@ -33,6 +35,7 @@ namespace WD_ProtocolTown
 
         public static void Init(CGS_RESOURCE_HARVEST_REQ self)
         {
+            self.m_nBuildingIdentity = 0;
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +45,13 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(CGS_RESOURCE_HARVEST_REQ arg)
         {
+            this.m_nBuildingIdentity = arg.m_nBuildingIdentity;
         }
 
         public Boolean Compare(CGS_RESOURCE_HARVEST_REQ arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_nBuildingIdentity == arg.m_nBuildingIdentity;
             return bResult;
         }
 
@@ -64,10 +69,12 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, CGS_RESOURCE_HARVEST_REQ arg)
         {
+            Protocol.Write(packet, arg.m_nBuildingIdentity);
         }
 
         public static void Read(Packet packet, ref CGS_RESOURCE_HARVEST_REQ arg)
         {
+            Protocol.Read(packet, ref arg.m_nBuildingIdentity);
         }
 
         public class Factory : ProtocolFactory

@@ -6,6 +6,8 @@ namespace WD_ProtocolTown
     [System.Serializable]
     public class GCS_RESOURCE_HARVEST_ACK : Protocol 
     {
+        public WD_Struct.UserPointInfo m_kUserPoint = new WD_Struct.UserPointInfo();
+
         public GCS_RESOURCE_HARVEST_ACK()
         {
         }
@@ -33,6 +35,7 @@ namespace WD_ProtocolTown
 
         public static void Init(GCS_RESOURCE_HARVEST_ACK self)
         {
+            self.m_kUserPoint.Init();
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +45,13 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(GCS_RESOURCE_HARVEST_ACK arg)
         {
+            this.m_kUserPoint.CopyFrom((WD_Struct.UserPointInfo)arg.m_kUserPoint);
         }
 
         public Boolean Compare(GCS_RESOURCE_HARVEST_ACK arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_kUserPoint.Compare((WD_Struct.UserPointInfo)arg.m_kUserPoint);
             return bResult;
         }
 
@@ -64,10 +69,12 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, GCS_RESOURCE_HARVEST_ACK arg)
         {
+            WD_Struct.UserPointInfo.Write(packet, (WD_Struct.UserPointInfo)arg.m_kUserPoint);
         }
 
         public static void Read(Packet packet, ref GCS_RESOURCE_HARVEST_ACK arg)
         {
+            WD_Struct.UserPointInfo.Read(packet, ref arg.m_kUserPoint);
         }
 
         public class Factory : ProtocolFactory

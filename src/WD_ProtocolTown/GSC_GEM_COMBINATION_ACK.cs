@@ -6,6 +6,10 @@ namespace WD_ProtocolTown
     [System.Serializable]
     public class GSC_GEM_COMBINATION_ACK : Protocol 
     {
+        public WD_Struct.ItemInfoList m_kList = new WD_Struct.ItemInfoList();
+        public Int32 m_nTotalManaStone;
+        public Int32 m_nResultItemIndex;
+
         public GSC_GEM_COMBINATION_ACK()
         {
         }
@@ -33,6 +37,9 @@ namespace WD_ProtocolTown
 
         public static void Init(GSC_GEM_COMBINATION_ACK self)
         {
+            self.m_kList.Init();
+            self.m_nTotalManaStone = 0;
+            self.m_nResultItemIndex = 0;
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +49,17 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(GSC_GEM_COMBINATION_ACK arg)
         {
+            this.m_kList.CopyFrom((WD_Struct.ItemInfoList)arg.m_kList);
+            this.m_nTotalManaStone = arg.m_nTotalManaStone;
+            this.m_nResultItemIndex = arg.m_nResultItemIndex;
         }
 
         public Boolean Compare(GSC_GEM_COMBINATION_ACK arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_kList.Compare((WD_Struct.ItemInfoList)arg.m_kList);
+            bResult &= this.m_nTotalManaStone == arg.m_nTotalManaStone;
+            bResult &= this.m_nResultItemIndex == arg.m_nResultItemIndex;
             return bResult;
         }
 
@@ -64,10 +77,16 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, GSC_GEM_COMBINATION_ACK arg)
         {
+            WD_Struct.ItemInfoList.Write(packet, (WD_Struct.ItemInfoList)arg.m_kList);
+            Protocol.Write(packet, arg.m_nTotalManaStone);
+            Protocol.Write(packet, arg.m_nResultItemIndex);
         }
 
         public static void Read(Packet packet, ref GSC_GEM_COMBINATION_ACK arg)
         {
+            WD_Struct.ItemInfoList.Read(packet, ref arg.m_kList);
+            Protocol.Read(packet, ref arg.m_nTotalManaStone);
+            Protocol.Read(packet, ref arg.m_nResultItemIndex);
         }
 
         public class Factory : ProtocolFactory

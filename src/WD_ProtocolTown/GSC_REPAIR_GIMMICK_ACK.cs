@@ -4,7 +4,8 @@ using ReaL;
 namespace WD_ProtocolTown
 {
 /// <summary>
-/// Success reply to the repair, id 136, carrying the player's point balances after the repair.
+/// Success reply to the repair, id 136, carrying the player's point balances after the repair and a
+/// result byte.
 /// </summary>
 [System.Serializable]
 public class GSC_REPAIR_GIMMICK_ACK : Protocol
@@ -13,6 +14,7 @@ public class GSC_REPAIR_GIMMICK_ACK : Protocol
 	/// Allocated up front so Init and Read can fill it in place.
 	/// </summary>
 	public WD_Struct.UserPointInfo m_kUserPoint = new WD_Struct.UserPointInfo();
+	public byte m_bResult;
 
 	public GSC_REPAIR_GIMMICK_ACK()
 	{
@@ -40,6 +42,7 @@ public class GSC_REPAIR_GIMMICK_ACK : Protocol
 	{
 		// Delegates reset to the nested struct so its own fields are cleared too.
 		self.m_kUserPoint.Init();
+		self.m_bResult = 0;
 	}
 	public override ProtocolFactory factoryObject()
 	{
@@ -49,12 +52,14 @@ public class GSC_REPAIR_GIMMICK_ACK : Protocol
     {
 		// Copies values into this message's own instance, leaving the source untouched.
 		m_kUserPoint.CopyFrom( arg.m_kUserPoint );
+		this.m_bResult = arg.m_bResult;
     }
 
     public bool Compare( GSC_REPAIR_GIMMICK_ACK arg )
     {
         bool flag = true;
         flag &= m_kUserPoint.Compare(arg.m_kUserPoint);
+        flag &= this.m_bResult == arg.m_bResult;
         return flag;
     }
 
@@ -71,13 +76,15 @@ public class GSC_REPAIR_GIMMICK_ACK : Protocol
 	}
 	static public void Write( Packet packet, GSC_REPAIR_GIMMICK_ACK arg )
 	{
-		// The body is just the serialised point info; its layout is set by UserPointInfo.Write.
+		// The body is the serialised point info (its layout is set by UserPointInfo.Write), then the result byte.
 		WD_Struct.UserPointInfo.Write( packet, arg.m_kUserPoint );
+		Protocol.Write(packet, arg.m_bResult);
 	}
 
 	static public void Read( Packet packet, ref GSC_REPAIR_GIMMICK_ACK arg )
 	{
 		WD_Struct.UserPointInfo.Read( packet, ref arg.m_kUserPoint );
+		Protocol.Read(packet, ref arg.m_bResult);
 	}
 
 	public class Factory : ProtocolFactory

@@ -396,6 +396,8 @@ namespace WD_ProtocolTown
 	public class GSC_BUILDING_UPGRADE_NAK : ReaL.Protocol
 	{
 		public short m_wErrorCode;
+		public long m_nAccountID;
+		public int m_nTransactionID;
 
 		public static GSC_BUILDING_UPGRADE_NAK CreateInstance()
 		{
@@ -445,6 +447,8 @@ namespace WD_ProtocolTown
 		public static void Init(GSC_BUILDING_UPGRADE_NAK self)
 		{
 			self.m_wErrorCode = 0;
+			self.m_nAccountID = 0;
+			self.m_nTransactionID = 0;
 		}
 
 		public override ReaL.ProtocolFactory factoryObject()
@@ -455,12 +459,16 @@ namespace WD_ProtocolTown
 		public void CopyFrom(GSC_BUILDING_UPGRADE_NAK arg)
 		{
 			m_wErrorCode = arg.m_wErrorCode;
+			this.m_nAccountID = arg.m_nAccountID;
+			this.m_nTransactionID = arg.m_nTransactionID;
 		}
 
 		public bool Compare(GSC_BUILDING_UPGRADE_NAK arg)
 		{
 			bool result = true;
 			result &= m_wErrorCode == arg.m_wErrorCode;
+			result &= this.m_nAccountID == arg.m_nAccountID;
+			result &= this.m_nTransactionID == arg.m_nTransactionID;
 			return result;
 		}
 
@@ -479,11 +487,15 @@ namespace WD_ProtocolTown
 		public static void Write(ReaL.Packet packet, GSC_BUILDING_UPGRADE_NAK arg)
 		{
 			Write(packet, arg.m_wErrorCode);
+			Write(packet, arg.m_nAccountID);
+			Write(packet, arg.m_nTransactionID);
 		}
 
 		public static void Read(ReaL.Packet packet, ref GSC_BUILDING_UPGRADE_NAK arg)
 		{
 			Read(packet, ref arg.m_wErrorCode);
+			Read(packet, ref arg.m_nAccountID);
+			Read(packet, ref arg.m_nTransactionID);
 		}
 
 	}
@@ -599,10 +611,8 @@ namespace WD_ProtocolTown
 	[System.Serializable]
 	public class GSC_BUILDING_MOVE_ACK : ReaL.Protocol
 	{
-		/// <summary>
-		/// This reply has no fields of its own. The message ID alone signals success, and its Write
-		/// and Read add nothing after the base part.
-		/// </summary>
+		public long m_nBuildingDBKey;
+
 		public static GSC_BUILDING_MOVE_ACK CreateInstance()
 		{
 			return (GSC_BUILDING_MOVE_ACK)Factory.Instance().getProtocol();
@@ -648,12 +658,9 @@ namespace WD_ProtocolTown
 			Init(this);
 		}
 
-		/// <summary>
-		/// There are no fields to reset, but this is kept so the override in Init() behaves like
-		/// the other messages.
-		/// </summary>
 		public static void Init(GSC_BUILDING_MOVE_ACK self)
 		{
+			self.m_nBuildingDBKey = 0;
 		}
 
 		public override ReaL.ProtocolFactory factoryObject()
@@ -663,14 +670,13 @@ namespace WD_ProtocolTown
 
 		public void CopyFrom(GSC_BUILDING_MOVE_ACK arg)
 		{
+			this.m_nBuildingDBKey = arg.m_nBuildingDBKey;
 		}
 
-		/// <summary>
-		/// With no fields to compare, any two instances compare equal, even when arg is null.
-		/// </summary>
 		public bool Compare(GSC_BUILDING_MOVE_ACK arg)
 		{
 			bool result = true;
+			result &= this.m_nBuildingDBKey == arg.m_nBuildingDBKey;
 			return result;
 		}
 
@@ -686,15 +692,14 @@ namespace WD_ProtocolTown
 			Read(packet, ref dummy);
 		}
 
-		/// <summary>
-		/// This writes nothing, so the packet holds only what the base Write produced.
-		/// </summary>
 		public static void Write(ReaL.Packet packet, GSC_BUILDING_MOVE_ACK arg)
 		{
+			Write(packet, arg.m_nBuildingDBKey);
 		}
 
 		public static void Read(ReaL.Packet packet, ref GSC_BUILDING_MOVE_ACK arg)
 		{
+			Read(packet, ref arg.m_nBuildingDBKey);
 		}
 
 	}
@@ -703,6 +708,8 @@ namespace WD_ProtocolTown
 	public class GSC_BUILDING_MOVE_NAK : ReaL.Protocol
 	{
 		public short m_wErrorCode;
+		public long m_nAccountID;
+		public int m_nTransactionID;
 
 		public static GSC_BUILDING_MOVE_NAK CreateInstance()
 		{
@@ -752,6 +759,8 @@ namespace WD_ProtocolTown
 		public static void Init(GSC_BUILDING_MOVE_NAK self)
 		{
 			self.m_wErrorCode = 0;
+			self.m_nAccountID = 0;
+			self.m_nTransactionID = 0;
 		}
 
 		public override ReaL.ProtocolFactory factoryObject()
@@ -762,12 +771,16 @@ namespace WD_ProtocolTown
 		public void CopyFrom(GSC_BUILDING_MOVE_NAK arg)
 		{
 			m_wErrorCode = arg.m_wErrorCode;
+			this.m_nAccountID = arg.m_nAccountID;
+			this.m_nTransactionID = arg.m_nTransactionID;
 		}
 
 		public bool Compare(GSC_BUILDING_MOVE_NAK arg)
 		{
 			bool result = true;
 			result &= m_wErrorCode == arg.m_wErrorCode;
+			result &= this.m_nAccountID == arg.m_nAccountID;
+			result &= this.m_nTransactionID == arg.m_nTransactionID;
 			return result;
 		}
 
@@ -786,11 +799,15 @@ namespace WD_ProtocolTown
 		public static void Write(ReaL.Packet packet, GSC_BUILDING_MOVE_NAK arg)
 		{
 			Write(packet, arg.m_wErrorCode);
+			Write(packet, arg.m_nAccountID);
+			Write(packet, arg.m_nTransactionID);
 		}
 
 		public static void Read(ReaL.Packet packet, ref GSC_BUILDING_MOVE_NAK arg)
 		{
 			Read(packet, ref arg.m_wErrorCode);
+			Read(packet, ref arg.m_nAccountID);
+			Read(packet, ref arg.m_nTransactionID);
 		}
 
 	}

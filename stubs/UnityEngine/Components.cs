@@ -86,6 +86,12 @@ namespace UnityEngine
                 return new Ray(near, transform.forward);
             return new Ray(transform.position, near - transform.position);
         }
+
+        public Ray ViewportPointToRay(Vector3 position)
+        {
+            Rect r = pixelRect;
+            return ScreenPointToRay(new Vector3(r.x + position.x * r.width, r.y + position.y * r.height, position.z));
+        }
     }
 
     public sealed class AnimationClip : Object
@@ -559,5 +565,6 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, float distance) { RaycastHit h; return Raycast(ray, out h, distance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, float distance, int layerMask) { RaycastHit h; return Raycast(ray, out h, distance, layerMask); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return Raycast(new Ray(origin, direction), distance, layerMask); }
     }
 }
