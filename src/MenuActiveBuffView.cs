@@ -186,9 +186,9 @@ public class MenuActiveBuffView : MonoBehaviour
 	public void EmptyEventListProcess()
 	{
 		SelectBuffClear();
-		if(TownMaster.Instance!=null && TownMaster.Instance._BuffController !=null)
+		if(ActiveBuffViewController.Instance!=null && ActiveBuffViewController.Instance._BuffController !=null)
 		{
-			TownMaster.Instance._BuffController.OffActiveBuffBtn();
+			ActiveBuffViewController.Instance._BuffController.OffActiveBuffBtn();
 		}		
 		if (TownMaster.Instance.TownMainView.NowViewType == TownMainViewController.ViewType.ActiveBuffMenu)
 		{

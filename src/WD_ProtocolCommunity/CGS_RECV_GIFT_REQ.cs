@@ -6,9 +6,9 @@ namespace WD_ProtocolCommunity
     [System.Serializable]
     public class CGS_RECV_GIFT_REQ : Protocol 
     {
-        public Int64 m_llGiftIdentity;
-        public WD_Define.GIFT_TYPE m_eGiftType;
-        public WD_Define.GIFT_CATEGORY m_eGiftCategory;
+        public Int64	m_llGiftIdentity;
+        public WD_Define.GIFT_TYPE	m_eGiftType;
+        public WD_Define.GIFT_CATEGORY	m_eGiftCategory;
 
         public CGS_RECV_GIFT_REQ()
         {
@@ -38,8 +38,8 @@ namespace WD_ProtocolCommunity
         public static void Init(CGS_RECV_GIFT_REQ self)
         {
             self.m_llGiftIdentity = 0;
-            self.m_eGiftType = (WD_Define.GIFT_TYPE)0;
-            self.m_eGiftCategory = (WD_Define.GIFT_CATEGORY)0;
+            self.m_eGiftType = WD_Define.GIFT_TYPE.GIFT_NORMAL;
+            self.m_eGiftCategory = WD_Define.GIFT_CATEGORY.GC_NORMAL;
         }
 
         public override ProtocolFactory factoryObject()
@@ -85,10 +85,10 @@ namespace WD_ProtocolCommunity
         public static void Read(Packet packet, ref CGS_RECV_GIFT_REQ arg)
         {
             Protocol.Read(packet, ref arg.m_llGiftIdentity);
-            char m_eGiftTypeValue = '\0';
-            Protocol.Read(packet, ref m_eGiftTypeValue); arg.m_eGiftType = (WD_Define.GIFT_TYPE)m_eGiftTypeValue;
-            char m_eGiftCategoryValue = '\0';
-            Protocol.Read(packet, ref m_eGiftCategoryValue); arg.m_eGiftCategory = (WD_Define.GIFT_CATEGORY)m_eGiftCategoryValue;
+            char tempValue1 = '\0';
+            Protocol.Read(packet, ref tempValue1); arg.m_eGiftType = (WD_Define.GIFT_TYPE)tempValue1;
+            char tempValue2 = '\0';
+            Protocol.Read(packet, ref tempValue2); arg.m_eGiftCategory = (WD_Define.GIFT_CATEGORY)tempValue2;
         }
 
         public class Factory : ProtocolFactory

@@ -6,7 +6,7 @@ namespace WD_ProtocolTown
     [System.Serializable]
     public class CGS_GEM_COMBINATION_REQ : Protocol 
     {
-        public Int32 m_nItemIndex;
+        public Int32	m_nItemIndex;
 
         public CGS_GEM_COMBINATION_REQ()
         {

@@ -6,7 +6,7 @@ namespace WD_ProtocolTown
     [System.Serializable]
     public class CGS_RESOURCE_HARVEST_REQ : Protocol 
     {
-        public Int64 m_nBuildingIdentity;
+        public Int64	m_nBuildingIdentity;
 
         public CGS_RESOURCE_HARVEST_REQ()
         {

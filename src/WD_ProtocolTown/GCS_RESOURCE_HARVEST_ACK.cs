@@ -1,12 +1,13 @@
 using System;
 using ReaL;
+using WD_Struct;
 
 namespace WD_ProtocolTown
 {
     [System.Serializable]
     public class GCS_RESOURCE_HARVEST_ACK : Protocol 
     {
-        public WD_Struct.UserPointInfo m_kUserPoint = new WD_Struct.UserPointInfo();
+        public UserPointInfo	m_kUserPoint = new UserPointInfo();
 
         public GCS_RESOURCE_HARVEST_ACK()
         {
@@ -45,13 +46,13 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(GCS_RESOURCE_HARVEST_ACK arg)
         {
-            this.m_kUserPoint.CopyFrom((WD_Struct.UserPointInfo)arg.m_kUserPoint);
+            this.m_kUserPoint.CopyFrom((UserPointInfo)arg.m_kUserPoint);
         }
 
         public Boolean Compare(GCS_RESOURCE_HARVEST_ACK arg)
         {
             Boolean bResult = true;
-            bResult &= this.m_kUserPoint.Compare((WD_Struct.UserPointInfo)arg.m_kUserPoint);
+            bResult &= this.m_kUserPoint.Compare((UserPointInfo)arg.m_kUserPoint);
             return bResult;
         }
 
@@ -69,12 +70,12 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, GCS_RESOURCE_HARVEST_ACK arg)
         {
-            WD_Struct.UserPointInfo.Write(packet, (WD_Struct.UserPointInfo)arg.m_kUserPoint);
+            UserPointInfo.Write(packet, (UserPointInfo)arg.m_kUserPoint);
         }
 
         public static void Read(Packet packet, ref GCS_RESOURCE_HARVEST_ACK arg)
         {
-            WD_Struct.UserPointInfo.Read(packet, ref arg.m_kUserPoint);
+            UserPointInfo.Read(packet, ref arg.m_kUserPoint);
         }
 
         public class Factory : ProtocolFactory

@@ -1,14 +1,15 @@
 using System;
 using ReaL;
+using WD_Struct;
 
 namespace WD_ProtocolTown
 {
     [System.Serializable]
     public class GSC_GEM_COMBINATION_ACK : Protocol 
     {
-        public WD_Struct.ItemInfoList m_kList = new WD_Struct.ItemInfoList();
-        public Int32 m_nTotalManaStone;
-        public Int32 m_nResultItemIndex;
+        public ItemInfoList	m_kList = new ItemInfoList();
+        public Int32	m_nTotalManaStone;
+        public Int32	m_nResultItemIndex;
 
         public GSC_GEM_COMBINATION_ACK()
         {
@@ -49,7 +50,7 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(GSC_GEM_COMBINATION_ACK arg)
         {
-            this.m_kList.CopyFrom((WD_Struct.ItemInfoList)arg.m_kList);
+            this.m_kList.CopyFrom((ItemInfoList)arg.m_kList);
             this.m_nTotalManaStone = arg.m_nTotalManaStone;
             this.m_nResultItemIndex = arg.m_nResultItemIndex;
         }
@@ -57,7 +58,7 @@ namespace WD_ProtocolTown
         public Boolean Compare(GSC_GEM_COMBINATION_ACK arg)
         {
             Boolean bResult = true;
-            bResult &= this.m_kList.Compare((WD_Struct.ItemInfoList)arg.m_kList);
+            bResult &= this.m_kList.Compare((ItemInfoList)arg.m_kList);
             bResult &= this.m_nTotalManaStone == arg.m_nTotalManaStone;
             bResult &= this.m_nResultItemIndex == arg.m_nResultItemIndex;
             return bResult;
@@ -77,14 +78,14 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, GSC_GEM_COMBINATION_ACK arg)
         {
-            WD_Struct.ItemInfoList.Write(packet, (WD_Struct.ItemInfoList)arg.m_kList);
+            ItemInfoList.Write(packet, (ItemInfoList)arg.m_kList);
             Protocol.Write(packet, arg.m_nTotalManaStone);
             Protocol.Write(packet, arg.m_nResultItemIndex);
         }
 
         public static void Read(Packet packet, ref GSC_GEM_COMBINATION_ACK arg)
         {
-            WD_Struct.ItemInfoList.Read(packet, ref arg.m_kList);
+            ItemInfoList.Read(packet, ref arg.m_kList);
             Protocol.Read(packet, ref arg.m_nTotalManaStone);
             Protocol.Read(packet, ref arg.m_nResultItemIndex);
         }
