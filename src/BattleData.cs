@@ -26,7 +26,7 @@ public class TurnEventBase
 // 유닛 생성후 어떤 유닛인지 클라이언트로 알려주는 패킷
 public class TurnEvent_Generation : TurnEventBase
 {
-    public TurnEventType EventType = TurnEventType.HeroGeneration;
+    public TurnEventType EventType = TurnEventType.UnitGeneration;
     public int UnitIndex;
     public byte UnitLevel;
     public Vector3 Position;
@@ -39,7 +39,7 @@ public class TurnEvent_Generation : TurnEventBase
 
         // The type byte is written from the constant, not the EventType field, so changing the
         // field does not change what goes on the wire.
-        kArray.Write((Byte)TurnEventType.HeroGeneration);
+        kArray.Write((Byte)TurnEventType.UnitGeneration);
         // The field order here must match the read order in Deserialize exactly, or every later
         // field is misread.
         kArray.Write(UnitIndex);

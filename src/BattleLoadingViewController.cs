@@ -104,7 +104,7 @@ public class BattleLoadingViewController : MonoBehaviour
 		// Showing freezes entity updates and mutes audio; hiding resumes progress and restores
 		// volume, so every Show(true) needs a matching Show(false).
 		NetBattleData.Instance.IsBattleLoading = bFlag;
-		EntityMaster.Instance.ChangeUpdateType(bFlag ? EntityMaster.UpdateType.FREEZE : EntityMaster.UpdateType.PROGRESS);
+		EntityMaster.Instance.ChangeUpdateType(bFlag ? EntityMaster.UpdateType.None : EntityMaster.UpdateType.Normal);
 
 		if (bFlag)
 		{

@@ -397,7 +397,7 @@ public class StatueBuilding : BunkerBuilding
 
         if (StatueUnitIndex > 0)
         {
-            Made_StatueHero = UnitManager.Instance.InstantiateUnitForStatue(StatueUnitIndex);
+            Made_StatueHero = UnitManager.Instance.InstantiateUnitForStatue(StatueUnitIndex, 1.2f);
             if (Made_StatueHero != null)
             {
                 Made_StatueHero.transform.parent = this.Node_StatueHero;

@@ -357,7 +357,7 @@ public class ChallengeListView : MonoBehaviour {
     /// </summary>
     public void SettingProressMission(MyQuestInfo kInfo)
     {
-        if (kInfo.mQuestInfo.eState == WD_Define.QUEST_STATE.eQUESTSTATE_READY)
+        if (kInfo.mQuestInfo.eState == WD_Define.QUEST_STATE.eQUESTSTATE_DOING)
         {
             Challenge_RewardObject.SetActive(true);
             Spr_ChallengeType.enabled = true;

@@ -800,7 +800,7 @@ public class ChallengeViewController : GameViewController
         else if (TableManager.GetQuestReward(_Challenge.m_QuestIndex).Reward_Item > 0)
         {
             // Item rewards always display a count of 1.
-            int ItemIdx = QuestReward.map[_Challenge.m_QuestIndex].Reward_Item;
+            int ItemIdx = TBL.WD_Quest.QuestReward.map[_Challenge.m_QuestIndex].Reward_Item;
 
 			Challenge_Reward_Reward_Image[0].atlas = (UIAtlas)BundleResources.Load("Atlases/"+TableManager.GetItemInfoByIndex(ItemIdx).AtlasName, typeof(UIAtlas));
             Challenge_Reward_Reward_Image[0].spriteName = TableManager.GetItemInfoByIndex(ItemIdx).SpriteName;

@@ -322,7 +322,7 @@ public class DefenceBattleBoard : MonoBehaviour {
 		
 		Obj_BattleResult.SetActive(false);
 
-        EntityMaster.Instance.ChangeTimeScale();
+        EntityMaster.Instance.ChangeTimeScale(1.0f);
 	}
 
     public void OnClickShowBattleHistory(GameObject kObject)
@@ -335,7 +335,7 @@ public class DefenceBattleBoard : MonoBehaviour {
             TownMaster.Instance.TownMainView.InvokeOpenView(TownMainViewController.ViewType.BT_MessageBox);
         }
 
-        EntityMaster.Instance.ChangeTimeScale();
+        EntityMaster.Instance.ChangeTimeScale(1.0f);
     }
 
     public void CloseBattleResult()
@@ -1285,7 +1285,7 @@ public class DefenceBattleBoard : MonoBehaviour {
     /// the friend's town or the player's own. Types not listed here are dropped.
     /// </summary>
     public void OnRecvPvPBattleMsg(WD_Define.BATTLE_MSG_TYPE eType, int iIndexOrDestroyRate, byte byLevel) {
-        if(eType == WD_Define.BATTLE_MSG_TYPE.BMT_NAME) {
+        if(eType == WD_Define.BATTLE_MSG_TYPE.BMT_START) {
             // 배틀 참여
             if(GlobalData.Instance.IsFriendTownScene) {
                 if(null != FriendTownMaster.Instance) {

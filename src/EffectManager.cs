@@ -67,7 +67,7 @@ public class EffectManager
 	{
 
 		// Non-buff effects are not created while the update flag is NONE; buff effects still are.
-		if (EntityMaster.Instance.mUpdateType == EntityMaster.UPDATE_FLAG.NONE && bBuffEffect == false) return null;
+		if (EntityMaster.Instance.mUpdateType == EntityMaster.UpdateType.None && bBuffEffect == false) return null;
 
 		if (maxSoundInstance < 1)
 			maxSoundInstance = 1;
@@ -134,7 +134,7 @@ public class EffectManager
 		}
 
 		//사운드는 모드타입이 미리보기거나 정보창일때 틀고 싶지 않다
-		if ( null != clip && EntityMaster.Instance.mUpdateType != EntityMaster.UPDATE_FLAG.NONE )
+		if ( null != clip && EntityMaster.Instance.mUpdateType != EntityMaster.UpdateType.None )
 		{
 			SoundEffectModule.PlayEffect(clip, dealy, maxSoundInstance);
 		}

@@ -65,6 +65,7 @@ public class EntityMaster : MonoBehaviour
 	{
 		Fixed = 0,
 		Normal,
+		None,		// neither update runs: the battle is frozen (loading)
 	}
 
 	[System.NonSerialized]

@@ -39,7 +39,7 @@ public class GimmickBulletChangeController : MonoBehaviour
 	public void OnAddBuff(BuffActive kInfo)
 	{
 		// Only buffs whose index is in BuffIndexes swap the visuals; all others are ignored.
-		if (BuffIndexes.Contains(kInfo.Index.Get()) == false) {
+		if (BuffIndexes.Contains(kInfo.Index.get()) == false) {
 			return;
 		}
 		// A null field means that slot is left unchanged, both on add and on delete.
@@ -56,7 +56,7 @@ public class GimmickBulletChangeController : MonoBehaviour
 
 	public void OnDelBuff(BuffActive kInfo)
 	{
-		if (BuffIndexes.Contains(kInfo.Index.Get()) == false) {
+		if (BuffIndexes.Contains(kInfo.Index.get()) == false) {
 			return;
 		}
 		// Restores only the slots this component replaced, so a null field never overwrites
@@ -77,7 +77,7 @@ public class GimmickBulletChangeController : MonoBehaviour
 
 	public void OnAddSkillBuff(SkillBuffActive kInfo)
 	{
-		if (BuffIndexes.Contains(kInfo.Index.Get()) == false) {
+		if (BuffIndexes.Contains(kInfo.Index.get()) == false) {
 			return;
 		}
 		if (BulletPrefab != null) {
@@ -94,7 +94,7 @@ public class GimmickBulletChangeController : MonoBehaviour
 	public void OnDelSkillBuff(SkillBuffActive kInfo)
 	{
 		// Same rule as the plain buff path, keyed by skill buff index.
-		if (BuffIndexes.Contains(kInfo.Index.Get()) == false) {
+		if (BuffIndexes.Contains(kInfo.Index.get()) == false) {
 			return;
 		}
 

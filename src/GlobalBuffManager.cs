@@ -84,7 +84,7 @@ public class GlobalBuffManager : MonoBehaviour
 			BuffActive kBuff            = AttackBuffList.BuffList[i];
 
 			bApply = true;
-			EntitySystem.Entity kGiverEntity = EntityMaster.Instance.GetEntityByDBKey(kBuff.GiverIndex.Get());
+			EntitySystem.Entity kGiverEntity = EntityMaster.Instance.GetEntityByDBKey(kBuff.GiverIndex.get());
 			// A giver that cannot be found counts as the entity itself, so the buff is still
 			// applied.
 			if (kGiverEntity == null) kGiverEntity = kEntity;
@@ -99,7 +99,7 @@ public class GlobalBuffManager : MonoBehaviour
 				}
 			}
 
-			BuffActive BuffInfo = kEntity.BuffList.AddBuff(kBuff.GiverIndex.Get(), kBuff.Index.Get(), (int)kBuff.RemainSec.Get(), 0);
+			BuffActive BuffInfo = kEntity.BuffList.AddBuff(kBuff.GiverIndex.get(), kBuff.Index.get(), (int)kBuff.RemainSec.get(), 0);
 			if (BuffInfo != null) {
 				BuffInfo.IsPassive  = true;
 				BuffInfo.ApplySelf  = bApply;
@@ -111,7 +111,7 @@ public class GlobalBuffManager : MonoBehaviour
 			SkillBuffActive BuffInfo    = AttackBuffList.SkillBuffList[i];
 
 			bApply = true;
-			EntitySystem.Entity kGiverEntity = EntityMaster.Instance.GetEntityByDBKey(BuffInfo.GiverIndex.Get());
+			EntitySystem.Entity kGiverEntity = EntityMaster.Instance.GetEntityByDBKey(BuffInfo.GiverIndex.get());
 			// Unlike plain buffs, a skill buff with no giver found is skipped.
 			if (kGiverEntity == null) {
 				continue;
@@ -130,14 +130,14 @@ public class GlobalBuffManager : MonoBehaviour
 			// condition.
 			if (BuffInfo.SkillConditionalInfo != null &&
 				BuffInfo.SkillConditionalInfo.IsConditionalActivation > 0) {
-				SkillBuffActive kBuffActive = kEntity.BuffList.AddTriggerSkillBuff(kGiverEntity.UniqueKey, BuffInfo.Index.Get(), (int)BuffInfo.RemainSec.Get(), null);
+				SkillBuffActive kBuffActive = kEntity.BuffList.AddTriggerSkillBuff(kGiverEntity.UniqueKey, BuffInfo.Index.get(), (int)BuffInfo.RemainSec.get(), null);
 				if(kBuffActive != null) {
 					kBuffActive.ApplySelf = bApply;
 					// Passive only when the entity gave the buff to itself.
 					kBuffActive.IsPassive = (kGiverEntity.UniqueKey == kEntity.UniqueKey)? true : false;
 				}
 			} else {
-				SkillBuffActive kBuffActive = kEntity.BuffList.AddSkillBuff(kGiverEntity.UniqueKey, BuffInfo.Index.Get(), (int)BuffInfo.RemainSec.Get(), null, false);
+				SkillBuffActive kBuffActive = kEntity.BuffList.AddSkillBuff(kGiverEntity.UniqueKey, BuffInfo.Index.get(), (int)BuffInfo.RemainSec.get(), null, false);
 				if(kBuffActive != null) {
 					kBuffActive.ApplySelf = bApply;
 					kBuffActive.IsPassive = (kGiverEntity.UniqueKey == kEntity.UniqueKey)? true : false;
@@ -190,7 +190,7 @@ public class GlobalBuffManager : MonoBehaviour
 			BuffActive kBuff = DefenceBuffList.BuffList[i];
 
 			bApply = true;
-			EntitySystem.Entity kGiverEntity = EntityMaster.Instance.GetEntityByDBKey(kBuff.GiverIndex.Get());
+			EntitySystem.Entity kGiverEntity = EntityMaster.Instance.GetEntityByDBKey(kBuff.GiverIndex.get());
 			if (kGiverEntity == null) kGiverEntity = kEntity;
 
 			if (kEntity.IsInsideBuffArea(kBuff, kEntity) == false) {
@@ -201,7 +201,7 @@ public class GlobalBuffManager : MonoBehaviour
 				}
 			}
 
-			BuffActive BuffInfo = kEntity.BuffList.AddBuff(kBuff.GiverIndex.Get(), kBuff.Index.Get(), (int)kBuff.RemainSec.Get(), 0);
+			BuffActive BuffInfo = kEntity.BuffList.AddBuff(kBuff.GiverIndex.get(), kBuff.Index.get(), (int)kBuff.RemainSec.get(), 0);
 			if (BuffInfo != null) {
 				BuffInfo.IsPassive = true;
 				BuffInfo.ApplySelf = bApply;
@@ -213,7 +213,7 @@ public class GlobalBuffManager : MonoBehaviour
 			SkillBuffActive BuffInfo = DefenceBuffList.SkillBuffList[i];
 
 			bApply = true;
-			EntitySystem.Entity kGiverEntity = EntityMaster.Instance.GetEntityByDBKey(BuffInfo.GiverIndex.Get());
+			EntitySystem.Entity kGiverEntity = EntityMaster.Instance.GetEntityByDBKey(BuffInfo.GiverIndex.get());
 			if (kGiverEntity == null) {
 				continue;
 			}
@@ -228,13 +228,13 @@ public class GlobalBuffManager : MonoBehaviour
 			
 			if (BuffInfo.SkillConditionalInfo != null &&
 				BuffInfo.SkillConditionalInfo.IsConditionalActivation > 0) {
-				SkillBuffActive kBuffActive = kEntity.BuffList.AddTriggerSkillBuff(kGiverEntity.UniqueKey, BuffInfo.Index.Get(), (int)BuffInfo.RemainSec.Get(), null);
+				SkillBuffActive kBuffActive = kEntity.BuffList.AddTriggerSkillBuff(kGiverEntity.UniqueKey, BuffInfo.Index.get(), (int)BuffInfo.RemainSec.get(), null);
 				if(kBuffActive != null) {
 					kBuffActive.ApplySelf = bApply;
 					kBuffActive.IsPassive = (kGiverEntity.UniqueKey == kEntity.UniqueKey)? true : false;
 				}
 			} else {
-				SkillBuffActive kBuffActive = kEntity.BuffList.AddSkillBuff(kGiverEntity.UniqueKey, BuffInfo.Index.Get(), (int)BuffInfo.RemainSec.Get(), null, false);
+				SkillBuffActive kBuffActive = kEntity.BuffList.AddSkillBuff(kGiverEntity.UniqueKey, BuffInfo.Index.get(), (int)BuffInfo.RemainSec.get(), null, false);
 				if(kBuffActive != null) {
 					kBuffActive.ApplySelf = bApply;
 					kBuffActive.IsPassive = (kGiverEntity.UniqueKey == kEntity.UniqueKey)? true : false;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Tutorial;
+using static UnityEngine.Object;
 
 public class MainTutorial_102 : MainTutorialBase
 {

@@ -1324,7 +1324,7 @@ public class NetBattleData : MonoBehaviour {
                 else
                 {
                     // 들어있으면 카운트 증가만 시켜준다
-                    kSameSoldier.m_nCount = kSameSoldier.m_nCount +1;
+                    kSameSoldier.m_nCount = (short)(kSameSoldier.m_nCount +1);
                 }
             }
 

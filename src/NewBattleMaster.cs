@@ -390,7 +390,7 @@ public class NewBattleMaster : MonoBehaviour
         SettingBattleBuildings();
 
         TileLayerHelper.Instance.CalculatePlacementArea();
-        TileLayerHelper.Instance.ReloadObstacles();
+        TileLayerHelper.Instance.ReloadObstacles(false);
 
         if (NetBattleData.Instance.IsReplayMode == true)
         {
@@ -828,7 +828,7 @@ public class NewBattleMaster : MonoBehaviour
         // asking for this user's building list.
         if (GlobalData.Instance.IsUseMergeTownBattleScene == true)
         {
-            TerrainManager.Instance.OnPlayTerrainClose();
+            TerrainManager.Instance.OnPlayTerrainClose(true);
         }
         else
         {
@@ -1955,12 +1955,12 @@ public class NewBattleMaster : MonoBehaviour
                     NFreeDialog.ShowSelectDialog( GlobalData.Instance.ProjectName
                                                 , TableManager.GetETCString( 350001632, eRegionCode.NONE )
                                                 , true 
-                                                , new Action<bool>(
+                                                , new NFreeDialog.DelegateDialog(
                                                             delegate( bool result )
                                                             {
                                                                 if( result == true )
                                                                 {
-                                                                    NFreeSDKManager.Instance.DoLogout();
+                                                                    NFreeSDKManager.Instance.DoLogout(true);
                                                                 }
                                                             }
                                                             ) );
@@ -2018,10 +2018,10 @@ public class NewBattleMaster : MonoBehaviour
                 // 2 marks "in progress". Nothing is sent during preparation.
                 req.m_nBattleState = 2;// 게임 진행중// 준비중이면 보내기 안함( 서버에서 상대를 클로즈시키면 유예기간을 참여자 마음대로 무지하게 늘릴수 있는 상황 방지위해 )
                 req.m_nEventTick = NetBattleData.Instance.mBattleStartTick;	// 전투시작후 지난 틱
-                req.m_nDestroyRate = (byte)NetBattleData.Instance.BattleDestroyRate;	// 파괴률
-                req.m_nPlunderedGold = NewBattleUI_Plunder.Instance.Ctrl_PvPGain.GainGold;	// 약탈한 골드
-                req.m_nPlunderedMana = NewBattleUI_Plunder.Instance.Ctrl_PvPGain.GainCrystal;	// 약탈한 마나
-                req.m_nPlunderedSoul = NewBattleUI_Plunder.Instance.Ctrl_PvPGain.GainSoul;	// 약탈한 전투력
+                req.m_nDestroyRate = (byte)NetBattleData.Instance.BattleDestroyRate.get();	// 파괴률
+                req.m_nPlunderedGold = NewBattleUI_Plunder.Instance.Ctrl_PvPGain.GainGold.get();	// 약탈한 골드
+                req.m_nPlunderedMana = NewBattleUI_Plunder.Instance.Ctrl_PvPGain.GainCrystal.get();	// 약탈한 마나
+                req.m_nPlunderedSoul = NewBattleUI_Plunder.Instance.Ctrl_PvPGain.GainSoul.get();	// 약탈한 전투력
                 AsyncSocket.Instance.Send(req);
             }
         }
@@ -2045,7 +2045,7 @@ public class NewBattleMaster : MonoBehaviour
         }
         else
         {
-            EntityMaster.Instance.SetActiveBehavior();
+            EntityMaster.Instance.SetActiveBehavior(true);
         }
         
 
@@ -2296,7 +2296,7 @@ public class NewBattleMaster : MonoBehaviour
                 }
                 else
                 {
-                    NewBattleUI_BattleSetting.Instance._OnClickBattleStart(null);
+                    NewBattleUI_BattleSetting.Instance._OnClickBattleStart(null, false, false);
                 }
 
                 bProcessedAutoStart = true;
@@ -3985,7 +3985,7 @@ public class NewBattleMaster : MonoBehaviour
         if (kController != null && kController.GetSkillAreaType() == SKILL_AREA_TYPE.SA_OWNGROUND) {
             if (kTarget != null)
             {                
-                kWorldPosition = TileLayerHelper.Instance.GetCloseNode(kHero, kTarget);
+                kWorldPosition = TileLayerHelper.Instance.GetCloseNode(kHero, kTarget, (int)kHero.GetAttackDistance());
             } else {
                 kWorldPosition = TileLayerHelper.Instance.GetNearEnterablePos(kWorldPosition);
             }
@@ -4360,7 +4360,7 @@ public class NewBattleMaster : MonoBehaviour
             {
                 if (kTarget != null)
                 {
-                    kPosition = TileLayerHelper.Instance.GetCloseNode(kHero, kTarget);
+                    kPosition = TileLayerHelper.Instance.GetCloseNode(kHero, kTarget, (int)kHero.GetAttackDistance());
                 }
                 else
                 {

@@ -725,7 +725,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
                    // A rejected arrange request always leaves the battle for town after the popup.
                    CommonPopupView.Instance.onOKMethod = OnClickGoToTown;                   
                    string sz_local = TableManager.GetErrorMessage((int)RecvPtc.m_nErrorCode, "WD_ProtocolBattle", GlobalData.Instance.mRegionCode);
-                   CommonPopupView.Instance.ShowWindow(string.Empty, sz_local);
+                   CommonPopupView.Instance.ShowWindow(string.Empty, sz_local, false);
                }               
            };         
            AsyncSocketBase.Error_Process ErrorProcess = delegate(System.Exception error) 
@@ -1031,7 +1031,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
                         {
                             CommonPopupView.Instance.onOKMethod = OnClickGoToTown;                            
                             string sz_local = TableManager.GetErrorMessage((int)kNak.m_wErrorCode, "WD_ProtocolBattle", GlobalData.Instance.mRegionCode);
-                            CommonPopupView.Instance.ShowWindow(string.Empty, sz_local);     
+                            CommonPopupView.Instance.ShowWindow(string.Empty, sz_local, false);     
                             DidSentStartBattle = false;         
                         }
                     }  
@@ -1147,7 +1147,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
                         {
                             CommonPopupView.Instance.onOKMethod = OnClickGoToTown2;                                
                             string sz_local = TableManager.GetErrorMessage((int)kNak.m_nErrorCode, "WD_ProtocolBattle", GlobalData.Instance.mRegionCode);
-                            CommonPopupView.Instance.ShowWindow(string.Empty, sz_local);     
+                            CommonPopupView.Instance.ShowWindow(string.Empty, sz_local, false);     
                             DidSentStartBattle = false;
                         }
                     }        
@@ -1185,7 +1185,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
                 // Error message 4 is always shown after the refresh, whatever error code triggered
                 // it.
                 string sz_local = TableManager.GetErrorMessage(4, "WD_ProtocolBattle", GlobalData.Instance.mRegionCode );
-                CommonPopupView.Instance.ShowWindow(string.Empty, sz_local);
+                CommonPopupView.Instance.ShowWindow(string.Empty, sz_local, false);
                 DidSentStartBattle = false;
             }
             if(kProtocol.repository_id() == "WD_ProtocolTown.GSC_SOLDIER_LIST_NAK")
@@ -1505,7 +1505,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
             HeroPlacementInfo.m_nHeroLevel			        = (byte)kInfo.HeroLevel;
             
             Vector3 kSavePos = TileLayerHelper.Instance.GetNearEmptyPos(kPos, 1.0f, false, true, false, true, (NetBattleData.Instance.IsNetPvEType() == false));
-            TileLayerHelper.Instance.MakeNetPos(kSavePos, out HeroPlacementInfo.m_kPos, true);            
+            TileLayerHelper.Instance.MakeNetPos(kSavePos, ref HeroPlacementInfo.m_kPos, true);            
             OnHeroGeneration(HeroPlacementInfo, iDBKey);
             iHeroIndex = HeroPlacementInfo.m_nHeroIndex;                        
         }
@@ -1528,7 +1528,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
             // In guild war the last flag is always false here. The same snapping call in other
             // modes passes "not PvE" instead.
             Vector3 kSavePos = TileLayerHelper.Instance.GetNearEmptyPos(kPos, 1.0f, false, true, false, true, (NetBattleData.Instance.IsNetGuildWarType() == false));
-            TileLayerHelper.Instance.MakeNetPos(kSavePos, out HeroPlacementInfo.m_kPos, true);     
+            TileLayerHelper.Instance.MakeNetPos(kSavePos, ref HeroPlacementInfo.m_kPos, true);     
             OnHeroGeneration(HeroPlacementInfo, iDBKey);
             iHeroIndex = HeroPlacementInfo.m_nHeroIndex;
 
@@ -1555,7 +1555,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
             }
             
             Vector3 kSavePos = TileLayerHelper.Instance.GetNearEmptyPos(kPos, 1.0f, false, true, false, true, (NetBattleData.Instance.IsNetPvEType() == false));
-            TileLayerHelper.Instance.MakeNetPos(kSavePos, out HeroPlacementInfo.m_kPos, true);     
+            TileLayerHelper.Instance.MakeNetPos(kSavePos, ref HeroPlacementInfo.m_kPos, true);     
             OnHeroGeneration(HeroPlacementInfo, iDBKey);
             iHeroIndex = HeroPlacementInfo.m_nHeroIndex;
 
@@ -1586,7 +1586,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
                 kPos = MainTutorial.Instance.RentHeroSummonPos;
         }        
         
-        TileLayerHelper.Instance.MakeNetPos(kPos, out HeroPlacementInfo.m_kPos, true);
+        TileLayerHelper.Instance.MakeNetPos(kPos, ref HeroPlacementInfo.m_kPos, true);
         for(int i=0; i < kGemList.elementVector.Count; ++i)
         {
             HeroPlacementInfo.m_kGemSlotList.elementVector.Add(kGemList.elementVector[i]);
@@ -1602,7 +1602,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
         HeroPlacementInfo.m_nHeroIndex 			            = UserDataManager.Instance.RentHeroFriendInfo.kLeaderHeroInfo.m_nLeaderHeroIndex;
         HeroPlacementInfo.m_nHeroGrade			            = UserDataManager.Instance.RentHeroFriendInfo.kLeaderHeroInfo.m_nLeaderHeroGrade;
         HeroPlacementInfo.m_nHeroLevel			            = UserDataManager.Instance.RentHeroFriendInfo.kLeaderHeroInfo.m_nLeaderHeroLevel;
-        TileLayerHelper.Instance.MakeNetPos(kPos, out HeroPlacementInfo.m_kPos, true);  
+        TileLayerHelper.Instance.MakeNetPos(kPos, ref HeroPlacementInfo.m_kPos, true);  
         
         if(NetBattleData.Instance.IsSingleTest() || NetBattleData.Instance.IsTutorial())
         {
@@ -1677,7 +1677,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
         HeroPlacementInfo.m_nHeroIndex 			            = UserDataManager.Instance.RentHeroFriendInfo.kLeaderHeroInfo.m_nLeaderHeroIndex;
         HeroPlacementInfo.m_nHeroGrade			            = UserDataManager.Instance.RentHeroFriendInfo.kLeaderHeroInfo.m_nLeaderHeroGrade;
         HeroPlacementInfo.m_nHeroLevel			            = UserDataManager.Instance.RentHeroFriendInfo.kLeaderHeroInfo.m_nLeaderHeroLevel;
-        TileLayerHelper.Instance.MakeNetPos(kPos, out HeroPlacementInfo.m_kPos, true);  
+        TileLayerHelper.Instance.MakeNetPos(kPos, ref HeroPlacementInfo.m_kPos, true);  
         
         if(NetBattleData.Instance.IsSingleTest() || NetBattleData.Instance.IsTutorial())
         {
@@ -1691,7 +1691,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
                 WD_ProtocolBattle.CBS_SUMMON_FRIEND_HERO_REQ SendPacket = WD_ProtocolBattle.CBS_SUMMON_FRIEND_HERO_REQ.CreateInstance();                                                
                 SendPacket.m_nFriendIdentity = UserDataManager.Instance.RentHeroFriendInfo.m_nIdentity;
                 SendPacket.m_byDBIndex = UserDataManager.Instance.RentHeroFriendInfo.m_byDBIndex;
-                TileLayerHelper.Instance.MakeNetPos(kPos, out SendPacket.m_kPos);               
+                TileLayerHelper.Instance.MakeNetPos(kPos, ref SendPacket.m_kPos);               
                 NetBattleData.Instance.RentedHeroNick  = UserDataManager.Instance.RentHeroFriendInfo.m_UserNick;
                 NetBattleData.Instance.RentedHeroIndex = UserDataManager.Instance.RentHeroFriendInfo.kLeaderHeroInfo.m_nLeaderHeroIndex;
                 AsyncSocket.Instance.Send(SendPacket, recv_proc);                
@@ -1746,7 +1746,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
             HeroPlacementInfo.m_nSoldierLevel       = GetSoldierLevel(SelectedUnitIndex);            
             
             Vector3 kSavePos = TileLayerHelper.Instance.GetNearEmptyPos(kPos, 1.0f, false, true, false, true, (NetBattleData.Instance.IsNetPvEType() == false));
-            TileLayerHelper.Instance.MakeNetPos(kSavePos, out HeroPlacementInfo.m_kPos, true);     
+            TileLayerHelper.Instance.MakeNetPos(kSavePos, ref HeroPlacementInfo.m_kPos, true);     
             OnSoldierGeneration(HeroPlacementInfo, true, true);
             List_SoldierPlacements.Add(HeroPlacementInfo);
         }
@@ -1758,7 +1758,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
             HeroPlacementInfo.m_nSoldierLevel       = kInfo.m_byLevel;
             HeroPlacementInfo.m_nSoldierIndex       = SelectedUnitIndex;            
             Vector3 kSavePos = TileLayerHelper.Instance.GetNearEmptyPos(kPos, 1.0f, false, true, false, true, (NetBattleData.Instance.IsNetGuildWarType() == false));
-            TileLayerHelper.Instance.MakeNetPos(kSavePos, out HeroPlacementInfo.m_kPos, true);
+            TileLayerHelper.Instance.MakeNetPos(kSavePos, ref HeroPlacementInfo.m_kPos, true);
             // In guild war and the default path the pathfinder entry is marked before the state
             // check. The soldier itself is spawned and recorded only during Arrange.
             Pathfinder.Instance.SetEnter(kSavePos);
@@ -1785,7 +1785,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
             HeroPlacementInfo.m_nSoldierIndex       = SelectedUnitIndex;
             
             Vector3 kSavePos = TileLayerHelper.Instance.GetNearEmptyPos(kPos, 1.0f, false, true, false, true, (NetBattleData.Instance.IsNetPvEType() == false));
-            TileLayerHelper.Instance.MakeNetPos(kSavePos, out HeroPlacementInfo.m_kPos, true);
+            TileLayerHelper.Instance.MakeNetPos(kSavePos, ref HeroPlacementInfo.m_kPos, true);
             Pathfinder.Instance.SetEnter(kSavePos);
             if(NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Arrange)
             {
@@ -1969,7 +1969,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
         SoldierUnit NewHero                         = UnitManager.Instance.InstantiateUnit(kPlaceInfo.m_nSoldierIndex, (int)kPlaceInfo.m_nSoldierLevel) as SoldierUnit;
         NewHero.Group = nGroup;
         NewHero.SetPosition(kPos);        
-        NewHero.Team                                = bAttacker ? TeamType.Attacker : TeamType.Defencer;                        
+        NewHero.Team                                = bAttacker ? TeamType.Attacker : TeamType.Defender;                        
         NewHero.UniqueKey                           = kPlaceInfo.m_nSoldierUniqueKey;                                            
         NewHero.Level                               = kPlaceInfo.m_nSoldierLevel;
         NewHero.transform.parent 		            = Units;

@@ -2794,7 +2794,7 @@ public class NewBattleUI_InBattle : MonoBehaviour
 				
 				UserDataManager.Instance.Existed = 0;
 				
-				NewBattleUI_Result.Instance.SettingResultForDefencePvE (kPacket.kResultInfo.m_bResult, kPacket.kResultInfo);
+				NewBattleUI_Result.Instance.SettingResultForDefencePvE (kPacket.kResultInfo.m_bResult, kPacket.kResultInfo, NetBattleData.Instance.IsAttacker, true);
 				
                 // 미니게임 포인트 적용
                 UserDataManager.Instance.SetMiniGamePoint(kPacket.m_nTotMiniGamePoint);
@@ -2831,7 +2831,7 @@ public class NewBattleUI_InBattle : MonoBehaviour
 				// 팝업메세지
 				string strServerMsg = TableManager.GetErrorMessage(kPacket.m_wErrorCode, "WD_ProtocolBattle", GlobalData.Instance.mRegionCode);
 				CommonPopupView.Instance.onOKMethod = OnClickBattleResultNakPopup;
-				CommonPopupView.Instance.ShowWindow(string.Empty, strServerMsg);                
+				CommonPopupView.Instance.ShowWindow(string.Empty, strServerMsg, false);                
 			}
 		};
 		
@@ -3210,7 +3210,7 @@ public class NewBattleUI_InBattle : MonoBehaviour
 				// 팝업메세지
 				string strServerMsg = TableManager.GetErrorMessage(kPacket.m_wErrorCode, "WD_ProtocolBattle", GlobalData.Instance.mRegionCode);
 				CommonPopupView.Instance.onOKMethod = OnClickBattleResultNakPopup;
-				CommonPopupView.Instance.ShowWindow(string.Empty, strServerMsg);
+				CommonPopupView.Instance.ShowWindow(string.Empty, strServerMsg, false);
 			}
 		};
 		
@@ -3371,7 +3371,7 @@ public class NewBattleUI_InBattle : MonoBehaviour
 				// 팝업메세지
 				string strServerMsg = TableManager.GetErrorMessage(kPacket.m_wErrorCode, "WD_ProtocolGuild", GlobalData.Instance.mRegionCode);
 				CommonPopupView.Instance.onOKMethod = OnClickBattleResultNakPopup;
-				CommonPopupView.Instance.ShowWindow(string.Empty, strServerMsg);
+				CommonPopupView.Instance.ShowWindow(string.Empty, strServerMsg, false);
 			}
 		};
 		

@@ -2984,7 +2984,7 @@ public class NewBattleUI_Result : MonoBehaviour
 					// m_bHeroRent of 0 is used.
 					if ( bFirstRentHero == false && UserDataManager.Instance.RentHeroFriendInfo == null ) {
 						for ( int k = 0; k < UserDataManager.Instance.MyFriendList.elementVector.Count; ++k ) {
-							if ( UserDataManager.Instance.MyFriendList.elementVector[k].m_eState != WD_Define.FRIEND_STATE.FS_DEFAULT ) {
+							if ( UserDataManager.Instance.MyFriendList.elementVector[k].m_eState != WD_Define.FRIEND_STATE.FRIEND_MADE ) {
 								continue;
 							}
 

@@ -144,7 +144,7 @@ public class ResidentShilia : Resident
         if (GlobalData.Instance.IsTutorialPlaying == true)
             return;
 
-        if (TownMaster.Instance.Mode != TownMaster.MODE.NORMAL)
+        if (TownMaster.Instance.Mode != TownMaster.TOWN_MODE.VIEW)
             return;
 
         //-------------------------------------------
@@ -748,7 +748,7 @@ public class ResidentShilia : Resident
                     if (ProcessedQuestQuickMoveList.Contains(kQuestInfo.m_QuestIndex) == true)
                         continue;
 
-                    if (kQuestInfo.eState == WD_Define.QUEST_STATE.eQUESTSTATE_ACTIVE)
+                    if (kQuestInfo.eState == WD_Define.QUEST_STATE.eQUESTSTATE_DOING)
                     {
                         TBL.WD_Quest.QuestScript.Values kQuestScriptCur = TableManager.GetQuestScript(kQuestInfo.m_QuestIndex);
                         // Only quests whose script UesTutorial field is exactly "TRUE" are

@@ -837,7 +837,7 @@ public class SearchViewController : GameViewController
 		{
 			ReaL.Protocol recvProtocol = (ReaL.Protocol)protocol;
 
-			if(recvProtocol.repository_id() == WD_ProtocolBattle.SBC_REGISTER_PVP_MATCH_ACK.repository_id())
+			if(recvProtocol.repository_id() == "WD_ProtocolBattle.SBC_REGISTER_PVP_MATCH_ACK")
 			{
 				WD_ProtocolBattle.SBC_REGISTER_PVP_MATCH_ACK castResult = recvProtocol as WD_ProtocolBattle.SBC_REGISTER_PVP_MATCH_ACK;
 			
@@ -852,7 +852,7 @@ public class SearchViewController : GameViewController
 				UserDataManager.Instance.SetGold(castResult.m_nResultGold);
 
 				// 로그 전송 gold
-				PjwdLogUtility.AssetVariance( prevUserInfo, NFreeLogAsset.AssetVarianceType.Batle_RegisterPvPMatch );
+				PjwdLogUtility.AssetVariance( prevUserInfo, NFreeLogAsset.AssetVarianceType.Batle_RegisterPvPMatch, string.Empty );
 
                 UserDataManager.Instance.AddAttackShieldCount();
 				// The count only grows up to the same ceiling that SetFightMoney clamps to, so the
@@ -862,11 +862,11 @@ public class SearchViewController : GameViewController
 					UserDataManager.Instance.GetUserCommunity().m_nMatchingCount++;
 				}
 
-				NFreeSDKManager.Instance.CancelPNSOfMine(PushManager.PushType.Shield_Remain_30Minute);
-				NFreeSDKManager.Instance.CancelPNSOfMine(PushManager.PushType.Shield_Remain_1Minute);
+				NFreeSDKManager.Instance.CancelPNSOfMine(PushManager.PushType.Shield_Remain_30Minute, 0);
+				NFreeSDKManager.Instance.CancelPNSOfMine(PushManager.PushType.Shield_Remain_1Minute, 0);
 			}
 			
-			if(recvProtocol.repository_id() == WD_ProtocolBattle.SBC_REGISTER_PVP_MATCH_NAK.repository_id())
+			if(recvProtocol.repository_id() == "WD_ProtocolBattle.SBC_REGISTER_PVP_MATCH_NAK")
 			{
 				WD_ProtocolBattle.SBC_REGISTER_PVP_MATCH_NAK CastResult = recvProtocol as WD_ProtocolBattle.SBC_REGISTER_PVP_MATCH_NAK;
 
@@ -1075,7 +1075,7 @@ public class SearchViewController : GameViewController
 			ReaL.Protocol recvProtocol = (ReaL.Protocol)protocol;
 
 			//실패시
-			if(recvProtocol.repository_id() == WD_ProtocolBattle.SBC_INVASION_NAK.repository_id() )
+			if(recvProtocol.repository_id() == "WD_ProtocolBattle.SBC_INVASION_NAK" )
 			{
 				WD_ProtocolBattle.SBC_INVASION_NAK CastResult	= recvProtocol as WD_ProtocolBattle.SBC_INVASION_NAK;
 				if ( Debug.isDebugBuild )
@@ -1121,7 +1121,7 @@ public class SearchViewController : GameViewController
 		RecvFun = delegate(object protocol)
 		{
 			ReaL.Protocol recvProtocol = (ReaL.Protocol)protocol;
-			if(recvProtocol.repository_id() == WD_ProtocolTown.GSC_COMPLETED_STAGE_LIST_ACK.repository_id())
+			if(recvProtocol.repository_id() == "WD_ProtocolTown.GSC_COMPLETED_STAGE_LIST_ACK")
 			{
 				WD_ProtocolTown.GSC_COMPLETED_STAGE_LIST_ACK CastResult	= recvProtocol as WD_ProtocolTown.GSC_COMPLETED_STAGE_LIST_ACK;
 				
@@ -1141,7 +1141,7 @@ public class SearchViewController : GameViewController
                 }
 			}
 			
-			if(recvProtocol.repository_id() == WD_ProtocolTown.GSC_COMPLETED_STAGE_LIST_NAK.repository_id() )
+			if(recvProtocol.repository_id() == "WD_ProtocolTown.GSC_COMPLETED_STAGE_LIST_NAK" )
 			{
 				WD_ProtocolTown.GSC_COMPLETED_STAGE_LIST_NAK CastResult	= recvProtocol as WD_ProtocolTown.GSC_COMPLETED_STAGE_LIST_NAK;
 				

@@ -351,7 +351,7 @@ public class SoldierUnit : DefaultUnit
     public override void SetActiveBehavior(bool bState)
     {
         base.SetActiveBehavior(bState);
-        if ( NewBattleMaster.Instance != null && (int)NewBattleMaster.Instance.GetBattleState() >= (int)NewBattleMaster.BATTLE_STATE.ROUND_READY && bState == false && NetBattleData.Instance.IsPlaying )
+        if ( NewBattleMaster.Instance != null && (int)NewBattleMaster.Instance.GetBattleState() >= (int)NewBattleMaster.BattleState.BattleAni && bState == false && NetBattleData.Instance.IsPlaying )
         {
             Stop();
             IsSkillAttack = false;
@@ -668,7 +668,7 @@ public class SoldierUnit : DefaultUnit
         NetNodeManager.Instance.SocketSend(ServerNodeType.eSN_Node_Battle, packet);
 
         TurnEvent_UserControlMode Event = TurnMaster.Instance.EnqueueBeforeTurnEvent<TurnEvent_UserControlMode>();
-        Event.bUserControl = true;
+        Event.IsUserControlMode = true;
         this.mDidCheckUserControlMode = true;
     }
 

@@ -232,7 +232,7 @@ public class StageUIView : MonoBehaviour
     /// </summary>
     public void CheckStageAchieveStar(WD_Define.STAGE_COMPLETED_CLASS_TYPE eType, int iSelectedDifficulty)
     {
-        if(eType == WD_Define.STAGE_COMPLETED_CLASS_TYPE.SCCT_PROCEDURE)
+        if(eType == WD_Define.STAGE_COMPLETED_CLASS_TYPE.SCCT_NONE)
         {
             Label_StageName.color = Color.grey;
 

@@ -78,7 +78,7 @@ public class StoryEvent_HeroAltar : MainTutorialBase
 	/// Restores every global the tutorial changed (button filter, building selection, target hero),
 	/// then reports the finished story index to the parent.
 	/// </summary>
-	public override void EndTutorial( bool bSendStep )
+	public override void EndTutorial( bool bSendStep = true )
 	{
 		// A null list lifts the restriction on which buttons may be pressed.
 		UIButtonMessage.ListEnableBtn 								= null;

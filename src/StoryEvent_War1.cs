@@ -950,7 +950,7 @@ public class StoryEvent_War1 : MainTutorialBase
             int nSkillIndex = NewBattleUI_InBattle.Instance.SelectedHero.Skill01.SkillIndex;
             NewBattleUI_Base.Instance.ShowSkillArea(MyHeroCtrl_UseSkill_ClickTarget_Pos, NewBattleUI_InBattle.Instance.SelectedSkill);
 
-            NewBattleUI_InBattle.Instance.OnMovePoint(NewBattleUI_InBattle.Instance.SelectedHero, MyHeroCtrl_UseSkill_ClickTarget_Pos, MyHeroCtrl_UseSkill_ClickTarget_Pos, nSkillIndex);
+            NewBattleUI_InBattle.Instance.OnMovePoint(NewBattleUI_InBattle.Instance.SelectedHero, MyHeroCtrl_UseSkill_ClickTarget_Pos, MyHeroCtrl_UseSkill_ClickTarget_Pos, nSkillIndex, (MyHeroCtrl_UseSkill_ClickTarget_Pos - NewBattleUI_InBattle.Instance.SelectedHero.GetPosition()).normalized);
 
             // This sets the state without calling DoSubEvent. The tutorial then waits until
             // OnEntityDeath sees a HeroUnit die in this state.
@@ -1100,7 +1100,7 @@ public class StoryEvent_War1 : MainTutorialBase
 
             NewBattleUI_Base.Instance.ShowSkillArea(RentHeroCtrl_UseSkill_ClickTarget_Pos, NewBattleUI_InBattle.Instance.SelectedSkill);
 
-            NewBattleUI_InBattle.Instance.OnMovePoint(NewBattleUI_InBattle.Instance.AttackerHeros[0].OwnerHero, RentHeroCtrl_UseSkill_ClickTarget_Pos, RentHeroCtrl_UseSkill_ClickTarget_Pos, nSkillIndex);
+            NewBattleUI_InBattle.Instance.OnMovePoint(NewBattleUI_InBattle.Instance.AttackerHeros[0].OwnerHero, RentHeroCtrl_UseSkill_ClickTarget_Pos, RentHeroCtrl_UseSkill_ClickTarget_Pos, nSkillIndex, (RentHeroCtrl_UseSkill_ClickTarget_Pos - NewBattleUI_InBattle.Instance.AttackerHeros[0].OwnerHero.GetPosition()).normalized);
 
 			// The line is shown above the hero for 4 seconds.
 			NewBattleUI_InBattle.Instance.AttackerHeros[0].OwnerHero.ShowControlUITalkBox(TableManager.GetTutorialString(451001009, eRegionCode.NONE),4f);

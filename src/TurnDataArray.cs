@@ -222,7 +222,7 @@ public class TurnDataArray
 
     TurnEventBase MakeTurnEvent(TurnEventType eType)
     {
-        if (eType == TurnEventType.Generation)
+        if (eType == TurnEventType.UnitGeneration)
             return new TurnEvent_Generation();
         else if (eType == TurnEventType.UseDefenceSkill)
             return new TurnEvent_UseDefenceSkill();

@@ -85,6 +85,12 @@ namespace EntitySystem
             TownBehaviorView.ShowTime(_progressbarInst, mRemainTime, mTotalTime);
         }
 
+        /// <summary>A product named by its sprite alone; the icon keeps its atlas.</summary>
+        public void SettingReward(string szSpriteName, float fSeconds)
+        {
+            SettingReward(szSpriteName, null, fSeconds);
+        }
+
         /// <summary>A product whose making waits; the bar stands at fSliderValue.</summary>
         public void SettingStopReward(string szSpriteName, string szAtlasName, float fSliderValue)
         {

@@ -173,6 +173,7 @@ public enum TeamType
 	None = 0,
 	Attacker = 1,
 	Defender = 2,
+	MAX,		// every team
 };
 
 /// <summary>

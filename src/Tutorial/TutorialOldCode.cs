@@ -308,7 +308,7 @@ public class TutorialStory
 		if (StoryInfo.BGM != "-") {
 			// "-" in the BGM column means keep the current track; any other value is looked up as
 			// a BGM type and the music changes to it.
-			BGMManager.ChangeBGM (TableManager.GetBGMType (StoryInfo.BGM), false);
+			BGMManager.ChangeBGM ((BGMType)TableManager.GetBGMType (StoryInfo.BGM), false);
 		}
 		
 		TutorialEventType eEventType = GetEventType (StoryInfo.EventType);

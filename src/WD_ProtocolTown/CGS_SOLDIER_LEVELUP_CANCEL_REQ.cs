@@ -6,6 +6,9 @@ namespace WD_ProtocolTown
     [System.Serializable]
     public class CGS_SOLDIER_LEVELUP_CANCEL_REQ : Protocol 
     {
+        public Int64	m_nBuildingDBKey;
+        public Int32	m_nSoldierIndex;
+
         public CGS_SOLDIER_LEVELUP_CANCEL_REQ()
         {
         }
@@ -33,6 +36,8 @@ namespace WD_ProtocolTown
 
         public static void Init(CGS_SOLDIER_LEVELUP_CANCEL_REQ self)
         {
+            self.m_nBuildingDBKey = 0;
+            self.m_nSoldierIndex = 0;
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +47,15 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(CGS_SOLDIER_LEVELUP_CANCEL_REQ arg)
         {
+            this.m_nBuildingDBKey = arg.m_nBuildingDBKey;
+            this.m_nSoldierIndex = arg.m_nSoldierIndex;
         }
 
         public Boolean Compare(CGS_SOLDIER_LEVELUP_CANCEL_REQ arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_nBuildingDBKey == arg.m_nBuildingDBKey;
+            bResult &= this.m_nSoldierIndex == arg.m_nSoldierIndex;
             return bResult;
         }
 
@@ -64,10 +73,14 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, CGS_SOLDIER_LEVELUP_CANCEL_REQ arg)
         {
+            Protocol.Write(packet, arg.m_nBuildingDBKey);
+            Protocol.Write(packet, arg.m_nSoldierIndex);
         }
 
         public static void Read(Packet packet, ref CGS_SOLDIER_LEVELUP_CANCEL_REQ arg)
         {
+            Protocol.Read(packet, ref arg.m_nBuildingDBKey);
+            Protocol.Read(packet, ref arg.m_nSoldierIndex);
         }
 
         public class Factory : ProtocolFactory

@@ -6,6 +6,10 @@ namespace WD_ProtocolTown
     [System.Serializable]
     public class CGS_SOLDIER_LEVELUP_REQ : Protocol 
     {
+        public Int64	m_nBuildingDBKey;
+        public Int32	m_nSoldierIndex;
+        public Int32	m_nSoldierLevel;
+
         public CGS_SOLDIER_LEVELUP_REQ()
         {
         }
@@ -33,6 +37,9 @@ namespace WD_ProtocolTown
 
         public static void Init(CGS_SOLDIER_LEVELUP_REQ self)
         {
+            self.m_nBuildingDBKey = 0;
+            self.m_nSoldierIndex = 0;
+            self.m_nSoldierLevel = 0;
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +49,17 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(CGS_SOLDIER_LEVELUP_REQ arg)
         {
+            this.m_nBuildingDBKey = arg.m_nBuildingDBKey;
+            this.m_nSoldierIndex = arg.m_nSoldierIndex;
+            this.m_nSoldierLevel = arg.m_nSoldierLevel;
         }
 
         public Boolean Compare(CGS_SOLDIER_LEVELUP_REQ arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_nBuildingDBKey == arg.m_nBuildingDBKey;
+            bResult &= this.m_nSoldierIndex == arg.m_nSoldierIndex;
+            bResult &= this.m_nSoldierLevel == arg.m_nSoldierLevel;
             return bResult;
         }
 
@@ -64,10 +77,16 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, CGS_SOLDIER_LEVELUP_REQ arg)
         {
+            Protocol.Write(packet, arg.m_nBuildingDBKey);
+            Protocol.Write(packet, arg.m_nSoldierIndex);
+            Protocol.Write(packet, arg.m_nSoldierLevel);
         }
 
         public static void Read(Packet packet, ref CGS_SOLDIER_LEVELUP_REQ arg)
         {
+            Protocol.Read(packet, ref arg.m_nBuildingDBKey);
+            Protocol.Read(packet, ref arg.m_nSoldierIndex);
+            Protocol.Read(packet, ref arg.m_nSoldierLevel);
         }
 
         public class Factory : ProtocolFactory

@@ -1,11 +1,17 @@
 using System;
 using ReaL;
+using WD_Struct;
 
 namespace WD_ProtocolTown
 {
     [System.Serializable]
     public class GSC_SOLDIER_LEVELUP_ACK : Protocol 
     {
+        public Int32	m_nSoldierIndex;
+        public Int32	m_nSoldierLevel;
+        public BuildingInfo	m_kBuildingInfo = new BuildingInfo();
+        public UserPointInfo	m_kUserPoint = new UserPointInfo();
+
         public GSC_SOLDIER_LEVELUP_ACK()
         {
         }
@@ -33,6 +39,10 @@ namespace WD_ProtocolTown
 
         public static void Init(GSC_SOLDIER_LEVELUP_ACK self)
         {
+            self.m_nSoldierIndex = 0;
+            self.m_nSoldierLevel = 0;
+            self.m_kBuildingInfo.Init();
+            self.m_kUserPoint.Init();
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +52,19 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(GSC_SOLDIER_LEVELUP_ACK arg)
         {
+            this.m_nSoldierIndex = arg.m_nSoldierIndex;
+            this.m_nSoldierLevel = arg.m_nSoldierLevel;
+            this.m_kBuildingInfo.CopyFrom((BuildingInfo)arg.m_kBuildingInfo);
+            this.m_kUserPoint.CopyFrom((UserPointInfo)arg.m_kUserPoint);
         }
 
         public Boolean Compare(GSC_SOLDIER_LEVELUP_ACK arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_nSoldierIndex == arg.m_nSoldierIndex;
+            bResult &= this.m_nSoldierLevel == arg.m_nSoldierLevel;
+            bResult &= this.m_kBuildingInfo.Compare((BuildingInfo)arg.m_kBuildingInfo);
+            bResult &= this.m_kUserPoint.Compare((UserPointInfo)arg.m_kUserPoint);
             return bResult;
         }
 
@@ -64,10 +82,18 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, GSC_SOLDIER_LEVELUP_ACK arg)
         {
+            Protocol.Write(packet, arg.m_nSoldierIndex);
+            Protocol.Write(packet, arg.m_nSoldierLevel);
+            BuildingInfo.Write(packet, (BuildingInfo)arg.m_kBuildingInfo);
+            UserPointInfo.Write(packet, (UserPointInfo)arg.m_kUserPoint);
         }
 
         public static void Read(Packet packet, ref GSC_SOLDIER_LEVELUP_ACK arg)
         {
+            Protocol.Read(packet, ref arg.m_nSoldierIndex);
+            Protocol.Read(packet, ref arg.m_nSoldierLevel);
+            BuildingInfo.Read(packet, ref arg.m_kBuildingInfo);
+            UserPointInfo.Read(packet, ref arg.m_kUserPoint);
         }
 
         public class Factory : ProtocolFactory

@@ -1,11 +1,16 @@
 using System;
 using ReaL;
+using WD_Struct;
 
 namespace WD_ProtocolTown
 {
     [System.Serializable]
     public class GSC_SOLDIER_LEVELUP_COMPLETE_ACK : Protocol 
     {
+        public Int32	m_nSoldierIndex;
+        public Int32	m_nSoldierLevel;
+        public BuildingInfo	m_kBuildingInfo = new BuildingInfo();
+
         public GSC_SOLDIER_LEVELUP_COMPLETE_ACK()
         {
         }
@@ -33,6 +38,9 @@ namespace WD_ProtocolTown
 
         public static void Init(GSC_SOLDIER_LEVELUP_COMPLETE_ACK self)
         {
+            self.m_nSoldierIndex = 0;
+            self.m_nSoldierLevel = 0;
+            self.m_kBuildingInfo.Init();
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +50,17 @@ namespace WD_ProtocolTown
 
         public void CopyFrom(GSC_SOLDIER_LEVELUP_COMPLETE_ACK arg)
         {
+            this.m_nSoldierIndex = arg.m_nSoldierIndex;
+            this.m_nSoldierLevel = arg.m_nSoldierLevel;
+            this.m_kBuildingInfo.CopyFrom((BuildingInfo)arg.m_kBuildingInfo);
         }
 
         public Boolean Compare(GSC_SOLDIER_LEVELUP_COMPLETE_ACK arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_nSoldierIndex == arg.m_nSoldierIndex;
+            bResult &= this.m_nSoldierLevel == arg.m_nSoldierLevel;
+            bResult &= this.m_kBuildingInfo.Compare((BuildingInfo)arg.m_kBuildingInfo);
             return bResult;
         }
 
@@ -64,10 +78,16 @@ namespace WD_ProtocolTown
 
         public static void Write(Packet packet, GSC_SOLDIER_LEVELUP_COMPLETE_ACK arg)
         {
+            Protocol.Write(packet, arg.m_nSoldierIndex);
+            Protocol.Write(packet, arg.m_nSoldierLevel);
+            BuildingInfo.Write(packet, (BuildingInfo)arg.m_kBuildingInfo);
         }
 
         public static void Read(Packet packet, ref GSC_SOLDIER_LEVELUP_COMPLETE_ACK arg)
         {
+            Protocol.Read(packet, ref arg.m_nSoldierIndex);
+            Protocol.Read(packet, ref arg.m_nSoldierLevel);
+            BuildingInfo.Read(packet, ref arg.m_kBuildingInfo);
         }
 
         public class Factory : ProtocolFactory

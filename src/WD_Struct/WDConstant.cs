@@ -446,7 +446,7 @@ namespace WD_Struct
 	[Serializable]
 	public class BattleTurnUserData : Protocol
 	{
-		public ByteList m_kTurnInfo = new ByteList();
+		public IDL.ByteList m_kTurnInfo = new IDL.ByteList();
 
 		/// <summary>
 		/// This takes an instance from the registered factory instead of constructing one, so
@@ -518,7 +518,7 @@ namespace WD_Struct
 
 		static public void Write(Packet packet, BattleTurnUserData arg)
 		{
-			ByteList.Write(packet, arg.m_kTurnInfo); 
+			IDL.ByteList.Write(packet, arg.m_kTurnInfo); 
 		}
 
 		/// <summary>
@@ -527,7 +527,7 @@ namespace WD_Struct
 		/// </summary>
 		static public void Read(Packet packet, ref BattleTurnUserData arg)
 		{
-			ByteList.Read(packet, ref arg.m_kTurnInfo); 
+			IDL.ByteList.Read(packet, ref arg.m_kTurnInfo); 
 		}
 		
 		public class Factory : ProtocolFactory

@@ -47,6 +47,32 @@ namespace TBL.WD_Buff
 					++col;
 					data.ADD_APRate_Building = Convert.ToSingle(sheet[row, 7]);
 					++col;
+					data.HPRecoveryAmount = Convert.ToSingle(sheet[row, 8]);
+					++col;
+					data.HPRecoveryRate = Convert.ToSingle(sheet[row, 9]);
+					++col;
+					data.HPRecoveryInterval = Convert.ToSingle(sheet[row, 10]);
+					++col;
+					data.ChangeAttribute = Convert.ToString(sheet[row, 11]);
+					++col;
+					data.Stat_Move = Convert.ToSingle(sheet[row, 12]);
+					++col;
+					data.Stat_AtkSpeed = Convert.ToSingle(sheet[row, 13]);
+					++col;
+					data.Buff_Reduce = Convert.ToSingle(sheet[row, 14]);
+					++col;
+					data.Buff_MagicReduce = Convert.ToSingle(sheet[row, 15]);
+					++col;
+					data.Buff_Reflect = Convert.ToSingle(sheet[row, 16]);
+					++col;
+					data.Buff_AtkTargetCnt = Convert.ToInt16(sheet[row, 17]);
+					++col;
+					data.Buff_ReduceCooltime = Convert.ToInt16(sheet[row, 18]);
+					++col;
+					data.ADD_APRate_Hero = Convert.ToSingle(sheet[row, 19]);
+					++col;
+					data.ADD_APRate_Soldier = Convert.ToSingle(sheet[row, 20]);
+					++col;
 
 					foreach (Values _data in list)
 					{
@@ -96,6 +122,19 @@ namespace TBL.WD_Buff
 			public float Stat_AddHP;
 			public float Stat_AtkRange;
 			public float ADD_APRate_Building;
+			public float HPRecoveryAmount;
+			public float HPRecoveryRate;
+			public float HPRecoveryInterval;
+			public string ChangeAttribute = String.Empty;
+			public float Stat_Move;
+			public float Stat_AtkSpeed;
+			public float Buff_Reduce;
+			public float Buff_MagicReduce;
+			public float Buff_Reflect;
+			public Int16 Buff_AtkTargetCnt;
+			public Int16 Buff_ReduceCooltime;
+			public float ADD_APRate_Hero;
+			public float ADD_APRate_Soldier;
 			
 			public Values(){}
 			public override ReaL.Protocol Create() { return new Values(); }
@@ -115,6 +154,19 @@ namespace TBL.WD_Buff
 				self.Stat_AddHP = 0f;
 				self.Stat_AtkRange = 0f;
 				self.ADD_APRate_Building = 0f;
+				self.HPRecoveryAmount = 0f;
+				self.HPRecoveryRate = 0f;
+				self.HPRecoveryInterval = 0f;
+				self.ChangeAttribute = String.Empty;
+				self.Stat_Move = 0f;
+				self.Stat_AtkSpeed = 0f;
+				self.Buff_Reduce = 0f;
+				self.Buff_MagicReduce = 0f;
+				self.Buff_Reflect = 0f;
+				self.Buff_AtkTargetCnt = 0;
+				self.Buff_ReduceCooltime = 0;
+				self.ADD_APRate_Hero = 0f;
+				self.ADD_APRate_Soldier = 0f;
 			}
 
 			public override ReaL.ProtocolFactory factoryObject() { return Factory.Instance(); }
@@ -128,6 +180,19 @@ namespace TBL.WD_Buff
 				Stat_AddHP = arg.Stat_AddHP;
 				Stat_AtkRange = arg.Stat_AtkRange;
 				ADD_APRate_Building = arg.ADD_APRate_Building;
+				HPRecoveryAmount = arg.HPRecoveryAmount;
+				HPRecoveryRate = arg.HPRecoveryRate;
+				HPRecoveryInterval = arg.HPRecoveryInterval;
+				ChangeAttribute = arg.ChangeAttribute;
+				Stat_Move = arg.Stat_Move;
+				Stat_AtkSpeed = arg.Stat_AtkSpeed;
+				Buff_Reduce = arg.Buff_Reduce;
+				Buff_MagicReduce = arg.Buff_MagicReduce;
+				Buff_Reflect = arg.Buff_Reflect;
+				Buff_AtkTargetCnt = arg.Buff_AtkTargetCnt;
+				Buff_ReduceCooltime = arg.Buff_ReduceCooltime;
+				ADD_APRate_Hero = arg.ADD_APRate_Hero;
+				ADD_APRate_Soldier = arg.ADD_APRate_Soldier;
 			}
 
 			public bool Compare(Values arg)
@@ -140,6 +205,19 @@ namespace TBL.WD_Buff
 				bRet &= Stat_AddHP == arg.Stat_AddHP;
 				bRet &= Stat_AtkRange == arg.Stat_AtkRange;
 				bRet &= ADD_APRate_Building == arg.ADD_APRate_Building;
+				bRet &= HPRecoveryAmount == arg.HPRecoveryAmount;
+				bRet &= HPRecoveryRate == arg.HPRecoveryRate;
+				bRet &= HPRecoveryInterval == arg.HPRecoveryInterval;
+				bRet &= ChangeAttribute == arg.ChangeAttribute;
+				bRet &= Stat_Move == arg.Stat_Move;
+				bRet &= Stat_AtkSpeed == arg.Stat_AtkSpeed;
+				bRet &= Buff_Reduce == arg.Buff_Reduce;
+				bRet &= Buff_MagicReduce == arg.Buff_MagicReduce;
+				bRet &= Buff_Reflect == arg.Buff_Reflect;
+				bRet &= Buff_AtkTargetCnt == arg.Buff_AtkTargetCnt;
+				bRet &= Buff_ReduceCooltime == arg.Buff_ReduceCooltime;
+				bRet &= ADD_APRate_Hero == arg.ADD_APRate_Hero;
+				bRet &= ADD_APRate_Soldier == arg.ADD_APRate_Soldier;
 				return bRet;
 			}
 
@@ -164,6 +242,19 @@ namespace TBL.WD_Buff
 				ReaL.Protocol.Write(packet, arg.Stat_AddHP);
 				ReaL.Protocol.Write(packet, arg.Stat_AtkRange);
 				ReaL.Protocol.Write(packet, arg.ADD_APRate_Building);
+				ReaL.Protocol.Write(packet, arg.HPRecoveryAmount);
+				ReaL.Protocol.Write(packet, arg.HPRecoveryRate);
+				ReaL.Protocol.Write(packet, arg.HPRecoveryInterval);
+				ReaL.Protocol.Write(packet, arg.ChangeAttribute);
+				ReaL.Protocol.Write(packet, arg.Stat_Move);
+				ReaL.Protocol.Write(packet, arg.Stat_AtkSpeed);
+				ReaL.Protocol.Write(packet, arg.Buff_Reduce);
+				ReaL.Protocol.Write(packet, arg.Buff_MagicReduce);
+				ReaL.Protocol.Write(packet, arg.Buff_Reflect);
+				ReaL.Protocol.Write(packet, arg.Buff_AtkTargetCnt);
+				ReaL.Protocol.Write(packet, arg.Buff_ReduceCooltime);
+				ReaL.Protocol.Write(packet, arg.ADD_APRate_Hero);
+				ReaL.Protocol.Write(packet, arg.ADD_APRate_Soldier);
 			}
 
 			public static void Read(ReaL.Packet packet, ref Values arg)
@@ -175,6 +266,19 @@ namespace TBL.WD_Buff
 				ReaL.Protocol.Read(packet, ref arg.Stat_AddHP);
 				ReaL.Protocol.Read(packet, ref arg.Stat_AtkRange);
 				ReaL.Protocol.Read(packet, ref arg.ADD_APRate_Building);
+				ReaL.Protocol.Read(packet, ref arg.HPRecoveryAmount);
+				ReaL.Protocol.Read(packet, ref arg.HPRecoveryRate);
+				ReaL.Protocol.Read(packet, ref arg.HPRecoveryInterval);
+				ReaL.Protocol.Read(packet, ref arg.ChangeAttribute);
+				ReaL.Protocol.Read(packet, ref arg.Stat_Move);
+				ReaL.Protocol.Read(packet, ref arg.Stat_AtkSpeed);
+				ReaL.Protocol.Read(packet, ref arg.Buff_Reduce);
+				ReaL.Protocol.Read(packet, ref arg.Buff_MagicReduce);
+				ReaL.Protocol.Read(packet, ref arg.Buff_Reflect);
+				ReaL.Protocol.Read(packet, ref arg.Buff_AtkTargetCnt);
+				ReaL.Protocol.Read(packet, ref arg.Buff_ReduceCooltime);
+				ReaL.Protocol.Read(packet, ref arg.ADD_APRate_Hero);
+				ReaL.Protocol.Read(packet, ref arg.ADD_APRate_Soldier);
 			}
 			public class Factory : ReaL.ProtocolFactory
 			{
