@@ -1,54 +1,48 @@
 using UnityEngine;
 
 /// <summary>
-/// Counts the number on a label from one value to another over a time, written with thousands
-/// separators ("1,234,567"), the way the resource labels show amounts. One changer rides on the
-/// label's object; a new change restarts it from the given start value.
+/// Counts a number label from one value to another over a time, showing each step with comma
+/// separators (the form TownMaster.NumberFormatConverter writes), and ends on the target value.
+/// A new change on the same label replaces the running one.
 /// </summary>
 public class UILabelChanger : MonoBehaviour
 {
-	private UILabel mLabel;
-	private int mFrom;
-	private int mTo;
-	private float mDuration;
-	private float mElapsed;
+	UILabel mLabel;
+	int mFrom;
+	int mTo;
+	float mDuration;
+	float mElapsed;
 
-	public static UILabelChanger ChangeSmoothly(UILabel label, int iFrom, int iTo, float fDuration = 1.0f)
+	public static void ChangeSmoothly(UILabel kLabel, int iFrom, int iTo, float fDuration = 1.0f)
 	{
-		if (label == null)
-			return null;
+		if (kLabel == null) return;
 
-		UILabelChanger changer = label.GetComponent<UILabelChanger>();
-		if (changer == null)
-			changer = label.gameObject.AddComponent<UILabelChanger>();
+		UILabelChanger kChanger = kLabel.GetComponent<UILabelChanger>();
+		if (kChanger == null) kChanger = kLabel.gameObject.AddComponent<UILabelChanger>();
 
-		changer.mLabel = label;
-		changer.mFrom = iFrom;
-		changer.mTo = iTo;
-		changer.mDuration = fDuration;
-		changer.mElapsed = 0f;
-		changer.enabled = true;
-		changer.Apply(fDuration > 0f ? 0f : 1f);
-		return changer;
+		kChanger.mLabel = kLabel;
+		kChanger.mFrom = iFrom;
+		kChanger.mTo = iTo;
+		kChanger.mDuration = fDuration;
+		kChanger.mElapsed = 0.0f;
+		kChanger.enabled = true;
+		kChanger.Show(fDuration > 0.0f ? iFrom : iTo);
 	}
 
 	void Update()
 	{
-		if (mLabel == null)
+		mElapsed += Time.deltaTime;
+		if (mElapsed >= mDuration)
 		{
+			Show(mTo);
 			enabled = false;
 			return;
 		}
-
-		mElapsed += Time.deltaTime;
-		Apply(mDuration > 0f ? Mathf.Clamp01(mElapsed / mDuration) : 1f);
+		Show(mFrom + (int)((long)(mTo - mFrom) * mElapsed / mDuration));
 	}
 
-	private void Apply(float fRate)
+	void Show(int iValue)
 	{
-		int iValue = (fRate >= 1f) ? mTo : mFrom + (int)((long)(mTo - mFrom) * fRate);
-		mLabel.text = iValue == 0 ? "0" : iValue.ToString("#,###");
-		if (fRate >= 1f)
-			enabled = false;
+		if (mLabel != null) mLabel.text = string.Format("{0:#,##0}", iValue);
 	}
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// The language the interface is shown in (set with the region), and whether its script runs
-/// right to left (Persian, Arabic), which flips pivots and text origins in the views.
+/// The language the interface shows (GlobalData.SetRegionCode sets it) and whether its text runs
+/// right to left: Persian and Arabic do.
 /// </summary>
 public static class UILanguage
 {

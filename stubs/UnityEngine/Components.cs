@@ -81,16 +81,16 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 position)
         {
-            Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-            if (orthographic)
-                return new Ray(near, transform.forward);
-            return new Ray(transform.position, near - transform.position);
+            Rect r = pixelRect;
+            return ViewportPointToRay(new Vector3((position.x - r.x) / r.width, (position.y - r.y) / r.height, position.z));
         }
 
         public Ray ViewportPointToRay(Vector3 position)
         {
-            Rect r = pixelRect;
-            return ScreenPointToRay(new Vector3(r.x + position.x * r.width, r.y + position.y * r.height, position.z));
+            Vector3 near = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+            if (orthographic)
+                return new Ray(near, transform.forward);
+            return new Ray(transform.position, near - transform.position);
         }
     }
 
