@@ -386,7 +386,7 @@ public class BuilderShopView : MonoBehaviour
 		// IAP Buy
 		if(SelectBuilderListItemView.BuilderTableItem.IsIAP == 1) 
 		{
-			if( global::Debug.isDebugBuild )
+			if( Debug.isDebugBuild )
 			{
 				Debug.Log ("[InAppPurchase] : TownScene  IAP_CashCode["+SelectBuilderListItemView.BuilderTableItem.IAP_CashCode+"]");
 			}
@@ -427,7 +427,7 @@ public class BuilderShopView : MonoBehaviour
 			if( Debug.isDebugBuild )
 				Debug.Log("[Recv] WD_ProtocolShop.CGS_BUY_BUILDER_REQ - IsServerRequest["+IsServerRequest+"]");
 
-			if( global::Debug.isDebugBuild )
+			if( Debug.isDebugBuild )
 			{
 				Debug.Log ("[InAppPurchase] : ReqBuyBuilder   BuyItemIndex["+ BuyItemIndex +"]");
 			}

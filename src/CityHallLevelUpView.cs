@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Text;
 using WD_Define;
 using WD_Struct;
 using GameDB;

@@ -460,7 +460,7 @@ public class GuildSocket : AsyncSocketBase
 
                     // A rejected registration is shown as a town warning using the server error
                     // code.
-                    TownMaster.Instance.DetectTownWarnning((int)nak.m_wErrorCode, "WD_ProtocolGuildEvent");
+                    TownMaster.Instance.DetectTownWarnning(nak.m_wErrorCode, "WD_ProtocolGuildEvent");
                 }
             };
 

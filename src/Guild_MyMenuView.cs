@@ -996,10 +996,10 @@ public class Guild_MyMenuView : MonoBehaviour
         tempScript.MsgSeq = _Msg.m_nMsgSeq;
         tempScript.OffGuildSurportBtn();
 
-        string TimeString = TableManager.GetETCString(350001293);
+        string NewTimeString = TableManager.GetETCString(350001293);
         if (_Msg.m_nElapsedSec < 0) { _Msg.m_nElapsedSec = 0; }
-        TimeString = TimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
-        tempScript.Label_MyMemberTime.text = TimeString;
+        NewTimeString = NewTimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
+        tempScript.Label_MyMemberTime.text = NewTimeString;
 
         tempScript.UnknowObj.SetActive(false);
 
@@ -1126,12 +1126,12 @@ public class Guild_MyMenuView : MonoBehaviour
             tempScript.OffGuildSurportBtn();
         }
 
-        string TimeString = TableManager.GetETCString(350001293);
+        string NewTimeString = TableManager.GetETCString(350001293);
         // The clamp to 0 happens after the cooldown timer above has already used the raw elapsed
         // value. Only the displayed time uses the clamped value.
         if (_Msg.m_nElapsedSec < 0) { _Msg.m_nElapsedSec = 0; }
-        TimeString = TimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
-        tempScript.Label_MyMemberTime.text = TimeString;
+        NewTimeString = NewTimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
+        tempScript.Label_MyMemberTime.text = NewTimeString;
 
         tempScript.UnknowObj.SetActive(false);
 
@@ -1219,10 +1219,10 @@ public class Guild_MyMenuView : MonoBehaviour
                     break;
         }
 
-		string TimeString = TableManager.GetETCString(350001293);
+		string NewTimeString = TableManager.GetETCString(350001293);
         if( _Msg.m_nElapsedSec < 0 ){ _Msg.m_nElapsedSec = 0;}
-		TimeString = TimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
-        tempScript.Label_MyMemberTime.text = TimeString;
+		NewTimeString = NewTimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
+        tempScript.Label_MyMemberTime.text = NewTimeString;
         
         tempScript.UnknowObj.SetActive(false);
         tempScript.OffGuildSurportBtn();

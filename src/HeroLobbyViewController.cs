@@ -1018,7 +1018,7 @@ public class HeroLobbyViewController : MonoBehaviour
 				continue;
 			}
 			// The model is built on layer 1 and moved to this object's layer once it is placed.
-			GameObject gameObject2 = UnitManager.Instance.InstantiateUnitForUI(heroInfoByDBKey.m_nUnitIndex, -1f, isClone: true, isRec: false, isAS: false, isI: true, layerNumber: 1);
+			GameObject gameObject2 = UnitManager.Instance.InstantiateUnitForUI(heroInfoByDBKey.m_nUnitIndex, -1f, true, false, false, true, 1);
 			if (gameObject2 == null)
 			{
 				continue;
@@ -1283,7 +1283,7 @@ public class HeroLobbyViewController : MonoBehaviour
 		// Checkboxes are matched to teams by one-based position. Only the checkbox for TeamNumber
 		// ends up checked.
 		int num2 = 1;
-		UICheckbox[] list_HeroTeamCheckBox = TownMaster.Instance.List_HeroTeamCheckBox;
+		List<UICheckbox> list_HeroTeamCheckBox = TownMaster.Instance.List_HeroTeamCheckBox;
 		foreach (UICheckbox uICheckbox in list_HeroTeamCheckBox)
 		{
 			if (num2 == TeamNumber)
@@ -1337,7 +1337,7 @@ public class HeroLobbyViewController : MonoBehaviour
 			}
 			// Models are built from the hero index alone, so nothing about this user's own heroes
 			// is involved.
-			GameObject gameObject = UnitManager.Instance.InstantiateUnitForUI(UserDataManager.Instance.VisitUser.VisitUserHeroList.elementVector[j].m_nHeroIndex, -1f, isClone: true, isRec: false, isAS: false, isI: true, layerNumber: 1);
+			GameObject gameObject = UnitManager.Instance.InstantiateUnitForUI(UserDataManager.Instance.VisitUser.VisitUserHeroList.elementVector[j].m_nHeroIndex, -1f, true, false, false, true, 1);
 			if (gameObject == null)
 			{
 				continue;

@@ -669,4 +669,12 @@ public partial class KeeperSettingMenuView : MonoBehaviour
 		};
 		AsyncSocket.Instance.AsyncProcess( send_proc, recv_proc, error_proc );
 	}
+
+	// One line for the logs: the hero's key, table index, level and grade ("null" for none).
+	public static string DTInfoString( WD_Struct.HeroInfo HeroInfo )
+	{
+		if( HeroInfo == null )
+			return "null";
+		return "DBKey[" + HeroInfo.m_nUnitDBKey + "] Index[" + HeroInfo.m_nUnitIndex + "] Lv[" + HeroInfo.m_byLevel + "] Grade[" + HeroInfo.m_byGrade + "]";
+	}
 }

@@ -1108,7 +1108,7 @@ public class MessageBoxViewController : GameViewController
                 UserDataManager.Instance.VisitUser.VisitUserSeq      = FriendSeq;
                 UserDataManager.Instance.VisitUser.VisitServerSeq    = byServerSeq;
 
-                UserDataManager.Instance.VisitUser.VisitUserLevel        = (int)recvMessage.m_wLevel;
+                UserDataManager.Instance.VisitUser.VisitUserLevel        = recvMessage.m_wLevel;
                 UserDataManager.Instance.VisitUser.VisitUserBattlePoint  = recvMessage.m_nBattlePoint;
                 UserDataManager.Instance.VisitUser.VisitUserLeaderHeroInfo = recvMessage.m_kLeaderHeroInfo;
                 UserDataManager.Instance.VisitUser.VisitUserHeroList     = recvMessage.m_VisitHeroList;
@@ -1125,7 +1125,7 @@ public class MessageBoxViewController : GameViewController
                 IsServerRequest = false;
                 
                 if(TownMaster.Instance != null)
-                    TownMaster.Instance.DetectTownError((int)recvMessage.m_wErrorCode, "WD_ProtocolCommunity");
+                    TownMaster.Instance.DetectTownError(recvMessage.m_wErrorCode, "WD_ProtocolCommunity");
             }
 
             return;

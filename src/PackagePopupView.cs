@@ -101,7 +101,7 @@ public class PackagePopupView : MonoBehaviour
         TBL.WD_Publish.EventItem.Values kItem = TableManager.GetEventShopByIndex(PackageList[0].ShopIndex);
         SolriTroIAPImplement.GetInstance().BuyInAppItem(kItem.CashCode, delegate (WD_ProtocolShop.eNetResultShop eResult)
         {
-            if (eResult != WD_ProtocolShop.eNetResultShop.eOK)
+            if (eResult != WD_ProtocolShop.eNetResultShop.eNetSuccess_Shop)
             {
                 if (eResult == WD_ProtocolShop.eNetResultShop.eFailure_CashItem_UserCanceled)
                     TownMaster.Instance.OpenNoticeWindow(TableManager.GetETCString(350002429), TableManager.GetETCString(350003075));

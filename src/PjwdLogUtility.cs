@@ -324,9 +324,9 @@ public class PjwdLogUtility
 		}
 
 		SolriTroLitJsonWrapper json = new SolriTroLitJsonWrapper();
-		// The JSON keeps only the current channel type as an int. The per-channel IDs appear only
-		// in the text summary.
-		json.Add("ChannelType",(int)SolriTroSDKManager.Instance.GetChannelType());
+		// The JSON keeps only the linked channel types ("0,1,3", see GetChannelType). The per-channel
+		// IDs appear only in the text summary.
+		json.Add("ChannelType",SolriTroSDKManager.Instance.GetChannelType());
 		PjwdLogUtility.UserBehavior(SolriTroLogAsset.UserBehaviourType.GameStart,strUtil.ToString(),json.ToString());
 	}
 
@@ -2218,7 +2218,7 @@ public class PjwdLogUtility
 		int iPlayTime = (int)NetBattleData.Instance.BattlePlayingTime;
 		// The cast to byte keeps only the low 8 bits. A rate above 255 wraps around before it is
 		// stored as int.
-		int iDestroyRate = (byte)NetBattleData.Instance.BattleDestroyRate;
+		int iDestroyRate = (byte)NetBattleData.Instance.BattleDestroyRate.get();
 		int iTotalKey = UserDataManager.Instance.GetStageKey();
 		
 		ExtraStringUtil strUtil = new ExtraStringUtil();

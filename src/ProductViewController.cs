@@ -930,7 +930,7 @@ public class ProductViewController : GameViewController
 	/// </summary>
 	public bool IsBuildingLevel(int ProductItem, int Buildingindex)
 	{
-		List<int> itemProduceIndexs = TableManager.GetBuildingProduce(Buildingindex).ItemProduceIndexs;
+		int[] itemProduceIndexs = TableManager.GetBuildingProduce(Buildingindex).ItemProduceIndexs;
 		foreach (int current in itemProduceIndexs)
 		{
 			if (current == ProductItem)

@@ -7,6 +7,13 @@ using TBL;
 /// </summary>
 public class SettingViewController : GameViewController {
 
+    /// <summary>
+    /// Tab numbers for ForceSelectCategory: the account is managed on the user support tab (1).
+    /// </summary>
+    public static class eSetting {
+        public const int ACCOUTN = 1;
+    }
+
     public UICamera ViewCamera;
     public GameObject TopParent;
 

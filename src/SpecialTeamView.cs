@@ -372,8 +372,8 @@ public class SpecialTeamView : MonoBehaviour
                                 // barrack get a lock message and a disabled button.
                                 if (UserDataManager.Instance.GetMyBestBarrackLevel() < TableManager.GetSoldierProduction(values.SoldierIndex, 1).BuildingLevel)
                                 {
-                                    string oriMessage = TableManager.GetETCString(350001042u, eRegionCode.NONE);
-                                    oriMessage = oriMessage.Replace("[#BUILDINGNAME]", TableManager.GetETCString(350001898u, eRegionCode.NONE));
+                                    string oriMessage = TableManager.GetETCString(350001042, eRegionCode.NONE);
+                                    oriMessage = oriMessage.Replace("[#BUILDINGNAME]", TableManager.GetETCString(350001898, eRegionCode.NONE));
                                     oriMessage = oriMessage.Replace("%1", TableManager.GetSoldierProduction(values.SoldierIndex, 1).BuildingLevel.ToString());
                                     component.OnLock(oriMessage);
                                     component.Msg_SelectBtn.enabled = false;

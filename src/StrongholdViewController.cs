@@ -687,7 +687,7 @@ public class StrongholdViewController : GameViewController {
 			{
 				if(soldier.m_nUnitIndex == SoldierIndex && soldier.m_nCount >= 1)
 				{
-					soldier.m_nCount = soldier.m_nCount - 1;
+					soldier.m_nCount -= 1;
 				}
 				else
 				{
@@ -701,7 +701,7 @@ public class StrongholdViewController : GameViewController {
 			{
 				if(soldier.m_nUnitIndex == SoldierIndex)
 				{
-					soldier.m_nCount	= soldier.m_nCount+1;	
+					soldier.m_nCount += 1;	
 					return;
 				}		
 			}
@@ -721,7 +721,7 @@ public class StrongholdViewController : GameViewController {
 		{
 			if(soldier.m_nUnitIndex == SoldierIndex && soldier.m_nCount >= 1)
 			{
-				soldier.m_nCount = soldier.m_nCount - 1;
+				soldier.m_nCount -= 1;
 			}
 			else
 			{
@@ -734,7 +734,7 @@ public class StrongholdViewController : GameViewController {
 			{
 				if(soldier.m_nUnitIndex == SoldierIndex)
 				{
-					soldier.m_nCount	= soldier.m_nCount+1;	
+					soldier.m_nCount += 1;	
 					return;
 				}		
 			}

@@ -44,7 +44,7 @@ namespace ChestGame
 
     public bool isOpenLocked = false;
 
-    public HammerHunt.MinigameSoundManager SoundManager;
+    public MinigameSoundManager SoundManager;
 
     public Chest RewardChest;
 

@@ -882,10 +882,6 @@ namespace NFreeSV
         {
             return NFreeSVWrapper.SubIntVariable(m_handle, value);
         }
-
-        // Callers also read the value as Get() and as a plain int.
-        public int Get() { return get(); }
-        public static implicit operator int(NFreeSVInt v) { return v.get(); }
     }
 
     public class NFreeSVLong
@@ -946,9 +942,6 @@ namespace NFreeSV
         {
             return NFreeSVWrapper.SubInt64Variable(m_handle, value);
         }
-
-        // Callers also read the value as Get().
-        public Int64 Get() { return get(); }
     }
 
     public class NFreeSVFloat
@@ -1009,10 +1002,6 @@ namespace NFreeSV
         {
             return NFreeSVWrapper.SubFloatVariable(m_handle, value);
         }
-
-        // Callers also read the value as Get() and as a plain float.
-        public float Get() { return get(); }
-        public static implicit operator float(NFreeSVFloat v) { return v.get(); }
     }
 
     public class NFreeSVInt64

@@ -41,6 +41,18 @@ public enum AccountKind
 }
 
 /// <summary>
+/// What a Facebook status post tells of (NFreeSDKManager.PostStatusUpdateToFacebook); the number is
+/// the row of the Facebook publish table, in the order of PjwdLogUtility.FBShareType. Max: none.
+/// </summary>
+public enum FacebookUpdate
+{
+	HeroGet = 0,
+	LevelUp = 1,
+	DefenceBattle = 2,
+	Max
+}
+
+/// <summary>
 /// Rows of the account settings list, by number: Android leaves out 1, iPhone leaves out 0.
 /// </summary>
 public enum AccountManageKind
