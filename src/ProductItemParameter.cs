@@ -106,20 +106,6 @@ public class ProductItemParameter : MonoBehaviour
             UpdateProgressbar();
     }
 
-    /// <summary>
-    /// Another unit of this queue entry's item was ordered: the entry's scale pulse (its
-    /// TweenScale) plays again from the start.
-    /// </summary>
-    public void StartBtnEffect()
-    {
-        TweenScale kTween = GetComponent<TweenScale>();
-        if (kTween == null)
-            return;
-        kTween.Reset();
-        kTween.enabled = true;
-        kTween.Play(true);
-    }
-
     void UpdateProgressbar()
     {
         if (Slider_Progress != null && MakeTime > 0.0f)
