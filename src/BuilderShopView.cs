@@ -359,7 +359,7 @@ public class BuilderShopView : MonoBehaviour
 #region Request Buy
 	public void OnCompleteBuyItemForBuilder( WD_ProtocolShop.eNetResultShop eResult )
 	{
-		if( eResult == WD_ProtocolShop.eNetResultShop.eSuccess )
+		if( eResult == WD_ProtocolShop.eNetResultShop.eNetSuccess_Shop )
 		{
 			// 빌더 구입 성공
 			BuilderController.Instance.BuilderRentSuccess(SelectBuilderListItemView.BuilderTableItem);
@@ -386,7 +386,7 @@ public class BuilderShopView : MonoBehaviour
 		// IAP Buy
 		if(SelectBuilderListItemView.BuilderTableItem.IsIAP == 1) 
 		{
-			if( global::Debug.isDebugBuild )
+			if( Debug.isDebugBuild )
 			{
 				Debug.Log ("[InAppPurchase] : TownScene  IAP_CashCode["+SelectBuilderListItemView.BuilderTableItem.IAP_CashCode+"]");
 			}
@@ -427,7 +427,7 @@ public class BuilderShopView : MonoBehaviour
 			if( Debug.isDebugBuild )
 				Debug.Log("[Recv] WD_ProtocolShop.CGS_BUY_BUILDER_REQ - IsServerRequest["+IsServerRequest+"]");
 
-			if( global::Debug.isDebugBuild )
+			if( Debug.isDebugBuild )
 			{
 				Debug.Log ("[InAppPurchase] : ReqBuyBuilder   BuyItemIndex["+ BuyItemIndex +"]");
 			}

@@ -996,10 +996,10 @@ public class Guild_MyMenuView : MonoBehaviour
         tempScript.MsgSeq = _Msg.m_nMsgSeq;
         tempScript.OffGuildSurportBtn();
 
-        string TimeString = TableManager.GetETCString(350001293);
+        string NewTimeString = TableManager.GetETCString(350001293);
         if (_Msg.m_nElapsedSec < 0) { _Msg.m_nElapsedSec = 0; }
-        TimeString = TimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
-        tempScript.Label_MyMemberTime.text = TimeString;
+        NewTimeString = NewTimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
+        tempScript.Label_MyMemberTime.text = NewTimeString;
 
         tempScript.UnknowObj.SetActive(false);
 
@@ -1126,12 +1126,12 @@ public class Guild_MyMenuView : MonoBehaviour
             tempScript.OffGuildSurportBtn();
         }
 
-        string TimeString = TableManager.GetETCString(350001293);
+        string NewTimeString = TableManager.GetETCString(350001293);
         // The clamp to 0 happens after the cooldown timer above has already used the raw elapsed
         // value. Only the displayed time uses the clamped value.
         if (_Msg.m_nElapsedSec < 0) { _Msg.m_nElapsedSec = 0; }
-        TimeString = TimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
-        tempScript.Label_MyMemberTime.text = TimeString;
+        NewTimeString = NewTimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
+        tempScript.Label_MyMemberTime.text = NewTimeString;
 
         tempScript.UnknowObj.SetActive(false);
 
@@ -1219,10 +1219,10 @@ public class Guild_MyMenuView : MonoBehaviour
                     break;
         }
 
-		string TimeString = TableManager.GetETCString(350001293);
+		string NewTimeString = TableManager.GetETCString(350001293);
         if( _Msg.m_nElapsedSec < 0 ){ _Msg.m_nElapsedSec = 0;}
-		TimeString = TimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
-        tempScript.Label_MyMemberTime.text = TimeString;
+		NewTimeString = NewTimeString.Replace("%1", TownMaster.Instance.SecondToViewTime((int)_Msg.m_nElapsedSec));
+        tempScript.Label_MyMemberTime.text = NewTimeString;
         
         tempScript.UnknowObj.SetActive(false);
         tempScript.OffGuildSurportBtn();
@@ -1269,8 +1269,8 @@ public class Guild_MyMenuView : MonoBehaviour
 
         for(int i = 0; i < GuildManager.Instance.List_GuildChatData.Count; ++i)
         {
-            // Entries of type GMT_NONE are skipped and get no row.
-            if (GuildManager.Instance.List_GuildChatData[i].MsgType == WD_Define.GUILD_MESSAGE_TYPE.GMT_NONE)
+            // Entries still of type GMT_MAX (no message type set) are skipped and get no row.
+            if (GuildManager.Instance.List_GuildChatData[i].MsgType == WD_Define.GUILD_MESSAGE_TYPE.GMT_MAX)
             {
                 continue;
             }
@@ -1279,7 +1279,7 @@ public class Guild_MyMenuView : MonoBehaviour
         }
 
 		// The empty marker here depends on the cached chat data count, so a list made only of
-		// GMT_NONE entries still counts as not empty.
+		// GMT_MAX entries still counts as not empty.
 		if( GuildManager.Instance.List_GuildChatData.Count <= 0)
 		{
 			OnEmptyGuildBoard();
