@@ -352,7 +352,7 @@ public class ChallengeListView : MonoBehaviour {
 	}
 
     /// <summary>
-    /// READY shows progress; COMPLETED shows the claim button; any other state is treated as
+    /// DOING shows progress; COMPLETED shows the claim button; any other state is treated as
     /// already rewarded, grayed out and marked complete.
     /// </summary>
     public void SettingProressMission(MyQuestInfo kInfo)
