@@ -872,7 +872,7 @@ public class StoryEvent_War1 : MainTutorialBase
             if (kTarget != null)
             {
                 NewBattleUI_Base.Instance.ShowMarkTargetPos(NewBattleUI_InBattle.Instance.AttackerHeros[0].OwnerHero, kTarget, kTarget.GetPosition());
-                NewBattleUI_InBattle.Instance.OnAttackEnemy(NewBattleUI_InBattle.Instance.AttackerHeros[0].OwnerHero, kTarget, kEndPos);
+                NewBattleUI_InBattle.Instance.OnAttackEnemy(NewBattleUI_InBattle.Instance.AttackerHeros[0].OwnerHero, kTarget, kEndPos, 0, Vector3.zero);
             }
 
             UIButtonMessage.ListEnableBtn = Parent.gameObject;
