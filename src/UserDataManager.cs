@@ -117,8 +117,6 @@ public sealed class UserDataManager
     public int PlunderableManaStone             = 0;
     public int PlunderableSoul                  = 0;
     public int PlunderableItem                  = 0;
-    // Existed: 1 when a battle field of the player was still running at login
-    public enum eExisted { NO = 0, OK = 1 }
     public byte Existed                         = 0;
     // Existed as the resource view reads it: OK (0) no battle field was open at login, so every
     // resource is usable; NO (1) a battle field on the town is still open and part is locked.
