@@ -21,7 +21,7 @@ public class SolriTroUnityController : MonoBehaviour
     /// Every static native call below goes through this class. It is assigned only in Awake, so
     /// calling any of them before a controller has woken throws a NullReferenceException.
     /// </summary>
-    static SolriTroUnityPlayerActivity mActivityClass; //네이티브 함수 실행을 위한 java object
+    static AndroidJavaClass mActivityClass; //네이티브 함수 실행을 위한 java object
 
     #region .. Variable
 
@@ -77,7 +77,7 @@ public class SolriTroUnityController : MonoBehaviour
         // after a scene change.
         GameObject.DontDestroyOnLoad(this.gameObject);
 
-        mActivityClass = new SolriTroUnityPlayerActivity("com.solritro.unitysdk.SolriTroUnityPlayerActivity");
+        mActivityClass = new AndroidJavaClass("com.solritro.unitysdk.SolriTroUnityPlayerActivity");
 
         // The log helper is created here, and Update advances it once per frame.
         mLogInstance.Create(true);

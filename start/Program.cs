@@ -78,6 +78,10 @@ namespace Start
             Directory.CreateDirectory(PlayerLoopHost.TemporaryCachePath);
             sComponents = settings["components"];
 
+            // The publisher SDK's Android plugin, installed with the player: its Java class answers
+            // through the SDK stand-in.
+            SolriTroUnityPlayerActivity.Register();
+
             // The tables are exported from the sheets to where the patch step downloads them; the
             // login tables the code reads from Resources come from the same folder.
             string content = Path.Combine(AppContext.BaseDirectory, "PatchServer");

@@ -1,7 +1,9 @@
 // Stands in for the publisher SDK's native side: the Android class
 // com.solritro.unitysdk.SolriTroUnityPlayerActivity that SolriTroUnityController calls through
-// CallStatic. Compiled into the game library (src/Game.csproj includes stubs/SDK) because its replies
-// carry the game's SDK result codes and go to the game's SolriTroUnityController.
+// AndroidJavaClass.CallStatic. Register (called by the start's Boot, as installing the plugin would)
+// hands that class name to this stand-in in the engine's AndroidJavaObject. Compiled into the game
+// library (src/Game.csproj includes stubs/SDK) because its replies carry the game's SDK result codes
+// and go to the game's SolriTroUnityController.
 // This desktop player has no SDK account, store, social channel or push service, so: sign-in
 // completes as a guest with no player id, token or linked channel; linking a channel and the
 // accounts permission are refused; the store is open but answers every purchase as not paid, and
@@ -28,19 +30,11 @@ public class SolriTroUnityPlayerActivity
 	static string mClipboard = string.Empty;
 	static bool mUsePush = false;
 
-	public SolriTroUnityPlayerActivity(string className)
-	{
-	}
+	public const string ClassName = "com.solritro.unitysdk.SolriTroUnityPlayerActivity";
 
-	public void CallStatic(string methodName, params object[] args)
+	public static void Register()
 	{
-		Call(methodName, args);
-	}
-
-	public T CallStatic<T>(string methodName, params object[] args)
-	{
-		object value = Call(methodName, args);
-		return (value is T) ? (T)value : default(T);
+		AndroidJavaObject.RegisterNative(ClassName, Call);
 	}
 
 	static object Call(string method, object[] a)

@@ -1,6 +1,7 @@
 // Stands in for the Unity engine (UnityEngine.dll): WWW (real HTTP through HttpClient, and file:// reads),
 // AsyncOperation, the Android bridge, Social, Network.player and Unity Ads, for a desktop player.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -87,15 +88,37 @@ namespace UnityEngine
         }
     }
 
-    // The Java side does not exist on a desktop player: every call answers the type's default at once.
+    // The Java side does not exist on a desktop player. A native stand-in may register for a Java class
+    // name (RegisterNative); calls on an object or class of that name go to it, and its answer is
+    // returned when it has the asked type. Every other call answers the type's default at once.
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        public delegate object NativeHandler(string methodName, object[] args);
 
-        public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
-        public void CallStatic(string methodName, params object[] args) { }
-        public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+        private static readonly Dictionary<string, NativeHandler> sNatives = new Dictionary<string, NativeHandler>();
+
+        private readonly NativeHandler mNative;
+
+        public static void RegisterNative(string className, NativeHandler handler)
+        {
+            sNatives[className] = handler;
+        }
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            sNatives.TryGetValue(className, out mNative);
+        }
+
+        private T Invoke<T>(string methodName, object[] args)
+        {
+            object value = mNative == null ? null : mNative(methodName, args);
+            return value is T ? (T)value : default(T);
+        }
+
+        public void Call(string methodName, params object[] args) { Invoke<object>(methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { return Invoke<T>(methodName, args); }
+        public void CallStatic(string methodName, params object[] args) { Invoke<object>(methodName, args); }
+        public T CallStatic<T>(string methodName, params object[] args) { return Invoke<T>(methodName, args); }
         public T Get<T>(string fieldName) { return default(T); }
         public T GetStatic<T>(string fieldName) { return default(T); }
         public void Dispose() { }
