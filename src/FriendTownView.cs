@@ -146,7 +146,7 @@ public partial class FriendTownView : MonoBehaviour {
                 StateRequestee.SetActive(false);
                 StateRequester.SetActive(false);
             }
-            else if (FriendState == WD_Define.FRIEND_STATE.FRIEND_REQUESTER)	// 요청했음.
+            else if (FriendState == WD_Define.FRIEND_STATE.FRIEND_MADE)	// 요청했음.
             {
                 StateMyFriend.SetActive(true);
                 StateRecommand.SetActive(false);
