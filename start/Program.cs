@@ -4,8 +4,9 @@
 // references to other objects as blank placeholders), loads scene 0, moves on to NewLogin as the
 // Splash scene's content did, and runs the player loop.
 // Console lines: "<object> <method> [arg]" sends the method to the object as a tapped button's
-// UIButtonMessage would (the argument: the object so named, else the text; none: the object
-// itself); "objects" lists the live objects and their components; "quit" stops.
+// UIButtonMessage would (the argument: the object so named, else true/false, else the text; none:
+// the object itself), e.g. "Input_UserID OnSelect true", "Input_UserID OnInput player1";
+// "objects" lists the live objects and their components; "quit" stops.
 // usage: Start [--frames N] [--realtime] [--settings FILE] [--data DIR]
 //   without --frames it runs in real time until "quit"; with it, N frames as fast as they go.
 using System;
@@ -27,6 +28,8 @@ namespace Start
         public static GameServer.PatchServer Patch;
         private static JsonData sComponents;
         private static string sBuilt;
+        private static readonly System.Collections.Generic.HashSet<Type> sRoots = new System.Collections.Generic.HashSet<Type>();
+        private static string sScene = "";
 
         public static int Main(string[] args)
         {
@@ -55,7 +58,7 @@ namespace Start
                 string line;
                 while (lines.TryDequeue(out line))
                     Command(line);
-                PlayerLoopHost.Step();
+                Step();
                 ran++;
             }
             PlayerLoopHost.Quit();
@@ -99,8 +102,16 @@ namespace Start
 
             RegisterScenes();
             PlayerLoopHost.LoadScene(0);
-            PlayerLoopHost.Step();
+            Step();
             Application.LoadLevel("NewLogin");
+        }
+
+        // One frame; tells when another scene has been loaded.
+        public static void Step()
+        {
+            PlayerLoopHost.Step();
+            if (Application.loadedLevelName != sScene)
+                Console.WriteLine("[Start] scene " + (sScene = Application.loadedLevelName) + " loaded");
         }
 
         // The port asked for, or for 0 a free one below 32768 (the zone file's port is read as a short).
@@ -147,8 +158,9 @@ namespace Start
                 return;
             }
             object arg = target;
+            bool flag;
             if (words.Length > 2)
-                arg = (object)GameObject.Find(words[2]) ?? words[2];
+                arg = (object)GameObject.Find(words[2]) ?? (bool.TryParse(words[2], out flag) ? (object)flag : words[2]);
             target.SendMessage(words[1], arg, SendMessageOptions.RequireReceiver);
         }
 
@@ -161,68 +173,178 @@ namespace Start
         // then each reference to another object that the scene would have wired: a component of the
         // game already there (in this scene, else a live one), else a blank placeholder object
         // (a child named after the field) holding the referenced component.
-        private static void Add(Func<Type, GameObject> holder, Type[] types)
+        private static void Add(Func<Type, GameObject> holder, Type[] types, params Component[] scene)
         {
-            System.Collections.Generic.List<Component> added = new System.Collections.Generic.List<Component>();
+            System.Collections.Generic.List<Component> added = new System.Collections.Generic.List<Component>(scene);
             foreach (Type type in types)
-            {
-                Component c = holder(type).AddComponent(type);
-                for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
-                    if (sComponents.Keys.Contains(t.Name))
-                        GameServer.GameServer.Fill(c, sComponents[t.Name]);
-                added.Add(c);
-            }
+                added.Add(Make(holder(type), type));
             for (int i = 0; i < added.Count; i++)
+                Wire(added[i], added[i], added, 0);
+        }
+
+        // Components the code finds with GetComponent on the same object as another.
+        private static readonly System.Collections.Generic.Dictionary<Type, Type[]> Companions = new System.Collections.Generic.Dictionary<Type, Type[]>
+        {
+            { typeof(TileLayerHelper), new[] { typeof(Pathfinder) } },
+        };
+
+        private static Component Make(GameObject go, Type type)
+        {
+            Type[] companions;
+            if (Companions.TryGetValue(type, out companions))
+                foreach (Type t in companions)
+                    Make(go, t);
+            Component c = go.AddComponent(type);
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                if (sComponents.Keys.Contains(t.Name))
+                    GameServer.GameServer.Fill(c, sComponents[t.Name]);
+            return c;
+        }
+
+        // Fills the object's serialized references, and what the engine never leaves null: strings,
+        // arrays, lists and the fields of serializable classes.
+        private static void Wire(object target, Component owner, System.Collections.Generic.List<Component> added, int depth)
+        {
+            Assembly gameCode = typeof(ReaL.Protocol).Assembly;
+            foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                Component c = added[i];
-                foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                bool serialized = f.IsPublic ? !f.IsNotSerialized : f.IsDefined(typeof(SerializeFieldAttribute), false);
+                Type type = f.FieldType;
+                if (!serialized || type.IsAbstract)
+                    continue;
+                if (f.GetValue(target) == null && (type == typeof(string) || type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))))
                 {
-                    bool serialized = f.IsPublic ? !f.IsNotSerialized : f.IsDefined(typeof(SerializeFieldAttribute), false);
-                    Type type = f.FieldType;
-                    if (!serialized || type.IsAbstract || !(type == typeof(GameObject) || type.IsSubclassOf(typeof(Component))) || f.GetValue(c) as UnityEngine.Object != null)
-                        continue;
-                    bool game = type.Assembly == typeof(ReaL.Protocol).Assembly;
-                    Component found = game ? (added.Find(a => type.IsInstanceOfType(a)) ?? UnityEngine.Object.FindObjectOfType(type) as Component) : null;
-                    if (found != null)
+                    f.SetValue(target, type == typeof(string) ? "" : type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : Activator.CreateInstance(type));
+                    continue;
+                }
+                if (Serializable(type) && depth < 3)
+                {
+                    object value = f.GetValue(target) ?? Activator.CreateInstance(type);
+                    f.SetValue(target, value);
+                    Wire(value, owner, added, depth + 1);
+                    continue;
+                }
+                if (type.IsArray && Serializable(type.GetElementType()) && depth < 3)
+                {
+                    Array items = (Array)f.GetValue(target);
+                    for (int i = 0; i < items.Length; i++)
                     {
-                        f.SetValue(c, found);
-                        continue;
+                        items.SetValue(items.GetValue(i) ?? Activator.CreateInstance(type.GetElementType()), i);
+                        Wire(items.GetValue(i), owner, added, depth + 1);
                     }
-                    GameObject placeholder = new GameObject(f.Name);
-                    placeholder.transform.parent = c.transform;
-                    if (type == typeof(GameObject))
-                        f.SetValue(c, placeholder);
-                    else if (type == typeof(Transform))
-                        f.SetValue(c, placeholder.transform);
-                    else
-                    {
-                        Component made = placeholder.AddComponent(type);
-                        f.SetValue(c, made);
-                        if (game)
-                            added.Add(made);
-                    }
+                    continue;
+                }
+                if (!(type == typeof(GameObject) || type.IsSubclassOf(typeof(Component))) || f.GetValue(target) as UnityEngine.Object != null)
+                    continue;
+                bool game = type.Assembly == gameCode;
+                Component found = game ? (added.Find(a => type.IsInstanceOfType(a)) ?? UnityEngine.Object.FindObjectOfType(type) as Component) : null;
+                if (found == null && sRoots.Contains(type))
+                    continue; // the object of another scene or of a prefab: not this scene's to hold
+                Component camera = added.Find(a => a is Camera);
+                if ((type == typeof(Camera) || type == typeof(UICamera)) && camera != null)
+                    found = camera.GetComponent(type) ?? camera.gameObject.AddComponent(type);
+                if (found != null)
+                {
+                    f.SetValue(target, found);
+                    continue;
+                }
+                GameObject placeholder = new GameObject(f.Name);
+                placeholder.transform.parent = owner.transform;
+                if (type == typeof(GameObject))
+                    f.SetValue(target, placeholder);
+                else if (type == typeof(Transform))
+                    f.SetValue(target, placeholder.transform);
+                else
+                {
+                    Component made = Make(placeholder, type);
+                    f.SetValue(target, made);
+                    if (game)
+                        added.Add(made);
                 }
             }
         }
 
+        private static bool Serializable(Type type)
+        {
+            return type.IsClass && type.Assembly == typeof(ReaL.Protocol).Assembly && type.IsDefined(typeof(SerializableAttribute), false)
+                && !type.IsSubclassOf(typeof(UnityEngine.Object)) && type.GetConstructor(Type.EmptyTypes) != null;
+        }
+
         private static void Scene(string name, int index, params Type[] types)
         {
+            Scene(name, index, null, types);
+        }
+
+        // "then" adds the scene's objects that no field names.
+        private static void Scene(string name, int index, Action then, params Type[] types)
+        {
+            sRoots.UnionWith(types);
             PlayerLoopHost.RegisterScene(name, index, delegate
             {
-                new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-                Add(t => new GameObject(t.Name), types);
+                // The camera a new scene starts with; the scene's camera references (Camera, UICamera) point at it.
+                GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
+                camera.AddComponent<AudioListener>();
+                Add(t => new GameObject(t.Name), types, camera.AddComponent<Camera>());
+                if (then != null)
+                    then();
             });
         }
 
         private static void Prefab(string path, params Type[] types)
         {
+            sRoots.UnionWith(types);
             PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
+        }
+
+        private static Type[] With(Type[] common, params Type[] types)
+        {
+            return types.Concat(common).ToArray();
         }
 
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
         {
-            Scene("Splash", 0);
+            Type[] common = { typeof(CommonPopupView), typeof(CommonProcessingView), typeof(CommonProcessingViewWithBG) };
+            Scene("Splash", 0, typeof(SolriTroUnityController), typeof(PatchManager));
+            // The login scene's text fields: the labels the controller reads show what is typed into them.
+            Scene("NewLogin", 1, delegate
+            {
+                NewLoginViewController login = UnityEngine.Object.FindObjectOfType<NewLoginViewController>();
+                new GameObject("Input_UserID").AddComponent<UIInput>().label = login.Label_UserID;
+                new GameObject("Input_UserNick").AddComponent<UIInput>().label = login.Label_UserNick;
+            }, With(common, typeof(NewLoginViewController)));
+            Scene("Loading", 2, typeof(LoadingViewController));
+            Scene("VideoScene", 3, typeof(CustomMediaController));
+            Scene("Town", 4, With(common, typeof(TownMaster), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
+                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController)));
+            Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
+            Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
+                typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
+                typeof(BattleReplayUIViewController), typeof(BattleEmoticonUIViewController)));
+
+            Prefab("Network/NetworkClient", typeof(AsyncSocket));
+            Prefab("Network/ChatSocket", typeof(ChatSocket));
+            Prefab("Network/GuildSocket", typeof(GuildSocket));
+            Prefab("Manager/NFreeSDKManager", typeof(NFreeSDKManager));
+            Prefab("Prefab/Global/GlobalData", typeof(GlobalData));
+            Prefab("Prefab/Global/GameData", typeof(GameData));
+            Prefab("Prefab/Global/ObjectManager", typeof(ObjectManager));
+            Prefab("Prefab/Global/EntityMaster", typeof(EntityMaster));
+            Prefab("Prefab/Global/NetBattleData", typeof(NetBattleData));
+            Prefab("Prefab/Global/MainTutorial", typeof(MainTutorial));
+            Prefab("Prefab/Global/DefenceBattle", typeof(DefenceBattleBoard));
+            Prefab("Prefab/Global/AdsRewardManager", typeof(AdsRewardManager));
+            Prefab("Prefab/Global/AutoMaintenanceSystem", typeof(AutoMaintenanceSystem));
+            Prefab("Prefab/Global/ThirdPartyManager", typeof(ThirdPartyManager));
+            Prefab("Prefab/Global/OverlapLogin", typeof(OverlapLogin));
+            Prefab("Prefab/Global/StageTriggerController", typeof(StageTriggerController));
+            Prefab("Prefab/Global/BuilderController", typeof(BuilderController));
+            Prefab("Prefab/Global/GlobalBuffManager", typeof(GlobalBuffManager));
+            Prefab("Prefab/Global/BuffEffectManager", typeof(BuffEffectManager));
+            Prefab("Prefab/Global/ContentsManager", typeof(ContentsManager));
+            Prefab("Prefab/Global/TalkBoxManager", typeof(TalkBoxManager));
+            Prefab("Prefab/Global/ShieldController", typeof(ShieldControlView));
+            Prefab("Prefab/Global/HeroTiredController", typeof(HeroTiredController));
         }
     }
 }
