@@ -61,12 +61,18 @@ namespace Start
                 Step();
                 ran++;
             }
-            PlayerLoopHost.Quit();
             Console.WriteLine("Ran " + ran + " frames (" + Time.time.ToString("F1") + " s of game time), scene '" + Application.loadedLevelName + "'.");
+            Shutdown();
+            return 0;
+        }
+
+        // The player closes; the stand-in servers stop.
+        public static void Shutdown()
+        {
+            PlayerLoopHost.Quit();
             Server.Stop();
             Patch.Stop();
             Directory.Delete(sBuilt, true);
-            return 0;
         }
 
         // Starts the stand-in servers, registers the scenes and prefabs, loads Splash and asks for NewLogin.
@@ -208,7 +214,7 @@ namespace Start
             Assembly gameCode = typeof(ReaL.Protocol).Assembly;
             foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                bool serialized = f.IsPublic ? !f.IsNotSerialized : f.IsDefined(typeof(SerializeFieldAttribute), false);
+                bool serialized = f.IsPublic ? (f.Attributes & FieldAttributes.NotSerialized) == 0 : f.IsDefined(typeof(SerializeFieldAttribute), false);
                 Type type = f.FieldType;
                 if (!serialized || type.IsAbstract)
                     continue;
@@ -234,7 +240,7 @@ namespace Start
                     }
                     continue;
                 }
-                if (!(type == typeof(GameObject) || type.IsSubclassOf(typeof(Component))) || f.GetValue(target) as UnityEngine.Object != null)
+                if (!(type == typeof(GameObject) || type.IsSubclassOf(typeof(Component))) || f.GetValue(target) as UnityEngine.Object != null || SetByCode(f))
                     continue;
                 bool game = type.Assembly == gameCode;
                 Component found = game ? (added.Find(a => type.IsInstanceOfType(a)) ?? UnityEngine.Object.FindObjectOfType(type) as Component) : null;
@@ -262,6 +268,34 @@ namespace Start
                         added.Add(made);
                 }
             }
+        }
+
+        // A reference the class assigns itself (e.g. "if (X == null) X = Instantiate(...)") is not one
+        // the scene wired: the code's own stores (stfld) to it, in the class and its nested classes.
+        private static readonly System.Collections.Generic.Dictionary<Type, System.Collections.Generic.HashSet<int>> sStores = new System.Collections.Generic.Dictionary<Type, System.Collections.Generic.HashSet<int>>();
+
+        private static bool SetByCode(FieldInfo f)
+        {
+            System.Collections.Generic.HashSet<int> stores;
+            if (!sStores.TryGetValue(f.DeclaringType, out stores))
+            {
+                sStores[f.DeclaringType] = stores = new System.Collections.Generic.HashSet<int>();
+                System.Collections.Generic.Stack<Type> types = new System.Collections.Generic.Stack<Type>(new[] { f.DeclaringType });
+                while (types.Count > 0)
+                {
+                    Type t = types.Pop();
+                    foreach (Type nested in t.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
+                        types.Push(nested);
+                    foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        byte[] il = m.GetMethodBody() == null ? null : m.GetMethodBody().GetILAsByteArray();
+                        for (int i = 0; il != null && i + 4 < il.Length; i++)
+                            if (il[i] == 0x7D)
+                                stores.Add(BitConverter.ToInt32(il, i + 1));
+                    }
+                }
+            }
+            return stores.Contains(f.MetadataToken);
         }
 
         private static bool Serializable(Type type)
