@@ -30,6 +30,7 @@ namespace Start
         private static string sBuilt;
         private static readonly System.Collections.Generic.HashSet<Type> sRoots = new System.Collections.Generic.HashSet<Type>();
         private static string sScene = "";
+        private static readonly System.Collections.Generic.List<Component> sMade = new System.Collections.Generic.List<Component>();
 
         public static int Main(string[] args)
         {
@@ -175,23 +176,29 @@ namespace Start
             return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
         }
 
-        // Adds components as a scene or prefab holds them: their inspector values from the settings,
-        // then each reference to another object that the scene would have wired: a component of the
-        // game already there (in this scene, else a live one), else a blank placeholder object
-        // (a child named after the field) holding the referenced component.
+        // Adds components as a scene or prefab holds them: each reference to another object that the
+        // scene would have wired (a component of the game already there, in this scene, else a live
+        // one, else a blank placeholder object, a child named after the field, holding the referenced
+        // component), then the inspector values of the settings, by component type (and base type).
         private static void Add(Func<Type, GameObject> holder, Type[] types, params Component[] scene)
         {
             System.Collections.Generic.List<Component> added = new System.Collections.Generic.List<Component>(scene);
+            sMade.Clear();
             foreach (Type type in types)
                 added.Add(Make(holder(type), type));
             for (int i = 0; i < added.Count; i++)
                 Wire(added[i], added[i], added, 0);
+            foreach (Component c in sMade)
+                for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                    if (sComponents.Keys.Contains(t.Name))
+                        GameServer.GameServer.Fill(c, sComponents[t.Name]);
         }
 
         // Components the code finds with GetComponent on the same object as another.
         private static readonly System.Collections.Generic.Dictionary<Type, Type[]> Companions = new System.Collections.Generic.Dictionary<Type, Type[]>
         {
             { typeof(TileLayerHelper), new[] { typeof(Pathfinder) } },
+            { typeof(LandCamera), new[] { typeof(Camera) } },
         };
 
         private static Component Make(GameObject go, Type type)
@@ -201,9 +208,7 @@ namespace Start
                 foreach (Type t in companions)
                     Make(go, t);
             Component c = go.AddComponent(type);
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                if (sComponents.Keys.Contains(t.Name))
-                    GameServer.GameServer.Fill(c, sComponents[t.Name]);
+            sMade.Add(c);
             return c;
         }
 
@@ -267,7 +272,59 @@ namespace Start
                     if (game)
                         added.Add(made);
                 }
+                foreach (Type wanted in Wanted(f))
+                    if (placeholder.GetComponent(wanted) == null)
+                    {
+                        Component made = Make(placeholder, wanted);
+                        if (wanted.Assembly == gameCode)
+                            added.Add(made);
+                    }
             }
+        }
+
+        // The components the code gets from the object of a reference ("X.GetComponent<T>()", also
+        // through X.gameObject): the scene's object had them.
+        private static System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<Type>> sWanted;
+
+        private static System.Collections.Generic.IEnumerable<Type> Wanted(FieldInfo f)
+        {
+            if (sWanted == null)
+            {
+                sWanted = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<Type>>();
+                Module module = typeof(ReaL.Protocol).Module;
+                foreach (Type t in module.GetTypes())
+                    foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        byte[] il = m.GetMethodBody() == null ? null : m.GetMethodBody().GetILAsByteArray();
+                        for (int i = 0; il != null && i + 10 < il.Length; i++)
+                        {
+                            if (il[i] != 0x7B) // ldfld
+                                continue;
+                            for (int j = i + 5; j + 5 <= il.Length && (il[j] == 0x28 || il[j] == 0x6F); j += 5) // call, callvirt
+                            {
+                                MethodBase called = null;
+                                try { called = module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { }
+                                if (called == null || called.Name != "get_gameObject" && called.Name != "GetComponent")
+                                    break;
+                                if (called.Name == "get_gameObject")
+                                    continue;
+                                Type component = called.IsGenericMethod ? called.GetGenericArguments()[0] : null;
+                                if (component != null && component.IsSubclassOf(typeof(Component)) && !component.IsAbstract)
+                                {
+                                    int field = BitConverter.ToInt32(il, i + 1);
+                                    if (!sWanted.ContainsKey(field))
+                                        sWanted[field] = new System.Collections.Generic.List<Type>();
+                                    if (!sWanted[field].Contains(component))
+                                        sWanted[field].Add(component);
+                                }
+                                break;
+                            }
+                        }
+                    }
+            }
+            // Code that tries several types on one reference is asking which one the object is: no guess then.
+            System.Collections.Generic.List<Type> found;
+            return f.Module == typeof(ReaL.Protocol).Module && sWanted.TryGetValue(f.MetadataToken, out found) && found.Count == 1 ? found : Type.EmptyTypes;
         }
 
         // A reference the class assigns itself (e.g. "if (X == null) X = Instantiate(...)") is not one
@@ -312,7 +369,7 @@ namespace Start
         // "then" adds the scene's objects that no field names.
         private static void Scene(string name, int index, Action then, params Type[] types)
         {
-            sRoots.UnionWith(types);
+            sRoots.UnionWith(types.Where(t => t.Assembly == typeof(ReaL.Protocol).Assembly));
             PlayerLoopHost.RegisterScene(name, index, delegate
             {
                 // The camera a new scene starts with; the scene's camera references (Camera, UICamera) point at it.
@@ -326,7 +383,7 @@ namespace Start
 
         private static void Prefab(string path, params Type[] types)
         {
-            sRoots.UnionWith(types);
+            sRoots.UnionWith(types.Where(t => t.Assembly == typeof(ReaL.Protocol).Assembly));
             PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
         }
 
@@ -349,7 +406,15 @@ namespace Start
             }, With(common, typeof(NewLoginViewController)));
             Scene("Loading", 2, typeof(LoadingViewController));
             Scene("VideoScene", 3, typeof(CustomMediaController));
-            Scene("Town", 4, With(common, typeof(TownMaster), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
+            // The town's views, one slot per view type: the scene's view controller named after it.
+            Scene("Town", 4, delegate
+            {
+                GameViewController[] views = UnityEngine.Object.FindObjectsOfType<GameViewController>();
+                UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
+                    .Where(n => n != "MAX")
+                    .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)))
+                    .ToArray();
+            }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
@@ -379,6 +444,35 @@ namespace Start
             Prefab("Prefab/Global/TalkBoxManager", typeof(TalkBoxManager));
             Prefab("Prefab/Global/ShieldController", typeof(ShieldControlView));
             Prefab("Prefab/Global/HeroTiredController", typeof(HeroTiredController));
+
+            Prefab("Prefab/GUI/Town/PackagePopupView", typeof(PackagePopupView));
+            Prefab("Prefab/GUI/Battle/BattleEmoticon", typeof(BattleEmoticonUIViewController));
+            Prefab("Prefab/GUI/ListItem/SearchListItem", typeof(PvPBtnView), typeof(UIButtonMessage));
+            Prefab("Prefab/Panel/BattleScene", typeof(BattleScene));
+            Prefab("Prefab/Panel/FriendTownScene", typeof(FriendTownScene));
+            Prefab("Prefab/Panel/MenuActiveBuff", typeof(MenuActiveBuffView));
+            Prefab("Prefab/Panel/MenuAltar", typeof(MenuAltar));
+            Prefab("Prefab/Panel/MenuAttendance", typeof(MenuAttendance));
+            Prefab("Prefab/Panel/MenuBoobooShop", typeof(BoobooShopView));
+            Prefab("Prefab/Panel/MenuBuild", typeof(MenuBuild));
+            Prefab("Prefab/Panel/MenuCashShop", typeof(MenuCashShop));
+            Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));
+            Prefab("Prefab/Panel/MenuDefenceBattle", typeof(DefenceBatttleUIView));
+            Prefab("Prefab/Panel/MenuEventMenu", typeof(EventMenuView));
+            Prefab("Prefab/Panel/MenuGuild", typeof(MenuGuild));
+            Prefab("Prefab/Panel/MenuHeroDecomposition", typeof(MenuHeroDecomposition));
+            Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
+            Prefab("Prefab/Panel/MenuMisson", typeof(MenuMission));
+            Prefab("Prefab/Panel/MenuRanking", typeof(RankingView));
+            Prefab("Prefab/Panel/MenuSearch", typeof(MenuSearch));
+            Prefab("Prefab/Panel/MenuWholeSaleShop", typeof(MenuWholeSaleShop));
+            Prefab("Prefab/Panel/NewBattleResult", typeof(NewBattleUI_Result));
+            Prefab("Prefab/Panel/Panel(HeroGuide)", typeof(HeroGuideViewController));
+
+            // The buildings of the sheets (WD_Building BuildingResource: Prefab/Building/<type>/<name>).
+            Prefab("Prefab/Building/Main/CityHall", typeof(CityHallBuilding));
+            Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
+            Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
         }
     }
 }

@@ -210,7 +210,7 @@ namespace GameServer
             {
                 if (szKey == "message")
                     continue;
-                FieldInfo kField = kTarget.GetType().GetField(szKey);
+                FieldInfo kField = kTarget.GetType().GetField(szKey, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (kField == null)
                     throw new InvalidDataException(kTarget.GetType().FullName + " has no field " + szKey);
                 kField.SetValue(kTarget, Value(kField.FieldType, kField.GetValue(kTarget), kJson[szKey]));
