@@ -51,6 +51,7 @@ namespace Start
                 PlayerLoopHost.RealTime = true;
 
             Boot(settings, data);
+            Console.WriteLine("[Start] console: <object> <method> [arg] | objects | quit");
             ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
             new Thread(() => { string line; while ((line = Console.ReadLine()) != null) lines.Enqueue(line); }) { IsBackground = true }.Start();
             int ran = 0;
