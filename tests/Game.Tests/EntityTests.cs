@@ -1,7 +1,13 @@
 using System;
+using System.Collections.Generic;
+using EntitySystem;
 using GameCore;
 using UnityEngine;
 using Xunit;
+
+// The entity tests build objects through the engine stand-in and fill the game's static tables;
+// no other test may run beside them.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Game.Tests
 {
@@ -111,6 +117,172 @@ namespace Game.Tests
             // the walk makes progress and stays on the ground plane
             Assert.NotEqual(first[0], first[first.Length - 3]);
             Assert.Equal(0L, first[first.Length - 2]);
+        }
+
+        // The objects the battle scene keeps for the whole battle, as the scene holds them.
+        static void MakeBattleScene()
+        {
+            PlayerLoopHost.Reset();
+            new GameObject("EntityMaster").AddComponent<EntityMaster>();
+            new GameObject("NetBattleData").AddComponent<NetBattleData>();
+        }
+
+        // A state that writes what the machine makes it do. Keep: how many Executes return true
+        // before it ends; SwitchTo: instead of ending, it switches itself to that state.
+        class LoggedState : FiniteStateMachineBehavior.IState
+        {
+            public static List<string> Log = new List<string>();
+            public int Keep;
+            public string SwitchTo;
+            public bool RefuseEnter;
+            int mRuns;
+
+            public override bool Enter()
+            {
+                Log.Add(ID + ".Enter");
+                mRuns = 0;
+                return !RefuseEnter;
+            }
+
+            public override bool Execute(int CurFrame, float DeltaTime)
+            {
+                Log.Add(ID + ".Execute" + CurFrame);
+                if (mRuns++ < Keep)
+                    return true;
+                if (SwitchTo != null)
+                    _fsm.SetCurrentState(SwitchTo);
+                return false;
+            }
+
+            public override void Exit(int CurFrame, float DeltaTime)
+            {
+                Log.Add(ID + ".Exit" + CurFrame);
+            }
+        }
+
+        [Fact]
+        public void StateMachineEntersExecutesAndExitsStatesInOrder()
+        {
+            MakeBattleScene();
+            LoggedState.Log.Clear();
+            Entity kUnit = new GameObject("Unit").AddComponent<Entity>();
+            FiniteStateMachineBehavior kFSM = kUnit.AddBehavior<FiniteStateMachineBehavior>();
+            LoggedState kIdle = kFSM.AddState<LoggedState>("Idle", null);
+            LoggedState kWalk = kFSM.AddState<LoggedState>("Walk", null);
+            LoggedState kAttack = kFSM.AddState<LoggedState>("Attack", null);
+            LoggedState kStun = kFSM.AddState<LoggedState>("Stun", null);
+            kIdle.Keep = 1;
+            kIdle.SwitchTo = "Walk";
+            kAttack.Keep = 100;
+            kStun.RefuseEnter = true;
+            kFSM.SetDefaultState(kIdle);
+            Assert.Same(kWalk, kFSM.GetState("Walk"));
+
+            // Idle runs once, then switches itself to Walk; Walk ends at once and the default
+            // state is entered again.
+            kUnit.LogicUpdate(1, 0.1f);
+            kUnit.LogicUpdate(2, 0.1f);
+            kUnit.LogicUpdate(3, 0.1f);
+            Assert.Equal(new[] { "Idle.Enter", "Idle.Execute1", "Idle.Execute2", "Idle.Exit2", "Walk.Enter",
+                "Walk.Execute3", "Walk.Exit3", "Idle.Enter" }, LoggedState.Log);
+
+            // A deferred switch waits for the next logic frame; an inactive machine does not run.
+            LoggedState.Log.Clear();
+            Assert.Same(kAttack, kFSM.SetNextState(kAttack));
+            Assert.Same(kAttack, kFSM.GetCurrentState());
+            Assert.Same(kIdle, kFSM.GetCurrentRealState());
+            kUnit.SetActiveBehavior(false);
+            kUnit.LogicUpdate(4, 0.1f);
+            Assert.Empty(LoggedState.Log);
+            kUnit.SetActiveBehavior(true);
+            kUnit.LogicUpdate(5, 0.1f);
+            Assert.Equal(new[] { "Idle.Exit5", "Attack.Enter", "Attack.Execute5" }, LoggedState.Log);
+
+            // A state that refuses to enter is left for the default state.
+            LoggedState.Log.Clear();
+            Assert.Same(kIdle, kFSM.SetCurrentState("Stun"));
+            Assert.Equal(new[] { "Attack.Exit5", "Stun.Enter", "Idle.Enter" }, LoggedState.Log);
+            Assert.Null(kFSM.SetCurrentState("Run"));
+        }
+
+        static Pathfinder MakeMap()
+        {
+            MakeBattleScene();
+            Pathfinder kMap = new GameObject("Pathfinder").AddComponent<Pathfinder>();
+            Pathfinder.Instance = kMap;
+            kMap.MapWidth = 12;
+            kMap.MapHeight = 12;
+            kMap.CreateMap();
+            return kMap;
+        }
+
+        // A building's obstacle collider on tile (x, y), registered as TileLayerHelper does.
+        static GameObject PlaceObstacle(Pathfinder kMap, int x, int y)
+        {
+            GameObject kCollider = new GameObject("Obstacle");
+            kCollider.AddComponent<BoxCollider>();
+            kCollider.transform.position = kMap.IndexToWorld(x, y);
+            kMap.Recheck(kCollider, kCollider.transform.position, 1.0f);
+            return kCollider;
+        }
+
+        [Fact]
+        public void PathGoesAroundABlockedCellAndNotThroughAClosedWall()
+        {
+            Pathfinder kMap = MakeMap();
+            Vector3 kFrom = kMap.IndexToWorld(2, 5);
+            Vector3 kTo = kMap.IndexToWorld(9, 5);
+            BetterList<Vector3> kPath = new BetterList<Vector3>();
+
+            Assert.True(kMap.FindPathImmediate(kFrom, kTo, ref kPath, null, false));
+            Assert.Equal(7, kPath.size);    // straight along the row
+
+            // One building in the row: the path steps around it and never onto a blocked tile
+            // nor across one of its corners.
+            PlaceObstacle(kMap, 5, 5);
+            Assert.False(kMap.IsWalkable(kMap.IndexToWorld(5, 5)));
+            Assert.True(kMap.FindPathImmediate(kFrom, kTo, ref kPath, null, false));
+            Assert.Equal(kTo, kPath[kPath.size - 1]);
+            Vector3 kPrev = kFrom;
+            for (int i = 0; i < kPath.size; ++i)
+            {
+                Assert.True(kMap.IsWalkable(kPath[i]));
+                Assert.True(Mathf.Abs(kPath[i].x - kPrev.x) <= 1.01f && Mathf.Abs(kPath[i].z - kPrev.z) <= 1.01f);
+                if (kPath[i].x != kPrev.x && kPath[i].z != kPrev.z)
+                {
+                    Assert.True(kMap.IsWalkable(new Vector3(kPath[i].x, 0f, kPrev.z)));
+                    Assert.True(kMap.IsWalkable(new Vector3(kPrev.x, 0f, kPath[i].z)));
+                }
+                kPrev = kPath[i];
+            }
+            // one diagonal step off the row before the building and one back after it
+            Assert.Equal(7, kPath.size);
+            Assert.True(Array.IndexOf(kPath.ToArray(), kMap.IndexToWorld(5, 4)) >= 0 || Array.IndexOf(kPath.ToArray(), kMap.IndexToWorld(5, 6)) >= 0);
+            BetterList<Vector3> kSmooth = new BetterList<Vector3>();
+            Assert.True(kMap.FindPathImmediate(kFrom, kTo, ref kSmooth, null, true));
+            Assert.True(kSmooth.size < kPath.size);
+            Assert.Equal(kTo, kSmooth[kSmooth.size - 1]);
+
+            // A wall across the whole map: no path, and a unit told to walk there does not move.
+            GameObject[] kWall = new GameObject[kMap.MapHeight];
+            for (int y = 0; y < kMap.MapHeight; ++y)
+            {
+                if (y != 5)
+                    kWall[y] = PlaceObstacle(kMap, 6, y);
+            }
+            Assert.False(kMap.FindPathImmediate(kFrom, kTo, ref kPath, null, false));
+            Assert.Equal(0, kPath.size);
+            Entity kUnit = new GameObject("Unit").AddComponent<Entity>();
+            kUnit.SetPosition(kFrom);
+            GridPathfinderBehavior kMover = kUnit.AddBehavior<GridPathfinderBehavior>();
+            Assert.False(kMover.DoFirstPathfind(kTo));
+            Assert.False(kMover.IsFinded());
+
+            // The wall segment's collider switched off (it was destroyed) opens the way again.
+            kWall[3].collider.enabled = false;
+            kMap.Recheck(null, kWall[3].transform.position, 1.0f);
+            Assert.True(kMover.DoFirstPathfind(kTo));
+            Assert.True(kMover.IsFinded());
         }
     }
 }
