@@ -85,6 +85,7 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             Component c = (Component)Activator.CreateInstance(componentType, true);
+            Cloner.FillSerialized(c, 0);
             c.go = this;
             components.Add(c);
             foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponentAttribute), true))

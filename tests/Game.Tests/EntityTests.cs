@@ -125,6 +125,14 @@ namespace Game.Tests
             PlayerLoopHost.Reset();
             new GameObject("EntityMaster").AddComponent<EntityMaster>();
             new GameObject("NetBattleData").AddComponent<NetBattleData>();
+            new GameObject("GlobalData").AddComponent<GlobalData>();
+            new GameObject("GlobalBuffManager").AddComponent<GlobalBuffManager>();
+            new GameObject("BuffEffectManager").AddComponent<BuffEffectManager>();
+            new GameObject("GameData").AddComponent<GameData>();
+            ObjectManager kObjects = new GameObject("ObjectManager").AddComponent<ObjectManager>();
+            kObjects.Prefab_HPBar_Soldier = new GameObject("HPBar");
+            kObjects.Prefab_HPBar_Soldier.AddComponent<HPBarController>();
+            kObjects.Prefab_HPBar_Building = kObjects.Prefab_HPBar_Soldier;
         }
 
         // A state that writes what the machine makes it do. Keep: how many Executes return true
@@ -283,6 +291,73 @@ namespace Game.Tests
             kMap.Recheck(null, kWall[3].transform.position, 1.0f);
             Assert.True(kMover.DoFirstPathfind(kTo));
             Assert.True(kMover.IsFinded());
+        }
+
+        // The soldier's and the tower's table rows, as the table loaders add them.
+        static void AddBattleRows()
+        {
+            TBL.WD_Soldier.SoldierStat.list.Clear();
+            TBL.WD_Soldier.SoldierStat.Add(new TBL.WD_Soldier.SoldierStat.Values { SoldierAutoIndex = 101, SoldierIndex = 1, Level = 1,
+                HitPoint = 300, AtkPoint = 50f, DefPoint = 10f, APRate_Building = 1.5f, APRate_Soldier = 1f, APRate_Hero = 1f });
+            TBL.WD_Soldier.SoldierSkill.list.Clear();
+            TBL.WD_Soldier.SoldierSkill.Add(new TBL.WD_Soldier.SoldierSkill.Values { SoldierAutoIndex = 101, SoldierIndex = 1, Level = 1, BaseSkill = 9001 });
+            TBL.WD_Skill.SkillBase.Add(new TBL.WD_Skill.SkillBase.Values { SkillIndex = 9001, SkillType = "ST_ATTACK", AttributeType = "Physical" });
+            TBL.WD_Skill.SkillNeed.Add(new TBL.WD_Skill.SkillNeed.Values { SkillIndex = 9001 });
+            TBL.WD_Skill.SkillDamage.Add(new TBL.WD_Skill.SkillDamage.Values { SkillIndex = 9001, APRate = 1f });
+            TBL.WD_Skill.SkillRange.Add(new TBL.WD_Skill.SkillRange.Values { SkillIndex = 9001, TargetType = "ATT_ENEMY_ALL",
+                SkillAreaType = "SA_ONETARGET", Distance = 2f, TargetCount = 1, TargetEntityIndexes = "-1" });
+            TBL.WD_Skill.SkillOwnerBuff.Add(new TBL.WD_Skill.SkillOwnerBuff.Values { SkillIndex = 9001 });
+            TBL.WD_Skill.SkillTargetBuff.Add(new TBL.WD_Skill.SkillTargetBuff.Values { SkillIndex = 9001 });
+            TBL.WD_Building.BuildingUpgrade_Stat.Add(new TBL.WD_Building.BuildingUpgrade_Stat.Values { BuildingIndex = 7001, HitPoint = 150, DefPoint = 25f });
+        }
+
+        [Fact]
+        public void SoldierAttackLowersDefenceBuildingHPByTheFormulaAndKillsItAtZero()
+        {
+            MakeBattleScene();
+            AddBattleRows();
+
+            // The tower as its prefab holds it: with the obstacle collider and disable area of its
+            // footprint.
+            GameObject kTowerObject = new GameObject("Tower");
+            kTowerObject.SetActive(false);
+            DefenceBuilding kTower = kTowerObject.AddComponent<DefenceBuilding>();
+            kTower.BuildingResources.ObstacleCollider = new GameObject("Obstacle");
+            kTower.BuildingResources.ObstacleCollider.transform.parent = kTower.transform;
+            kTower.BuildingResources.DisableAreaObject = new GameObject("DisableArea");
+            kTowerObject.SetActive(true);
+            kTower.TableIndex = 7001;
+            kTower.Team = TeamType.Defender;
+            kTower.Birth();
+
+            SoldierUnit kSoldier = new GameObject("Soldier").AddComponent<SoldierUnit>();
+            kSoldier.Initialize();
+            kSoldier.TableIndex = 1;
+            kSoldier.Level = 1;
+            kSoldier.Team = TeamType.Attacker;
+            kSoldier.Birth();
+            PlayerLoopHost.Step();      // Start: the soldier registers its attack behaviour
+            kSoldier.transform.position = new Vector3(1f, 0f, 0f);
+            kSoldier.ChangeAttackTarget(kTower);
+
+            // 50 attack, 1.5 against buildings, through 25 defence: 75 * 100 / 125 = 60 a hit.
+            Assert.Equal(150, kTower.GetCurHP());
+            Assert.Equal(60f, BattleFormula.GetAtkPoint(kSoldier, kTower, kSoldier.BaseSkill));
+            kSoldier.AttackableBehavior.Fire(0f, kSoldier.BaseSkill, false);
+            Assert.Equal(90, kTower.GetCurHP());
+            Assert.Same(kSoldier, kTower.HittableBehavior.GetLastHittedEntity());
+            kSoldier.AttackableBehavior.Fire(0f, kSoldier.BaseSkill, false);
+            Assert.Equal(30, kTower.GetCurHP());
+            Assert.True(kTower.IsAlive());
+
+            // The third hit is more than is left: HP stops at zero and the tower is dead; a dead
+            // tower takes no more damage.
+            kSoldier.AttackableBehavior.Fire(0f, kSoldier.BaseSkill, false);
+            Assert.Equal(0, kTower.GetCurHP());
+            Assert.False(kTower.IsAlive());
+            Assert.Equal(0f, BattleFormula.GetAtkPoint(kSoldier, kTower, kSoldier.BaseSkill));
+            kSoldier.AttackableBehavior.Fire(0f, kSoldier.BaseSkill, false);
+            Assert.Equal(0, kTower.GetCurHP());
         }
     }
 }
