@@ -166,7 +166,6 @@ public enum NoticeKind
 	NightTime,  // 야간 공격으로 공격
 	EventNotice, // 이벤트 공지
 	MAX,
-	EventMessage = EventNotice,
 }
 
 public enum TeamType
@@ -176,7 +175,6 @@ public enum TeamType
 	Defender = 2,
 	// both teams, where a team is asked for
 	MAX = 3,
-	Defencer = Defender,
 };
 
 /// <summary>
@@ -229,11 +227,8 @@ public enum TownButtonType
 	Max,
 	// the tutorial's names of the same buttons
 	HeroLobby = Hero,
-	PlayCharacter = Soldier,
 	Memorybook = HeroBook,
 	BuyItem = CashShop,
-	BalloonButton = Balloon,
-	BuildingButton = Build,
 	Money = Resource,
 }
 
@@ -323,7 +318,6 @@ public enum TurnEventType
 	/// </summary>
 	None,
 	// the generation event under its older names
-	Generation = UnitGeneration,
 	HeroGeneration = UnitGeneration,
 };
 

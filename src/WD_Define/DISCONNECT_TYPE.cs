@@ -11,7 +11,6 @@ namespace WD_Define
         DCT_ABNORMALDATA,   // 데이터 오류(클라) 데이터 오류(서버)
 		DCT_BACKGROUND,     // 백그라운드 상태
         DCT_INSPECT,        // 점검
-        DCT_NOTLOGIN,       // 로그인하지 않은 접속
         DCT_MAX
     }
 }

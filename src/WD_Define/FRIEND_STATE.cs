@@ -11,10 +11,5 @@ namespace WD_Define
         FRIEND_REQUESTER = 1,       // 친구요청을 한상태
         FRIEND_REQUESTEE = 2,       // 친구요청을 받은상태
         FRIEND_DELETED = 3,         // 친구삭제
-        // other names: an accepted friend, and no friendship (not known yet or ended)
-        FRIEND_ACCEPT = FRIEND_MADE,
-        FRIEND_REQUESTED = FRIEND_MADE,
-        FS_DEFAULT = FRIEND_MADE,
-        FS_NONE = FRIEND_DELETED,
     }
 }

@@ -101,8 +101,6 @@ namespace WD_Define
         SCCT_NORMAL,        // 노멀
         SCCT_EXCELLENT,     // 우수 
         SCCT_PERFECT,       // 퍼펙트
-        // a stage still in progress, not cleared
-        SCCT_PROCEDURE = SCCT_NONE,
     }
 
     [System.Serializable]
@@ -752,9 +750,6 @@ namespace WD_ProtocolShop
         /// Sentinel equal to the count of shop result codes.
         /// </summary>
         eFailure_Max,
-        // the success code under its short names
-        eSuccess = eNetSuccess_Shop,
-        eOK = eNetSuccess_Shop,
     }
 }
 

@@ -9,7 +9,5 @@ namespace WD_Define
         GJS_NONE = 0,
         GJS_REGISTERING,
         GJS_JOINED,
-        // no guild (a refused request leaves none)
-        GJS_DENY = GJS_NONE,
     }
 }

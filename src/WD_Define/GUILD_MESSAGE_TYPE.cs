@@ -12,7 +12,5 @@ namespace WD_Define
         GMT_OUT_MESSAGE = 3,            // 멤버가 퇴장함
         GMT_REGISTER_MESSAGE = 4,       // 길드전 참여 신청
         GMT_MAX,
-        // a chat entry that is no guild message (never sent by the server)
-        GMT_NONE = -1,
     }
 }

@@ -9,6 +9,5 @@ namespace WD_Define
         MRT_NOT_READ = 0,   //  읽지않음
         MRT_READ,           //  읽음
         MRT_MAX,
-        MRT_UNREAD = MRT_NOT_READ,
     }
 }

@@ -71,8 +71,6 @@ namespace WD_Define {
 		BMT_ATK_HERO_DEATH,
 		BMT_DEF_HERO_DEATH,
 		BMT_DESTROY_RATE,
-		// the battle joined, shown with the attacker's name
-		BMT_NAME = BMT_START,
 	}
 
 	;
