@@ -34,6 +34,7 @@ namespace Game.Tests
             PlayerLoopHost.TemporaryCachePath = Path.Combine(mDir, "cache");
             PlayerLoopHost.Platform = RuntimePlatform.WindowsPlayer;
             PlayerLoopHost.IsDebugBuild = true;
+            SolriTroUnityPlayerActivity.Register();
             BundleResources.UseDictionary = false;
             Directory.CreateDirectory(PlayerLoopHost.TemporaryCachePath);
 
