@@ -29,6 +29,8 @@ namespace GameServer
 
         // Messages sent so far, in order (what the client was told).
         public readonly List<Protocol> Sent = new List<Protocol>();
+        // Requests received so far, in order (what the client asked).
+        public readonly List<Protocol> Received = new List<Protocol>();
 
         public GameServer(string szDataFile)
         {
@@ -117,6 +119,8 @@ namespace GameServer
                             continue;
                         }
                         Log.WriteLine("[GameServer] recv " + kRequest.repository_id() + " tag " + kRequest.m_nTag);
+                        lock (Received)
+                            Received.Add(kRequest);
                         foreach (Protocol kReply in Answer(kRequest))
                             Send(kStream, kReply);
                     }
