@@ -210,6 +210,8 @@ namespace Start
                     Make(go, t);
             Component c = go.AddComponent(type);
             sMade.Add(c);
+            if (c is Renderer) // a scene's renderer has its material
+                ((Renderer)c).sharedMaterial = new Material(Shader.Find("Diffuse"));
             return c;
         }
 
@@ -416,7 +418,7 @@ namespace Start
                     .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)))
                     .ToArray();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
-                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController)));
+                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController), typeof(BackButtonManager)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
