@@ -11,6 +11,7 @@
 //   without --frames it runs in real time until "quit"; with it, N frames as fast as they go.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -28,9 +29,9 @@ namespace Start
         public static GameServer.PatchServer Patch;
         private static JsonData sComponents;
         private static string sBuilt;
-        private static readonly System.Collections.Generic.HashSet<Type> sRoots = new System.Collections.Generic.HashSet<Type>();
+        private static readonly HashSet<Type> sRoots = new HashSet<Type>();
         private static string sScene = "";
-        private static readonly System.Collections.Generic.List<Component> sMade = new System.Collections.Generic.List<Component>();
+        private static readonly List<Component> sMade = new List<Component>();
 
         public static int Main(string[] args)
         {
@@ -183,7 +184,7 @@ namespace Start
         // component), then the inspector values of the settings, by component type (and base type).
         private static void Add(Func<Type, GameObject> holder, Type[] types, params Component[] scene)
         {
-            System.Collections.Generic.List<Component> added = new System.Collections.Generic.List<Component>(scene);
+            List<Component> added = new List<Component>(scene);
             sMade.Clear();
             foreach (Type type in types)
                 added.Add(Make(holder(type), type));
@@ -196,7 +197,7 @@ namespace Start
         }
 
         // Components the code finds with GetComponent on the same object as another.
-        private static readonly System.Collections.Generic.Dictionary<Type, Type[]> Companions = new System.Collections.Generic.Dictionary<Type, Type[]>
+        private static readonly Dictionary<Type, Type[]> Companions = new Dictionary<Type, Type[]>
         {
             { typeof(TileLayerHelper), new[] { typeof(Pathfinder) } },
             { typeof(LandCamera), new[] { typeof(Camera) } },
@@ -215,7 +216,7 @@ namespace Start
 
         // Fills the object's serialized references, and what the engine never leaves null: strings,
         // arrays, lists and the fields of serializable classes.
-        private static void Wire(object target, Component owner, System.Collections.Generic.List<Component> added, int depth)
+        private static void Wire(object target, Component owner, List<Component> added, int depth)
         {
             Assembly gameCode = typeof(ReaL.Protocol).Assembly;
             foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
@@ -224,7 +225,7 @@ namespace Start
                 Type type = f.FieldType;
                 if (!serialized || type.IsAbstract)
                     continue;
-                if (f.GetValue(target) == null && (type == typeof(string) || type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))))
+                if (f.GetValue(target) == null && (type == typeof(string) || type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))))
                 {
                     f.SetValue(target, type == typeof(string) ? "" : type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : Activator.CreateInstance(type));
                     continue;
@@ -285,13 +286,13 @@ namespace Start
 
         // The components the code gets from the object of a reference ("X.GetComponent<T>()", also
         // through X.gameObject): the scene's object had them.
-        private static System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<Type>> sWanted;
+        private static Dictionary<int, List<Type>> sWanted;
 
-        private static System.Collections.Generic.IEnumerable<Type> Wanted(FieldInfo f)
+        private static IEnumerable<Type> Wanted(FieldInfo f)
         {
             if (sWanted == null)
             {
-                sWanted = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<Type>>();
+                sWanted = new Dictionary<int, List<Type>>();
                 Module module = typeof(ReaL.Protocol).Module;
                 foreach (Type t in module.GetTypes())
                     foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -314,7 +315,7 @@ namespace Start
                                 {
                                     int field = BitConverter.ToInt32(il, i + 1);
                                     if (!sWanted.ContainsKey(field))
-                                        sWanted[field] = new System.Collections.Generic.List<Type>();
+                                        sWanted[field] = new List<Type>();
                                     if (!sWanted[field].Contains(component))
                                         sWanted[field].Add(component);
                                 }
@@ -324,21 +325,21 @@ namespace Start
                     }
             }
             // Code that tries several types on one reference is asking which one the object is: no guess then.
-            System.Collections.Generic.List<Type> found;
+            List<Type> found;
             return f.Module == typeof(ReaL.Protocol).Module && sWanted.TryGetValue(f.MetadataToken, out found) && found.Count == 1 ? found : Type.EmptyTypes;
         }
 
         // A reference the class assigns itself (e.g. "if (X == null) X = Instantiate(...)") is not one
         // the scene wired: the code's own stores (stfld) to it, in the class and its nested classes.
-        private static readonly System.Collections.Generic.Dictionary<Type, System.Collections.Generic.HashSet<int>> sStores = new System.Collections.Generic.Dictionary<Type, System.Collections.Generic.HashSet<int>>();
+        private static readonly Dictionary<Type, HashSet<int>> sStores = new Dictionary<Type, HashSet<int>>();
 
         private static bool SetByCode(FieldInfo f)
         {
-            System.Collections.Generic.HashSet<int> stores;
+            HashSet<int> stores;
             if (!sStores.TryGetValue(f.DeclaringType, out stores))
             {
-                sStores[f.DeclaringType] = stores = new System.Collections.Generic.HashSet<int>();
-                System.Collections.Generic.Stack<Type> types = new System.Collections.Generic.Stack<Type>(new[] { f.DeclaringType });
+                sStores[f.DeclaringType] = stores = new HashSet<int>();
+                Stack<Type> types = new Stack<Type>(new[] { f.DeclaringType });
                 while (types.Count > 0)
                 {
                     Type t = types.Pop();
