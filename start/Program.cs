@@ -22,7 +22,7 @@ using UnityEngine;
 
 namespace Start
 {
-    public static class Program
+    public static partial class Program
     {
         public static GameServer.GameServer Server;
         public static GameServer.PatchServer Patch;
@@ -396,7 +396,7 @@ namespace Start
         private static void RegisterScenes()
         {
             Type[] common = { typeof(CommonPopupView), typeof(CommonProcessingView), typeof(CommonProcessingViewWithBG) };
-            Scene("Splash", 0, typeof(SolriTroUnityController), typeof(PatchManager));
+            Scene("Splash", 0, typeof(SolriTroUnityController), typeof(PatchManager), typeof(BackButtonManager));
             // The login scene's text fields: the labels the controller reads show what is typed into them.
             Scene("NewLogin", 1, delegate
             {
@@ -464,7 +464,6 @@ namespace Start
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
             Prefab("Prefab/Panel/MenuMisson", typeof(MenuMission));
             Prefab("Prefab/Panel/MenuRanking", typeof(RankingView));
-            Prefab("Prefab/Panel/MenuSearch", typeof(MenuSearch));
             Prefab("Prefab/Panel/MenuWholeSaleShop", typeof(MenuWholeSaleShop));
             Prefab("Prefab/Panel/NewBattleResult", typeof(NewBattleUI_Result));
             Prefab("Prefab/Panel/Panel(HeroGuide)", typeof(HeroGuideViewController));
@@ -473,6 +472,8 @@ namespace Start
             Prefab("Prefab/Building/Main/CityHall", typeof(CityHallBuilding));
             Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
+
+            RegisterBattle();
         }
     }
 }
