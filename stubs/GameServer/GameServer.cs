@@ -1,6 +1,7 @@
 // Stands in for the game server (TCP, ReaL frames) the client logs in to. It is not a game server:
 // it reads each request with the project's own ReaL core and message classes and answers it from
-// the data file (account.json: request name → the messages sent back, with their field values),
+// the data file (account.json: request name, or "<request name> <field>=<value>" for the requests
+// with that value, → the messages sent back, with their field values),
 // echoes pings, and answers every other request with its ACK at default values. Replies carry the
 // request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 using System;
@@ -145,6 +146,14 @@ namespace GameServer
                 return kReplies;
             }
 
+            // "<request> <field>=<value>" answers only the requests with that field value (e.g. another account's login).
+            foreach (string szKey in mReplies.Keys)
+            {
+                string[] kMatch = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ') + 1).Split('=') : null;
+                FieldInfo kField = kMatch == null ? null : kRequest.GetType().GetField(kMatch[0]);
+                if (kField != null && Convert.ToString(kField.GetValue(kRequest), CultureInfo.InvariantCulture) == kMatch[1])
+                    szName = szKey;
+            }
             if (mReplies.Keys.Contains(szName))
             {
                 foreach (JsonData kEntry in mReplies[szName])
