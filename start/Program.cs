@@ -413,13 +413,14 @@ namespace Start
             // The town's views, one slot per view type: the scene's view controller named after it.
             Scene("Town", 4, delegate
             {
+                TownScene();
                 GameViewController[] views = UnityEngine.Object.FindObjectsOfType<GameViewController>();
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
                     .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)))
                     .ToArray();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
-                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController), typeof(BackButtonManager)));
+                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
@@ -431,7 +432,7 @@ namespace Start
             Prefab("Manager/NFreeSDKManager", typeof(NFreeSDKManager));
             Prefab("Prefab/Global/GlobalData", typeof(GlobalData));
             Prefab("Prefab/Global/GameData", typeof(GameData));
-            Prefab("Prefab/Global/ObjectManager", typeof(ObjectManager));
+            Prefab("Prefab/Global/ObjectManager", TownObjects, typeof(ObjectManager));
             Prefab("Prefab/Global/EntityMaster", typeof(EntityMaster));
             Prefab("Prefab/Global/NetBattleData", typeof(NetBattleData));
             Prefab("Prefab/Global/MainTutorial", typeof(MainTutorial));
@@ -478,6 +479,7 @@ namespace Start
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
 
             RegisterBattle();
+            RegisterTown();
         }
     }
 }
