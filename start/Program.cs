@@ -262,7 +262,10 @@ namespace Start
                 GameObject placeholder = new GameObject(f.Name);
                 placeholder.transform.parent = owner.transform;
                 if (type == typeof(GameObject))
+                {
                     f.SetValue(target, placeholder);
+                    Row(f, placeholder, added);
+                }
                 else if (type == typeof(Transform))
                     f.SetValue(target, placeholder.transform);
                 else
@@ -325,6 +328,41 @@ namespace Start
             // Code that tries several types on one reference is asking which one the object is: no guess then.
             System.Collections.Generic.List<Type> found;
             return f.Module == typeof(ReaL.Protocol).Module && sWanted.TryGetValue(f.MetadataToken, out found) && found.Count == 1 ? found : Type.EmptyTypes;
+        }
+
+        // The list rows the shop views instantiate, one per table row (prefabs the inspector held):
+        // "view.field", the row's script, its button field ("" for none) and the view's handler the
+        // button sends. The button sits two levels below the row: the handlers take the row as the
+        // tapped button's parent's parent.
+        private static readonly string[][] Rows =
+        {
+            new[] { "CashShopViewController.Cash_CashListItemPrefab", "ZenShopBtnView", "Msg", "BuyCash" },
+            new[] { "CashShopViewController.Cash_ResourceListItemPrefab", "ZenShopBtnView", "Msg", "BuyResource" },
+            new[] { "CashShopViewController.Cash_JewelListItemPrefab", "ZenShopBtnView", "Msg", "BuyJewel" },
+            new[] { "CashShopViewController.Cash_HeroListItemPrefab", "ZenShopBtnView", "Msg", "BuyHero" },
+            new[] { "CashShopViewController.Cash_GachaListItemPrefab", "ZenShopBtnView", "Msg", "BuyGachaBox" },
+            new[] { "MenuWholeSaleShop.ItemShopPrefab", "ShopItemBtnView", "MessageBtn", "InvokeBuyItem" },
+            new[] { "BoobooShopView.Obj_BoobooShopItemList", "BoobooShopBtnView", "", "OpenBuyAcceptWindow" },
+        };
+
+        private static void Row(FieldInfo f, GameObject row, System.Collections.Generic.List<Component> added)
+        {
+            string[] spec = Rows.FirstOrDefault(r => r[0] == f.DeclaringType.Name + "." + f.Name);
+            if (spec == null)
+                return;
+            Component script = Make(row, typeof(ReaL.Protocol).Assembly.GetType(spec[1]));
+            GameObject buttons = new GameObject("Buttons");
+            buttons.transform.parent = row.transform;
+            GameObject button = new GameObject(spec[2].Length > 0 ? spec[2] : "Btn_Buy");
+            button.transform.parent = buttons.transform;
+            UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+            message.functionName = spec[3];
+            if (spec[2].Length > 0)
+            {
+                FieldInfo field = script.GetType().GetField(spec[2]);
+                field.SetValue(script, field.FieldType == typeof(UIButtonMessage) ? message : button.AddComponent(field.FieldType));
+            }
+            added.Add(script);
         }
 
         // A reference the class assigns itself (e.g. "if (X == null) X = Instantiate(...)") is not one
@@ -392,11 +430,14 @@ namespace Start
             return types.Concat(common).ToArray();
         }
 
+        // The shop views, whose controllers are named otherwise: the view type and its controller.
+        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController" };
+
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
         {
             Type[] common = { typeof(CommonPopupView), typeof(CommonProcessingView), typeof(CommonProcessingViewWithBG) };
-            Scene("Splash", 0, typeof(SolriTroUnityController), typeof(PatchManager));
+            Scene("Splash", 0, typeof(SolriTroUnityController), typeof(PatchManager), typeof(BackButtonManager));
             // The login scene's text fields: the labels the controller reads show what is typed into them.
             Scene("NewLogin", 1, delegate
             {
@@ -412,10 +453,21 @@ namespace Start
                 GameViewController[] views = UnityEngine.Object.FindObjectsOfType<GameViewController>();
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
-                    .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)))
+                    .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)
+                        || ShopViews.Contains(n + "=" + v.GetType().Name)))
                     .ToArray();
+                // The town's buttons to the shops and the quests (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
+                foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.Quest })
+                {
+                    GameObject button = new GameObject("Btn_" + view);
+                    button.AddComponent<ChangeViewParameter>().ViewType = view;
+                    UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+                    message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
+                    message.functionName = "InvokeOpenView";
+                }
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
-                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController)));
+                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
+                typeof(CashShopViewController), typeof(ItemShopViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
@@ -473,6 +525,7 @@ namespace Start
             Prefab("Prefab/Building/Main/CityHall", typeof(CityHallBuilding));
             Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
+            Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
         }
     }
 }
