@@ -225,6 +225,8 @@ namespace Start
                 Type type = f.FieldType;
                 if (!serialized || type.IsAbstract)
                     continue;
+                if (Slots(f, target, owner))
+                    continue;
                 if (f.GetValue(target) == null && (type == typeof(string) || type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))))
                 {
                     f.SetValue(target, type == typeof(string) ? "" : type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : Activator.CreateInstance(type));
@@ -332,20 +334,46 @@ namespace Start
             return f.Module == typeof(ReaL.Protocol).Module && sWanted.TryGetValue(f.MetadataToken, out found) && found.Count == 1 ? found : Type.EmptyTypes;
         }
 
-        // The list rows the shop views instantiate, one per table row (prefabs the inspector held):
-        // "view.field", the row's script, its button field ("" for none) and the view's handler the
-        // button sends. The button sits two levels below the row: the handlers take the row as the
-        // tapped button's parent's parent.
+        // The list rows the shop and quest views instantiate, one per table row (prefabs the
+        // inspector held): "view.field", the row's script, the path of the button the player taps
+        // below the row (the handlers take the row as its parent's parent, or its parent), whose
+        // field on the script holds it when it has one, and the view's handler the button sends.
         private static readonly string[][] Rows =
         {
-            new[] { "CashShopViewController.Cash_CashListItemPrefab", "ZenShopBtnView", "Msg", "BuyCash" },
-            new[] { "CashShopViewController.Cash_ResourceListItemPrefab", "ZenShopBtnView", "Msg", "BuyResource" },
-            new[] { "CashShopViewController.Cash_JewelListItemPrefab", "ZenShopBtnView", "Msg", "BuyJewel" },
-            new[] { "CashShopViewController.Cash_HeroListItemPrefab", "ZenShopBtnView", "Msg", "BuyHero" },
-            new[] { "CashShopViewController.Cash_GachaListItemPrefab", "ZenShopBtnView", "Msg", "BuyGachaBox" },
-            new[] { "MenuWholeSaleShop.ItemShopPrefab", "ShopItemBtnView", "MessageBtn", "InvokeBuyItem" },
-            new[] { "BoobooShopView.Obj_BoobooShopItemList", "BoobooShopBtnView", "", "OpenBuyAcceptWindow" },
+            new[] { "CashShopViewController.Cash_CashListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyCash" },
+            new[] { "CashShopViewController.Cash_ResourceListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyResource" },
+            new[] { "CashShopViewController.Cash_JewelListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyJewel" },
+            new[] { "CashShopViewController.Cash_HeroListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyHero" },
+            new[] { "CashShopViewController.Cash_GachaListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyGachaBox" },
+            new[] { "MenuWholeSaleShop.ItemShopPrefab", "ShopItemBtnView", "Buttons/MessageBtn", "InvokeBuyItem" },
+            new[] { "BoobooShopView.Obj_BoobooShopItemList", "BoobooShopBtnView", "Buttons/Btn_Buy", "OpenBuyAcceptWindow" },
+            new[] { "QuestViewController.QuestListItemPrefab", "QuestListItemView", "Msg_GetReward", "GetReward" },
+            new[] { "QuestViewController.MissionListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetRewardMission" },
         };
+
+        // The lists of a view's fixed slots ("view.field*count"), which the code reads by index.
+        private static readonly string[] FixedSlots =
+        {
+            "QuestListItemView.Quest_Reward_Image*3", "QuestListItemView.Quest_Reward_Count*3",
+            "QuestViewController.Quest_Info_Reward_Image*3", "QuestViewController.Quest_Info_Reward_Count*3",
+            "QuestViewController.Quest_Reward_Reward_Image*3", "QuestViewController.Quest_Reward_Reward_Count*3",
+        };
+
+        private static bool Slots(FieldInfo f, object target, Component owner)
+        {
+            string slots = FixedSlots.FirstOrDefault(x => x.StartsWith(f.DeclaringType.Name + "." + f.Name + "*"));
+            if (slots == null)
+                return false;
+            System.Collections.IList items = (System.Collections.IList)(f.GetValue(target) ?? Activator.CreateInstance(f.FieldType));
+            for (int i = items.Count; i < int.Parse(slots.Split('*')[1]); i++)
+            {
+                GameObject slot = new GameObject(f.Name + i);
+                slot.transform.parent = owner.transform;
+                items.Add(slot.AddComponent(f.FieldType.GetGenericArguments()[0]));
+            }
+            f.SetValue(target, items);
+            return true;
+        }
 
         private static void Row(FieldInfo f, GameObject row, System.Collections.Generic.List<Component> added)
         {
@@ -353,17 +381,18 @@ namespace Start
             if (spec == null)
                 return;
             Component script = Make(row, typeof(ReaL.Protocol).Assembly.GetType(spec[1]));
-            GameObject buttons = new GameObject("Buttons");
-            buttons.transform.parent = row.transform;
-            GameObject button = new GameObject(spec[2].Length > 0 ? spec[2] : "Btn_Buy");
-            button.transform.parent = buttons.transform;
-            UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-            message.functionName = spec[3];
-            if (spec[2].Length > 0)
+            Transform parent = row.transform;
+            foreach (string name in spec[2].Split('/'))
             {
-                FieldInfo field = script.GetType().GetField(spec[2]);
-                field.SetValue(script, field.FieldType == typeof(UIButtonMessage) ? message : button.AddComponent(field.FieldType));
+                GameObject part = new GameObject(name);
+                part.transform.parent = parent;
+                parent = part.transform;
             }
+            UIButtonMessage message = parent.gameObject.AddComponent<UIButtonMessage>();
+            message.functionName = spec[3];
+            FieldInfo field = script.GetType().GetField(parent.name);
+            if (field != null)
+                field.SetValue(script, field.FieldType == typeof(UIButtonMessage) ? message : parent.gameObject.AddComponent(field.FieldType));
             added.Add(script);
         }
 
