@@ -289,12 +289,19 @@ namespace Start
             }
         }
 
+        // References whose code gets several components of the object, each unconditionally (the
+        // town's notice box and its two tweens).
+        private static readonly string[] Held = { "TownMaster.WarnningMessageBox=TweenAlpha,TweenPosition" };
+
         // The components the code gets from the object of a reference ("X.GetComponent<T>()", also
         // through X.gameObject): the scene's object had them.
         private static Dictionary<int, List<Type>> sWanted;
 
         private static IEnumerable<Type> Wanted(FieldInfo f)
         {
+            string held = Held.FirstOrDefault(h => h.StartsWith(f.DeclaringType.Name + "." + f.Name + "="));
+            if (held != null)
+                return held.Split('=')[1].Split(',').Select(n => typeof(UIButtonMessage).Assembly.GetType(n));
             if (sWanted == null)
             {
                 sWanted = new Dictionary<int, List<Type>>();
