@@ -490,7 +490,6 @@ namespace Start
             // The town's views, one slot per view type: the scene's view controller named after it.
             Scene("Town", 4, delegate
             {
-                TownScene();
                 GameViewController[] views = UnityEngine.Object.FindObjectsOfType<GameViewController>();
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
@@ -506,6 +505,7 @@ namespace Start
                     message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
                     message.functionName = "InvokeOpenView";
                 }
+                TownScene();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController)));

@@ -34,10 +34,19 @@ namespace Start
             GamePlayViewController play = Object.FindObjectOfType<GamePlayViewController>();
             // The name and level shown over the selected building.
             Add(t => play.BuildingInfoIconPrefab, new[] { typeof(FollowTarget), typeof(BuildingInfoIconView) });
+            // Each item of a building menu slides in and out (OnBuildingMenu plays its tween).
+            foreach (System.Reflection.FieldInfo f in typeof(GamePlayViewController).GetFields())
+                if (f.FieldType == typeof(System.Collections.Generic.List<GameObject>))
+                    foreach (GameObject item in (System.Collections.Generic.List<GameObject>)f.GetValue(play))
+                        if (item.GetComponent<TweenPosition>() == null)
+                            item.AddComponent<TweenPosition>();
         }
 
         private static void RegisterTown()
         {
+            // The gold mine's second level (each level of a building has its own prefab).
+            Prefab("Prefab/Building/Resource/GoldMine02", typeof(CollectBuilding));
+
             // The timer bar over a building being built or upgraded: its view keeps the time left.
             Prefab("Prefab/GUI/Town/BuildProgressBar", root =>
             {
