@@ -34,12 +34,22 @@ namespace Start
             GamePlayViewController play = Object.FindObjectOfType<GamePlayViewController>();
             // The name and level shown over the selected building.
             Add(t => play.BuildingInfoIconPrefab, new[] { typeof(FollowTarget), typeof(BuildingInfoIconView) });
-            // Each item of a building menu slides in and out (OnBuildingMenu plays its tween).
+            // Each building menu's button row (an empty list gets one button under its panel); each
+            // item slides in and out (OnBuildingMenu plays its tween).
             foreach (System.Reflection.FieldInfo f in typeof(GamePlayViewController).GetFields())
-                if (f.FieldType == typeof(System.Collections.Generic.List<GameObject>))
-                    foreach (GameObject item in (System.Collections.Generic.List<GameObject>)f.GetValue(play))
-                        if (item.GetComponent<TweenPosition>() == null)
-                            item.AddComponent<TweenPosition>();
+            {
+                System.Collections.Generic.List<GameObject> items = f.GetValue(play) as System.Collections.Generic.List<GameObject>;
+                if (items != null && items.Count == 0)
+                {
+                    GameObject panel = new GameObject("Panel (" + f.Name + ")");
+                    panel.transform.parent = play.transform;
+                    items.Add(new GameObject(f.Name));
+                    items[0].transform.parent = panel.transform;
+                }
+                foreach (GameObject item in items ?? new System.Collections.Generic.List<GameObject>())
+                    if (item.GetComponent<TweenPosition>() == null)
+                        item.AddComponent<TweenPosition>();
+            }
         }
 
         private static void RegisterTown()
