@@ -34,6 +34,13 @@ namespace Start
             GamePlayViewController play = Object.FindObjectOfType<GamePlayViewController>();
             // The name and level shown over the selected building.
             Add(t => play.BuildingInfoIconPrefab, new[] { typeof(FollowTarget), typeof(BuildingInfoIconView) });
+            // The hero list's item (HeroManageViewController.MakeHeroItem; its button sends SelectHero).
+            MenuHeroManageView heroMenu = Object.FindObjectOfType<TownMaster>()._HeroManageViewController.TopParent.GetComponent<MenuHeroManageView>();
+            Add(t => heroMenu.HeroListItemPrefab, new[] { typeof(HallOfHeroListItemView) });
+            HallOfHeroListItemView heroItem = heroMenu.HeroListItemPrefab.GetComponent<HallOfHeroListItemView>();
+            heroItem.Msg_SelectHero.functionName = "SelectHero";
+            InFrame(heroItem.Msg_SelectHero, heroItem.gameObject);
+
             // Each building menu's button row (an empty list gets one button under its panel); each
             // item slides in and out (OnBuildingMenu plays its tween).
             foreach (System.Reflection.FieldInfo f in typeof(GamePlayViewController).GetFields())
@@ -52,10 +59,21 @@ namespace Start
             }
         }
 
+        // The list item views find their view two levels above the tapped button: the button
+        // sits in a frame under the item.
+        private static void InFrame(Component button, GameObject item)
+        {
+            GameObject frame = new GameObject("Frame");
+            frame.transform.parent = item.transform;
+            button.transform.parent = frame.transform;
+        }
+
         private static void RegisterTown()
         {
             // The gold mine's second level (each level of a building has its own prefab).
             Prefab("Prefab/Building/Resource/GoldMine02", typeof(CollectBuilding));
+            // The account's second hero (WD_Hero HeroResource: Prefab/Hero/<name>).
+            Prefab("Prefab/Hero/Hero1002", typeof(HeroUnit));
 
             // The timer bar over a building being built or upgraded: its view keeps the time left.
             Prefab("Prefab/GUI/Town/BuildProgressBar", root =>

@@ -102,7 +102,8 @@ namespace EntitySystem
         public override void Initialize()
         {
             base.Initialize();
-            ChangeAttackTarget(null);
+            if (mAttackTarget != null)
+                ChangeAttackTarget(null);
             mAggroList.Clear();
             IsAtkInvincible = false;
 

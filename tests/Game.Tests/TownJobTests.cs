@@ -67,5 +67,52 @@ namespace Game.Tests
                 Assert.Equal(97, UserDataManager.Instance.GetCash());
             }
         }
+        const string HeroList = "TownMaster/_HeroManageViewController/menuRootObject/TopParent/Grid_HeroList/";
+
+        static void SelectHeroInTheList(TownSession s, int unitIndex)
+        {
+            s.Command("_HeroManageViewController OpenMyHeroListDefault");
+            s.Command("_HeroManageViewController SelectHero " + HeroList + "9_998_998_999_" + unitIndex + "/Frame/Msg_SelectHero");
+        }
+
+        // The level-up window puts in all the soul the player has (500) at most; 500 soul takes a
+        // level 1 hero of class 1 to level 3 (HeroLevel_Base limits 100 and 300, 600 for level 4).
+        // The ACK's level and soul land in the hero list and the user data.
+        [Fact]
+        public void HeroLevelUpPutsInTheSoulThePlayerHasAndTheAckSetsTheLevel()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                SelectHeroInTheList(s, 1001);
+                s.Command("_HeroManageSelectView OpenHeroLevelUpWindow");
+                s.Command("_HeroManageLevelUpView MaxInputSoul");
+                HeroManageLevelUpView view = Object.FindObjectOfType<HeroManageLevelUpView>();
+                Assert.Equal("3", view.Label_NextLevel.text);
+                s.Command("_HeroManageLevelUpView DoLevelUp");
+
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2001).m_byLevel == 3, 300));
+                WD_ProtocolHero.CGS_HERO_LEVEUP_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_LEVEUP_REQ>().Single();
+                Assert.Equal(2001, request.m_nHeroIdentity);
+                Assert.Equal(500, request.m_nReqSoul);
+                Assert.Equal(0, UserDataManager.Instance.GetHeroExp());
+            }
+        }
+
+        // Picking another hero in the hero menu and confirming the leader change asks the server
+        // for that hero; its ACK makes it the leader.
+        [Fact]
+        public void LeaderChangeFromTheHeroMenuMakesTheChosenHeroTheLeader()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                Assert.Equal(2001, UserDataManager.Instance.GetLeaderHeroDBKey());
+                SelectHeroInTheList(s, 1002);
+                s.Command("_HeroManageSelectView OpenHeroLeaderChangeWindow");
+                s.Command("_HeroManageLeaderChangeView CallChangeLeader");
+
+                Assert.True(s.Until(() => UserDataManager.Instance.GetLeaderHeroDBKey() == 2003, 300));
+                Assert.Equal(2003, TownSession.Received<WD_ProtocolHero.CGS_CHANGE_LEADER_REQ>().Single().m_nHeroIdentity);
+            }
+        }
     }
 }
