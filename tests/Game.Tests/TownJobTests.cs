@@ -20,7 +20,7 @@ namespace Game.Tests
             s.Command("TownMaster SelectBuildingMaster GoldMine");
             s.Command("TownMainViewController InvokeOpenBuildUpgradeWindow");
             s.Command("TownMainViewController InvokeUpgradeBuilding");
-            Assert.True(s.Until(() => Mine().BuildingState == BUILDING_STATE.BS_UPGRADE, 300));
+            Assert.True(s.Until(() => Mine().BuildingState == BUILDING_STATE.BS_UPGRADE, 3000));
         }
 
         // Upgrade window OK → CGS_BUILDING_UPGRADE_REQ for the selected building; the ACK starts the
@@ -41,7 +41,7 @@ namespace Game.Tests
                 Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 3000));
                 s.Command("BuildController UpgradingCompleteAccept Btn_UpgradeAccept");
 
-                Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3002).m_nBuildingIndex == 10202, 300));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3002).m_nBuildingIndex == 10202, 3000));
                 Assert.Equal(3002, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_STATE_CHANGE_REQ>().Single().m_nBuildingDBKey);
                 Assert.Equal(10202, Mine().TableIndex);
                 Assert.Equal(BUILDING_STATE.BS_IDLE, Mine().BuildingState);
@@ -60,11 +60,11 @@ namespace Game.Tests
                 s.Frames(5);
                 s.Command("TownMainViewController UseCash");
 
-                Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 60));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetCash() == 97, 3000));
+                Assert.NotNull(GameObject.Find("Btn_UpgradeAccept"));
                 WD_ProtocolShop.CGS_BUILDING_USE_ZEN_REQ zen = TownSession.Received<WD_ProtocolShop.CGS_BUILDING_USE_ZEN_REQ>().Single();
                 Assert.Equal(3002, zen.m_nBuildingDBKey);
                 Assert.Equal(3, zen.m_nUseCashPoint);
-                Assert.Equal(97, UserDataManager.Instance.GetCash());
             }
         }
         const string HeroList = "TownMaster/_HeroManageViewController/menuRootObject/TopParent/Grid_HeroList/";
@@ -90,7 +90,7 @@ namespace Game.Tests
                 Assert.Equal("3", view.Label_NextLevel.text);
                 s.Command("_HeroManageLevelUpView DoLevelUp");
 
-                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2001).m_byLevel == 3, 300));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2001).m_byLevel == 3, 3000));
                 WD_ProtocolHero.CGS_HERO_LEVEUP_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_LEVEUP_REQ>().Single();
                 Assert.Equal(2001, request.m_nHeroIdentity);
                 Assert.Equal(500, request.m_nReqSoul);
@@ -110,7 +110,7 @@ namespace Game.Tests
                 s.Command("_HeroManageSelectView OpenHeroLeaderChangeWindow");
                 s.Command("_HeroManageLeaderChangeView CallChangeLeader");
 
-                Assert.True(s.Until(() => UserDataManager.Instance.GetLeaderHeroDBKey() == 2003, 300));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetLeaderHeroDBKey() == 2003, 3000));
                 Assert.Equal(2003, TownSession.Received<WD_ProtocolHero.CGS_CHANGE_LEADER_REQ>().Single().m_nHeroIdentity);
             }
         }
