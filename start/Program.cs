@@ -471,7 +471,7 @@ namespace Start
         }
 
         // The shop views, whose controllers are named otherwise: the view type and its controller.
-        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController" };
+        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController" };
 
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
@@ -508,7 +508,7 @@ namespace Start
                 TownScene();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
-                typeof(CashShopViewController), typeof(ItemShopViewController)));
+                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(ProductSoldierViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),

@@ -1,5 +1,6 @@
 // The start's part for the town jobs (buildings, soldiers, heroes): the prefabs a building's
 // construction shows over it (settings.json names them for DefaultBuilding's ConstructionBehavior).
+using System.Linq;
 using UnityEngine;
 
 namespace Start
@@ -40,6 +41,21 @@ namespace Start
             HallOfHeroListItemView heroItem = heroMenu.HeroListItemPrefab.GetComponent<HallOfHeroListItemView>();
             heroItem.Msg_SelectHero.functionName = "SelectHero";
             InFrame(heroItem.Msg_SelectHero, heroItem.gameObject);
+
+            // The barracks' recruit view: the soldier item (its button sends MakeProductItem), the
+            // queue's slots, and the tabs of the three barracks.
+            ProductSoldierViewController recruit = Object.FindObjectOfType<ProductSoldierViewController>();
+            Add(t => recruit.ProductionItemPrefab, new[] { typeof(ProductItemParameter) });
+            ProductItemParameter soldierItem = recruit.ProductionItemPrefab.GetComponent<ProductItemParameter>();
+            soldierItem._UIButtonMessage.functionName = "MakeProductItem";
+            InFrame(soldierItem._UIButtonMessage, soldierItem.gameObject);
+            for (int i = 0; i < 5; i++)
+                recruit.ProductingItemListViews.Add(Child<ProductItemParameter>(recruit.ProductingItemList, "Slot" + i));
+            recruit.ProductingItemListObjects = recruit.ProductingItemListViews.Select(v => v.transform).ToArray();
+            Slots(recruit, "Taps", 3);
+            recruit.TapControllerViews = new TapObjectView[3];
+            for (int i = 0; i < 3; i++)
+                recruit.TapControllerViews[i] = recruit.Taps[i].gameObject.AddComponent<TapObjectView>();
 
             // Each building menu's button row (an empty list gets one button under its panel); each
             // item slides in and out (OnBuildingMenu plays its tween).

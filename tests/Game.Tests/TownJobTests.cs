@@ -114,5 +114,30 @@ namespace Game.Tests
                 Assert.Equal(2003, TownSession.Received<WD_ProtocolHero.CGS_CHANGE_LEADER_REQ>().Single().m_nHeroIdentity);
             }
         }
+        // The town's barracks button opens the recruit view on the barracks; tapping the soldier
+        // asks for one (CGS_RECRUIT_UNIT_REQ); its ACK queues it and charges the price, and when
+        // the queue's time is up the building asks to complete it; that ACK is the new soldier list.
+        [Fact]
+        public void RecruitingASoldierQueuesItAndTheFinishedQueueAddsItToTheSoldiers()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("TownMainViewController GoToBarrack");
+                s.Command("ProductSoldierViewController MakeProductItem ProductSoldierViewController/ProductionItemList/01/Frame/_UIButtonMessage");
+                DefaultBuilding barracks = TownMaster.Instance._BuildController.MyBarrackBuildingScripts.Single();
+
+                Assert.True(s.Until(() => barracks.BuildingState == BUILDING_STATE.BS_RECRUITING, 3000));
+                WD_ProtocolTown.CGS_RECRUIT_UNIT_REQ request = TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_UNIT_REQ>().Single();
+                Assert.Equal(101, request.m_nUnitIndex);
+                Assert.Equal(3003, request.m_nBuildingDBKey);
+                Assert.Equal(1, request.m_nUnitCount);
+                Assert.Equal(4990, UserDataManager.Instance.GetGold());
+                Assert.Empty(TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_COMPLETE_REQ>());
+
+                Assert.True(s.Until(() => UserDataManager.Instance.MySoldierList.elementVector.Single().m_nCount == 11, 3000));
+                Assert.Equal(3003, TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_COMPLETE_REQ>().Single().m_nBuildingDBKey);
+                Assert.Equal(BUILDING_STATE.BS_IDLE, barracks.BuildingState);
+            }
+        }
     }
 }
