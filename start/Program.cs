@@ -364,6 +364,7 @@ namespace Start
             "QuestListItemView.Quest_Reward_Image*3", "QuestListItemView.Quest_Reward_Count*3",
             "QuestViewController.Quest_Info_Reward_Image*3", "QuestViewController.Quest_Info_Reward_Count*3",
             "QuestViewController.Quest_Reward_Reward_Image*3", "QuestViewController.Quest_Reward_Reward_Count*3",
+            "BoobooShopView.TweenColor_GetGiftBox1*2", "BoobooShopView.TweenColor_GetGiftBox2*2",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -371,12 +372,17 @@ namespace Start
             string slots = FixedSlots.FirstOrDefault(x => x.StartsWith(f.DeclaringType.Name + "." + f.Name + "*"));
             if (slots == null)
                 return false;
-            System.Collections.IList items = (System.Collections.IList)(f.GetValue(target) ?? Activator.CreateInstance(f.FieldType));
-            for (int i = items.Count; i < int.Parse(slots.Split('*')[1]); i++)
+            int count = int.Parse(slots.Split('*')[1]);
+            Type slotType = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+            System.Collections.IList items = f.FieldType.IsArray ? Array.CreateInstance(slotType, count) : (System.Collections.IList)Activator.CreateInstance(f.FieldType);
+            for (int i = 0; i < count; i++)
             {
                 GameObject slot = new GameObject(f.Name + i);
                 slot.transform.parent = owner.transform;
-                items.Add(slot.AddComponent(f.FieldType.GetGenericArguments()[0]));
+                if (f.FieldType.IsArray)
+                    items[i] = slot.AddComponent(slotType);
+                else
+                    items.Add(slot.AddComponent(slotType));
             }
             f.SetValue(target, items);
             return true;
@@ -564,6 +570,8 @@ namespace Start
             Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
             Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
+            Prefab("Prefab/Effect/HeroStone_normal", typeof(HeroStone));
+            Prefab("Prefab/Effect/HeroStone_special", typeof(HeroStone));
         }
     }
 }
