@@ -23,7 +23,7 @@ using UnityEngine;
 
 namespace Start
 {
-    public static class Program
+    public static partial class Program
     {
         public static GameServer.GameServer Server;
         public static GameServer.PatchServer Patch;
@@ -211,6 +211,8 @@ namespace Start
                     Make(go, t);
             Component c = go.AddComponent(type);
             sMade.Add(c);
+            if (c is Renderer) // a scene's renderer has its material
+                ((Renderer)c).sharedMaterial = new Material(Shader.Find("Diffuse"));
             return c;
         }
 
@@ -494,6 +496,7 @@ namespace Start
             // The town's views, one slot per view type: the scene's view controller named after it.
             Scene("Town", 4, delegate
             {
+                TownScene();
                 GameViewController[] views = UnityEngine.Object.FindObjectsOfType<GameViewController>();
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
@@ -523,7 +526,7 @@ namespace Start
             Prefab("Manager/NFreeSDKManager", typeof(NFreeSDKManager));
             Prefab("Prefab/Global/GlobalData", typeof(GlobalData));
             Prefab("Prefab/Global/GameData", typeof(GameData));
-            Prefab("Prefab/Global/ObjectManager", typeof(ObjectManager));
+            Prefab("Prefab/Global/ObjectManager", TownObjects, typeof(ObjectManager));
             Prefab("Prefab/Global/EntityMaster", typeof(EntityMaster));
             Prefab("Prefab/Global/NetBattleData", typeof(NetBattleData));
             Prefab("Prefab/Global/MainTutorial", typeof(MainTutorial));
@@ -560,7 +563,6 @@ namespace Start
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
             Prefab("Prefab/Panel/MenuMisson", typeof(MenuMission));
             Prefab("Prefab/Panel/MenuRanking", typeof(RankingView));
-            Prefab("Prefab/Panel/MenuSearch", typeof(MenuSearch));
             Prefab("Prefab/Panel/MenuWholeSaleShop", typeof(MenuWholeSaleShop));
             Prefab("Prefab/Panel/NewBattleResult", typeof(NewBattleUI_Result));
             Prefab("Prefab/Panel/Panel(HeroGuide)", typeof(HeroGuideViewController));
@@ -572,6 +574,9 @@ namespace Start
             Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
             Prefab("Prefab/Effect/HeroStone_normal", typeof(HeroStone));
             Prefab("Prefab/Effect/HeroStone_special", typeof(HeroStone));
+
+            RegisterBattle();
+            RegisterTown();
         }
     }
 }
