@@ -396,7 +396,7 @@ namespace Start
         private static void RegisterScenes()
         {
             Type[] common = { typeof(CommonPopupView), typeof(CommonProcessingView), typeof(CommonProcessingViewWithBG) };
-            Scene("Splash", 0, typeof(SolriTroUnityController), typeof(PatchManager));
+            Scene("Splash", 0, typeof(SolriTroUnityController), typeof(PatchManager), typeof(BackButtonManager));
             // The login scene's text fields: the labels the controller reads show what is typed into them.
             Scene("NewLogin", 1, delegate
             {

@@ -3,6 +3,8 @@
 // the data file (account.json: request name → the messages sent back, with their field values),
 // echoes pings, and answers every other request with its ACK at default values. Replies carry the
 // request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
+// The chat server and the guild-event server that the replies name ("$port" in the data file) are
+// this same listener: it relays a client's chat or guild event to the room (see Relay).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -65,8 +67,26 @@ namespace GameServer
         {
             mListener = new TcpListener(IPAddress.Loopback, nPort);
             mListener.Start();
+            PutPort(mReplies);
             Log.WriteLine("[GameServer] listening on 127.0.0.1:" + Port);
             new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer" }.Start();
+        }
+
+        // "$port" in the data file: the port of this listener.
+        private void PutPort(JsonData kJson)
+        {
+            if (kJson.IsArray)
+                for (int i = 0; i < kJson.Count; i++)
+                    if (kJson[i].IsString && (string)kJson[i] == "$port")
+                        kJson[i] = Port;
+                    else
+                        PutPort(kJson[i]);
+            if (kJson.IsObject)
+                foreach (string szKey in new List<string>(kJson.Keys))
+                    if (kJson[szKey].IsString && (string)kJson[szKey] == "$port")
+                        kJson[szKey] = Port;
+                    else
+                        PutPort(kJson[szKey]);
         }
 
         public void Stop()
@@ -123,6 +143,7 @@ namespace GameServer
                             Received.Add(kRequest);
                         foreach (Protocol kReply in Answer(kRequest))
                             Send(kStream, kReply);
+                        Relay(kStream, kRequest);
                     }
                 }
             }
@@ -130,6 +151,8 @@ namespace GameServer
             {
             }
             Log.WriteLine("[GameServer] client disconnected");
+            lock (mMembers)
+                mMembers.Remove(kStream);
             lock (mClients)
                 mClients.Remove(kClient);
             kClient.Close();
@@ -158,10 +181,11 @@ namespace GameServer
                 return kReplies;
             }
 
-            ProtocolFactory kAck = FindAck(szName);
+            ProtocolFactory kAck = FindReply(szName, "_REQ", "_ACK");
             if (kAck == null)
             {
-                Log.WriteLine("[GameServer] no ACK class for " + szName);
+                if (szName.EndsWith("_REQ"))
+                    Log.WriteLine("[GameServer] no ACK class for " + szName);
                 return kReplies;
             }
             Protocol kDefault = kAck.getProtocol();
@@ -175,16 +199,65 @@ namespace GameServer
             return szMessage.EndsWith("_ACK") || szMessage.EndsWith("_NAK");
         }
 
-        // "NS.CGS_X_REQ" is answered by "NS.<any prefix>_X_ACK" (GSC_, SBC_, LSC_ ...).
-        private ProtocolFactory FindAck(string szRequest)
+        // "NS.CGS_X_REQ" is answered by "NS.<any prefix>_X_ACK" (GSC_, SBC_, LSC_ ...); "NS.CCTS_X_NTF"
+        // is relayed as "NS.<any prefix>_X_BRC".
+        private ProtocolFactory FindReply(string szRequest, string szFrom, string szTo)
         {
-            if (!szRequest.EndsWith("_REQ"))
+            if (!szRequest.EndsWith(szFrom))
                 return null;
             string szWanted = WithoutPrefix(szRequest.Substring(0, szRequest.Length - 4));
             foreach (KeyValuePair<string, ProtocolFactory> kPair in mFactories)
-                if (kPair.Key.EndsWith("_ACK") && WithoutPrefix(kPair.Key.Substring(0, kPair.Key.Length - 4)) == szWanted)
+                if (kPair.Key.EndsWith(szTo) && WithoutPrefix(kPair.Key.Substring(0, kPair.Key.Length - 4)) == szWanted)
                     return kPair.Value;
             return null;
+        }
+
+        // The connections registered on the chat or guild-event server, with their register request.
+        private readonly Dictionary<NetworkStream, Protocol> mMembers = new Dictionary<NetworkStream, Protocol>();
+
+        // A register request makes the connection a member of its room (the chat; or its guild). A
+        // member's _NTF goes to every member of the room as the _BRC of the same name, carrying the
+        // fields of the same name in the sender's register request and in the NTF, and the sender's
+        // identity in the identity fields neither names (who chatted, who left).
+        private void Relay(NetworkStream kStream, Protocol kRequest)
+        {
+            string szName = kRequest.repository_id();
+            ProtocolFactory kBroadcast = FindReply(szName, "_NTF", "_BRC");
+            Protocol kSender;
+            List<NetworkStream> kRoom = new List<NetworkStream>();
+            lock (mMembers)
+            {
+                if (szName == "WD_ProtocolChat.CCTS_USER_REGISTER_REQ" || szName == "WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ")
+                    mMembers[kStream] = kRequest;
+                if (kBroadcast == null || !mMembers.TryGetValue(kStream, out kSender))
+                    return;
+                foreach (KeyValuePair<NetworkStream, Protocol> kMember in mMembers)
+                    if (Room(kMember.Value) == Room(kSender))
+                        kRoom.Add(kMember.Key);
+            }
+            foreach (NetworkStream kMember in kRoom)
+            {
+                Protocol kReply = kBroadcast.getProtocol();
+                foreach (FieldInfo kField in kReply.GetType().GetFields())
+                {
+                    if (kField.DeclaringType == typeof(Protocol))
+                        continue;
+                    object kSource = kRequest.GetType().GetField(kField.Name) != null ? kRequest : kSender;
+                    FieldInfo kFrom = kSource.GetType().GetField(kField.Name);
+                    if (kFrom != null && kFrom.FieldType == kField.FieldType)
+                        kField.SetValue(kReply, kFrom.GetValue(kSource));
+                    else if (kField.Name.StartsWith("m_n") && kField.Name.EndsWith("Identity"))
+                        kField.SetValue(kReply, kSender.GetType().GetField("m_nUserIdentity").GetValue(kSender));
+                }
+                Send(kMember, kReply);
+            }
+        }
+
+        // The message group, and the guild for guild events.
+        private static string Room(Protocol kMember)
+        {
+            FieldInfo kGuild = kMember.GetType().GetField("m_nGuildIdentity");
+            return kMember.GetType().Namespace + (kGuild == null ? "" : "/" + kGuild.GetValue(kMember));
         }
 
         // "NS.CGS_X" -> "NS.X"
