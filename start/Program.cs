@@ -300,31 +300,65 @@ namespace Start
                         {
                             if (il[i] != 0x7B) // ldfld
                                 continue;
+                            int field = BitConverter.ToInt32(il, i + 1);
                             for (int j = i + 5; j + 5 <= il.Length && (il[j] == 0x28 || il[j] == 0x6F); j += 5) // call, callvirt
                             {
-                                MethodBase called = null;
-                                try { called = module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { }
+                                MethodBase called = Called(module, il, j);
                                 if (called == null || called.Name != "get_gameObject" && called.Name != "GetComponent")
                                     break;
                                 if (called.Name == "get_gameObject")
                                     continue;
-                                Type component = called.IsGenericMethod ? called.GetGenericArguments()[0] : null;
-                                if (component != null && component.IsSubclassOf(typeof(Component)) && !component.IsAbstract)
-                                {
-                                    int field = BitConverter.ToInt32(il, i + 1);
-                                    if (!sWanted.ContainsKey(field))
-                                        sWanted[field] = new System.Collections.Generic.List<Type>();
-                                    if (!sWanted[field].Contains(component))
-                                        sWanted[field].Add(component);
-                                }
+                                Want(field, called);
+                                break;
+                            }
+                            // "x = Instantiate(field, ...) as T; x.GetComponent<C>()": the prefab had C.
+                            for (int j = i + 5; j + 6 <= il.Length && j < i + 48; j++)
+                            {
+                                MethodBase called = il[j] == 0x28 ? Called(module, il, j) : null;
+                                if (called == null || called.Name != "Instantiate")
+                                    continue;
+                                int k = j + 5 + (il[j + 5] == 0x74 || il[j + 5] == 0x75 ? 5 : 0); // castclass, isinst
+                                int local = il[k] >= 0x0A && il[k] <= 0x0D ? il[k] - 0x0A : il[k] == 0x13 ? il[k + 1] : -1; // stloc
+                                for (int n = k; local >= 0 && n + 7 <= il.Length; n++)
+                                    if ((il[n] >= 0x06 && il[n] <= 0x09 && il[n] - 0x06 == local) && (il[n + 1] == 0x6F || il[n + 1] == 0x28))
+                                        Want(field, Called(module, il, n + 1));
+                                    else if (il[n] == 0x11 && il[n + 1] == local && n + 8 <= il.Length && (il[n + 2] == 0x6F || il[n + 2] == 0x28))
+                                        Want(field, Called(module, il, n + 2));
                                 break;
                             }
                         }
                     }
             }
-            // Code that tries several types on one reference is asking which one the object is: no guess then.
+            // Several types on one reference: the object had them all (a button's checkbox and message),
+            // unless one is a kind of the other, or both of one engine kind (two buildings, two colliders): code that tries those is
+            // asking which one the object is, no guess then.
             System.Collections.Generic.List<Type> found;
-            return f.Module == typeof(ReaL.Protocol).Module && sWanted.TryGetValue(f.MetadataToken, out found) && found.Count == 1 ? found : Type.EmptyTypes;
+            return f.Module == typeof(ReaL.Protocol).Module && sWanted.TryGetValue(f.MetadataToken, out found)
+                && !found.Any(a => found.Any(b => a != b && OneKind(a, b))) ? found : Type.EmptyTypes;
+        }
+
+        private static MethodBase Called(Module module, byte[] il, int at)
+        {
+            try { return module.ResolveMethod(BitConverter.ToInt32(il, at + 1)); } catch (Exception) { return null; }
+        }
+
+        private static void Want(int field, MethodBase called)
+        {
+            Type component = called != null && called.Name == "GetComponent" && called.IsGenericMethod ? called.GetGenericArguments()[0] : null;
+            if (component == null || !component.IsSubclassOf(typeof(Component)) || component.IsAbstract)
+                return;
+            if (!sWanted.ContainsKey(field))
+                sWanted[field] = new System.Collections.Generic.List<Type>();
+            if (!sWanted[field].Contains(component))
+                sWanted[field].Add(component);
+        }
+
+        private static bool OneKind(Type a, Type b)
+        {
+            for (Type t = a; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+                if (t.IsAssignableFrom(b) && (t == a || t.Assembly == typeof(Component).Assembly))
+                    return true;
+            return false;
         }
 
         // A reference the class assigns itself (e.g. "if (X == null) X = Instantiate(...)") is not one
@@ -383,8 +417,14 @@ namespace Start
 
         private static void Prefab(string path, params Type[] types)
         {
+            Prefab(path, null, types);
+        }
+
+        // "then" adds the prefab's objects that no field names.
+        private static void Prefab(string path, Action<GameObject> then, params Type[] types)
+        {
             sRoots.UnionWith(types.Where(t => t.Assembly == typeof(ReaL.Protocol).Assembly));
-            PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
+            PlayerLoopHost.RegisterPrefab(path, root => { Add(t => root, types); if (then != null) then(root); });
         }
 
         private static Type[] With(Type[] common, params Type[] types)
@@ -412,10 +452,14 @@ namespace Start
                 GameViewController[] views = UnityEngine.Object.FindObjectsOfType<GameViewController>();
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
-                    .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)))
+                    .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)
+                        || string.Equals(v.GetType().Name, n.Replace("BT_", "") + "sViewController", StringComparison.OrdinalIgnoreCase)))
                     .ToArray();
+                // The town's buttons that open a view: "TownMainViewController InvokeOpenView View_<view type>".
+                foreach (TownMainViewController.ViewType t in Enum.GetValues(typeof(TownMainViewController.ViewType)))
+                    new GameObject("View_" + t).AddComponent<ChangeViewParameter>().ViewType = t;
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
-                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController)));
+                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController), typeof(FriendsViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
@@ -459,7 +503,9 @@ namespace Start
             Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));
             Prefab("Prefab/Panel/MenuDefenceBattle", typeof(DefenceBatttleUIView));
             Prefab("Prefab/Panel/MenuEventMenu", typeof(EventMenuView));
-            Prefab("Prefab/Panel/MenuGuild", typeof(MenuGuild));
+            // The guild-making view's name field: its label shows what is typed into it.
+            Prefab("Prefab/Panel/MenuGuild", root => { UILabel name = root.GetComponent<MenuGuild>()._Guild_MakeMenuView.InputGuildName; name.gameObject.AddComponent<UIInput>().label = name; },
+                typeof(MenuGuild));
             Prefab("Prefab/Panel/MenuHeroDecomposition", typeof(MenuHeroDecomposition));
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
             Prefab("Prefab/Panel/MenuMisson", typeof(MenuMission));
