@@ -11,6 +11,7 @@
 //   without --frames it runs in real time until "quit"; with it, N frames as fast as they go.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -28,9 +29,9 @@ namespace Start
         public static GameServer.PatchServer Patch;
         private static JsonData sComponents;
         private static string sBuilt;
-        private static readonly System.Collections.Generic.HashSet<Type> sRoots = new System.Collections.Generic.HashSet<Type>();
+        private static readonly HashSet<Type> sRoots = new HashSet<Type>();
         private static string sScene = "";
-        private static readonly System.Collections.Generic.List<Component> sMade = new System.Collections.Generic.List<Component>();
+        private static readonly List<Component> sMade = new List<Component>();
 
         public static int Main(string[] args)
         {
@@ -51,6 +52,7 @@ namespace Start
                 PlayerLoopHost.RealTime = true;
 
             Boot(settings, data);
+            Console.WriteLine("[Start] console: <object> <method> [arg] | objects | quit");
             ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
             new Thread(() => { string line; while ((line = Console.ReadLine()) != null) lines.Enqueue(line); }) { IsBackground = true }.Start();
             int ran = 0;
@@ -182,7 +184,7 @@ namespace Start
         // component), then the inspector values of the settings, by component type (and base type).
         private static void Add(Func<Type, GameObject> holder, Type[] types, params Component[] scene)
         {
-            System.Collections.Generic.List<Component> added = new System.Collections.Generic.List<Component>(scene);
+            List<Component> added = new List<Component>(scene);
             sMade.Clear();
             foreach (Type type in types)
                 added.Add(Make(holder(type), type));
@@ -195,7 +197,7 @@ namespace Start
         }
 
         // Components the code finds with GetComponent on the same object as another.
-        private static readonly System.Collections.Generic.Dictionary<Type, Type[]> Companions = new System.Collections.Generic.Dictionary<Type, Type[]>
+        private static readonly Dictionary<Type, Type[]> Companions = new Dictionary<Type, Type[]>
         {
             { typeof(TileLayerHelper), new[] { typeof(Pathfinder) } },
             { typeof(LandCamera), new[] { typeof(Camera) } },
@@ -214,7 +216,7 @@ namespace Start
 
         // Fills the object's serialized references, and what the engine never leaves null: strings,
         // arrays, lists and the fields of serializable classes.
-        private static void Wire(object target, Component owner, System.Collections.Generic.List<Component> added, int depth)
+        private static void Wire(object target, Component owner, List<Component> added, int depth)
         {
             Assembly gameCode = typeof(ReaL.Protocol).Assembly;
             foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
@@ -223,7 +225,9 @@ namespace Start
                 Type type = f.FieldType;
                 if (!serialized || type.IsAbstract)
                     continue;
-                if (f.GetValue(target) == null && (type == typeof(string) || type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))))
+                if (Slots(f, target, owner))
+                    continue;
+                if (f.GetValue(target) == null && (type == typeof(string) || type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))))
                 {
                     f.SetValue(target, type == typeof(string) ? "" : type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : Activator.CreateInstance(type));
                     continue;
@@ -262,7 +266,10 @@ namespace Start
                 GameObject placeholder = new GameObject(f.Name);
                 placeholder.transform.parent = owner.transform;
                 if (type == typeof(GameObject))
+                {
                     f.SetValue(target, placeholder);
+                    Row(f, placeholder, added);
+                }
                 else if (type == typeof(Transform))
                     f.SetValue(target, placeholder.transform);
                 else
@@ -284,13 +291,13 @@ namespace Start
 
         // The components the code gets from the object of a reference ("X.GetComponent<T>()", also
         // through X.gameObject): the scene's object had them.
-        private static System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<Type>> sWanted;
+        private static Dictionary<int, List<Type>> sWanted;
 
-        private static System.Collections.Generic.IEnumerable<Type> Wanted(FieldInfo f)
+        private static IEnumerable<Type> Wanted(FieldInfo f)
         {
             if (sWanted == null)
             {
-                sWanted = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<Type>>();
+                sWanted = new Dictionary<int, List<Type>>();
                 Module module = typeof(ReaL.Protocol).Module;
                 foreach (Type t in module.GetTypes())
                     foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -361,17 +368,79 @@ namespace Start
             return false;
         }
 
+        // The list rows the shop and quest views instantiate, one per table row (prefabs the
+        // inspector held): "view.field", the row's script, the path of the button the player taps
+        // below the row (the handlers take the row as its parent's parent, or its parent), whose
+        // field on the script holds it when it has one, and the view's handler the button sends.
+        private static readonly string[][] Rows =
+        {
+            new[] { "CashShopViewController.Cash_CashListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyCash" },
+            new[] { "CashShopViewController.Cash_ResourceListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyResource" },
+            new[] { "CashShopViewController.Cash_JewelListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyJewel" },
+            new[] { "CashShopViewController.Cash_HeroListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyHero" },
+            new[] { "CashShopViewController.Cash_GachaListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyGachaBox" },
+            new[] { "MenuWholeSaleShop.ItemShopPrefab", "ShopItemBtnView", "Buttons/MessageBtn", "InvokeBuyItem" },
+            new[] { "BoobooShopView.Obj_BoobooShopItemList", "BoobooShopBtnView", "Buttons/Btn_Buy", "OpenBuyAcceptWindow" },
+            new[] { "QuestViewController.QuestListItemPrefab", "QuestListItemView", "Msg_GetReward", "GetReward" },
+            new[] { "QuestViewController.MissionListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetRewardMission" },
+        };
+
+        // The lists of a view's fixed slots ("view.field*count"), which the code reads by index.
+        private static readonly string[] FixedSlots =
+        {
+            "QuestListItemView.Quest_Reward_Image*3", "QuestListItemView.Quest_Reward_Count*3",
+            "QuestViewController.Quest_Info_Reward_Image*3", "QuestViewController.Quest_Info_Reward_Count*3",
+            "QuestViewController.Quest_Reward_Reward_Image*3", "QuestViewController.Quest_Reward_Reward_Count*3",
+        };
+
+        private static bool Slots(FieldInfo f, object target, Component owner)
+        {
+            string slots = FixedSlots.FirstOrDefault(x => x.StartsWith(f.DeclaringType.Name + "." + f.Name + "*"));
+            if (slots == null)
+                return false;
+            System.Collections.IList items = (System.Collections.IList)(f.GetValue(target) ?? Activator.CreateInstance(f.FieldType));
+            for (int i = items.Count; i < int.Parse(slots.Split('*')[1]); i++)
+            {
+                GameObject slot = new GameObject(f.Name + i);
+                slot.transform.parent = owner.transform;
+                items.Add(slot.AddComponent(f.FieldType.GetGenericArguments()[0]));
+            }
+            f.SetValue(target, items);
+            return true;
+        }
+
+        private static void Row(FieldInfo f, GameObject row, System.Collections.Generic.List<Component> added)
+        {
+            string[] spec = Rows.FirstOrDefault(r => r[0] == f.DeclaringType.Name + "." + f.Name);
+            if (spec == null)
+                return;
+            Component script = Make(row, typeof(ReaL.Protocol).Assembly.GetType(spec[1]));
+            Transform parent = row.transform;
+            foreach (string name in spec[2].Split('/'))
+            {
+                GameObject part = new GameObject(name);
+                part.transform.parent = parent;
+                parent = part.transform;
+            }
+            UIButtonMessage message = parent.gameObject.AddComponent<UIButtonMessage>();
+            message.functionName = spec[3];
+            FieldInfo field = script.GetType().GetField(parent.name);
+            if (field != null)
+                field.SetValue(script, field.FieldType == typeof(UIButtonMessage) ? message : parent.gameObject.AddComponent(field.FieldType));
+            added.Add(script);
+        }
+
         // A reference the class assigns itself (e.g. "if (X == null) X = Instantiate(...)") is not one
         // the scene wired: the code's own stores (stfld) to it, in the class and its nested classes.
-        private static readonly System.Collections.Generic.Dictionary<Type, System.Collections.Generic.HashSet<int>> sStores = new System.Collections.Generic.Dictionary<Type, System.Collections.Generic.HashSet<int>>();
+        private static readonly Dictionary<Type, HashSet<int>> sStores = new Dictionary<Type, HashSet<int>>();
 
         private static bool SetByCode(FieldInfo f)
         {
-            System.Collections.Generic.HashSet<int> stores;
+            HashSet<int> stores;
             if (!sStores.TryGetValue(f.DeclaringType, out stores))
             {
-                sStores[f.DeclaringType] = stores = new System.Collections.Generic.HashSet<int>();
-                System.Collections.Generic.Stack<Type> types = new System.Collections.Generic.Stack<Type>(new[] { f.DeclaringType });
+                sStores[f.DeclaringType] = stores = new HashSet<int>();
+                Stack<Type> types = new Stack<Type>(new[] { f.DeclaringType });
                 while (types.Count > 0)
                 {
                     Type t = types.Pop();
@@ -432,6 +501,9 @@ namespace Start
             return types.Concat(common).ToArray();
         }
 
+        // The shop views, whose controllers are named otherwise: the view type and its controller.
+        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController" };
+
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
         {
@@ -453,13 +525,22 @@ namespace Start
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
                     .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)
-                        || string.Equals(v.GetType().Name, n.Replace("BT_", "") + "sViewController", StringComparison.OrdinalIgnoreCase)))
+                        || string.Equals(v.GetType().Name, n.Replace("BT_", "") + "sViewController", StringComparison.OrdinalIgnoreCase)
+                        || ShopViews.Contains(n + "=" + v.GetType().Name)))
                     .ToArray();
-                // The town's buttons that open a view: "TownMainViewController InvokeOpenView View_<view type>".
-                foreach (TownMainViewController.ViewType t in Enum.GetValues(typeof(TownMainViewController.ViewType)))
-                    new GameObject("View_" + t).AddComponent<ChangeViewParameter>().ViewType = t;
+                // The town's buttons to the shops, the quests, the guild and the friends (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
+                foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.Quest,
+                    TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
+                {
+                    GameObject button = new GameObject("Btn_" + view);
+                    button.AddComponent<ChangeViewParameter>().ViewType = view;
+                    UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+                    message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
+                    message.functionName = "InvokeOpenView";
+                }
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
-                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController), typeof(FriendsViewController)));
+                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
+                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
@@ -519,6 +600,7 @@ namespace Start
             Prefab("Prefab/Building/Main/CityHall", typeof(CityHallBuilding));
             Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
+            Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
         }
     }
 }
