@@ -23,7 +23,7 @@ using UnityEngine;
 
 namespace Start
 {
-    public static class Program
+    public static partial class Program
     {
         public static GameServer.GameServer Server;
         public static GameServer.PatchServer Patch;
@@ -591,7 +591,6 @@ namespace Start
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
             Prefab("Prefab/Panel/MenuMisson", typeof(MenuMission));
             Prefab("Prefab/Panel/MenuRanking", typeof(RankingView));
-            Prefab("Prefab/Panel/MenuSearch", typeof(MenuSearch));
             Prefab("Prefab/Panel/MenuWholeSaleShop", typeof(MenuWholeSaleShop));
             Prefab("Prefab/Panel/NewBattleResult", typeof(NewBattleUI_Result));
             Prefab("Prefab/Panel/Panel(HeroGuide)", typeof(HeroGuideViewController));
@@ -601,6 +600,8 @@ namespace Start
             Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
             Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
+
+            RegisterBattle();
         }
     }
 }
