@@ -486,14 +486,8 @@ namespace Start
 
         private static void Prefab(string path, params Type[] types)
         {
-            Prefab(path, null, types);
-        }
-
-        // "then" adds the prefab's objects that no field names.
-        private static void Prefab(string path, Action<GameObject> then, params Type[] types)
-        {
             sRoots.UnionWith(types.Where(t => t.Assembly == typeof(ReaL.Protocol).Assembly));
-            PlayerLoopHost.RegisterPrefab(path, root => { Add(t => root, types); if (then != null) then(root); });
+            PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
         }
 
         private static Type[] With(Type[] common, params Type[] types)
