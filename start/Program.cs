@@ -252,7 +252,9 @@ namespace Start
                 if (!(type == typeof(GameObject) || type.IsSubclassOf(typeof(Component))) || f.GetValue(target) as UnityEngine.Object != null || SetByCode(f))
                     continue;
                 bool game = type.Assembly == gameCode;
-                Component found = game ? (added.Find(a => type.IsInstanceOfType(a)) ?? UnityEngine.Object.FindObjectOfType(type) as Component) : null;
+                // Several references of one type on one object (a view's lists) are several objects.
+                bool several = target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Count(g => g.FieldType == type) > 1;
+                Component found = game && !several ? (added.Find(a => type.IsInstanceOfType(a)) ?? UnityEngine.Object.FindObjectOfType(type) as Component) : null;
                 if (found == null && sRoots.Contains(type))
                     continue; // the object of another scene or of a prefab: not this scene's to hold
                 Component camera = added.Find(a => a is Camera);
@@ -308,7 +310,11 @@ namespace Start
                             if (il[i] != 0x7B) // ldfld
                                 continue;
                             int field = BitConverter.ToInt32(il, i + 1);
-                            for (int j = i + 5; j + 5 <= il.Length && (il[j] == 0x28 || il[j] == 0x6F); j += 5) // call, callvirt
+                            // "field[index]": an element of an array field (ldloc / ldc.i4, then ldelem.ref)
+                            int first = i + 5, index = il[first] >= 0x06 && il[first] <= 0x09 || il[first] >= 0x16 && il[first] <= 0x1E ? 1 : il[first] == 0x11 || il[first] == 0x1F ? 2 : 0;
+                            if (index > 0 && first + index < il.Length && il[first + index] == 0x9A)
+                                first += index + 1;
+                            for (int j = first; j + 5 <= il.Length && (il[j] == 0x28 || il[j] == 0x6F); j += 5) // call, callvirt
                             {
                                 MethodBase called = Called(module, il, j);
                                 if (called == null || called.Name != "get_gameObject" && called.Name != "GetComponent")
@@ -319,7 +325,7 @@ namespace Start
                                 break;
                             }
                             // "x = Instantiate(field, ...) as T; x.GetComponent<C>()": the prefab had C.
-                            for (int j = i + 5; j + 6 <= il.Length && j < i + 48; j++)
+                            for (int j = i + 5; il[i + 5] != 0x7B && j + 6 <= il.Length && j < i + 48; j++)
                             {
                                 MethodBase called = il[j] == 0x28 ? Called(module, il, j) : null;
                                 if (called == null || called.Name != "Instantiate")
@@ -391,6 +397,8 @@ namespace Start
             "QuestListItemView.Quest_Reward_Image*3", "QuestListItemView.Quest_Reward_Count*3",
             "QuestViewController.Quest_Info_Reward_Image*3", "QuestViewController.Quest_Info_Reward_Count*3",
             "QuestViewController.Quest_Reward_Reward_Image*3", "QuestViewController.Quest_Reward_Reward_Count*3",
+            "FriendsViewController.Taps*4", "FriendsViewController.ScrollViews*4", "FriendsViewController.TapControllerViews*4",
+            "FriendsViewController.WaitTabs*2", "FriendsViewController.WaitScrollViews*2", "FriendsViewController.WaitTapControllerViews*2",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -398,14 +406,29 @@ namespace Start
             string slots = FixedSlots.FirstOrDefault(x => x.StartsWith(f.DeclaringType.Name + "." + f.Name + "*"));
             if (slots == null)
                 return false;
-            System.Collections.IList items = (System.Collections.IList)(f.GetValue(target) ?? Activator.CreateInstance(f.FieldType));
+            // A list or an array; a slot of GameObjects is the object, else its component, with the
+            // components the code gets from the slots.
+            Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+            System.Collections.IList items = (System.Collections.IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(element));
+            foreach (object item in (System.Collections.IEnumerable)f.GetValue(target) ?? new object[0])
+                items.Add(item);
             for (int i = items.Count; i < int.Parse(slots.Split('*')[1]); i++)
             {
                 GameObject slot = new GameObject(f.Name + i);
                 slot.transform.parent = owner.transform;
-                items.Add(slot.AddComponent(f.FieldType.GetGenericArguments()[0]));
+                items.Add(element == typeof(GameObject) ? (object)slot : slot.AddComponent(element));
+                foreach (Type wanted in Wanted(f))
+                    if (slot.GetComponent(wanted) == null)
+                        slot.AddComponent(wanted);
             }
-            f.SetValue(target, items);
+            if (f.FieldType.IsArray)
+            {
+                Array array = Array.CreateInstance(element, items.Count);
+                items.CopyTo(array, 0);
+                f.SetValue(target, array);
+            }
+            else
+                f.SetValue(target, items);
             return true;
         }
 
