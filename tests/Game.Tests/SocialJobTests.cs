@@ -1,0 +1,91 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// The guild, friends and chat jobs from the start: the town's own buttons and views, typed as
+    /// a player would, against the stand-in game server (which is also the chat and guild-event server).
+    public class SocialJobTests
+    {
+        const string GuildMenu = "TownMaster/_GuildViewController/menuRootObject/MenuGuild(Clone)/";
+
+        // A line typed in the chat view goes to the chat server the channel list named and comes
+        // back, with the sender's nick, into the chat list.
+        [Fact]
+        public void ChatLineTypedInTheChatViewComesBackFromTheChatServerIntoTheChatList()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                Assert.True(s.Until(() => ChatSocket.Instance.IsConnected() && TownSession.Received<WD_ProtocolChat.CCTS_USER_REGISTER_REQ>().Count == 1, 3000));
+                s.Command("ChatController ClickChatMenu");
+                s.Command("Input_ChatMsg OnSelect true");
+                s.Command("Input_ChatMsg OnInput hello town");
+                s.Command("ChatController SendMsg");
+
+                Assert.True(s.Until(() => ChatSystemUI.GlobalTextList.Any(l => l.Contains("[ Player1 ] hello town")), 3000));
+                Assert.Equal("hello town", TownSession.Received<WD_ProtocolChat.CCTS_USER_CHATTING_NTF>().Single().m_szMessage);
+                Assert.Equal(1001, UserDataManager.Instance.List_GlobalChatData.Single(c => c.zMessage == "hello town").UserIdentity);
+                Assert.Equal(string.Empty, ChatController.Instance._ChatSystemUI.Input_ChatMsg.text);
+            }
+        }
+
+        // Accepting a friend request from the waiting list makes the asker a friend in the
+        // player's list and in the friends view; a found user asked to be a friend joins the list
+        // as asked.
+        [Fact]
+        public void AcceptedRequestMakesAFriendAndAskedUserJoinsTheList()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                FriendsViewController view = Object.FindObjectOfType<FriendsViewController>();
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Friend");
+                s.Command("FriendsViewController AcceptFriend FriendsViewController/_AcceptFriendListView/FriendListGrid/Friend2/MyFriend_AcceptBtnMsg");
+                s.Command("ExeBtnMsg OnClick");
+
+                Assert.True(s.Until(() => view.List_MyFriendListView.Any(f => f.MyFriend_Name.text == "Friend2"), 3000));
+                Assert.Equal(WD_Define.FRIEND_STATE.FRIEND_MADE, UserDataManager.Instance.MyFriendList.elementVector.Single(f => f.m_UserNick == "Friend2").m_eState);
+                Assert.Equal(1, TownSession.Received<WD_ProtocolCommunity.CCS_ACCEPT_FRIEND_REQ>().Single().m_nResult);
+
+                s.Command("SearchInput OnSelect true");
+                s.Command("SearchInput OnInput Friend3");
+                s.Command("FriendsViewController SearchFriend");
+                Assert.True(s.Until(() => GameObject.Find("FriendsViewController/_SearchFindListView/FriendListGrid/Friend3/MyFriend_AddBtnMsg") != null, 3000));
+                s.Command("FriendsViewController AddFriend FriendsViewController/_SearchFindListView/FriendListGrid/Friend3/MyFriend_AddBtnMsg");
+                s.Command("ExeBtnMsg OnClick");
+
+                Assert.True(s.Until(() => UserDataManager.Instance.MyFriendList.elementVector.Any(f => f.m_UserNick == "Friend3"), 3000));
+                Assert.Equal(WD_Define.FRIEND_STATE.FRIEND_REQUESTER, UserDataManager.Instance.MyFriendList.elementVector.Single(f => f.m_UserNick == "Friend3").m_eState);
+                Assert.Equal(2004, TownSession.Received<WD_ProtocolCommunity.CCS_REGISTER_FRIEND_REQ>().Single().m_nFriendIdentity);
+            }
+        }
+
+        // Making a guild in the guild view puts the player in it and registers the player, with
+        // the guild, on the guild-event server the reply names.
+        [Fact]
+        public void MadeGuildBecomesThePlayersGuildAndRegistersOnTheGuildEventServer()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                s.Command("_Guild_NoGuildMenuView OpenMakeGuild");
+                s.Command("_GuildViewController OpenMakeGuildMenu");
+                s.Command("InputGuildName OnSelect true");
+                s.Command("InputGuildName OnInput Guild1");
+                s.Command("_Guild_MakeMenuView SearchGuildName");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_CHECK_GUILD_NAME_ACK>().Count == 1, 3000));
+                s.Frames(10);
+                s.Command("_Guild_MakeMenuView OpenSettingEmblem");
+                s.Command("_Guild_MakeMenuView OpenMakeOKPopup");
+                s.Command("_Guild_MakeMenuView MakeGuildComplete");
+
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ>().Count == 1, 3000));
+                Assert.Equal("Guild1", TownSession.Received<WD_ProtocolGuild.CGS_MAKE_GUILD_REQ>().Single().m_szGuildName);
+                Assert.Equal(WD_Define.GUILD_JOIN_STATE.GJS_JOINED, GuildManager.Instance.GetMyGuildJoinState());
+                Assert.Equal(501, GuildManager.Instance.GetMyGuildDetailInfo().m_nIdentity);
+                Assert.Equal(501, TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ>().Single().m_nGuildIdentity);
+                Assert.Equal(4000, UserDataManager.Instance.GetGold(false));
+            }
+        }
+    }
+}
