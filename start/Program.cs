@@ -211,6 +211,8 @@ namespace Start
                     Make(go, t);
             Component c = go.AddComponent(type);
             sMade.Add(c);
+            if (c is Renderer) // a scene's renderer has its material
+                ((Renderer)c).sharedMaterial = new Material(Shader.Find("Diffuse"));
             return c;
         }
 
@@ -291,12 +293,19 @@ namespace Start
             }
         }
 
+        // References whose code gets several components of the object, each unconditionally (the
+        // town's notice box and its two tweens).
+        private static readonly string[] Held = { "TownMaster.WarnningMessageBox=TweenAlpha,TweenPosition" };
+
         // The components the code gets from the object of a reference ("X.GetComponent<T>()", also
         // through X.gameObject): the scene's object had them.
         private static Dictionary<int, List<Type>> sWanted;
 
         private static IEnumerable<Type> Wanted(FieldInfo f)
         {
+            string held = Held.FirstOrDefault(h => h.StartsWith(f.DeclaringType.Name + "." + f.Name + "="));
+            if (held != null)
+                return held.Split('=')[1].Split(',').Select(n => typeof(UIButtonMessage).Assembly.GetType(n));
             if (sWanted == null)
             {
                 sWanted = new Dictionary<int, List<Type>>();
@@ -538,6 +547,7 @@ namespace Start
             // The town's views, one slot per view type: the scene's view controller named after it.
             Scene("Town", 4, delegate
             {
+                TownScene();
                 GameViewController[] views = UnityEngine.Object.FindObjectsOfType<GameViewController>();
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
@@ -569,7 +579,7 @@ namespace Start
             Prefab("Manager/NFreeSDKManager", typeof(NFreeSDKManager));
             Prefab("Prefab/Global/GlobalData", typeof(GlobalData));
             Prefab("Prefab/Global/GameData", typeof(GameData));
-            Prefab("Prefab/Global/ObjectManager", typeof(ObjectManager));
+            Prefab("Prefab/Global/ObjectManager", TownObjects, typeof(ObjectManager));
             Prefab("Prefab/Global/EntityMaster", typeof(EntityMaster));
             Prefab("Prefab/Global/NetBattleData", typeof(NetBattleData));
             Prefab("Prefab/Global/MainTutorial", typeof(MainTutorial));
@@ -619,6 +629,7 @@ namespace Start
             Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
 
             RegisterBattle();
+            RegisterTown();
         }
     }
 }
