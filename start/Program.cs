@@ -254,7 +254,9 @@ namespace Start
                 if (!(type == typeof(GameObject) || type.IsSubclassOf(typeof(Component))) || f.GetValue(target) as UnityEngine.Object != null || SetByCode(f))
                     continue;
                 bool game = type.Assembly == gameCode;
-                Component found = game ? (added.Find(a => type.IsInstanceOfType(a)) ?? UnityEngine.Object.FindObjectOfType(type) as Component) : null;
+                // Several references of one type on one object (a view's lists) are several objects.
+                bool several = target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Count(g => g.FieldType == type) > 1;
+                Component found = game && !several ? (added.Find(a => type.IsInstanceOfType(a)) ?? UnityEngine.Object.FindObjectOfType(type) as Component) : null;
                 if (found == null && sRoots.Contains(type))
                     continue; // the object of another scene or of a prefab: not this scene's to hold
                 Component camera = added.Find(a => a is Camera);
@@ -316,31 +318,69 @@ namespace Start
                         {
                             if (il[i] != 0x7B) // ldfld
                                 continue;
-                            for (int j = i + 5; j + 5 <= il.Length && (il[j] == 0x28 || il[j] == 0x6F); j += 5) // call, callvirt
+                            int field = BitConverter.ToInt32(il, i + 1);
+                            // "field[index]": an element of an array field (ldloc / ldc.i4, then ldelem.ref)
+                            int first = i + 5, index = il[first] >= 0x06 && il[first] <= 0x09 || il[first] >= 0x16 && il[first] <= 0x1E ? 1 : il[first] == 0x11 || il[first] == 0x1F ? 2 : 0;
+                            if (index > 0 && first + index < il.Length && il[first + index] == 0x9A)
+                                first += index + 1;
+                            for (int j = first; j + 5 <= il.Length && (il[j] == 0x28 || il[j] == 0x6F); j += 5) // call, callvirt
                             {
-                                MethodBase called = null;
-                                try { called = module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { }
+                                MethodBase called = Called(module, il, j);
                                 if (called == null || called.Name != "get_gameObject" && called.Name != "GetComponent")
                                     break;
                                 if (called.Name == "get_gameObject")
                                     continue;
-                                Type component = called.IsGenericMethod ? called.GetGenericArguments()[0] : null;
-                                if (component != null && component.IsSubclassOf(typeof(Component)) && !component.IsAbstract)
-                                {
-                                    int field = BitConverter.ToInt32(il, i + 1);
-                                    if (!sWanted.ContainsKey(field))
-                                        sWanted[field] = new List<Type>();
-                                    if (!sWanted[field].Contains(component))
-                                        sWanted[field].Add(component);
-                                }
+                                Want(field, called);
+                                break;
+                            }
+                            // "x = Instantiate(field, ...) as T; x.GetComponent<C>()": the prefab had C.
+                            for (int j = i + 5; il[i + 5] != 0x7B && j + 6 <= il.Length && j < i + 48; j++)
+                            {
+                                MethodBase called = il[j] == 0x28 ? Called(module, il, j) : null;
+                                if (called == null || called.Name != "Instantiate")
+                                    continue;
+                                int k = j + 5 + (il[j + 5] == 0x74 || il[j + 5] == 0x75 ? 5 : 0); // castclass, isinst
+                                int local = il[k] >= 0x0A && il[k] <= 0x0D ? il[k] - 0x0A : il[k] == 0x13 ? il[k + 1] : -1; // stloc
+                                for (int n = k; local >= 0 && n + 7 <= il.Length; n++)
+                                    if ((il[n] >= 0x06 && il[n] <= 0x09 && il[n] - 0x06 == local) && (il[n + 1] == 0x6F || il[n + 1] == 0x28))
+                                        Want(field, Called(module, il, n + 1));
+                                    else if (il[n] == 0x11 && il[n + 1] == local && n + 8 <= il.Length && (il[n + 2] == 0x6F || il[n + 2] == 0x28))
+                                        Want(field, Called(module, il, n + 2));
                                 break;
                             }
                         }
                     }
             }
-            // Code that tries several types on one reference is asking which one the object is: no guess then.
-            List<Type> found;
-            return f.Module == typeof(ReaL.Protocol).Module && sWanted.TryGetValue(f.MetadataToken, out found) && found.Count == 1 ? found : Type.EmptyTypes;
+            // Several types on one reference: the object had them all (a button's checkbox and message),
+            // unless one is a kind of the other, or both of one engine kind (two buildings, two colliders): code that tries those is
+            // asking which one the object is, no guess then.
+            System.Collections.Generic.List<Type> found;
+            return f.Module == typeof(ReaL.Protocol).Module && sWanted.TryGetValue(f.MetadataToken, out found)
+                && !found.Any(a => found.Any(b => a != b && OneKind(a, b))) ? found : Type.EmptyTypes;
+        }
+
+        private static MethodBase Called(Module module, byte[] il, int at)
+        {
+            try { return module.ResolveMethod(BitConverter.ToInt32(il, at + 1)); } catch (Exception) { return null; }
+        }
+
+        private static void Want(int field, MethodBase called)
+        {
+            Type component = called != null && called.Name == "GetComponent" && called.IsGenericMethod ? called.GetGenericArguments()[0] : null;
+            if (component == null || !component.IsSubclassOf(typeof(Component)) || component.IsAbstract)
+                return;
+            if (!sWanted.ContainsKey(field))
+                sWanted[field] = new System.Collections.Generic.List<Type>();
+            if (!sWanted[field].Contains(component))
+                sWanted[field].Add(component);
+        }
+
+        private static bool OneKind(Type a, Type b)
+        {
+            for (Type t = a; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+                if (t.IsAssignableFrom(b) && (t == a || t.Assembly == typeof(Component).Assembly))
+                    return true;
+            return false;
         }
 
         // The list rows the shop and quest views instantiate, one per table row (prefabs the
@@ -367,6 +407,8 @@ namespace Start
             "QuestViewController.Quest_Info_Reward_Image*3", "QuestViewController.Quest_Info_Reward_Count*3",
             "QuestViewController.Quest_Reward_Reward_Image*3", "QuestViewController.Quest_Reward_Reward_Count*3",
             "BoobooShopView.TweenColor_GetGiftBox1*2", "BoobooShopView.TweenColor_GetGiftBox2*2",
+            "FriendsViewController.Taps*4", "FriendsViewController.ScrollViews*4", "FriendsViewController.TapControllerViews*4",
+            "FriendsViewController.WaitTabs*2", "FriendsViewController.WaitScrollViews*2", "FriendsViewController.WaitTapControllerViews*2",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -374,19 +416,29 @@ namespace Start
             string slots = FixedSlots.FirstOrDefault(x => x.StartsWith(f.DeclaringType.Name + "." + f.Name + "*"));
             if (slots == null)
                 return false;
-            int count = int.Parse(slots.Split('*')[1]);
-            Type slotType = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
-            System.Collections.IList items = f.FieldType.IsArray ? Array.CreateInstance(slotType, count) : (System.Collections.IList)Activator.CreateInstance(f.FieldType);
-            for (int i = 0; i < count; i++)
+            // A list or an array; a slot of GameObjects is the object, else its component, with the
+            // components the code gets from the slots.
+            Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+            System.Collections.IList items = (System.Collections.IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(element));
+            foreach (object item in (System.Collections.IEnumerable)f.GetValue(target) ?? new object[0])
+                items.Add(item);
+            for (int i = items.Count; i < int.Parse(slots.Split('*')[1]); i++)
             {
                 GameObject slot = new GameObject(f.Name + i);
                 slot.transform.parent = owner.transform;
-                if (f.FieldType.IsArray)
-                    items[i] = slot.AddComponent(slotType);
-                else
-                    items.Add(slot.AddComponent(slotType));
+                items.Add(element == typeof(GameObject) ? (object)slot : slot.AddComponent(element));
+                foreach (Type wanted in Wanted(f))
+                    if (slot.GetComponent(wanted) == null)
+                        slot.AddComponent(wanted);
             }
-            f.SetValue(target, items);
+            if (f.FieldType.IsArray)
+            {
+                Array array = Array.CreateInstance(element, items.Count);
+                items.CopyTo(array, 0);
+                f.SetValue(target, array);
+            }
+            else
+                f.SetValue(target, items);
             return true;
         }
 
@@ -500,10 +552,12 @@ namespace Start
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
                     .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)
+                        || string.Equals(v.GetType().Name, n.Replace("BT_", "") + "sViewController", StringComparison.OrdinalIgnoreCase)
                         || ShopViews.Contains(n + "=" + v.GetType().Name)))
                     .ToArray();
-                // The town's buttons to the shops and the quests (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
-                foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.Quest })
+                // The town's buttons to the shops, the quests, the guild and the friends (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
+                foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.Quest,
+                    TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;
@@ -514,7 +568,7 @@ namespace Start
                 TownScene();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
-                typeof(CashShopViewController), typeof(ItemShopViewController)));
+                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
@@ -558,7 +612,9 @@ namespace Start
             Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));
             Prefab("Prefab/Panel/MenuDefenceBattle", typeof(DefenceBatttleUIView));
             Prefab("Prefab/Panel/MenuEventMenu", typeof(EventMenuView));
-            Prefab("Prefab/Panel/MenuGuild", typeof(MenuGuild));
+            // The guild-making view's name field: its label shows what is typed into it.
+            Prefab("Prefab/Panel/MenuGuild", root => { UILabel name = root.GetComponent<MenuGuild>()._Guild_MakeMenuView.InputGuildName; name.gameObject.AddComponent<UIInput>().label = name; },
+                typeof(MenuGuild));
             Prefab("Prefab/Panel/MenuHeroDecomposition", typeof(MenuHeroDecomposition));
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
             Prefab("Prefab/Panel/MenuMisson", typeof(MenuMission));
