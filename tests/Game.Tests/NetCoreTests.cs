@@ -134,6 +134,7 @@ namespace Game.Tests
         public void EncryptedFramesRoundTripAndPlainOnesStillRead()
         {
             SBC_INVASION_NTF kSent = MakeInvasion();
+            Packet.SetEnableEncrypt(false);
             byte[] kPlainFrame = Frame(kSent);
             try
             {
