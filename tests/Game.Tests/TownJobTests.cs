@@ -67,6 +67,25 @@ namespace Game.Tests
                 Assert.Equal(3, zen.m_nUseCashPoint);
             }
         }
+        // Cancelling the upgrade from its window asks the server for that building; the ACK's
+        // refund is the gold, the mine is idle again and its timer never ends in a completion.
+        [Fact]
+        public void CancellingAnUpgradeRefundsItAndTheTimerNoLongerRuns()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                StartMineUpgrade(s);
+                s.Command("TownMainViewController OpenCancelBuildingUpgradeWindow");
+                s.Command("TownMainViewController CancelUpgrade");
+
+                Assert.True(s.Until(() => Mine().BuildingState == BUILDING_STATE.BS_IDLE, 3000));
+                Assert.Equal(3002, TownSession.Received<WD_ProtocolTown.CGS_CANCEL_BUILDING_REQ>().Single().m_nBuildingIdentity);
+                Assert.Equal(5000, UserDataManager.Instance.GetGold());
+                Assert.False(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 1000));
+                Assert.Equal(10201, Mine().TableIndex);
+            }
+        }
+
         const string HeroList = "TownMaster/_HeroManageViewController/menuRootObject/TopParent/Grid_HeroList/";
 
         static void SelectHeroInTheList(TownSession s, int unitIndex)
