@@ -607,7 +607,7 @@ namespace Start
             Prefab("Prefab/Panel/MenuAltar", typeof(MenuAltar));
             Prefab("Prefab/Panel/MenuAttendance", typeof(MenuAttendance));
             Prefab("Prefab/Panel/MenuBoobooShop", typeof(BoobooShopView));
-            Prefab("Prefab/Panel/MenuBuild", typeof(MenuBuild));
+            Prefab("Prefab/Panel/MenuBuild", TownMenuBuild, typeof(MenuBuild));
             Prefab("Prefab/Panel/MenuCashShop", typeof(MenuCashShop));
             Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));
             Prefab("Prefab/Panel/MenuDefenceBattle", typeof(DefenceBatttleUIView));

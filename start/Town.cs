@@ -40,7 +40,7 @@ namespace Start
             Add(t => heroMenu.HeroListItemPrefab, new[] { typeof(HallOfHeroListItemView) });
             HallOfHeroListItemView heroItem = heroMenu.HeroListItemPrefab.GetComponent<HallOfHeroListItemView>();
             heroItem.Msg_SelectHero.functionName = "SelectHero";
-            InFrame(heroItem.Msg_SelectHero, heroItem.gameObject);
+            InFrame(heroItem.Msg_SelectHero.transform, heroItem.gameObject);
 
             // The barracks' recruit view: the soldier item (its button sends MakeProductItem), the
             // queue's slots, and the tabs of the three barracks.
@@ -48,7 +48,7 @@ namespace Start
             Add(t => recruit.ProductionItemPrefab, new[] { typeof(ProductItemParameter) });
             ProductItemParameter soldierItem = recruit.ProductionItemPrefab.GetComponent<ProductItemParameter>();
             soldierItem._UIButtonMessage.functionName = "MakeProductItem";
-            InFrame(soldierItem._UIButtonMessage, soldierItem.gameObject);
+            InFrame(soldierItem._UIButtonMessage.transform, soldierItem.gameObject);
             for (int i = 0; i < 5; i++)
                 recruit.ProductingItemListViews.Add(Child<ProductItemParameter>(recruit.ProductingItemList, "Slot" + i));
             recruit.ProductingItemListObjects = recruit.ProductingItemListViews.Select(v => v.transform).ToArray();
@@ -56,6 +56,13 @@ namespace Start
             recruit.TapControllerViews = new TapObjectView[3];
             for (int i = 0; i < 3; i++)
                 recruit.TapControllerViews[i] = recruit.Taps[i].gameObject.AddComponent<TapObjectView>();
+
+            // The town's build button: the build shop (ViewType.Build), sent to InvokeOpenView.
+            GameObject build = new GameObject("Btn_Build");
+            build.AddComponent<ChangeViewParameter>().ViewType = TownMainViewController.ViewType.Build;
+            UIButtonMessage buildMessage = build.AddComponent<UIButtonMessage>();
+            buildMessage.target = Object.FindObjectOfType<TownMainViewController>().gameObject;
+            buildMessage.functionName = "InvokeOpenView";
 
             // Each building menu's button row (an empty list gets one button under its panel); each
             // item slides in and out (OnBuildingMenu plays its tween).
@@ -77,11 +84,28 @@ namespace Start
 
         // The list item views find their view two levels above the tapped button: the button
         // sits in a frame under the item.
-        private static void InFrame(Component button, GameObject item)
+        private static void InFrame(Transform button, GameObject item)
         {
             GameObject frame = new GameObject("Frame");
             frame.transform.parent = item.transform;
             button.transform.parent = frame.transform;
+        }
+
+        // The build shop: a scroll view with a grid per tab, and the shop's row (BuildShopBtnView;
+        // its select button sends InvokeSelectConstructionBuilding).
+        private static void TownMenuBuild(GameObject root)
+        {
+            MenuBuild menu = root.GetComponent<MenuBuild>();
+            menu.BuildScrollViews = new GameObject[5];
+            for (int i = 0; i < menu.BuildScrollViews.Length; i++)
+            {
+                menu.BuildScrollViews[i] = new GameObject("BuildScrollView" + i);
+                menu.BuildScrollViews[i].transform.parent = root.transform;
+                Child<UIGrid>(menu.BuildScrollViews[i], "Grid");
+            }
+            Add(t => menu.BuildItemPrefab, new[] { typeof(BuildShopBtnView) });
+            BuildShopBtnView row = menu.BuildItemPrefab.GetComponent<BuildShopBtnView>();
+            InFrame((row.SelectButton.GetComponent<UIButtonMessage>() ?? row.SelectButton.AddComponent<UIButtonMessage>()).transform, row.gameObject);
         }
 
         private static void RegisterTown()

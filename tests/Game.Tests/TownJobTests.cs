@@ -86,6 +86,35 @@ namespace Game.Tests
             }
         }
 
+        // The build shop's gold mine row places a new mine on a free tile; the bar's OK sends
+        // CGS_CREATE_BUILDING_REQ with its index and tile; the ACK's building (3005) is built in the
+        // mine's 2 s and its accepted completion leaves it idle in the town and the user data.
+        [Fact]
+        public void ConstructingABuildingFromTheBuildShopPlacesItOnAFreeTileAndBuildsIt()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_Build OnClick");
+                s.Command("_BuildViewController OnClickTabProduct");
+                s.Command("TownMainViewController InvokeSelectConstructionBuilding BuildController/_BuildViewController/menuRootObject/MenuBuild(Clone)/BuildScrollView2/Grid/002/Frame/SelectButton");
+                s.Command("TownMainViewController InvokeBuildBarAcceptButton");
+
+                Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3005) != null, 3000));
+                WD_ProtocolTown.CGS_CREATE_BUILDING_REQ request = TownSession.Received<WD_ProtocolTown.CGS_CREATE_BUILDING_REQ>().Single();
+                Assert.Equal(10201, request.m_nBuildingIndex);
+                DefaultBuilding built = TownMaster.Instance._BuildController.MyDefaultBuildingScripts.Single(b => b.DBKey == 3005);
+                Assert.DoesNotContain(TownMaster.Instance._BuildController.MyDefaultBuildingScripts, b => b != built && b.GetPosition() == built.GetPosition());
+                Assert.Equal(BUILDING_STATE.BS_BUILD, built.BuildingState);
+                Assert.Equal(4950, UserDataManager.Instance.GetGold());
+
+                Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 3000));
+                s.Command("BuildController UpgradingCompleteAccept Btn_UpgradeAccept");
+                Assert.True(s.Until(() => built.BuildingState == BUILDING_STATE.BS_IDLE, 3000));
+                Assert.Equal(3005, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_STATE_CHANGE_REQ>().Single().m_nBuildingDBKey);
+                Assert.Equal(BUILDING_STATE.BS_IDLE, UserDataManager.Instance.GetBuildingInfoByDBKey(3005).m_eBuildingState);
+            }
+        }
+
         const string HeroList = "TownMaster/_HeroManageViewController/menuRootObject/TopParent/Grid_HeroList/";
 
         static void SelectHeroInTheList(TownSession s, int unitIndex)
