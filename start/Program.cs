@@ -568,7 +568,7 @@ namespace Start
                 TownScene();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
-                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController)));
+                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),

@@ -57,6 +57,15 @@ namespace Start
             for (int i = 0; i < 3; i++)
                 recruit.TapControllerViews[i] = recruit.Taps[i].gameObject.AddComponent<TapObjectView>();
 
+            // The blacksmith's view: the soldier rows (their button sends SelectLevelUpUnit), the
+            // upgrading slot, and the level-up and skill tabs.
+            BlackSmithViewController smith = Object.FindObjectOfType<BlackSmithViewController>();
+            Add(t => smith.UpgradeListPrefab, new[] { typeof(SoldierSkillUpSoldierItemView) });
+            Child<ProductItemParameter>(smith.UpgradingListGrid, "Slot0");
+            Slots(smith, "ScrollViews", 2);
+            Slots(smith, "Taps", 2);
+            smith.TapControllerViews = smith.Taps.Select(tap => tap.gameObject.AddComponent<TapObjectView>()).ToArray();
+
             // The town's build button: the build shop (ViewType.Build), sent to InvokeOpenView.
             GameObject build = new GameObject("Btn_Build");
             build.AddComponent<ChangeViewParameter>().ViewType = TownMainViewController.ViewType.Build;
@@ -114,6 +123,7 @@ namespace Start
             Prefab("Prefab/Building/Resource/GoldMine02", typeof(CollectBuilding));
             // The account's second hero (WD_Hero HeroResource: Prefab/Hero/<name>).
             Prefab("Prefab/Hero/Hero1002", typeof(HeroUnit));
+            Prefab("Prefab/Building/Product/BlackSmith", typeof(BlacksmithBuilding));
 
             // The timer bar over a building being built or upgraded: its view keeps the time left.
             Prefab("Prefab/GUI/Town/BuildProgressBar", root =>

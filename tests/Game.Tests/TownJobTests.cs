@@ -187,5 +187,28 @@ namespace Game.Tests
                 Assert.Equal(BUILDING_STATE.BS_IDLE, barracks.BuildingState);
             }
         }
+        // The blacksmith's view opens on the first soldier; its level-up asks the server for the
+        // next level at the blacksmith (CGS_SOLDIER_LEVELUP_REQ); the ACK starts the blacksmith's
+        // work, and when its time is up the completion ACK gives the soldier its new level.
+        [Fact]
+        public void SoldierLevelUpAtTheBlacksmithRunsItsTimeAndRaisesTheSoldiersLevel()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("TownMainViewController GoToBlackSmith");
+                s.Command("BlackSmithViewController DoLevelUp");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3006).m_eBuildingState == BUILDING_STATE.BS_DEVELOP, 3000));
+                WD_ProtocolTown.CGS_SOLDIER_LEVELUP_REQ request = TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_LEVELUP_REQ>().Single();
+                Assert.Equal(3006, request.m_nBuildingDBKey);
+                Assert.Equal(101, request.m_nSoldierIndex);
+                Assert.Equal(2, request.m_nSoldierLevel);
+                Assert.Equal(4900, UserDataManager.Instance.GetGold());
+                Assert.Equal(1, UserDataManager.Instance.GetSoldierInfo(101).m_byLevel);
+
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(101).m_byLevel == 2, 3000));
+                Assert.Equal(101, TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_LEVELUP_COMPLETE_REQ>().Single().m_nSoldierIndex);
+                Assert.Equal(BUILDING_STATE.BS_IDLE, UserDataManager.Instance.GetBuildingInfoByDBKey(3006).m_eBuildingState);
+            }
+        }
     }
 }
