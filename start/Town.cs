@@ -29,24 +29,32 @@ namespace Start
             return go;
         }
 
+        // The component a prefab object holds (added, with its references wired, unless the wiring
+        // already gave it one).
+        private static T Holding<T>(GameObject go) where T : Component
+        {
+            if (go.GetComponent<T>() == null)
+                Add(t => go, new[] { typeof(T) });
+            return go.GetComponent<T>();
+        }
+
         // The town scene's prefabs that its views instantiate and then read components of.
         private static void TownScene()
         {
             GamePlayViewController play = Object.FindObjectOfType<GamePlayViewController>();
             // The name and level shown over the selected building.
-            Add(t => play.BuildingInfoIconPrefab, new[] { typeof(FollowTarget), typeof(BuildingInfoIconView) });
+            Holding<FollowTarget>(play.BuildingInfoIconPrefab);
+            Holding<BuildingInfoIconView>(play.BuildingInfoIconPrefab);
             // The hero list's item (HeroManageViewController.MakeHeroItem; its button sends SelectHero).
             MenuHeroManageView heroMenu = Object.FindObjectOfType<TownMaster>()._HeroManageViewController.TopParent.GetComponent<MenuHeroManageView>();
-            Add(t => heroMenu.HeroListItemPrefab, new[] { typeof(HallOfHeroListItemView) });
-            HallOfHeroListItemView heroItem = heroMenu.HeroListItemPrefab.GetComponent<HallOfHeroListItemView>();
+            HallOfHeroListItemView heroItem = Holding<HallOfHeroListItemView>(heroMenu.HeroListItemPrefab);
             heroItem.Msg_SelectHero.functionName = "SelectHero";
             InFrame(heroItem.Msg_SelectHero.transform, heroItem.gameObject);
 
             // The barracks' recruit view: the soldier item (its button sends MakeProductItem), the
             // queue's slots, and the tabs of the three barracks.
             ProductSoldierViewController recruit = Object.FindObjectOfType<ProductSoldierViewController>();
-            Add(t => recruit.ProductionItemPrefab, new[] { typeof(ProductItemParameter) });
-            ProductItemParameter soldierItem = recruit.ProductionItemPrefab.GetComponent<ProductItemParameter>();
+            ProductItemParameter soldierItem = Holding<ProductItemParameter>(recruit.ProductionItemPrefab);
             soldierItem._UIButtonMessage.functionName = "MakeProductItem";
             InFrame(soldierItem._UIButtonMessage.transform, soldierItem.gameObject);
             for (int i = 0; i < 5; i++)
@@ -60,7 +68,7 @@ namespace Start
             // The blacksmith's view: the soldier rows (their button sends SelectLevelUpUnit), the
             // upgrading slot, and the level-up and skill tabs.
             BlackSmithViewController smith = Object.FindObjectOfType<BlackSmithViewController>();
-            Add(t => smith.UpgradeListPrefab, new[] { typeof(SoldierSkillUpSoldierItemView) });
+            Holding<SoldierSkillUpSoldierItemView>(smith.UpgradeListPrefab);
             Child<ProductItemParameter>(smith.UpgradingListGrid, "Slot0");
             Slots(smith, "ScrollViews", 2);
             Slots(smith, "Taps", 2);
@@ -112,8 +120,7 @@ namespace Start
                 menu.BuildScrollViews[i].transform.parent = root.transform;
                 Child<UIGrid>(menu.BuildScrollViews[i], "Grid");
             }
-            Add(t => menu.BuildItemPrefab, new[] { typeof(BuildShopBtnView) });
-            BuildShopBtnView row = menu.BuildItemPrefab.GetComponent<BuildShopBtnView>();
+            BuildShopBtnView row = Holding<BuildShopBtnView>(menu.BuildItemPrefab);
             InFrame((row.SelectButton.GetComponent<UIButtonMessage>() ?? row.SelectButton.AddComponent<UIButtonMessage>()).transform, row.gameObject);
         }
 
