@@ -256,7 +256,9 @@ namespace Start
                 bool game = type.Assembly == gameCode;
                 // Several references of one type on one object (a view's lists) are several objects.
                 bool several = target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Count(g => g.FieldType == type) > 1;
-                Component found = game && !several ? (added.Find(a => type.IsInstanceOfType(a)) ?? UnityEngine.Object.FindObjectOfType(type) as Component) : null;
+                // A live object of another scene or prefab only when it is a root one (a scene's or
+                // prefab's own component, e.g. a singleton): nothing else is reachable from here.
+                Component found = game && !several ? (added.Find(a => type.IsInstanceOfType(a)) ?? (sRoots.Contains(type) ? UnityEngine.Object.FindObjectOfType(type) as Component : null)) : null;
                 if (found == null && sRoots.Contains(type))
                     continue; // the object of another scene or of a prefab: not this scene's to hold
                 Component camera = added.Find(a => a is Camera);
@@ -611,9 +613,16 @@ namespace Start
             Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));
             Prefab("Prefab/Panel/MenuDefenceBattle", typeof(DefenceBatttleUIView));
             Prefab("Prefab/Panel/MenuEventMenu", typeof(EventMenuView));
-            // The guild-making view's name field: its label shows what is typed into it.
-            Prefab("Prefab/Panel/MenuGuild", root => { UILabel name = root.GetComponent<MenuGuild>()._Guild_MakeMenuView.InputGuildName; name.gameObject.AddComponent<UIInput>().label = name; },
-                typeof(MenuGuild));
+            // The guild views' text fields (the guild name typed when making one, the guild board's
+            // message) and the board's write button with its sprite.
+            Prefab("Prefab/Panel/MenuGuild", root =>
+            {
+                MenuGuild guild = root.GetComponent<MenuGuild>();
+                UILabel name = guild._Guild_MakeMenuView.InputGuildName;
+                name.gameObject.AddComponent<UIInput>().label = name;
+                guild._Guild_MyMenuView.Input_GuildMsg.label = guild._Guild_MyMenuView.Label_GuildBoardText;
+                guild._Guild_MyMenuView.Btn_GuildWriteMsg.target = guild._Guild_MyMenuView.Btn_GuildWriteMsg.gameObject.AddComponent<UISprite>();
+            }, typeof(MenuGuild));
             Prefab("Prefab/Panel/MenuHeroDecomposition", typeof(MenuHeroDecomposition));
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
             Prefab("Prefab/Panel/MenuMisson", typeof(MenuMission));
