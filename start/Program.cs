@@ -408,6 +408,7 @@ namespace Start
             "QuestListItemView.Quest_Reward_Image*3", "QuestListItemView.Quest_Reward_Count*3",
             "QuestViewController.Quest_Info_Reward_Image*3", "QuestViewController.Quest_Info_Reward_Count*3",
             "QuestViewController.Quest_Reward_Reward_Image*3", "QuestViewController.Quest_Reward_Reward_Count*3",
+            "BoobooShopView.TweenColor_GetGiftBox1*2", "BoobooShopView.TweenColor_GetGiftBox2*2",
             "FriendsViewController.Taps*4", "FriendsViewController.ScrollViews*4", "FriendsViewController.TapControllerViews*4",
             "FriendsViewController.WaitTabs*2", "FriendsViewController.WaitScrollViews*2", "FriendsViewController.WaitTapControllerViews*2",
         };
@@ -549,7 +550,6 @@ namespace Start
             // The town's views, one slot per view type: the scene's view controller named after it.
             Scene("Town", 4, delegate
             {
-                TownScene();
                 GameViewController[] views = UnityEngine.Object.FindObjectsOfType<GameViewController>();
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
@@ -567,6 +567,7 @@ namespace Start
                     message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
                     message.functionName = "InvokeOpenView";
                 }
+                TownScene();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController)));
@@ -636,6 +637,8 @@ namespace Start
             Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
             Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
+            Prefab("Prefab/Effect/HeroStone_normal", typeof(HeroStone));
+            Prefab("Prefab/Effect/HeroStone_special", typeof(HeroStone));
 
             RegisterBattle();
             RegisterTown();
