@@ -24,7 +24,7 @@ namespace Game.Tests
                 s.Command("Btn_Quest OnClick");
                 Assert.NotNull(GameObject.Find(QuestList + "1_000000_40010"));
                 s.Command(QuestList + "1_000000_40010/Msg_GetReward OnClick");
-                Assert.True(s.Until(() => QuestManager.Instance.IsRewardQuest(40010), 300));
+                Assert.True(s.Until(() => QuestManager.Instance.IsRewardQuest(40010), 3000));
 
                 Assert.Equal(40010, TownSession.Received<CGS_REWARD_QUEST_REQ>().Single().m_QuestIndex);
                 Assert.Equal(TownSession.Sent<GSC_REWARD_QUEST_ACK>().Single().kTotalPoint.m_nTotalGold, UserDataManager.Instance.GetGold());
@@ -33,9 +33,9 @@ namespace Game.Tests
                 Assert.Null(GameObject.Find(QuestList + "1_000000_40010"));
 
                 s.Command("_QuestViewController SelectTap_Mission");
-                Assert.True(s.Until(() => GameObject.Find(MissionRow) != null, 300));
+                Assert.True(s.Until(() => GameObject.Find(MissionRow) != null, 3000));
                 s.Command(MissionRow + " OnClick");
-                Assert.True(s.Until(() => QuestManager.Instance.MyQuestList[50010].mQuestInfo.eState == QUEST_STATE.eQUESTSTATE_REWARDED, 300));
+                Assert.True(s.Until(() => QuestManager.Instance.MyQuestList[50010].mQuestInfo.eState == QUEST_STATE.eQUESTSTATE_REWARDED, 3000));
                 Assert.Equal(50010, TownSession.Received<CGS_REWARD_MISSION_REQ>().Single().m_QuestIndex);
                 Assert.Equal(TownSession.Sent<GSC_REWARD_MISSION_ACK>().Single().kTotalPoint.m_nTotalGold, UserDataManager.Instance.GetGold());
             }

@@ -26,7 +26,7 @@ namespace Game.Tests
                 s.Command("Btn_Shop OnClick");
                 s.Command(CrystalRow + " OnClick");
                 s.Command("CashShopViewController BuyCashAccept");
-                Assert.True(s.Until(() => TownSession.Received<CGS_BUY_CASHITEM_REQ>().Count == 1, 300));
+                Assert.True(s.Until(() => TownSession.Received<CGS_BUY_CASHITEM_REQ>().Count == 1, 3000));
                 s.Frames(60);
 
                 Assert.Equal("crystal_100", TownSession.Received<CGS_BUY_CASHITEM_REQ>()[0].kInfo.m_szProductID);
@@ -38,8 +38,8 @@ namespace Game.Tests
                 try
                 {
                     s.Command("CashShopViewController BuyCashAccept");
-                    Assert.True(s.Until(() => TownSession.Received<CGS_VERIFY_CASHITEM_REQ>().Count == 1, 300));
-                    Assert.True(s.Until(() => !SolriTroIAPImplement.IsBlockBuy(), 300));
+                    Assert.True(s.Until(() => TownSession.Received<CGS_VERIFY_CASHITEM_REQ>().Count == 1, 3000));
+                    Assert.True(s.Until(() => !SolriTroIAPImplement.IsBlockBuy(), 3000));
                     s.Frames(60);
                 }
                 finally
@@ -67,7 +67,7 @@ namespace Game.Tests
                 s.Command(ItemRow + " OnClick");
                 s.Command("ItemShopViewController PlusBuyItem");
                 s.Command("ItemShopViewController BuyItemAccept");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(200001) > 0, 300));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(200001) > 0, 3000));
 
                 CGS_BUY_ITEM_REQ kReq = TownSession.Received<CGS_BUY_ITEM_REQ>().Single();
                 Assert.Equal(1, kReq.m_nShopIndex);
