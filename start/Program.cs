@@ -385,7 +385,7 @@ namespace Start
             return false;
         }
 
-        // The list rows the shop and quest views instantiate, one per table row (prefabs the
+        // The list rows the shop, package and quest views instantiate, one per table row (prefabs the
         // inspector held): "view.field", the row's script, the path of the button the player taps
         // below the row (the handlers take the row as its parent's parent, or its parent), whose
         // field on the script holds it when it has one, and the view's handler the button sends.
@@ -400,6 +400,8 @@ namespace Start
             new[] { "BoobooShopView.Obj_BoobooShopItemList", "BoobooShopBtnView", "Buttons/Btn_Buy", "OpenBuyAcceptWindow" },
             new[] { "QuestViewController.QuestListItemPrefab", "QuestListItemView", "Msg_GetReward", "GetReward" },
             new[] { "QuestViewController.MissionListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetRewardMission" },
+            new[] { "QuestViewController.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetChallengeReward" },
+            new[] { "EventMenuView.Obj_EventListItem", "EventListItemView", "Msg_Click", "OpenBiginner" },
         };
 
         // The lists of a view's fixed slots ("view.field*count"), which the code reads by index.
@@ -557,9 +559,9 @@ namespace Start
                         || string.Equals(v.GetType().Name, n.Replace("BT_", "") + "sViewController", StringComparison.OrdinalIgnoreCase)
                         || ShopViews.Contains(n + "=" + v.GetType().Name)))
                     .ToArray();
-                // The town's buttons to the shops, the quests, the guild and the friends (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
-                foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.Quest,
-                    TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
+                // The town's buttons to the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
+                foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
+                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;
