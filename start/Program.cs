@@ -557,6 +557,9 @@ namespace Start
                         || string.Equals(v.GetType().Name, n.Replace("BT_", "") + "sViewController", StringComparison.OrdinalIgnoreCase)
                         || ShopViews.Contains(n + "=" + v.GetType().Name)))
                     .ToArray();
+                // The friends view's lists: each grid sits in its draggable panel.
+                foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
+                    list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
                 // The town's buttons to the shops, the quests, the guild and the friends (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.Quest,
                     TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })

@@ -18,14 +18,16 @@ namespace Game.Tests
             using (TownSession s = TownSession.InTown())
             {
                 Assert.True(s.Until(() => ChatSocket.Instance.IsConnected() && TownSession.Received<WD_ProtocolChat.CCTS_USER_REGISTER_REQ>().Count == 1, 3000));
+                // The chat history is static (kept across the scenes), so only the lines added now count.
+                int before = ChatSystemUI.GlobalTextList.Count(l => l.Contains("[ Player1 ] hello town"));
                 s.Command("ChatController ClickChatMenu");
                 s.Command("Input_ChatMsg OnSelect true");
                 s.Command("Input_ChatMsg OnInput hello town");
                 s.Command("ChatController SendMsg");
 
-                Assert.True(s.Until(() => ChatSystemUI.GlobalTextList.Any(l => l.Contains("[ Player1 ] hello town")), 3000));
+                Assert.True(s.Until(() => ChatSystemUI.GlobalTextList.Count(l => l.Contains("[ Player1 ] hello town")) == before + 1, 3000));
                 Assert.Equal("hello town", TownSession.Received<WD_ProtocolChat.CCTS_USER_CHATTING_NTF>().Single().m_szMessage);
-                Assert.Equal(1001, UserDataManager.Instance.List_GlobalChatData.Single(c => c.zMessage == "hello town").UserIdentity);
+                Assert.Equal(1001, UserDataManager.Instance.List_GlobalChatData.Last(c => c.zMessage == "hello town").UserIdentity);
                 Assert.Equal(string.Empty, ChatController.Instance._ChatSystemUI.Input_ChatMsg.text);
             }
         }
@@ -40,7 +42,7 @@ namespace Game.Tests
             {
                 FriendsViewController view = Object.FindObjectOfType<FriendsViewController>();
                 s.Command("TownMainViewController InvokeOpenView Btn_BT_Friend");
-                s.Command("FriendsViewController AcceptFriend FriendsViewController/_AcceptFriendListView/FriendListGrid/Friend2/MyFriend_AcceptBtnMsg");
+                s.Command("FriendsViewController AcceptFriend FriendsViewController/_AcceptFriendListView/DPanel_FriendList/FriendListGrid/Friend2/MyFriend_AcceptBtnMsg");
                 s.Command("ExeBtnMsg OnClick");
 
                 Assert.True(s.Until(() => view.List_MyFriendListView.Any(f => f.MyFriend_Name.text == "Friend2"), 3000));
@@ -50,8 +52,8 @@ namespace Game.Tests
                 s.Command("SearchInput OnSelect true");
                 s.Command("SearchInput OnInput Friend3");
                 s.Command("FriendsViewController SearchFriend");
-                Assert.True(s.Until(() => GameObject.Find("FriendsViewController/_SearchFindListView/FriendListGrid/Friend3/MyFriend_AddBtnMsg") != null, 3000));
-                s.Command("FriendsViewController AddFriend FriendsViewController/_SearchFindListView/FriendListGrid/Friend3/MyFriend_AddBtnMsg");
+                Assert.True(s.Until(() => GameObject.Find("FriendsViewController/_SearchFindListView/DPanel_FriendList/FriendListGrid/Friend3/MyFriend_AddBtnMsg") != null, 3000));
+                s.Command("FriendsViewController AddFriend FriendsViewController/_SearchFindListView/DPanel_FriendList/FriendListGrid/Friend3/MyFriend_AddBtnMsg");
                 s.Command("ExeBtnMsg OnClick");
 
                 Assert.True(s.Until(() => UserDataManager.Instance.MyFriendList.elementVector.Any(f => f.m_UserNick == "Friend3"), 3000));
