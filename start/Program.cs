@@ -617,13 +617,13 @@ namespace Start
             Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));
             Prefab("Prefab/Panel/MenuDefenceBattle", typeof(DefenceBatttleUIView));
             Prefab("Prefab/Panel/MenuEventMenu", typeof(EventMenuView));
-            // The guild views' text fields (the guild name typed when making one, the guild board's
-            // message) and the board's write button with its sprite.
+            // The guild views' text fields (the guild name typed when making one or to find one, the
+            // guild board's message) and the board's write button with its sprite.
             Prefab("Prefab/Panel/MenuGuild", root =>
             {
                 MenuGuild guild = root.GetComponent<MenuGuild>();
-                UILabel name = guild._Guild_MakeMenuView.InputGuildName;
-                name.gameObject.AddComponent<UIInput>().label = name;
+                foreach (UILabel typed in new[] { guild._Guild_MakeMenuView.InputGuildName, guild._Guild_NoGuildMenuView.Label_FindGuildName })
+                    typed.gameObject.AddComponent<UIInput>().label = typed;
                 guild._Guild_MyMenuView.Input_GuildMsg.label = guild._Guild_MyMenuView.Label_GuildBoardText;
                 guild._Guild_MyMenuView.Btn_GuildWriteMsg.target = guild._Guild_MyMenuView.Btn_GuildWriteMsg.gameObject.AddComponent<UISprite>();
             }, typeof(MenuGuild));
