@@ -559,6 +559,9 @@ namespace Start
                         || string.Equals(v.GetType().Name, n.Replace("BT_", "") + "sViewController", StringComparison.OrdinalIgnoreCase)
                         || ShopViews.Contains(n + "=" + v.GetType().Name)))
                     .ToArray();
+                // The friends view's lists: each grid sits in its draggable panel.
+                foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
+                    list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
                 // The town's buttons to the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
                     TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
@@ -616,13 +619,13 @@ namespace Start
             Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));
             Prefab("Prefab/Panel/MenuDefenceBattle", typeof(DefenceBatttleUIView));
             Prefab("Prefab/Panel/MenuEventMenu", typeof(EventMenuView));
-            // The guild views' text fields (the guild name typed when making one, the guild board's
-            // message) and the board's write button with its sprite.
+            // The guild views' text fields (the guild name typed when making one or to find one, the
+            // guild board's message) and the board's write button with its sprite.
             Prefab("Prefab/Panel/MenuGuild", root =>
             {
                 MenuGuild guild = root.GetComponent<MenuGuild>();
-                UILabel name = guild._Guild_MakeMenuView.InputGuildName;
-                name.gameObject.AddComponent<UIInput>().label = name;
+                foreach (UILabel typed in new[] { guild._Guild_MakeMenuView.InputGuildName, guild._Guild_NoGuildMenuView.Label_FindGuildName })
+                    typed.gameObject.AddComponent<UIInput>().label = typed;
                 guild._Guild_MyMenuView.Input_GuildMsg.label = guild._Guild_MyMenuView.Label_GuildBoardText;
                 guild._Guild_MyMenuView.Btn_GuildWriteMsg.target = guild._Guild_MyMenuView.Btn_GuildWriteMsg.gameObject.AddComponent<UISprite>();
             }, typeof(MenuGuild));
