@@ -225,7 +225,7 @@ public class BuildingManager
 
 		DefaultBuilding buildingComponent = obj.GetComponent<DefaultBuilding>();
 		buildingComponent.TableIndex = index;
-		buildingComponent.DBKey = DBKey;
+		buildingComponent.DBKey = buildingComponent.UniqueKey = DBKey;
 
 		if ( bAddEntity == true )
 		{

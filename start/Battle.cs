@@ -20,6 +20,32 @@ namespace Start
             });
         }
 
+        // A prefab whose components other objects' references never stand for (unlike Prefab's roots).
+        private static void Loaded(string path, params Type[] types)
+        {
+            PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
+        }
+
+        private static void Loaded(string path, Action<GameObject> then, params Type[] types)
+        {
+            PlayerLoopHost.RegisterPrefab(path, root =>
+            {
+                Add(t => root, types);
+                then(root);
+            });
+        }
+
+        // A melee unit: its model's animation, its attack the clip of its base skill (hit times in
+        // GameData/HitTimes), no bullet in any of its skills.
+        private static void Attack(GameObject unit)
+        {
+            DefaultUnit kUnit = unit.GetComponent<DefaultUnit>();
+            kUnit.AnimationParent.AddComponent<Animation>();
+            foreach (Skill skill in new[] { kUnit.BaseSkill, kUnit.BaseSkill2, kUnit.Skill01, kUnit.Skill02, kUnit.Skill03 })
+                skill.Bullet = null;
+            kUnit.BaseSkill.Clip = new AnimationClip { name = "Attack", length = 1f };
+        }
+
         // A child object holding a component (and the game's references it has, wired as a scene would).
         private static T Child<T>(GameObject parent, string name) where T : Component
         {
@@ -48,15 +74,89 @@ namespace Start
             f.SetValue(holder, list);
         }
 
+        // The HP bars the object manager's prefab hands to battle units and buildings.
+        private static void ObjectManagerContent(GameObject root)
+        {
+            ObjectManager manager = root.GetComponent<ObjectManager>();
+            foreach (GameObject bar in new[] { manager.Prefab_HPBar_Building, manager.Prefab_HPBar_Soldier })
+                Add(t => bar, new[] { typeof(HPBarController) });
+        }
+
+        // The battle scene's objects that its arrays index (a skill-area mark and a skill indicator
+        // per hero slot) and the soldier button its soldier list is made of (a tap selects the
+        // soldier to place).
+        private static void BattleScene()
+        {
+            // The scene's camera is the battle field's camera, looking down on the middle of the map.
+            Camera.main.transform.position = new Vector3(0f, 30f, -30f);
+            Camera.main.transform.rotation = Quaternion.Euler(45f, 0f, 0f);
+            Add(t => Camera.main.gameObject, new[] { typeof(LandCamera) });
+            NewBattleUI_InBattle inBattle = UnityEngine.Object.FindObjectOfType<NewBattleUI_InBattle>();
+            Slots(inBattle, "Prefab_MarkSkillAreas", 3);
+            Slots(inBattle, "Prefab_HeroSkillIndicators", 3);
+
+            NewBattleUI_BattleSetting setting = UnityEngine.Object.FindObjectOfType<NewBattleUI_BattleSetting>();
+            GameObject item = setting.Prefab_SoldierListItem;
+            item.AddComponent<BoxCollider>();
+            item.AddComponent<UICheckbox2>();
+            Add(t => item, new[] { typeof(BattleSoldierButtonController), typeof(ButtonObjectController), typeof(BtnSoundView) });
+            UIButton button = item.AddComponent<UIButton>();
+            button.tweenTarget = new GameObject("Background");
+            button.tweenTarget.transform.parent = item.transform;
+            button.tweenTarget.AddComponent<UISlicedSprite>();
+            item.AddComponent<UIButtonMessage>().functionName = "OnSelectSoldier";
+            // The hero buttons of the team panel are soldier buttons too; a selected button's mark.
+            foreach (GameObject hero in new[] { setting.View_BattleTeam.LeaderItem, setting.View_BattleTeam.PartnerItem_1, setting.View_BattleTeam.PartnerItem_2 })
+            {
+                hero.AddComponent<BoxCollider>();
+                hero.AddComponent<UICheckbox2>();
+                Add(t => hero, new[] { typeof(BattleSoldierButtonController), typeof(ButtonObjectController) });
+                UIButtonMessage tap = hero.AddComponent<UIButtonMessage>();
+                tap.target = setting.gameObject;
+                tap.functionName = "OnSelectSoldier";
+            }
+            inBattle.SelectedSprite.AddComponent<UISprite>();
+            // The soldier list scrolls with its own camera.
+            setting.Draggable_SoldierList.gameObject.AddComponent<Camera>();
+            setting.Draggable_SoldierList.gameObject.AddComponent<UICamera>();
+        }
+
         private static void RegisterBattle()
         {
-            // The stage files (TerrainManager.LoadStage reads "Stage/<name>" from the resources).
-            foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "PatchServer", "Stage"), "*.xml"))
-                PlayerLoopHost.RegisterAsset("Stage/" + Path.GetFileNameWithoutExtension(file), new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) });
+            // The player's text resources the battle reads: the stage files (TerrainManager.LoadStage,
+            // "Stage/<name>") and the battle data (BattleDataManager, "GameData/<name>").
+            string resources = Path.Combine(AppContext.BaseDirectory, "PatchServer", "Resources");
+            foreach (string file in Directory.GetFiles(resources, "*.*", SearchOption.AllDirectories))
+            {
+                string path = Path.ChangeExtension(Path.GetRelativePath(resources, file), null).Replace('\\', '/');
+                PlayerLoopHost.RegisterAsset(path, new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) });
+            }
 
             // The account's hero and soldier (WD_Hero HeroResource, WD_Soldier SoldierResource: Prefab/<path>/<name>).
-            Prefab("Prefab/Hero/Hero1001", typeof(HeroUnit));
-            Prefab("Prefab/Soldier/Soldier101", typeof(SoldierUnit));
+            // Their attack is the clip of their base skill (hit times in GameData/HitTimes).
+            Loaded("Prefab/Hero/Hero1001", Attack, typeof(HeroUnit));
+            Loaded("Prefab/Soldier/Soldier101", Attack, typeof(SoldierUnit));
+
+            // The battle scene's hero panels and the stage terrain (WD_Stage Prefab_Name: Prefab/<name>).
+            Loaded("Prefab/GUI/Battle/AttackerHeroItem", typeof(HeroController));
+            Loaded("Prefab/GUI/Battle/AttackerHeroItem2", typeof(HeroController));
+            Loaded("Prefab/GUI/Battle/DefenderHeroItem", typeof(HeroController));
+            // The terrain: the map's grid (the Pathfinder's 80 x 80 tiles) and the ground a touch hits.
+            PlayerLoopHost.RegisterPrefab("Prefab/Stage/Stage01", root =>
+            {
+                Add(t => root, new[] { typeof(TileLayerHelper) });
+                TileLayerHelper map = root.GetComponent<TileLayerHelper>();
+                Pathfinder grid = root.GetComponent<Pathfinder>();
+                map.Width = grid.MapWidth;
+                map.Height = grid.MapHeight;
+                map.TileSize = grid.Tilesize;
+                GameObject ground = new GameObject("Field") { layer = LayerMask.NameToLayer("Field") };
+                ground.transform.parent = root.transform;
+                ground.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
+            });
+            // Art the battle shows: blank.
+            foreach (string art in new[] { "Prefab/Effect/New/E_Target_round_Magenta", "Prefab/Effect/New/E_Target_round_Blue" })
+                PlayerLoopHost.RegisterPrefab(art, root => { });
 
             // The battle menu; its PvE menu (shut until opened) is the world map: a chapter per
             // stage theme with a stage button per stage of the sheet, a road set per chapter, and
@@ -93,8 +193,7 @@ namespace Start
                         StageUIView view = Child<StageUIView>(world.gameObject, "Stage_" + theme + "_" + stage.StageNumber);
                         view.WorldNum = theme;
                         view.StageNum = stage.StageNumber;
-                        view.Btn_Stage.target = view.Btn_Stage.gameObject.AddComponent<UISprite>();
-                        view.Btn_Stage.gameObject.AddComponent<BoxCollider>();
+                        view.Btn_Stage.target = view.Btn_Stage.GetComponent<UISprite>();
                         world.List_Stages.Add(view);
                     }
                 }

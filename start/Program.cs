@@ -6,7 +6,8 @@
 // Console lines: "<object> <method> [arg]" sends the method to the object as a tapped button's
 // UIButtonMessage would (the argument: the object so named, else true/false, else the text; none:
 // the object itself), e.g. "Input_UserID OnSelect true", "Input_UserID OnInput player1";
-// "objects" lists the live objects and their components; "quit" stops.
+// "objects" lists the live objects and their components; "tap X Y" touches the screen point (pixels
+// from the bottom left) for a frame; "quit" stops.
 // usage: Start [--frames N] [--realtime] [--settings FILE] [--data DIR]
 //   without --frames it runs in real time until "quit"; with it, N frames as fast as they go.
 using System;
@@ -30,6 +31,7 @@ namespace Start
         private static string sBuilt;
         private static readonly System.Collections.Generic.HashSet<Type> sRoots = new System.Collections.Generic.HashSet<Type>();
         private static string sScene = "";
+        private static bool sTapped;
         private static readonly System.Collections.Generic.List<Component> sMade = new System.Collections.Generic.List<Component>();
 
         public static int Main(string[] args)
@@ -117,6 +119,8 @@ namespace Start
         public static void Step()
         {
             PlayerLoopHost.Step();
+            if (sTapped)
+                PlayerLoopHost.HoldButton("Fire1", sTapped = false);
             if (Application.loadedLevelName != sScene)
                 Console.WriteLine("[Start] scene " + (sScene = Application.loadedLevelName) + " loaded");
         }
@@ -150,6 +154,13 @@ namespace Start
             if (words[0] == "quit")
             {
                 PlayerLoopHost.Stop();
+                return;
+            }
+            float x, y;
+            if (words[0] == "tap" && words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y))
+            {
+                Input.mousePosition = new Vector3(x, y, 0f);
+                PlayerLoopHost.HoldButton("Fire1", sTapped = true);
                 return;
             }
             if (words[0] == "objects")
@@ -199,6 +210,7 @@ namespace Start
         {
             { typeof(TileLayerHelper), new[] { typeof(Pathfinder) } },
             { typeof(LandCamera), new[] { typeof(Camera) } },
+            { typeof(UIImageButton), new[] { typeof(UISprite), typeof(BoxCollider) } },
         };
 
         private static Component Make(GameObject go, Type type)
@@ -417,9 +429,9 @@ namespace Start
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
-            Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
+            Scene("NewBattle", 6, BattleScene, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
-                typeof(BattleReplayUIViewController), typeof(BattleEmoticonUIViewController)));
+                typeof(BattleReplayUIViewController), typeof(BattleEmoticonUIViewController), typeof(NewBattleUI_SoldierWarnningMsg)));
 
             Prefab("Network/NetworkClient", typeof(AsyncSocket));
             Prefab("Network/ChatSocket", typeof(ChatSocket));
@@ -427,7 +439,7 @@ namespace Start
             Prefab("Manager/NFreeSDKManager", typeof(NFreeSDKManager));
             Prefab("Prefab/Global/GlobalData", typeof(GlobalData));
             Prefab("Prefab/Global/GameData", typeof(GameData));
-            Prefab("Prefab/Global/ObjectManager", typeof(ObjectManager));
+            Prefab("Prefab/Global/ObjectManager", ObjectManagerContent, typeof(ObjectManager));
             Prefab("Prefab/Global/EntityMaster", typeof(EntityMaster));
             Prefab("Prefab/Global/NetBattleData", typeof(NetBattleData));
             Prefab("Prefab/Global/MainTutorial", typeof(MainTutorial));

@@ -479,6 +479,15 @@ namespace UnityEngine
             Input.keysUp.Add(key);
         }
 
+        // Input from the next frame on: the button is held (Input.GetButton) until released.
+        public static void HoldButton(string buttonName, bool held)
+        {
+            if (held)
+                Input.buttons.Add(buttonName);
+            else
+                Input.buttons.Remove(buttonName);
+        }
+
         // Runs frames until Stop(), Application.Quit() or maxFrames (0 = no limit); returns the frames run.
         // The start calls Quit() afterwards.
         public static int Run(int maxFrames)
