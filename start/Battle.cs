@@ -116,6 +116,8 @@ namespace Start
                 tap.functionName = "OnSelectSoldier";
             }
             inBattle.SelectedSprite.AddComponent<UISprite>();
+            // The result's stage key popup starts closed.
+            UnityEngine.Object.FindObjectOfType<NewBattleUI_Result>()._StageKeyBuyView.gameObject.SetActive(false);
             // The soldier list scrolls with its own camera.
             setting.Draggable_SoldierList.gameObject.AddComponent<Camera>();
             setting.Draggable_SoldierList.gameObject.AddComponent<UICamera>();
