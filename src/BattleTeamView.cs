@@ -163,7 +163,7 @@ public class BattleTeamView : MonoBehaviour
     {
         BattleSoldierButtonController kButton = kObject.GetComponent<BattleSoldierButtonController>();
         ButtonObjectController kIndex = kObject.GetComponent<ButtonObjectController>();
-        if (kButton == null || kIndex == null || kButton.IsSelectable() == false)
+        if (kButton == null || kIndex == null || kButton.IsMade)
             return;
 
         NewBattleUI_BattleSetting kSetting = NewBattleUI_BattleSetting.Instance;

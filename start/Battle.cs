@@ -36,14 +36,44 @@ namespace Start
         }
 
         // A melee unit: its model's animation, its attack the clip of its base skill (hit times in
-        // GameData/HitTimes), no bullet in any of its skills.
+        // GameData/HitTimes), no bullet in any of its skills, no effect art.
         private static void Attack(GameObject unit)
         {
             DefaultUnit kUnit = unit.GetComponent<DefaultUnit>();
             kUnit.AnimationParent.AddComponent<Animation>();
             foreach (Skill skill in new[] { kUnit.BaseSkill, kUnit.BaseSkill2, kUnit.Skill01, kUnit.Skill02, kUnit.Skill03 })
+            {
+                UnityEngine.Object.DestroyImmediate(skill.Bullet);
                 skill.Bullet = null;
+            }
+            NoEffects(kUnit, 0);
+            // A hero with no defence skill has no defence skill prefab.
+            HeroUnit hero = kUnit as HeroUnit;
+            if (hero != null)
+                foreach (HeroDefenceSkillSlot slot in new[] { hero.DefenceSkill01, hero.DefenceSkill02 })
+                {
+                    UnityEngine.Object.DestroyImmediate(slot.Prefab.gameObject);
+                    slot.Prefab = null;
+                }
             kUnit.BaseSkill.Clip = new AnimationClip { name = "Attack", length = 1f };
+        }
+
+        // The effects (art) of an object are missing: no effect prefab in its effect infos.
+        private static void NoEffects(object holder, int depth)
+        {
+            foreach (System.Reflection.FieldInfo f in holder.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+            {
+                object value = f.GetValue(holder);
+                EffectInfo effect = value as EffectInfo;
+                if (effect != null)
+                {
+                    UnityEngine.Object.DestroyImmediate(effect.Prefab);
+                    UnityEngine.Object.DestroyImmediate(effect.Prefab_Target);
+                    effect.Prefab = effect.Prefab_Target = null;
+                }
+                else if (value != null && depth < 2 && f.FieldType.IsClass && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && f.FieldType.Assembly == typeof(ReaL.Protocol).Assembly)
+                    NoEffects(value, depth + 1);
+            }
         }
 
         // A child object holding a component (and the game's references it has, wired as a scene would).
@@ -105,15 +135,16 @@ namespace Start
             button.tweenTarget.transform.parent = item.transform;
             button.tweenTarget.AddComponent<UISlicedSprite>();
             item.AddComponent<UIButtonMessage>().functionName = "OnSelectSoldier";
-            // The hero buttons of the team panel are soldier buttons too; a selected button's mark.
+            // The hero buttons of the team panel are soldier buttons too (a tap selects the hero to
+            // place); a selected button's mark.
             foreach (GameObject hero in new[] { setting.View_BattleTeam.LeaderItem, setting.View_BattleTeam.PartnerItem_1, setting.View_BattleTeam.PartnerItem_2 })
             {
                 hero.AddComponent<BoxCollider>();
                 hero.AddComponent<UICheckbox2>();
                 Add(t => hero, new[] { typeof(BattleSoldierButtonController), typeof(ButtonObjectController) });
                 UIButtonMessage tap = hero.AddComponent<UIButtonMessage>();
-                tap.target = setting.gameObject;
-                tap.functionName = "OnSelectSoldier";
+                tap.target = setting.View_BattleTeam.gameObject;
+                tap.functionName = "OnClickHero";
             }
             inBattle.SelectedSprite.AddComponent<UISprite>();
             // The result's stage key popup starts closed.

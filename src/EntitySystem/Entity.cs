@@ -102,7 +102,11 @@ namespace EntitySystem
         public override void Initialize()
         {
             base.Initialize();
-            ChangeAttackTarget(null);
+            // The target is dropped here without the battle's ChangeAttackTarget (town residents
+            // are initialized from the battle unit prefabs too).
+            if (mAttackTarget != null)
+                mAttackTarget.DelAggroList(this);
+            mAttackTarget = null;
             mAggroList.Clear();
             IsAtkInvincible = false;
 
