@@ -170,6 +170,20 @@ namespace Start
             Loaded("Prefab/Hero/Hero1001", Attack, typeof(HeroUnit));
             Loaded("Prefab/Soldier/Soldier101", Attack, typeof(SoldierUnit));
 
+            // The stage's arrow tower (WD_Building BuildingResource: Prefab/Building/Defence/ArrowTower):
+            // its attack clip (hit times in GameData/HitTimes) shoots an arrow, no effect art.
+            PlayerLoopHost.RegisterPrefab("Prefab/Building/Defence/ArrowTower", root =>
+            {
+                Add(t => root, new[] { typeof(DefenceBuilding) });
+                DefenceBuilding tower = root.GetComponent<DefenceBuilding>();
+                NoEffects(tower, 0);
+                NoEffects(tower.BaseSkill, 0);
+                tower.BaseSkill.Clip = new AnimationClip { name = "Attack", length = 1f };
+                UnityEngine.Object.DestroyImmediate(tower.BaseSkill.Bullet);
+                tower.BaseSkill.Bullet = new GameObject("Arrow");
+                tower.BaseSkill.Bullet.AddComponent<ArrowBullet>();
+            });
+
             // The battle scene's hero panels and the stage terrain (WD_Stage Prefab_Name: Prefab/<name>).
             Loaded("Prefab/GUI/Battle/AttackerHeroItem", typeof(HeroController));
             Loaded("Prefab/GUI/Battle/AttackerHeroItem2", typeof(HeroController));
