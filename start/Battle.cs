@@ -147,8 +147,9 @@ namespace Start
                 tap.functionName = "OnClickHero";
             }
             inBattle.SelectedSprite.AddComponent<UISprite>();
-            // The result's stage key popup starts closed.
+            // The result's stage key popup and the hero death pop-up start closed.
             UnityEngine.Object.FindObjectOfType<NewBattleUI_Result>()._StageKeyBuyView.gameObject.SetActive(false);
+            inBattle.Ctrl_HeroDeathEffect.gameObject.SetActive(false);
             // The soldier list scrolls with its own camera.
             setting.Draggable_SoldierList.gameObject.AddComponent<Camera>();
             setting.Draggable_SoldierList.gameObject.AddComponent<UICamera>();

@@ -61,6 +61,7 @@ namespace Game.Tests
             if (mServer != null)
                 mServer.Stop();
             PlayerLoopHost.Reset();
+            PlayerLoopHost.IsDebugBuild = false;
             BundleResources.UseDictionary = true;
             try { Directory.Delete(mDir, true); } catch (IOException) { }
         }
