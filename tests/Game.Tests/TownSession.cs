@@ -103,6 +103,8 @@ namespace Game.Tests
         {
             Start.Program.Shutdown();
             PlayerLoopHost.Reset();
+            // The login turned frame encryption on for the whole process; later tests write plain frames.
+            Packet.SetEnableEncrypt(false);
             Directory.Delete(Dir, true);
         }
     }
