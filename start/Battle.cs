@@ -76,6 +76,14 @@ namespace Start
             }
         }
 
+        // The object holds these components as the scene's did (the ones it lacks are added).
+        private static void Has(GameObject go, params Type[] types)
+        {
+            foreach (Type type in types)
+                if (go.GetComponent(type) == null || go.GetComponent(type).GetType() != type)
+                    Add(t => go, new[] { type });
+        }
+
         // A child object holding a component (and the game's references it has, wired as a scene would).
         private static T Child<T>(GameObject parent, string name) where T : Component
         {
@@ -127,32 +135,29 @@ namespace Start
 
             NewBattleUI_BattleSetting setting = UnityEngine.Object.FindObjectOfType<NewBattleUI_BattleSetting>();
             GameObject item = setting.Prefab_SoldierListItem;
-            item.AddComponent<BoxCollider>();
-            item.AddComponent<UICheckbox2>();
-            Add(t => item, new[] { typeof(BattleSoldierButtonController), typeof(ButtonObjectController), typeof(BtnSoundView) });
-            UIButton button = item.AddComponent<UIButton>();
+            Has(item, typeof(BoxCollider), typeof(UICheckbox2), typeof(BattleSoldierButtonController), typeof(ButtonObjectController), typeof(BtnSoundView), typeof(UIButton), typeof(UIButtonMessage));
+            UIButton button = item.GetComponent<UIButton>();
             button.tweenTarget = new GameObject("Background");
             button.tweenTarget.transform.parent = item.transform;
             button.tweenTarget.AddComponent<UISlicedSprite>();
-            item.AddComponent<UIButtonMessage>().functionName = "OnSelectSoldier";
+            item.GetComponent<UIButtonMessage>().functionName = "OnSelectSoldier";
             // The hero buttons of the team panel are soldier buttons too (a tap selects the hero to
             // place); a selected button's mark.
             foreach (GameObject hero in new[] { setting.View_BattleTeam.LeaderItem, setting.View_BattleTeam.PartnerItem_1, setting.View_BattleTeam.PartnerItem_2 })
             {
-                hero.AddComponent<BoxCollider>();
-                hero.AddComponent<UICheckbox2>();
-                Add(t => hero, new[] { typeof(BattleSoldierButtonController), typeof(ButtonObjectController) });
-                UIButtonMessage tap = hero.AddComponent<UIButtonMessage>();
+                Has(hero, typeof(BoxCollider), typeof(UICheckbox2), typeof(BattleSoldierButtonController), typeof(ButtonObjectController), typeof(UIButtonMessage));
+                UIButtonMessage tap = hero.GetComponent<UIButtonMessage>();
                 tap.target = setting.View_BattleTeam.gameObject;
                 tap.functionName = "OnClickHero";
             }
-            inBattle.SelectedSprite.AddComponent<UISprite>();
+            Has(inBattle.SelectedSprite, typeof(UISprite));
+            // The rented hero's cell is a button.
+            Has(inBattle.Check_RentHeroInfo.gameObject, typeof(RentHeroListItem), typeof(UIButton), typeof(UIButtonOffset), typeof(UIButtonSound), typeof(UIButtonMessage));
             // The result's stage key popup and the hero death pop-up start closed.
             UnityEngine.Object.FindObjectOfType<NewBattleUI_Result>()._StageKeyBuyView.gameObject.SetActive(false);
             inBattle.Ctrl_HeroDeathEffect.gameObject.SetActive(false);
             // The soldier list scrolls with its own camera.
-            setting.Draggable_SoldierList.gameObject.AddComponent<Camera>();
-            setting.Draggable_SoldierList.gameObject.AddComponent<UICamera>();
+            Has(setting.Draggable_SoldierList.gameObject, typeof(Camera), typeof(UICamera));
         }
 
         private static void RegisterBattle()

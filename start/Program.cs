@@ -223,6 +223,8 @@ namespace Start
                     Make(go, t);
             Component c = go.AddComponent(type);
             sMade.Add(c);
+            if (c is Renderer) // a scene's renderer has its material
+                ((Renderer)c).sharedMaterial = new Material(Shader.Find("Diffuse"));
             return c;
         }
 
@@ -236,6 +238,8 @@ namespace Start
                 bool serialized = f.IsPublic ? (f.Attributes & FieldAttributes.NotSerialized) == 0 : f.IsDefined(typeof(SerializeFieldAttribute), false);
                 Type type = f.FieldType;
                 if (!serialized || type.IsAbstract)
+                    continue;
+                if (Slots(f, target, owner))
                     continue;
                 if (f.GetValue(target) == null && (type == typeof(string) || type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))))
                 {
@@ -262,7 +266,11 @@ namespace Start
                 if (!(type == typeof(GameObject) || type.IsSubclassOf(typeof(Component))) || f.GetValue(target) as UnityEngine.Object != null || SetByCode(f))
                     continue;
                 bool game = type.Assembly == gameCode;
-                Component found = game ? (added.Find(a => type.IsInstanceOfType(a)) ?? UnityEngine.Object.FindObjectOfType(type) as Component) : null;
+                // Several references of one type on one object (a view's lists) are several objects.
+                bool several = target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Count(g => g.FieldType == type) > 1;
+                // A live object of another scene or prefab only when it is a root one (a scene's or
+                // prefab's own component, e.g. a singleton): nothing else is reachable from here.
+                Component found = game && !several ? (added.Find(a => type.IsInstanceOfType(a)) ?? (sRoots.Contains(type) ? UnityEngine.Object.FindObjectOfType(type) as Component : null)) : null;
                 if (found == null && sRoots.Contains(type))
                     continue; // the object of another scene or of a prefab: not this scene's to hold
                 Component camera = added.Find(a => a is Camera);
@@ -276,7 +284,10 @@ namespace Start
                 GameObject placeholder = new GameObject(f.Name);
                 placeholder.transform.parent = owner.transform;
                 if (type == typeof(GameObject))
+                {
                     f.SetValue(target, placeholder);
+                    Row(f, placeholder, added);
+                }
                 else if (type == typeof(Transform))
                     f.SetValue(target, placeholder.transform);
                 else
@@ -296,12 +307,19 @@ namespace Start
             }
         }
 
+        // References whose code gets several components of the object, each unconditionally (the
+        // town's notice box and its two tweens).
+        private static readonly string[] Held = { "TownMaster.WarnningMessageBox=TweenAlpha,TweenPosition" };
+
         // The components the code gets from the object of a reference ("X.GetComponent<T>()", also
         // through X.gameObject): the scene's object had them.
         private static Dictionary<int, List<Type>> sWanted;
 
         private static IEnumerable<Type> Wanted(FieldInfo f)
         {
+            string held = Held.FirstOrDefault(h => h.StartsWith(f.DeclaringType.Name + "." + f.Name + "="));
+            if (held != null)
+                return held.Split('=')[1].Split(',').Select(n => typeof(UIButtonMessage).Assembly.GetType(n));
             if (sWanted == null)
             {
                 sWanted = new Dictionary<int, List<Type>>();
@@ -314,31 +332,151 @@ namespace Start
                         {
                             if (il[i] != 0x7B) // ldfld
                                 continue;
-                            for (int j = i + 5; j + 5 <= il.Length && (il[j] == 0x28 || il[j] == 0x6F); j += 5) // call, callvirt
+                            int field = BitConverter.ToInt32(il, i + 1);
+                            // "field[index]": an element of an array field (ldloc / ldc.i4, then ldelem.ref)
+                            int first = i + 5, index = il[first] >= 0x06 && il[first] <= 0x09 || il[first] >= 0x16 && il[first] <= 0x1E ? 1 : il[first] == 0x11 || il[first] == 0x1F ? 2 : 0;
+                            if (index > 0 && first + index < il.Length && il[first + index] == 0x9A)
+                                first += index + 1;
+                            for (int j = first; j + 5 <= il.Length && (il[j] == 0x28 || il[j] == 0x6F); j += 5) // call, callvirt
                             {
-                                MethodBase called = null;
-                                try { called = module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { }
+                                MethodBase called = Called(module, il, j);
                                 if (called == null || called.Name != "get_gameObject" && called.Name != "GetComponent")
                                     break;
                                 if (called.Name == "get_gameObject")
                                     continue;
-                                Type component = called.IsGenericMethod ? called.GetGenericArguments()[0] : null;
-                                if (component != null && component.IsSubclassOf(typeof(Component)) && !component.IsAbstract)
-                                {
-                                    int field = BitConverter.ToInt32(il, i + 1);
-                                    if (!sWanted.ContainsKey(field))
-                                        sWanted[field] = new List<Type>();
-                                    if (!sWanted[field].Contains(component))
-                                        sWanted[field].Add(component);
-                                }
+                                Want(field, called);
+                                break;
+                            }
+                            // "x = Instantiate(field, ...) as T; x.GetComponent<C>()": the prefab had C.
+                            for (int j = i + 5; il[i + 5] != 0x7B && j + 6 <= il.Length && j < i + 48; j++)
+                            {
+                                MethodBase called = il[j] == 0x28 ? Called(module, il, j) : null;
+                                if (called == null || called.Name != "Instantiate")
+                                    continue;
+                                int k = j + 5 + (il[j + 5] == 0x74 || il[j + 5] == 0x75 ? 5 : 0); // castclass, isinst
+                                int local = il[k] >= 0x0A && il[k] <= 0x0D ? il[k] - 0x0A : il[k] == 0x13 ? il[k + 1] : -1; // stloc
+                                for (int n = k; local >= 0 && n + 7 <= il.Length; n++)
+                                    if ((il[n] >= 0x06 && il[n] <= 0x09 && il[n] - 0x06 == local) && (il[n + 1] == 0x6F || il[n + 1] == 0x28))
+                                        Want(field, Called(module, il, n + 1));
+                                    else if (il[n] == 0x11 && il[n + 1] == local && n + 8 <= il.Length && (il[n + 2] == 0x6F || il[n + 2] == 0x28))
+                                        Want(field, Called(module, il, n + 2));
                                 break;
                             }
                         }
                     }
             }
-            // Code that tries several types on one reference is asking which one the object is: no guess then.
-            List<Type> found;
-            return f.Module == typeof(ReaL.Protocol).Module && sWanted.TryGetValue(f.MetadataToken, out found) && found.Count == 1 ? found : Type.EmptyTypes;
+            // Several types on one reference: the object had them all (a button's checkbox and message),
+            // unless one is a kind of the other, or both of one engine kind (two buildings, two colliders): code that tries those is
+            // asking which one the object is, no guess then.
+            System.Collections.Generic.List<Type> found;
+            return f.Module == typeof(ReaL.Protocol).Module && sWanted.TryGetValue(f.MetadataToken, out found)
+                && !found.Any(a => found.Any(b => a != b && OneKind(a, b))) ? found : Type.EmptyTypes;
+        }
+
+        private static MethodBase Called(Module module, byte[] il, int at)
+        {
+            try { return module.ResolveMethod(BitConverter.ToInt32(il, at + 1)); } catch (Exception) { return null; }
+        }
+
+        private static void Want(int field, MethodBase called)
+        {
+            Type component = called != null && called.Name == "GetComponent" && called.IsGenericMethod ? called.GetGenericArguments()[0] : null;
+            if (component == null || !component.IsSubclassOf(typeof(Component)) || component.IsAbstract)
+                return;
+            if (!sWanted.ContainsKey(field))
+                sWanted[field] = new System.Collections.Generic.List<Type>();
+            if (!sWanted[field].Contains(component))
+                sWanted[field].Add(component);
+        }
+
+        private static bool OneKind(Type a, Type b)
+        {
+            for (Type t = a; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+                if (t.IsAssignableFrom(b) && (t == a || t.Assembly == typeof(Component).Assembly))
+                    return true;
+            return false;
+        }
+
+        // The list rows the shop, package and quest views instantiate, one per table row (prefabs the
+        // inspector held): "view.field", the row's script, the path of the button the player taps
+        // below the row (the handlers take the row as its parent's parent, or its parent), whose
+        // field on the script holds it when it has one, and the view's handler the button sends.
+        private static readonly string[][] Rows =
+        {
+            new[] { "CashShopViewController.Cash_CashListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyCash" },
+            new[] { "CashShopViewController.Cash_ResourceListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyResource" },
+            new[] { "CashShopViewController.Cash_JewelListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyJewel" },
+            new[] { "CashShopViewController.Cash_HeroListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyHero" },
+            new[] { "CashShopViewController.Cash_GachaListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyGachaBox" },
+            new[] { "MenuWholeSaleShop.ItemShopPrefab", "ShopItemBtnView", "Buttons/MessageBtn", "InvokeBuyItem" },
+            new[] { "BoobooShopView.Obj_BoobooShopItemList", "BoobooShopBtnView", "Buttons/Btn_Buy", "OpenBuyAcceptWindow" },
+            new[] { "QuestViewController.QuestListItemPrefab", "QuestListItemView", "Msg_GetReward", "GetReward" },
+            new[] { "QuestViewController.MissionListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetRewardMission" },
+            new[] { "QuestViewController.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetChallengeReward" },
+            new[] { "EventMenuView.Obj_EventListItem", "EventListItemView", "Msg_Click", "OpenBiginner" },
+        };
+
+        // The lists of a view's fixed slots ("view.field*count"), which the code reads by index.
+        private static readonly string[] FixedSlots =
+        {
+            "QuestListItemView.Quest_Reward_Image*3", "QuestListItemView.Quest_Reward_Count*3",
+            "QuestViewController.Quest_Info_Reward_Image*3", "QuestViewController.Quest_Info_Reward_Count*3",
+            "QuestViewController.Quest_Reward_Reward_Image*3", "QuestViewController.Quest_Reward_Reward_Count*3",
+            "BoobooShopView.TweenColor_GetGiftBox1*2", "BoobooShopView.TweenColor_GetGiftBox2*2",
+            "FriendsViewController.Taps*4", "FriendsViewController.ScrollViews*4", "FriendsViewController.TapControllerViews*4",
+            "FriendsViewController.WaitTabs*2", "FriendsViewController.WaitScrollViews*2", "FriendsViewController.WaitTapControllerViews*2",
+        };
+
+        private static bool Slots(FieldInfo f, object target, Component owner)
+        {
+            string slots = FixedSlots.FirstOrDefault(x => x.StartsWith(f.DeclaringType.Name + "." + f.Name + "*"));
+            if (slots == null)
+                return false;
+            // A list or an array; a slot of GameObjects is the object, else its component, with the
+            // components the code gets from the slots.
+            Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+            System.Collections.IList items = (System.Collections.IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(element));
+            foreach (object item in (System.Collections.IEnumerable)f.GetValue(target) ?? new object[0])
+                items.Add(item);
+            for (int i = items.Count; i < int.Parse(slots.Split('*')[1]); i++)
+            {
+                GameObject slot = new GameObject(f.Name + i);
+                slot.transform.parent = owner.transform;
+                items.Add(element == typeof(GameObject) ? (object)slot : slot.AddComponent(element));
+                foreach (Type wanted in Wanted(f))
+                    if (slot.GetComponent(wanted) == null)
+                        slot.AddComponent(wanted);
+            }
+            if (f.FieldType.IsArray)
+            {
+                Array array = Array.CreateInstance(element, items.Count);
+                items.CopyTo(array, 0);
+                f.SetValue(target, array);
+            }
+            else
+                f.SetValue(target, items);
+            return true;
+        }
+
+        private static void Row(FieldInfo f, GameObject row, System.Collections.Generic.List<Component> added)
+        {
+            string[] spec = Rows.FirstOrDefault(r => r[0] == f.DeclaringType.Name + "." + f.Name);
+            if (spec == null)
+                return;
+            Component script = Make(row, typeof(ReaL.Protocol).Assembly.GetType(spec[1]));
+            Transform parent = row.transform;
+            foreach (string name in spec[2].Split('/'))
+            {
+                GameObject part = new GameObject(name);
+                part.transform.parent = parent;
+                parent = part.transform;
+            }
+            UIButtonMessage message = parent.gameObject.AddComponent<UIButtonMessage>();
+            message.functionName = spec[3];
+            FieldInfo field = script.GetType().GetField(parent.name);
+            if (field != null)
+                field.SetValue(script, field.FieldType == typeof(UIButtonMessage) ? message : parent.gameObject.AddComponent(field.FieldType));
+            added.Add(script);
         }
 
         // A reference the class assigns itself (e.g. "if (X == null) X = Instantiate(...)") is not one
@@ -406,6 +544,9 @@ namespace Start
             return types.Concat(common).ToArray();
         }
 
+        // The shop views, whose controllers are named otherwise: the view type and its controller.
+        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController" };
+
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
         {
@@ -426,10 +567,24 @@ namespace Start
                 GameViewController[] views = UnityEngine.Object.FindObjectsOfType<GameViewController>();
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
-                    .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)))
+                    .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)
+                        || string.Equals(v.GetType().Name, n.Replace("BT_", "") + "sViewController", StringComparison.OrdinalIgnoreCase)
+                        || ShopViews.Contains(n + "=" + v.GetType().Name)))
                     .ToArray();
+                // The town's buttons to the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
+                foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
+                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
+                {
+                    GameObject button = new GameObject("Btn_" + view);
+                    button.AddComponent<ChangeViewParameter>().ViewType = view;
+                    UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+                    message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
+                    message.functionName = "InvokeOpenView";
+                }
+                TownScene();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
-                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController)));
+                typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
+                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, BattleScene, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
@@ -441,7 +596,7 @@ namespace Start
             Prefab("Manager/NFreeSDKManager", typeof(NFreeSDKManager));
             Prefab("Prefab/Global/GlobalData", typeof(GlobalData));
             Prefab("Prefab/Global/GameData", typeof(GameData));
-            Prefab("Prefab/Global/ObjectManager", ObjectManagerContent, typeof(ObjectManager));
+            Prefab("Prefab/Global/ObjectManager", root => { TownObjects(root); ObjectManagerContent(root); }, typeof(ObjectManager));
             Prefab("Prefab/Global/EntityMaster", typeof(EntityMaster));
             Prefab("Prefab/Global/NetBattleData", typeof(NetBattleData));
             Prefab("Prefab/Global/MainTutorial", typeof(MainTutorial));
@@ -468,12 +623,21 @@ namespace Start
             Prefab("Prefab/Panel/MenuAltar", typeof(MenuAltar));
             Prefab("Prefab/Panel/MenuAttendance", typeof(MenuAttendance));
             Prefab("Prefab/Panel/MenuBoobooShop", typeof(BoobooShopView));
-            Prefab("Prefab/Panel/MenuBuild", typeof(MenuBuild));
+            Prefab("Prefab/Panel/MenuBuild", TownMenuBuild, typeof(MenuBuild));
             Prefab("Prefab/Panel/MenuCashShop", typeof(MenuCashShop));
             Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));
             Prefab("Prefab/Panel/MenuDefenceBattle", typeof(DefenceBatttleUIView));
             Prefab("Prefab/Panel/MenuEventMenu", typeof(EventMenuView));
-            Prefab("Prefab/Panel/MenuGuild", typeof(MenuGuild));
+            // The guild views' text fields (the guild name typed when making one, the guild board's
+            // message) and the board's write button with its sprite.
+            Prefab("Prefab/Panel/MenuGuild", root =>
+            {
+                MenuGuild guild = root.GetComponent<MenuGuild>();
+                UILabel name = guild._Guild_MakeMenuView.InputGuildName;
+                name.gameObject.AddComponent<UIInput>().label = name;
+                guild._Guild_MyMenuView.Input_GuildMsg.label = guild._Guild_MyMenuView.Label_GuildBoardText;
+                guild._Guild_MyMenuView.Btn_GuildWriteMsg.target = guild._Guild_MyMenuView.Btn_GuildWriteMsg.gameObject.AddComponent<UISprite>();
+            }, typeof(MenuGuild));
             Prefab("Prefab/Panel/MenuHeroDecomposition", typeof(MenuHeroDecomposition));
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
             Prefab("Prefab/Panel/MenuMisson", typeof(MenuMission));
@@ -486,8 +650,12 @@ namespace Start
             Prefab("Prefab/Building/Main/CityHall", typeof(CityHallBuilding));
             Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
+            Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
+            Prefab("Prefab/Effect/HeroStone_normal", typeof(HeroStone));
+            Prefab("Prefab/Effect/HeroStone_special", typeof(HeroStone));
 
             RegisterBattle();
+            RegisterTown();
         }
     }
 }

@@ -102,11 +102,8 @@ namespace EntitySystem
         public override void Initialize()
         {
             base.Initialize();
-            // The target is dropped here without the battle's ChangeAttackTarget (town residents
-            // are initialized from the battle unit prefabs too).
             if (mAttackTarget != null)
-                mAttackTarget.DelAggroList(this);
-            mAttackTarget = null;
+                ChangeAttackTarget(null);
             mAggroList.Clear();
             IsAtkInvincible = false;
 

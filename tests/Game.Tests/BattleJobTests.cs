@@ -29,7 +29,7 @@ namespace Game.Tests
                 s.Command("Popup_Enter OnClick_EnterStage");
                 Assert.True(s.Until(() => NewBattleMaster.Instance != null && NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Arrange, 3000));
                 Assert.Equal(2, TownSession.Received<CBS_STAGE_JOIN_REQ>().Single().m_nStageIndex);
-                Assert.Equal(new[] { 10101, 10401 }, EntityMaster.Instance.UpdateBuildings.ToArray().Select(b => b.TableIndex).OrderBy(i => i));
+                Assert.Equal(new[] { 10101, 11001 }, EntityMaster.Instance.UpdateBuildings.ToArray().Select(b => b.TableIndex).OrderBy(i => i));
 
                 s.Command("101 OnClick");
                 s.Command("tap 640 150");
@@ -63,7 +63,7 @@ namespace Game.Tests
                 s.Command("NewBattleUI_Result OnClickGoToTown");
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
                 Assert.Equal(new[] { "Town", "Loading", "NewBattle", "Loading", "Town" }, s.Scenes.Skip(3));
-                Assert.Equal(3, UserDataManager.Instance.MyBuildingList.elementVector.Count);
+                Assert.True(UserDataManager.Instance.MyBuildingList.Compare(TownSession.Sent<WD_ProtocolTown.GSC_BUILDING_LIST_NTF>().Single().m_UserBuildingList));
             }
         }
     }
