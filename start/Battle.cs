@@ -20,6 +20,70 @@ namespace Start
             });
         }
 
+        // A prefab whose components other objects' references never stand for (unlike Prefab's roots).
+        private static void Loaded(string path, params Type[] types)
+        {
+            PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
+        }
+
+        private static void Loaded(string path, Action<GameObject> then, params Type[] types)
+        {
+            PlayerLoopHost.RegisterPrefab(path, root =>
+            {
+                Add(t => root, types);
+                then(root);
+            });
+        }
+
+        // A melee unit: its model's animation, its attack the clip of its base skill (hit times in
+        // GameData/HitTimes), no bullet in any of its skills, no effect art.
+        private static void Attack(GameObject unit)
+        {
+            DefaultUnit kUnit = unit.GetComponent<DefaultUnit>();
+            kUnit.AnimationParent.AddComponent<Animation>();
+            foreach (Skill skill in new[] { kUnit.BaseSkill, kUnit.BaseSkill2, kUnit.Skill01, kUnit.Skill02, kUnit.Skill03 })
+            {
+                UnityEngine.Object.DestroyImmediate(skill.Bullet);
+                skill.Bullet = null;
+            }
+            NoEffects(kUnit, 0);
+            // A hero with no defence skill has no defence skill prefab.
+            HeroUnit hero = kUnit as HeroUnit;
+            if (hero != null)
+                foreach (HeroDefenceSkillSlot slot in new[] { hero.DefenceSkill01, hero.DefenceSkill02 })
+                {
+                    UnityEngine.Object.DestroyImmediate(slot.Prefab.gameObject);
+                    slot.Prefab = null;
+                }
+            kUnit.BaseSkill.Clip = new AnimationClip { name = "Attack", length = 1f };
+        }
+
+        // The effects (art) of an object are missing: no effect prefab in its effect infos.
+        private static void NoEffects(object holder, int depth)
+        {
+            foreach (System.Reflection.FieldInfo f in holder.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+            {
+                object value = f.GetValue(holder);
+                EffectInfo effect = value as EffectInfo;
+                if (effect != null)
+                {
+                    UnityEngine.Object.DestroyImmediate(effect.Prefab);
+                    UnityEngine.Object.DestroyImmediate(effect.Prefab_Target);
+                    effect.Prefab = effect.Prefab_Target = null;
+                }
+                else if (value != null && depth < 2 && f.FieldType.IsClass && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && f.FieldType.Assembly == typeof(ReaL.Protocol).Assembly)
+                    NoEffects(value, depth + 1);
+            }
+        }
+
+        // The object holds these components as the scene's did (the ones it lacks are added).
+        private static void Has(GameObject go, params Type[] types)
+        {
+            foreach (Type type in types)
+                if (go.GetComponent(type) == null || go.GetComponent(type).GetType() != type)
+                    Add(t => go, new[] { type });
+        }
+
         // A child object holding a component (and the game's references it has, wired as a scene would).
         private static T Child<T>(GameObject parent, string name) where T : Component
         {
@@ -48,15 +112,104 @@ namespace Start
             f.SetValue(holder, list);
         }
 
+        // The HP bars the object manager's prefab hands to battle units and buildings.
+        private static void ObjectManagerContent(GameObject root)
+        {
+            ObjectManager manager = root.GetComponent<ObjectManager>();
+            foreach (GameObject bar in new[] { manager.Prefab_HPBar_Building, manager.Prefab_HPBar_Soldier })
+                Add(t => bar, new[] { typeof(HPBarController) });
+        }
+
+        // The battle scene's objects that its arrays index (a skill-area mark and a skill indicator
+        // per hero slot) and the soldier button its soldier list is made of (a tap selects the
+        // soldier to place).
+        private static void BattleScene()
+        {
+            // The scene's camera is the battle field's camera, looking down on the middle of the map.
+            Camera.main.transform.position = new Vector3(0f, 30f, -30f);
+            Camera.main.transform.rotation = Quaternion.Euler(45f, 0f, 0f);
+            Add(t => Camera.main.gameObject, new[] { typeof(LandCamera) });
+            NewBattleUI_InBattle inBattle = UnityEngine.Object.FindObjectOfType<NewBattleUI_InBattle>();
+            Slots(inBattle, "Prefab_MarkSkillAreas", 3);
+            Slots(inBattle, "Prefab_HeroSkillIndicators", 3);
+
+            NewBattleUI_BattleSetting setting = UnityEngine.Object.FindObjectOfType<NewBattleUI_BattleSetting>();
+            GameObject item = setting.Prefab_SoldierListItem;
+            Has(item, typeof(BoxCollider), typeof(UICheckbox2), typeof(BattleSoldierButtonController), typeof(ButtonObjectController), typeof(BtnSoundView), typeof(UIButton), typeof(UIButtonMessage));
+            UIButton button = item.GetComponent<UIButton>();
+            button.tweenTarget = new GameObject("Background");
+            button.tweenTarget.transform.parent = item.transform;
+            button.tweenTarget.AddComponent<UISlicedSprite>();
+            item.GetComponent<UIButtonMessage>().functionName = "OnSelectSoldier";
+            // The hero buttons of the team panel are soldier buttons too (a tap selects the hero to
+            // place); a selected button's mark.
+            foreach (GameObject hero in new[] { setting.View_BattleTeam.LeaderItem, setting.View_BattleTeam.PartnerItem_1, setting.View_BattleTeam.PartnerItem_2 })
+            {
+                Has(hero, typeof(BoxCollider), typeof(UICheckbox2), typeof(BattleSoldierButtonController), typeof(ButtonObjectController), typeof(UIButtonMessage));
+                UIButtonMessage tap = hero.GetComponent<UIButtonMessage>();
+                tap.target = setting.View_BattleTeam.gameObject;
+                tap.functionName = "OnClickHero";
+            }
+            Has(inBattle.SelectedSprite, typeof(UISprite));
+            // The rented hero's cell is a button.
+            Has(inBattle.Check_RentHeroInfo.gameObject, typeof(RentHeroListItem), typeof(UIButton), typeof(UIButtonOffset), typeof(UIButtonSound), typeof(UIButtonMessage));
+            // The result's stage key popup and the hero death pop-up start closed.
+            UnityEngine.Object.FindObjectOfType<NewBattleUI_Result>()._StageKeyBuyView.gameObject.SetActive(false);
+            inBattle.Ctrl_HeroDeathEffect.gameObject.SetActive(false);
+            // The soldier list scrolls with its own camera.
+            Has(setting.Draggable_SoldierList.gameObject, typeof(Camera), typeof(UICamera));
+        }
+
         private static void RegisterBattle()
         {
-            // The stage files (TerrainManager.LoadStage reads "Stage/<name>" from the resources).
-            foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "PatchServer", "Stage"), "*.xml"))
-                PlayerLoopHost.RegisterAsset("Stage/" + Path.GetFileNameWithoutExtension(file), new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) });
+            // The player's text resources the battle reads: the stage files (TerrainManager.LoadStage,
+            // "Stage/<name>") and the battle data (BattleDataManager, "GameData/<name>").
+            string resources = Path.Combine(AppContext.BaseDirectory, "PatchServer", "Resources");
+            foreach (string file in Directory.GetFiles(resources, "*.*", SearchOption.AllDirectories))
+            {
+                string path = Path.ChangeExtension(Path.GetRelativePath(resources, file), null).Replace('\\', '/');
+                PlayerLoopHost.RegisterAsset(path, new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) });
+            }
 
             // The account's hero and soldier (WD_Hero HeroResource, WD_Soldier SoldierResource: Prefab/<path>/<name>).
-            Prefab("Prefab/Hero/Hero1001", typeof(HeroUnit));
-            Prefab("Prefab/Soldier/Soldier101", typeof(SoldierUnit));
+            // Their attack is the clip of their base skill (hit times in GameData/HitTimes).
+            Loaded("Prefab/Hero/Hero1001", Attack, typeof(HeroUnit));
+            Loaded("Prefab/Soldier/Soldier101", Attack, typeof(SoldierUnit));
+
+            // The stage's arrow tower (WD_Building BuildingResource: Prefab/Building/Defence/ArrowTower):
+            // its attack clip (hit times in GameData/HitTimes) shoots an arrow, no effect art.
+            PlayerLoopHost.RegisterPrefab("Prefab/Building/Defence/ArrowTower", root =>
+            {
+                Add(t => root, new[] { typeof(DefenceBuilding) });
+                DefenceBuilding tower = root.GetComponent<DefenceBuilding>();
+                NoEffects(tower, 0);
+                NoEffects(tower.BaseSkill, 0);
+                tower.BaseSkill.Clip = new AnimationClip { name = "Attack", length = 1f };
+                UnityEngine.Object.DestroyImmediate(tower.BaseSkill.Bullet);
+                tower.BaseSkill.Bullet = new GameObject("Arrow");
+                tower.BaseSkill.Bullet.AddComponent<ArrowBullet>();
+            });
+
+            // The battle scene's hero panels and the stage terrain (WD_Stage Prefab_Name: Prefab/<name>).
+            Loaded("Prefab/GUI/Battle/AttackerHeroItem", typeof(HeroController));
+            Loaded("Prefab/GUI/Battle/AttackerHeroItem2", typeof(HeroController));
+            Loaded("Prefab/GUI/Battle/DefenderHeroItem", typeof(HeroController));
+            // The terrain: the map's grid (the Pathfinder's 80 x 80 tiles) and the ground a touch hits.
+            PlayerLoopHost.RegisterPrefab("Prefab/Stage/Stage01", root =>
+            {
+                Add(t => root, new[] { typeof(TileLayerHelper) });
+                TileLayerHelper map = root.GetComponent<TileLayerHelper>();
+                Pathfinder grid = root.GetComponent<Pathfinder>();
+                map.Width = grid.MapWidth;
+                map.Height = grid.MapHeight;
+                map.TileSize = grid.Tilesize;
+                GameObject ground = new GameObject("Field") { layer = LayerMask.NameToLayer("Field") };
+                ground.transform.parent = root.transform;
+                ground.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
+            });
+            // Art the battle shows: blank.
+            foreach (string art in new[] { "Prefab/Effect/New/E_Target_round_Magenta", "Prefab/Effect/New/E_Target_round_Blue" })
+                PlayerLoopHost.RegisterPrefab(art, root => { });
 
             // The battle menu; its PvE menu (shut until opened) is the world map: a chapter per
             // stage theme with a stage button per stage of the sheet, a road set per chapter, and
@@ -93,8 +246,7 @@ namespace Start
                         StageUIView view = Child<StageUIView>(world.gameObject, "Stage_" + theme + "_" + stage.StageNumber);
                         view.WorldNum = theme;
                         view.StageNum = stage.StageNumber;
-                        view.Btn_Stage.target = view.Btn_Stage.gameObject.AddComponent<UISprite>();
-                        view.Btn_Stage.gameObject.AddComponent<BoxCollider>();
+                        view.Btn_Stage.target = view.Btn_Stage.GetComponent<UISprite>();
                         world.List_Stages.Add(view);
                     }
                 }
