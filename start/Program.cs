@@ -110,6 +110,19 @@ namespace Start
             sComponents["AsyncSocketBase"]["mServerPort"] = Server.Port;
 
             RegisterScenes();
+            // NGUI's button gate tells the playing tutorial of each press (in Unity NGUI and the game
+            // are one assembly): the button it points at is a click on its indicator, unless the
+            // indicator's own click hook (GetBtnMsgTarget) sits on that button and sends it; a press
+            // while no button is singled out is another button.
+            UIButtonMessage.OnTutorialPress = (button, pointed) =>
+            {
+                if (!GlobalData.Instance.IsTutorialPlaying)
+                    return;
+                if (!pointed)
+                    MainTutorial.Instance.OnClickOtherButton(button);
+                else if (MainTutorial.Instance.GetBtnMsgTarget() != button)
+                    MainTutorial.Instance.OnClickIndicator(button);
+            };
             PlayerLoopHost.LoadScene(0);
             Step();
             Application.LoadLevel("NewLogin");
@@ -389,6 +402,13 @@ namespace Start
             PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
         }
 
+        // "then" adds the prefab's objects that no field names.
+        private static void Prefab(string path, Action<GameObject> then, params Type[] types)
+        {
+            sRoots.UnionWith(types);
+            PlayerLoopHost.RegisterPrefab(path, root => { Add(t => root, types); then(root); });
+        }
+
         private static Type[] With(Type[] common, params Type[] types)
         {
             return types.Concat(common).ToArray();
@@ -398,7 +418,8 @@ namespace Start
         private static void RegisterScenes()
         {
             Type[] common = { typeof(CommonPopupView), typeof(CommonProcessingView), typeof(CommonProcessingViewWithBG) };
-            Scene("Splash", 0, typeof(SolriTroUnityController), typeof(PatchManager));
+            // The back key handler (BackButtonManager) keeps itself across scenes from the first one.
+            Scene("Splash", 0, typeof(SolriTroUnityController), typeof(PatchManager), typeof(BackButtonManager));
             // The login scene's text fields: the labels the controller reads show what is typed into them.
             Scene("NewLogin", 1, delegate
             {
@@ -416,6 +437,19 @@ namespace Start
                     .Where(n => n != "MAX")
                     .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)))
                     .ToArray();
+                // Each building menu's button row (GamePlayViewController's menu lists), one button under its panel.
+                GamePlayViewController play = UnityEngine.Object.FindObjectOfType<GamePlayViewController>();
+                foreach (FieldInfo f in typeof(GamePlayViewController).GetFields().Where(f => f.FieldType == typeof(List<GameObject>) && ((List<GameObject>)f.GetValue(play)).Count == 0))
+                {
+                    GameObject panel = new GameObject("Panel (" + f.Name + ")");
+                    panel.transform.parent = play.transform;
+                    ((List<GameObject>)f.GetValue(play)).Add(new GameObject(f.Name));
+                    ((List<GameObject>)f.GetValue(play))[0].transform.parent = panel.transform;
+                }
+                // The warning box slides and fades in (TownMaster.OnWarnningMessage).
+                GameObject warning = UnityEngine.Object.FindObjectOfType<TownMaster>().WarnningMessageBox;
+                warning.AddComponent<TweenAlpha>();
+                warning.AddComponent<TweenPosition>();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
@@ -432,7 +466,13 @@ namespace Start
             Prefab("Prefab/Global/ObjectManager", typeof(ObjectManager));
             Prefab("Prefab/Global/EntityMaster", typeof(EntityMaster));
             Prefab("Prefab/Global/NetBattleData", typeof(NetBattleData));
-            Prefab("Prefab/Global/MainTutorial", typeof(MainTutorial));
+            // The tutorial's nickname field: its label is the one MainTutorial.OnClickMakeNick reads.
+            Prefab("Prefab/Global/MainTutorial", root =>
+            {
+                GameObject input = new GameObject("Input_MakeNick");
+                input.transform.parent = root.transform;
+                input.AddComponent<UIInput>().label = root.GetComponent<MainTutorial>().Label_MakeNick;
+            }, typeof(MainTutorial));
             Prefab("Prefab/Global/DefenceBattle", typeof(DefenceBattleBoard));
             Prefab("Prefab/Global/AdsRewardManager", typeof(AdsRewardManager));
             Prefab("Prefab/Global/AutoMaintenanceSystem", typeof(AutoMaintenanceSystem));

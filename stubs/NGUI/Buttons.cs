@@ -23,6 +23,11 @@ public class UIButtonMessage : MonoBehaviour
 	public static GameObject ListEnableBtn;
 	/// Buttons that may send as well while ListEnableBtn is set.
 	public static List<GameObject> ListEnableButtons = new List<GameObject>();
+	/// The game's tutorial hears of every press that got through the gate, after the button's own
+	/// message: (button, true) when it was ListEnableBtn, the button the tutorial points at, and
+	/// (button, false) when no button was singled out. NGUI is built apart from the game here, so
+	/// the host joins this to MainTutorial.
+	public static System.Action<GameObject, bool> OnTutorialPress;
 
 	public GameObject target;
 	public string functionName;
@@ -59,6 +64,7 @@ public class UIButtonMessage : MonoBehaviour
 	{
 		if (string.IsNullOrEmpty(functionName) || !IsAllowed()) return;
 		if (target == null) target = gameObject;
+		bool pointed = ListEnableBtn == gameObject, free = ListEnableBtn == null;
 
 		if (includeChildren)
 		{
@@ -69,6 +75,7 @@ public class UIButtonMessage : MonoBehaviour
 		{
 			target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 		}
+		if (OnTutorialPress != null && (pointed || free)) OnTutorialPress(gameObject, pointed);
 	}
 }
 

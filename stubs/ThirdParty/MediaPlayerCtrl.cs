@@ -1,5 +1,6 @@
 // Stands in for the Easy Movie Texture video player (MediaPlayerCtrl). There is no video device: a
-// played video ends on the next frame and raises OnEnd.
+// played video ends on the next frame and raises OnEnd. Like the plugin, a player starts the movie
+// its scene names (m_strFileName) when it starts.
 using UnityEngine;
 
 public class MediaPlayerCtrl : MonoBehaviour
@@ -68,6 +69,11 @@ public class MediaPlayerCtrl : MonoBehaviour
 	public MEDIAPLAYER_STATE GetCurrentState()
 	{
 		return mState;
+	}
+
+	void Start()
+	{
+		if (mState == MEDIAPLAYER_STATE.NOT_READY && !string.IsNullOrEmpty(m_strFileName)) Play();
 	}
 
 	void Update()

@@ -1,0 +1,36 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The mini-games, the tutorial and the settings, each driven from the town as a player would.
+    public class MiscJobTests
+    {
+        // A new account (tutorial step 0, no nickname) sees the intro movie, then the town's first
+        // tutorial: its talk, then the nickname; the nickname and the finished chapter reach the server.
+        [Fact]
+        public void NewAccountPlaysTheFirstTutorialChapterAndItsStepIsSaved()
+        {
+            using (TownSession s = TownSession.InTown("newbie"))
+            {
+                Assert.Equal(new[] { "Splash", "NewLogin", "Loading", "VideoScene", "Loading", "Town" }, s.Scenes);
+                Assert.True(GlobalData.Instance.IsTutorialPlaying);
+                Assert.Equal("Welcome to your town! Before we start give it a name.", TalkBoxManager.Instance.Info_Left.Label_NPCText.text);
+
+                s.Command("TalkBoxManager OnClickNextStep");
+                Assert.True(s.Until(() => MainTutorial.Instance.Obj_MakeNick.activeSelf, 100));
+                s.Command("Input_MakeNick OnSelect true");
+                s.Command("Input_MakeNick OnInput Newbie1");
+                s.Command("MainTutorial OnClickMakeNick");
+
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolTown.CGS_TUTORIAL_COMPLETE_REQ>().Count == 1, 300));
+                Assert.Equal("Newbie1", TownSession.Received<WD_ProtocolAuth.CGS_CREATE_USERNICK_REQ>().Single().m_szCreateNick);
+                Assert.Equal(1, TownSession.Received<WD_ProtocolTown.CGS_TUTORIAL_COMPLETE_REQ>().Single().m_byStep);
+                Assert.True(s.Until(() => UserDataManager.Instance.GetUserData().m_byTutorialStep == 1, 100));
+                Assert.Equal("Newbie1", UserDataManager.Instance.GetMyNick());
+                Assert.False(MainTutorial.Instance.Obj_MakeNick.activeSelf);
+            }
+        }
+    }
+}
