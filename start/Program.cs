@@ -402,6 +402,16 @@ namespace Start
             PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
         }
 
+        // A list row prefab: a button with the row's view (its sprites with an atlas); the list's grid
+        // sits inside the list.
+        private static void Row(GameObject prefab, UIGrid grid, GameObject list, Type view)
+        {
+            Add(t => prefab, new[] { typeof(UIButtonMessage), view });
+            foreach (UISprite sprite in prefab.GetComponentsInChildren<UISprite>(true))
+                sprite.atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
+            grid.transform.parent = list.transform;
+        }
+
         // "then" adds the prefab's objects that no field names.
         private static void Prefab(string path, Action<GameObject> then, params Type[] types)
         {
@@ -437,6 +447,16 @@ namespace Start
                     .Where(n => n != "MAX")
                     .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)))
                     .ToArray();
+                // Town menu buttons the console can press ("Btn_Setting OnClick"): each opens its view
+                // through TownMainViewController.InvokeOpenView, as the menu's buttons do.
+                foreach (TownMainViewController.ViewType type in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame })
+                {
+                    GameObject button = new GameObject("Btn_" + type);
+                    button.AddComponent<ChangeViewParameter>().ViewType = type;
+                    UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+                    message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
+                    message.functionName = "InvokeOpenView";
+                }
                 // Each building menu's button row (GamePlayViewController's menu lists), one button under its panel.
                 GamePlayViewController play = UnityEngine.Object.FindObjectOfType<GamePlayViewController>();
                 foreach (FieldInfo f in typeof(GamePlayViewController).GetFields().Where(f => f.FieldType == typeof(List<GameObject>) && ((List<GameObject>)f.GetValue(play)).Count == 0))
@@ -446,6 +466,14 @@ namespace Start
                     ((List<GameObject>)f.GetValue(play)).Add(new GameObject(f.Name));
                     ((List<GameObject>)f.GetValue(play))[0].transform.parent = panel.transform;
                 }
+                // The options tab: its list rows (prefabs holding a button and the row's view), each
+                // grid inside its list, and the state sprites with their atlas.
+                GameOptionSetting options = UnityEngine.Object.FindObjectOfType<GameOptionSetting>();
+                options.LanguageStateSprite.atlas = options.SoundPackStateSprite.atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
+                Row(options.LanguageScrollListPrefab, options.LanguageScrollListGrid, options.LanguageScrollListObj, typeof(OptionCountryListItemView));
+                Row(options.SoundScrollListPrefab, options.SoundScrollListGrid, options.SoundScrollListObj, typeof(OptionCountryListItemView));
+                Row(options.NoticeScrollListPrefab, options.NoticeScrollListGrid, options.NoticeScrollListObj, typeof(OptionNoticeListItemView));
+                Row(options.BattleControlScrollListPrefab, options.BattleControlScrollListGrid, options.BattleControlScrollListObj, typeof(OptionBattleControlListItemView));
                 // The warning box slides and fades in (TownMaster.OnWarnningMessage).
                 GameObject warning = UnityEngine.Object.FindObjectOfType<TownMaster>().WarnningMessageBox;
                 warning.AddComponent<TweenAlpha>();

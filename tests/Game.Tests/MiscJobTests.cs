@@ -32,5 +32,38 @@ namespace Game.Tests
                 Assert.False(MainTutorial.Instance.Obj_MakeNick.activeSelf);
             }
         }
+    
+        // The options tab as a player uses it: a volume step and a notice toggle are kept in
+        // PlayerPrefs and the notice flags reach the server; a new language is sent, kept, and its
+        // strings are loaded as the game returns to the login screen.
+        [Fact]
+        public void OptionChangesAreKeptAndReachTheServer()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_Setting OnClick");
+                Assert.True(s.Until(() => TownMaster.Instance.TownMainView.NowViewType == TownMainViewController.ViewType.Setting, 30));
+
+                int volume = GlobalData.Instance.m_PlayerPrefs_BackgroundSoundVolume;
+                s.Command("_GameOptionSetting BGUp");
+                Assert.Equal(volume + 1, PlayerPrefs.GetInt("BackgroundSoundVolume"));
+
+                s.Command("_SettingViewController ClickNotice");
+                s.Command("1 OnClick");
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolCommunity.CGS_SET_NOTICE_NOTIFICATIONS_REQ>().Count == 2, 100));
+                Assert.Equal(0, TownSession.Received<WD_ProtocolCommunity.CGS_SET_NOTICE_NOTIFICATIONS_REQ>().Last().m_byTownFlag);
+                Assert.Equal(1, TownSession.Received<WD_ProtocolCommunity.CGS_SET_NOTICE_NOTIFICATIONS_REQ>().Last().m_byBattleFlag);
+                Assert.Equal(0, PlayerPrefs.GetInt("OptionNoticeTown"));
+                s.Command("_GameOptionSetting PopupOff");
+
+                s.Command("_SettingViewController ClickLanguage");
+                s.Command("1 OnClick");
+                s.Command("_GameOptionSetting ChangeLanguageOK");
+                Assert.True(s.Until(() => Application.loadedLevelName == "NewLogin", 300));
+                Assert.Equal(1, TownSession.Received<WD_ProtocolCommunity.CGS_SET_LANGUAGE_TYPE_REQ>().Single().m_byLangType);
+                Assert.Equal((int)eRegionCode.KOR, PlayerPrefs.GetInt("OptionLanguage"));
+                Assert.Equal("영어", TableManager.GetETCString(350009002));
+            }
+        }
     }
 }
