@@ -23,7 +23,7 @@ using UnityEngine;
 
 namespace Start
 {
-    public static class Program
+    public static partial class Program
     {
         public static GameServer.GameServer Server;
         public static GameServer.PatchServer Patch;
@@ -110,19 +110,6 @@ namespace Start
             sComponents["AsyncSocketBase"]["mServerPort"] = Server.Port;
 
             RegisterScenes();
-            // NGUI's button gate tells the playing tutorial of each press (in Unity NGUI and the game
-            // are one assembly): the button it points at is a click on its indicator, unless the
-            // indicator's own click hook (GetBtnMsgTarget) sits on that button and sends it; a press
-            // while no button is singled out is another button.
-            UIButtonMessage.OnTutorialPress = (button, pointed) =>
-            {
-                if (!GlobalData.Instance.IsTutorialPlaying)
-                    return;
-                if (!pointed)
-                    MainTutorial.Instance.OnClickOtherButton(button);
-                else if (MainTutorial.Instance.GetBtnMsgTarget() != button)
-                    MainTutorial.Instance.OnClickIndicator(button);
-            };
             PlayerLoopHost.LoadScene(0);
             Step();
             Application.LoadLevel("NewLogin");
@@ -402,23 +389,6 @@ namespace Start
             PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
         }
 
-        // A list row prefab: a button with the row's view (its sprites with an atlas); the list's grid
-        // sits inside the list.
-        private static void Row(GameObject prefab, UIGrid grid, GameObject list, Type view)
-        {
-            Add(t => prefab, new[] { typeof(UIButtonMessage), view });
-            foreach (UISprite sprite in prefab.GetComponentsInChildren<UISprite>(true))
-                sprite.atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
-            grid.transform.parent = list.transform;
-        }
-
-        // "then" adds the prefab's objects that no field names.
-        private static void Prefab(string path, Action<GameObject> then, params Type[] types)
-        {
-            sRoots.UnionWith(types);
-            PlayerLoopHost.RegisterPrefab(path, root => { Add(t => root, types); then(root); });
-        }
-
         private static Type[] With(Type[] common, params Type[] types)
         {
             return types.Concat(common).ToArray();
@@ -428,7 +398,6 @@ namespace Start
         private static void RegisterScenes()
         {
             Type[] common = { typeof(CommonPopupView), typeof(CommonProcessingView), typeof(CommonProcessingViewWithBG) };
-            // The back key handler (BackButtonManager) keeps itself across scenes from the first one.
             Scene("Splash", 0, typeof(SolriTroUnityController), typeof(PatchManager), typeof(BackButtonManager));
             // The login scene's text fields: the labels the controller reads show what is typed into them.
             Scene("NewLogin", 1, delegate
@@ -442,42 +411,12 @@ namespace Start
             // The town's views, one slot per view type: the scene's view controller named after it.
             Scene("Town", 4, delegate
             {
+                MiscTown();
                 GameViewController[] views = UnityEngine.Object.FindObjectsOfType<GameViewController>();
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
                     .Select(n => views.FirstOrDefault(v => string.Equals(v.GetType().Name, n.Replace("BT_", "") + "ViewController", StringComparison.OrdinalIgnoreCase)))
                     .ToArray();
-                // Town menu buttons the console can press ("Btn_Setting OnClick"): each opens its view
-                // through TownMainViewController.InvokeOpenView, as the menu's buttons do.
-                foreach (TownMainViewController.ViewType type in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame })
-                {
-                    GameObject button = new GameObject("Btn_" + type);
-                    button.AddComponent<ChangeViewParameter>().ViewType = type;
-                    UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-                    message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
-                    message.functionName = "InvokeOpenView";
-                }
-                // Each building menu's button row (GamePlayViewController's menu lists), one button under its panel.
-                GamePlayViewController play = UnityEngine.Object.FindObjectOfType<GamePlayViewController>();
-                foreach (FieldInfo f in typeof(GamePlayViewController).GetFields().Where(f => f.FieldType == typeof(List<GameObject>) && ((List<GameObject>)f.GetValue(play)).Count == 0))
-                {
-                    GameObject panel = new GameObject("Panel (" + f.Name + ")");
-                    panel.transform.parent = play.transform;
-                    ((List<GameObject>)f.GetValue(play)).Add(new GameObject(f.Name));
-                    ((List<GameObject>)f.GetValue(play))[0].transform.parent = panel.transform;
-                }
-                // The options tab: its list rows (prefabs holding a button and the row's view), each
-                // grid inside its list, and the state sprites with their atlas.
-                GameOptionSetting options = UnityEngine.Object.FindObjectOfType<GameOptionSetting>();
-                options.LanguageStateSprite.atlas = options.SoundPackStateSprite.atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
-                Row(options.LanguageScrollListPrefab, options.LanguageScrollListGrid, options.LanguageScrollListObj, typeof(OptionCountryListItemView));
-                Row(options.SoundScrollListPrefab, options.SoundScrollListGrid, options.SoundScrollListObj, typeof(OptionCountryListItemView));
-                Row(options.NoticeScrollListPrefab, options.NoticeScrollListGrid, options.NoticeScrollListObj, typeof(OptionNoticeListItemView));
-                Row(options.BattleControlScrollListPrefab, options.BattleControlScrollListGrid, options.BattleControlScrollListObj, typeof(OptionBattleControlListItemView));
-                // The warning box slides and fades in (TownMaster.OnWarnningMessage).
-                GameObject warning = UnityEngine.Object.FindObjectOfType<TownMaster>().WarnningMessageBox;
-                warning.AddComponent<TweenAlpha>();
-                warning.AddComponent<TweenPosition>();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
@@ -534,7 +473,6 @@ namespace Start
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
             Prefab("Prefab/Panel/MenuMisson", typeof(MenuMission));
             Prefab("Prefab/Panel/MenuRanking", typeof(RankingView));
-            Prefab("Prefab/Panel/MenuSearch", typeof(MenuSearch));
             Prefab("Prefab/Panel/MenuWholeSaleShop", typeof(MenuWholeSaleShop));
             Prefab("Prefab/Panel/NewBattleResult", typeof(NewBattleUI_Result));
             Prefab("Prefab/Panel/Panel(HeroGuide)", typeof(HeroGuideViewController));
@@ -543,6 +481,9 @@ namespace Start
             Prefab("Prefab/Building/Main/CityHall", typeof(CityHallBuilding));
             Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
+
+            RegisterBattle();
+            RegisterMisc();
         }
     }
 }
