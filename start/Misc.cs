@@ -60,10 +60,67 @@ namespace Start
             Row(options.NoticeScrollListPrefab, options.NoticeScrollListGrid, options.NoticeScrollListObj, typeof(OptionNoticeListItemView));
             Row(options.BattleControlScrollListPrefab, options.BattleControlScrollListGrid, options.BattleControlScrollListObj, typeof(OptionBattleControlListItemView));
 
+            MiniGameHall();
+
             // The warning box slides and fades in (TownMaster.OnWarnningMessage).
             GameObject warning = UnityEngine.Object.FindObjectOfType<TownMaster>().WarnningMessageBox;
             warning.AddComponent<TweenAlpha>();
             warning.AddComponent<TweenPosition>();
+        }
+
+        // The mini-game hall (its view controller, for ViewType.MiniGame) and its games, each shut
+        // until the hall starts it; the hammer hunt's six holes, each a button that sends Attack to
+        // the game with its hole's index, holding a mole of each kind with the clips the game names.
+        private static void MiniGameHall()
+        {
+            GameObject hallObject = new GameObject("MiniGameView");
+            hallObject.SetActive(false);
+            Add(t => hallObject, new[] { typeof(MiniGameView) });
+            MiniGameView hall = hallObject.GetComponent<MiniGameView>();
+            Add(t => hall.Obj_CatchThief, new[] { typeof(HammerHunt.GameManager.HammerHuntController) }, hall);
+            foreach (GameObject game in new[] { hall.View_GetCard.gameObject, hall.View_ChestGame.gameObject, hall.Obj_CatchThief, hall.View_Roulette.gameObject, hall.Obj_NoMinigamePointWindow })
+                game.SetActive(false);
+            Add(t => new GameObject(t.Name), new[] { typeof(MiniGameViewController) }, hall);
+
+            HammerHunt.GameManager.HammerHuntController hunt = hall.Obj_CatchThief.GetComponent<HammerHunt.GameManager.HammerHuntController>();
+            hunt.UI.PointNode = new Transform[6];
+            hunt.UI.DiamondNode.position = new Vector3(0f, 100f, 0f);
+            for (int i = 0; i < 6; i++)
+            {
+                GameObject hole = new GameObject("Hole" + i);
+                hole.transform.parent = hunt.transform;
+                hole.AddComponent<HammerHunt.HammerHuntIndexer>().Key = i;
+                UIButtonMessage tap = hole.AddComponent<UIButtonMessage>();
+                tap.target = hunt.gameObject;
+                tap.functionName = "Attack";
+                HammerHunt.Hole kHole = new HammerHunt.Hole { EffectNode = hole.transform };
+                int look = 1;
+                foreach (HammerHunt.GameManager.MoleType type in new[] { HammerHunt.GameManager.MoleType.Normal, HammerHunt.GameManager.MoleType.Dia, HammerHunt.GameManager.MoleType.Boomber })
+                {
+                    GameObject mole = new GameObject(type + "Mole");
+                    mole.transform.parent = hole.transform;
+                    mole.SetActive(false);
+                    Animation clips = mole.AddComponent<Animation>();
+                    foreach (string clip in new[] { "Ready01", "Start01", "Loop01", "Loop02", "Escape01", "Escape02", "Hit01" })
+                        clips.AddClip(new AnimationClip { length = 0.5f }, "CA_Molegame_" + clip + "_0" + look);
+                    kHole.List_MoleObj.Add(new HammerHunt.MoleObject { Mole_Obj = mole, Mole_Animation = clips, Type = type });
+                    look++;
+                }
+                hunt.HoleList.Add(kHole);
+                hunt.UI.PointNode[i] = new GameObject("PointNode" + i).transform;
+                hunt.UI.PointNode[i].parent = hunt.UI.DiamondNode.parent = hunt.transform;
+            }
+            // The crystal a hit sends flying to the counter, and the "+points" label.
+            HammerHuntMagnet crystal = hunt.Obj_Diamond.AddComponent<HammerHuntMagnet>();
+            crystal.Target = hunt.UI.DiamondNode;
+            crystal.transform.position = crystal.Target.position;
+            crystal.damp = 0.1f;
+            crystal.dp = 0.1f;
+            crystal.Compleate_Effect = new GameObject("Compleate_Effect");
+            hunt.Debug_Obj_Label.AddComponent<UILabel>();
+            hunt.Debug_Obj_Label.AddComponent<TweenPosition>();
+            if (hunt.UI.Label_Point.GetComponent<TweenScale>() == null)
+                hunt.UI.Label_Point.gameObject.AddComponent<TweenScale>();
         }
 
         // A list row prefab: a button with the row's view (its sprites with an atlas); the list's grid

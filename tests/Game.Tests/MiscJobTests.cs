@@ -65,5 +65,39 @@ namespace Game.Tests
                 Assert.Equal("영어", TableManager.GetETCString(350009002));
             }
         }
+    
+        // Catch the thief, started from the town's mini-game hall: the start request goes out when
+        // the countdown ends; each thief tapped while up scores its table points; when the holes are
+        // empty the round ends and the score is sent as the reward, then the game closes itself.
+        [Fact]
+        public void HammerHuntSendsItsStartAndTheScoreOfTheThievesHit()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_MiniGame OnClick");
+                s.Frames(10);
+                s.Command("MiniGameView StartCatchThief");
+                HammerHunt.GameManager.HammerHuntController hunt = Object.FindObjectOfType<HammerHunt.GameManager.HammerHuntController>();
+                Assert.True(s.Until(() => hunt.GameStatus == HammerHunt.GameManager.HammerGame_STATUS.PLAYING, 300));
+                Assert.Equal(0, TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_START_THIEF_REQ>().Single().m_byUseType);
+
+                int score = 0;
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_END_THIEF_REQ>().Count == 1, 2000, delegate
+                {
+                    for (int h = 0; h < hunt.HoleList.Count; h++)
+                    {
+                        HammerHunt.Mole mole = hunt.HoleList[h].List_MoleList.FirstOrDefault();
+                        if (mole != null && mole.isShow && !mole.isDead && mole.Type != HammerHunt.GameManager.MoleType.Boomber)
+                        {
+                            score += mole.GainValue;
+                            s.Command("Hole" + h + " OnClick");
+                        }
+                    }
+                }));
+                Assert.True(score > 0);
+                Assert.Equal(score, TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_END_THIEF_REQ>().Single().m_nRewardPoint);
+                Assert.True(s.Until(() => !hunt.gameObject.activeSelf, 600));
+            }
+        }
     }
 }
