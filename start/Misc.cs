@@ -28,6 +28,14 @@ namespace Start
             };
         }
 
+        // The tutorial's nickname field: its label is the one MainTutorial.OnClickMakeNick reads.
+        private static void TutorialPrefab(GameObject root)
+        {
+            GameObject input = new GameObject("Input_MakeNick");
+            input.transform.parent = root.transform;
+            input.AddComponent<UIInput>().label = root.GetComponent<MainTutorial>().Label_MakeNick;
+        }
+
         private static void MiscTown()
         {
             // Town menu buttons the console can press ("Btn_Setting OnClick"): each opens its view

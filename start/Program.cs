@@ -433,13 +433,7 @@ namespace Start
             Prefab("Prefab/Global/ObjectManager", typeof(ObjectManager));
             Prefab("Prefab/Global/EntityMaster", typeof(EntityMaster));
             Prefab("Prefab/Global/NetBattleData", typeof(NetBattleData));
-            // The tutorial's nickname field: its label is the one MainTutorial.OnClickMakeNick reads.
-            Prefab("Prefab/Global/MainTutorial", root =>
-            {
-                GameObject input = new GameObject("Input_MakeNick");
-                input.transform.parent = root.transform;
-                input.AddComponent<UIInput>().label = root.GetComponent<MainTutorial>().Label_MakeNick;
-            }, typeof(MainTutorial));
+            Prefab("Prefab/Global/MainTutorial", TutorialPrefab, typeof(MainTutorial));
             Prefab("Prefab/Global/DefenceBattle", typeof(DefenceBattleBoard));
             Prefab("Prefab/Global/AdsRewardManager", typeof(AdsRewardManager));
             Prefab("Prefab/Global/AutoMaintenanceSystem", typeof(AutoMaintenanceSystem));
