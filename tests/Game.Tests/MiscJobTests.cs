@@ -78,7 +78,7 @@ namespace Game.Tests
                 s.Frames(10);
                 s.Command("MiniGameView StartCatchThief");
                 HammerHunt.GameManager.HammerHuntController hunt = Object.FindObjectOfType<HammerHunt.GameManager.HammerHuntController>();
-                Assert.True(s.Until(() => hunt.GameStatus == HammerHunt.GameManager.HammerGame_STATUS.PLAYING, 300));
+                Assert.True(s.Until(() => hunt.GameStatus == HammerHunt.GameManager.HammerGame_STATUS.PLAYING && TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_START_THIEF_REQ>().Count == 1, 300));
                 Assert.Equal(0, TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_START_THIEF_REQ>().Single().m_byUseType);
 
                 int score = 0;
