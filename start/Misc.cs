@@ -119,14 +119,16 @@ namespace Start
                 hunt.UI.PointNode[i].parent = hunt.UI.DiamondNode.parent = hunt.transform;
             }
             // The crystal a hit sends flying to the counter, and the "+points" label.
-            HammerHuntMagnet crystal = hunt.Obj_Diamond.AddComponent<HammerHuntMagnet>();
+            HammerHuntMagnet crystal = hunt.Obj_Diamond.GetComponent<HammerHuntMagnet>() ?? hunt.Obj_Diamond.AddComponent<HammerHuntMagnet>();
             crystal.Target = hunt.UI.DiamondNode;
             crystal.transform.position = crystal.Target.position;
             crystal.damp = 0.1f;
             crystal.dp = 0.1f;
-            crystal.Compleate_Effect = new GameObject("Compleate_Effect");
-            hunt.Debug_Obj_Label.AddComponent<UILabel>();
-            hunt.Debug_Obj_Label.AddComponent<TweenPosition>();
+            crystal.Compleate_Effect = crystal.Compleate_Effect ?? new GameObject("Compleate_Effect");
+            if (hunt.Debug_Obj_Label.GetComponent<UILabel>() == null)
+                hunt.Debug_Obj_Label.AddComponent<UILabel>();
+            if (hunt.Debug_Obj_Label.GetComponent<TweenPosition>() == null)
+                hunt.Debug_Obj_Label.AddComponent<TweenPosition>();
             if (hunt.UI.Label_Point.GetComponent<TweenScale>() == null)
                 hunt.UI.Label_Point.gameObject.AddComponent<TweenScale>();
         }
