@@ -256,7 +256,9 @@ namespace Start
                 bool game = type.Assembly == gameCode;
                 // Several references of one type on one object (a view's lists) are several objects.
                 bool several = target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Count(g => g.FieldType == type) > 1;
-                Component found = game && !several ? (added.Find(a => type.IsInstanceOfType(a)) ?? UnityEngine.Object.FindObjectOfType(type) as Component) : null;
+                // A live object of another scene or prefab only when it is a root one (a scene's or
+                // prefab's own component, e.g. a singleton): nothing else is reachable from here.
+                Component found = game && !several ? (added.Find(a => type.IsInstanceOfType(a)) ?? (sRoots.Contains(type) ? UnityEngine.Object.FindObjectOfType(type) as Component : null)) : null;
                 if (found == null && sRoots.Contains(type))
                     continue; // the object of another scene or of a prefab: not this scene's to hold
                 Component camera = added.Find(a => a is Camera);
@@ -383,7 +385,7 @@ namespace Start
             return false;
         }
 
-        // The list rows the shop and quest views instantiate, one per table row (prefabs the
+        // The list rows the shop, package and quest views instantiate, one per table row (prefabs the
         // inspector held): "view.field", the row's script, the path of the button the player taps
         // below the row (the handlers take the row as its parent's parent, or its parent), whose
         // field on the script holds it when it has one, and the view's handler the button sends.
@@ -398,6 +400,8 @@ namespace Start
             new[] { "BoobooShopView.Obj_BoobooShopItemList", "BoobooShopBtnView", "Buttons/Btn_Buy", "OpenBuyAcceptWindow" },
             new[] { "QuestViewController.QuestListItemPrefab", "QuestListItemView", "Msg_GetReward", "GetReward" },
             new[] { "QuestViewController.MissionListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetRewardMission" },
+            new[] { "QuestViewController.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetChallengeReward" },
+            new[] { "EventMenuView.Obj_EventListItem", "EventListItemView", "Msg_Click", "OpenBiginner" },
         };
 
         // The lists of a view's fixed slots ("view.field*count"), which the code reads by index.
@@ -529,7 +533,7 @@ namespace Start
         }
 
         // The shop views, whose controllers are named otherwise: the view type and its controller.
-        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController" };
+        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController" };
 
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
@@ -556,9 +560,12 @@ namespace Start
                         || string.Equals(v.GetType().Name, n.Replace("BT_", "") + "sViewController", StringComparison.OrdinalIgnoreCase)
                         || ShopViews.Contains(n + "=" + v.GetType().Name)))
                     .ToArray();
-                // The town's buttons to the shops, the quests, the guild and the friends (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
-                foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.Quest,
-                    TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
+                // The friends view's lists: each grid sits in its draggable panel.
+                foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
+                    list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
+                // The town's buttons to the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
+                foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
+                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;
@@ -569,7 +576,7 @@ namespace Start
                 TownScene();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
-                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController)));
+                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
@@ -608,14 +615,21 @@ namespace Start
             Prefab("Prefab/Panel/MenuAltar", typeof(MenuAltar));
             Prefab("Prefab/Panel/MenuAttendance", typeof(MenuAttendance));
             Prefab("Prefab/Panel/MenuBoobooShop", typeof(BoobooShopView));
-            Prefab("Prefab/Panel/MenuBuild", typeof(MenuBuild));
+            Prefab("Prefab/Panel/MenuBuild", TownMenuBuild, typeof(MenuBuild));
             Prefab("Prefab/Panel/MenuCashShop", typeof(MenuCashShop));
             Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));
             Prefab("Prefab/Panel/MenuDefenceBattle", typeof(DefenceBatttleUIView));
             Prefab("Prefab/Panel/MenuEventMenu", typeof(EventMenuView));
-            // The guild-making view's name field: its label shows what is typed into it.
-            Prefab("Prefab/Panel/MenuGuild", root => { UILabel name = root.GetComponent<MenuGuild>()._Guild_MakeMenuView.InputGuildName; name.gameObject.AddComponent<UIInput>().label = name; },
-                typeof(MenuGuild));
+            // The guild views' text fields (the guild name typed when making one or to find one, the
+            // guild board's message) and the board's write button with its sprite.
+            Prefab("Prefab/Panel/MenuGuild", root =>
+            {
+                MenuGuild guild = root.GetComponent<MenuGuild>();
+                foreach (UILabel typed in new[] { guild._Guild_MakeMenuView.InputGuildName, guild._Guild_NoGuildMenuView.Label_FindGuildName })
+                    typed.gameObject.AddComponent<UIInput>().label = typed;
+                guild._Guild_MyMenuView.Input_GuildMsg.label = guild._Guild_MyMenuView.Label_GuildBoardText;
+                guild._Guild_MyMenuView.Btn_GuildWriteMsg.target = guild._Guild_MyMenuView.Btn_GuildWriteMsg.gameObject.AddComponent<UISprite>();
+            }, typeof(MenuGuild));
             Prefab("Prefab/Panel/MenuHeroDecomposition", typeof(MenuHeroDecomposition));
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
             Prefab("Prefab/Panel/MenuMisson", typeof(MenuMission));

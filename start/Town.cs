@@ -1,5 +1,6 @@
 // The start's part for the town jobs (buildings, soldiers, heroes): the prefabs a building's
 // construction shows over it (settings.json names them for DefaultBuilding's ConstructionBehavior).
+using System.Linq;
 using UnityEngine;
 
 namespace Start
@@ -28,18 +29,57 @@ namespace Start
             return go;
         }
 
+        // The component a prefab object holds (added, with its references wired, unless the wiring
+        // already gave it one).
+        private static T Holding<T>(GameObject go) where T : Component
+        {
+            if (go.GetComponent<T>() == null)
+                Add(t => go, new[] { typeof(T) });
+            return go.GetComponent<T>();
+        }
+
         // The town scene's prefabs that its views instantiate and then read components of.
         private static void TownScene()
         {
             GamePlayViewController play = Object.FindObjectOfType<GamePlayViewController>();
             // The name and level shown over the selected building.
-            Add(t => play.BuildingInfoIconPrefab, new[] { typeof(FollowTarget), typeof(BuildingInfoIconView) });
+            Holding<FollowTarget>(play.BuildingInfoIconPrefab);
+            Holding<BuildingInfoIconView>(play.BuildingInfoIconPrefab);
             // The hero list's item (HeroManageViewController.MakeHeroItem; its button sends SelectHero).
             MenuHeroManageView heroMenu = Object.FindObjectOfType<TownMaster>()._HeroManageViewController.TopParent.GetComponent<MenuHeroManageView>();
-            Add(t => heroMenu.HeroListItemPrefab, new[] { typeof(HallOfHeroListItemView) });
-            HallOfHeroListItemView heroItem = heroMenu.HeroListItemPrefab.GetComponent<HallOfHeroListItemView>();
+            HallOfHeroListItemView heroItem = Holding<HallOfHeroListItemView>(heroMenu.HeroListItemPrefab);
             heroItem.Msg_SelectHero.functionName = "SelectHero";
-            InFrame(heroItem.Msg_SelectHero, heroItem.gameObject);
+            InFrame(heroItem.Msg_SelectHero.transform, heroItem.gameObject);
+
+            // The barracks' recruit view: the soldier item (its button sends MakeProductItem), the
+            // queue's slots, and the tabs of the three barracks.
+            ProductSoldierViewController recruit = Object.FindObjectOfType<ProductSoldierViewController>();
+            ProductItemParameter soldierItem = Holding<ProductItemParameter>(recruit.ProductionItemPrefab);
+            soldierItem._UIButtonMessage.functionName = "MakeProductItem";
+            InFrame(soldierItem._UIButtonMessage.transform, soldierItem.gameObject);
+            for (int i = 0; i < 5; i++)
+                recruit.ProductingItemListViews.Add(Child<ProductItemParameter>(recruit.ProductingItemList, "Slot" + i));
+            recruit.ProductingItemListObjects = recruit.ProductingItemListViews.Select(v => v.transform).ToArray();
+            Slots(recruit, "Taps", 3);
+            recruit.TapControllerViews = new TapObjectView[3];
+            for (int i = 0; i < 3; i++)
+                recruit.TapControllerViews[i] = recruit.Taps[i].gameObject.AddComponent<TapObjectView>();
+
+            // The blacksmith's view: the soldier rows (their button sends SelectLevelUpUnit), the
+            // upgrading slot, and the level-up and skill tabs.
+            BlackSmithViewController smith = Object.FindObjectOfType<BlackSmithViewController>();
+            Holding<SoldierSkillUpSoldierItemView>(smith.UpgradeListPrefab);
+            Child<ProductItemParameter>(smith.UpgradingListGrid, "Slot0");
+            Slots(smith, "ScrollViews", 2);
+            Slots(smith, "Taps", 2);
+            smith.TapControllerViews = smith.Taps.Select(tap => tap.gameObject.AddComponent<TapObjectView>()).ToArray();
+
+            // The town's build button: the build shop (ViewType.Build), sent to InvokeOpenView.
+            GameObject build = new GameObject("Btn_Build");
+            build.AddComponent<ChangeViewParameter>().ViewType = TownMainViewController.ViewType.Build;
+            UIButtonMessage buildMessage = build.AddComponent<UIButtonMessage>();
+            buildMessage.target = Object.FindObjectOfType<TownMainViewController>().gameObject;
+            buildMessage.functionName = "InvokeOpenView";
 
             // Each building menu's button row (an empty list gets one button under its panel); each
             // item slides in and out (OnBuildingMenu plays its tween).
@@ -61,11 +101,27 @@ namespace Start
 
         // The list item views find their view two levels above the tapped button: the button
         // sits in a frame under the item.
-        private static void InFrame(Component button, GameObject item)
+        private static void InFrame(Transform button, GameObject item)
         {
             GameObject frame = new GameObject("Frame");
             frame.transform.parent = item.transform;
             button.transform.parent = frame.transform;
+        }
+
+        // The build shop: a scroll view with a grid per tab, and the shop's row (BuildShopBtnView;
+        // its select button sends InvokeSelectConstructionBuilding).
+        private static void TownMenuBuild(GameObject root)
+        {
+            MenuBuild menu = root.GetComponent<MenuBuild>();
+            menu.BuildScrollViews = new GameObject[5];
+            for (int i = 0; i < menu.BuildScrollViews.Length; i++)
+            {
+                menu.BuildScrollViews[i] = new GameObject("BuildScrollView" + i);
+                menu.BuildScrollViews[i].transform.parent = root.transform;
+                Child<UIGrid>(menu.BuildScrollViews[i], "Grid");
+            }
+            BuildShopBtnView row = Holding<BuildShopBtnView>(menu.BuildItemPrefab);
+            InFrame((row.SelectButton.GetComponent<UIButtonMessage>() ?? row.SelectButton.AddComponent<UIButtonMessage>()).transform, row.gameObject);
         }
 
         private static void RegisterTown()
@@ -74,6 +130,7 @@ namespace Start
             Prefab("Prefab/Building/Resource/GoldMine02", typeof(CollectBuilding));
             // The account's second hero (WD_Hero HeroResource: Prefab/Hero/<name>).
             Prefab("Prefab/Hero/Hero1002", typeof(HeroUnit));
+            Prefab("Prefab/Building/Product/BlackSmith", typeof(BlacksmithBuilding));
 
             // The timer bar over a building being built or upgraded: its view keeps the time left.
             Prefab("Prefab/GUI/Town/BuildProgressBar", root =>
