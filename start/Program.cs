@@ -564,6 +564,7 @@ namespace Start
             // The town's views, one slot per view type: the scene's view controller named after it.
             Scene("Town", 4, delegate
             {
+                MiscTown();
                 GameViewController[] views = UnityEngine.Object.FindObjectsOfType<GameViewController>();
                 UnityEngine.Object.FindObjectOfType<TownMainViewController>().ViewControllers = Enum.GetNames(typeof(TownMainViewController.ViewType))
                     .Where(n => n != "MAX")
@@ -602,7 +603,7 @@ namespace Start
             Prefab("Prefab/Global/ObjectManager", root => { TownObjects(root); ObjectManagerContent(root); }, typeof(ObjectManager));
             Prefab("Prefab/Global/EntityMaster", typeof(EntityMaster));
             Prefab("Prefab/Global/NetBattleData", typeof(NetBattleData));
-            Prefab("Prefab/Global/MainTutorial", typeof(MainTutorial));
+            Prefab("Prefab/Global/MainTutorial", TutorialPrefab, typeof(MainTutorial));
             Prefab("Prefab/Global/DefenceBattle", typeof(DefenceBattleBoard));
             Prefab("Prefab/Global/AdsRewardManager", typeof(AdsRewardManager));
             Prefab("Prefab/Global/AutoMaintenanceSystem", typeof(AutoMaintenanceSystem));
@@ -659,6 +660,7 @@ namespace Start
 
             RegisterBattle();
             RegisterTown();
+            RegisterMisc();
         }
     }
 }

@@ -1,0 +1,146 @@
+// The start's part for the mini-game, tutorial and settings jobs: the town scene's content they use
+// (menu buttons, building menu rows, the options tab's list rows, the mini-game hall and its games)
+// and the tutorial's hearing of button presses.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Start
+{
+    public static partial class Program
+    {
+        private static void RegisterMisc()
+        {
+            // NGUI's button gate tells the playing tutorial of each press (in Unity NGUI and the game
+            // are one assembly): the button it points at is a click on its indicator, unless the
+            // indicator's own click hook (GetBtnMsgTarget) sits on that button and sends it; a press
+            // while no button is singled out is another button.
+            UIButtonMessage.OnTutorialPress = (button, pointed) =>
+            {
+                if (!GlobalData.Instance.IsTutorialPlaying)
+                    return;
+                if (!pointed)
+                    MainTutorial.Instance.OnClickOtherButton(button);
+                else if (MainTutorial.Instance.GetBtnMsgTarget() != button)
+                    MainTutorial.Instance.OnClickIndicator(button);
+            };
+        }
+
+        // The tutorial's nickname field: its label is the one MainTutorial.OnClickMakeNick reads.
+        private static void TutorialPrefab(GameObject root)
+        {
+            GameObject input = new GameObject("Input_MakeNick");
+            input.transform.parent = root.transform;
+            input.AddComponent<UIInput>().label = root.GetComponent<MainTutorial>().Label_MakeNick;
+        }
+
+        private static void MiscTown()
+        {
+            // Town menu buttons the console can press ("Btn_Setting OnClick"): each opens its view
+            // through TownMainViewController.InvokeOpenView, as the menu's buttons do.
+            foreach (TownMainViewController.ViewType type in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame })
+            {
+                GameObject button = new GameObject("Btn_" + type);
+                button.AddComponent<ChangeViewParameter>().ViewType = type;
+                UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+                message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
+                message.functionName = "InvokeOpenView";
+            }
+
+            // Each building menu's button row (GamePlayViewController's menu lists), one button under its panel.
+            GamePlayViewController play = UnityEngine.Object.FindObjectOfType<GamePlayViewController>();
+            foreach (FieldInfo f in typeof(GamePlayViewController).GetFields().Where(f => f.FieldType == typeof(List<GameObject>) && ((List<GameObject>)f.GetValue(play)).Count == 0))
+            {
+                GameObject panel = new GameObject("Panel (" + f.Name + ")");
+                panel.transform.parent = play.transform;
+                ((List<GameObject>)f.GetValue(play)).Add(new GameObject(f.Name));
+                ((List<GameObject>)f.GetValue(play))[0].transform.parent = panel.transform;
+            }
+
+            // The options tab: its list rows (prefabs holding a button and the row's view), each
+            // grid inside its list, and the state sprites with their atlas.
+            GameOptionSetting options = UnityEngine.Object.FindObjectOfType<GameOptionSetting>();
+            options.LanguageStateSprite.atlas = options.SoundPackStateSprite.atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
+            Row(options.LanguageScrollListPrefab, options.LanguageScrollListGrid, options.LanguageScrollListObj, typeof(OptionCountryListItemView));
+            Row(options.SoundScrollListPrefab, options.SoundScrollListGrid, options.SoundScrollListObj, typeof(OptionCountryListItemView));
+            Row(options.NoticeScrollListPrefab, options.NoticeScrollListGrid, options.NoticeScrollListObj, typeof(OptionNoticeListItemView));
+            Row(options.BattleControlScrollListPrefab, options.BattleControlScrollListGrid, options.BattleControlScrollListObj, typeof(OptionBattleControlListItemView));
+
+            MiniGameHall();
+
+            // The warning box slides and fades in (TownMaster.OnWarnningMessage).
+            GameObject warning = UnityEngine.Object.FindObjectOfType<TownMaster>().WarnningMessageBox;
+            warning.AddComponent<TweenAlpha>();
+            warning.AddComponent<TweenPosition>();
+        }
+
+        // The mini-game hall (its view controller, for ViewType.MiniGame) and its games, each shut
+        // until the hall starts it; the hammer hunt's six holes, each a button that sends Attack to
+        // the game with its hole's index, holding a mole of each kind with the clips the game names.
+        private static void MiniGameHall()
+        {
+            GameObject hallObject = new GameObject("MiniGameView");
+            hallObject.SetActive(false);
+            Add(t => hallObject, new[] { typeof(MiniGameView) });
+            MiniGameView hall = hallObject.GetComponent<MiniGameView>();
+            Add(t => hall.Obj_CatchThief, new[] { typeof(HammerHunt.GameManager.HammerHuntController) }, hall);
+            foreach (GameObject game in new[] { hall.View_GetCard.gameObject, hall.View_ChestGame.gameObject, hall.Obj_CatchThief, hall.View_Roulette.gameObject, hall.Obj_NoMinigamePointWindow })
+                game.SetActive(false);
+            Add(t => new GameObject(t.Name), new[] { typeof(MiniGameViewController) }, hall);
+
+            HammerHunt.GameManager.HammerHuntController hunt = hall.Obj_CatchThief.GetComponent<HammerHunt.GameManager.HammerHuntController>();
+            hunt.UI.PointNode = new Transform[6];
+            hunt.UI.DiamondNode.position = new Vector3(0f, 100f, 0f);
+            for (int i = 0; i < 6; i++)
+            {
+                GameObject hole = new GameObject("Hole" + i);
+                hole.transform.parent = hunt.transform;
+                hole.AddComponent<HammerHunt.HammerHuntIndexer>().Key = i;
+                UIButtonMessage tap = hole.AddComponent<UIButtonMessage>();
+                tap.target = hunt.gameObject;
+                tap.functionName = "Attack";
+                HammerHunt.Hole kHole = new HammerHunt.Hole { EffectNode = hole.transform };
+                int look = 1;
+                foreach (HammerHunt.GameManager.MoleType type in new[] { HammerHunt.GameManager.MoleType.Normal, HammerHunt.GameManager.MoleType.Dia, HammerHunt.GameManager.MoleType.Boomber })
+                {
+                    GameObject mole = new GameObject(type + "Mole");
+                    mole.transform.parent = hole.transform;
+                    mole.SetActive(false);
+                    Animation clips = mole.AddComponent<Animation>();
+                    foreach (string clip in new[] { "Ready01", "Start01", "Loop01", "Loop02", "Escape01", "Escape02", "Hit01" })
+                        clips.AddClip(new AnimationClip { length = 0.5f }, "CA_Molegame_" + clip + "_0" + look);
+                    kHole.List_MoleObj.Add(new HammerHunt.MoleObject { Mole_Obj = mole, Mole_Animation = clips, Type = type });
+                    look++;
+                }
+                hunt.HoleList.Add(kHole);
+                hunt.UI.PointNode[i] = new GameObject("PointNode" + i).transform;
+                hunt.UI.PointNode[i].parent = hunt.UI.DiamondNode.parent = hunt.transform;
+            }
+            // The crystal a hit sends flying to the counter, and the "+points" label.
+            HammerHuntMagnet crystal = hunt.Obj_Diamond.GetComponent<HammerHuntMagnet>() ?? hunt.Obj_Diamond.AddComponent<HammerHuntMagnet>();
+            crystal.Target = hunt.UI.DiamondNode;
+            crystal.transform.position = crystal.Target.position;
+            crystal.damp = 0.1f;
+            crystal.dp = 0.1f;
+            crystal.Compleate_Effect = crystal.Compleate_Effect ?? new GameObject("Compleate_Effect");
+            if (hunt.Debug_Obj_Label.GetComponent<UILabel>() == null)
+                hunt.Debug_Obj_Label.AddComponent<UILabel>();
+            if (hunt.Debug_Obj_Label.GetComponent<TweenPosition>() == null)
+                hunt.Debug_Obj_Label.AddComponent<TweenPosition>();
+            if (hunt.UI.Label_Point.GetComponent<TweenScale>() == null)
+                hunt.UI.Label_Point.gameObject.AddComponent<TweenScale>();
+        }
+
+        // A list row prefab: a button with the row's view (its sprites with an atlas); the list's grid
+        // sits inside the list.
+        private static void Row(GameObject prefab, UIGrid grid, GameObject list, Type view)
+        {
+            Add(t => prefab, new[] { typeof(UIButtonMessage), view });
+            foreach (UISprite sprite in prefab.GetComponentsInChildren<UISprite>(true))
+                sprite.atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
+            grid.transform.parent = list.transform;
+        }
+    }
+}
