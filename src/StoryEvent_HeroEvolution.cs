@@ -1,172 +1,27 @@
-using UnityEngine;
-
 /// <summary>
 /// Guides a hero evolution: open the hero lobby, pick the story's hero (Event_Hero), open its
 /// evolution window and evolve it there (in the tutorial the evolution is played locally with
 /// MainTutorial.EvolveHeroIndex); the step ends when the result effect is over. Skipped when the
 /// player has no such hero.
 /// </summary>
-public class StoryEvent_HeroEvolution : MainTutorialBase
+public class StoryEvent_HeroEvolution : StoryEvent_HeroLevelUp
 {
-	private enum SubEvent
+	protected override string WindowFunction { get { return "OpenHeroEvolveWindow"; } }
+
+	protected override bool EndsOnLevelUp { get { return false; } }
+
+	protected override bool IsReached(WD_Struct.HeroInfo kHero)
 	{
-		ClickHeroLobby,
-		SelectHero,
-		ClickEvolveMenu,
-		DoEvolve,
-	}
-
-	private SubEvent mEvent;
-	private TBL.WD_TutorialStory.Story.Values mStory;
-	private bool bReserveEnd = false;
-
-	public bool StartStoryEvent(TBL.WD_TutorialStory.Story.Values kStory, bool bCheckOverlapped)
-	{
-		bReserveEnd = false;
-		mStory = kStory;
-		mEvent = SubEvent.ClickHeroLobby;
-
-		if (IsCompleted())
-		{
-			bReserveEnd = true;
-			return false;
-		}
-
-		Parent.mTutorialTargetHero = new WD_Struct.HeroInfo();
-		Parent.mTutorialTargetHero.m_nUnitIndex = mStory.Event_Hero;
-
-		// The local tutorial evolution starts from the story's hero unless one is set already.
-		if (Parent.EvolveHeroIndex <= 0)
-			Parent.EvolveHeroIndex = mStory.Event_Hero;
-
-		Parent.ConfigureTownButtons(true);
-		if (TownMaster.Instance != null)
-		{
-			TownMaster.Instance.CloseTeamBuffGuide();
-			TownMaster.Instance.ChangeTownMenuForTutorial();
-		}
-
-		DoSubEvent(mEvent);
-		return true;
-	}
-
-	public override void Update2(float fDeltaTime)
-	{
-		base.Update2(fDeltaTime);
-		if (bReserveEnd)
-		{
-			bReserveEnd = false;
-			EndTutorial(true);
-		}
-	}
-
-	public override void EndTutorial(bool bSendStep = true)
-	{
-		Parent.mTutorialTargetHero = null;
-		Parent.mTutorialTargetHeroName = string.Empty;
-		Parent.HideTalkBox();
-		Parent.HideIndicator();
-		UIButtonMessage.ListEnableBtn = null;
-
-		Parent.OnFinishedSubEvent(mStory.Index);
-	}
-
-	public override void ResumeTutorial()
-	{
-		IsPause = false;
-		DoSubEvent(mEvent);
-	}
-
-	private bool IsCompleted()
-	{
-		if (UserDataManager.Instance.GetHeroCount(mStory.Event_Hero) == 0)
-			return true;
-
 		return false;
 	}
 
-	public override void OnClickIndicator(GameObject kObject)
+	// The local tutorial evolution starts from the story's hero unless one is set already.
+	protected override void OnTargetHeroSet()
 	{
-		base.OnClickIndicator(kObject);
-
-		if (mEvent == SubEvent.ClickHeroLobby)
-		{
-			mEvent = SubEvent.SelectHero;
-			DoSubEvent(mEvent);
-		}
-		else if (mEvent == SubEvent.ClickEvolveMenu)
-		{
-			mEvent = SubEvent.DoEvolve;
-			DoSubEvent(mEvent);
-		}
+		if (Parent.EvolveHeroIndex <= 0)
+			Parent.EvolveHeroIndex = mStory.Event_Hero;
 	}
 
-	public override void OnSelectLobbyHero(WD_Struct.HeroInfo kInfo)
-	{
-		base.OnSelectLobbyHero(kInfo);
-
-		if (mEvent == SubEvent.SelectHero && kInfo != null && kInfo.m_nUnitIndex == mStory.Event_Hero)
-		{
-			mEvent = SubEvent.ClickEvolveMenu;
-			DoSubEvent(mEvent);
-		}
-	}
-
-	public override void OnCompleteEffect()
-	{
-		base.OnCompleteEffect();
-
-		if (mEvent == SubEvent.DoEvolve)
-		{
-			EndTutorial(true);
-		}
-	}
-
-	private void DoSubEvent(SubEvent eEvent)
-	{
-		UIButtonMessage.ListEnableBtn = null;
-		Parent.Obj_Background.gameObject.SetActive(false);
-		Parent.HideTalkBox();
-
-		if (eEvent == SubEvent.ClickHeroLobby)
-		{
-			ShowButton(Parent.BtnList.BtnHeroLobby);
-		}
-		else if (eEvent == SubEvent.SelectHero)
-		{
-			// The hero is picked in the lobby and comes back through OnSelectLobbyHero.
-			Parent.HideIndicator();
-			Parent.IsEnableToSelectLobbyHero = true;
-			UIButtonMessage.ListEnableBtn = Parent.gameObject;
-		}
-		else if (eEvent == SubEvent.ClickEvolveMenu)
-		{
-			ShowButton(FindButton("OpenHeroEvolveWindow"));
-		}
-		else if (eEvent == SubEvent.DoEvolve)
-		{
-			// The player does it in the window; the result effect ends the step.
-			Parent.HideIndicator();
-		}
-	}
-
-	private void ShowButton(GameObject kBtn)
-	{
-		if (kBtn == null)
-			return;
-
-		Parent.ShowIndicator(kBtn.transform, MainTutorial.IndicatorType.TopToDown, new Vector3(0f, 20f, 0f), 0f, false, true);
-		UIButtonMessage.ListEnableBtn = kBtn;
-	}
-
-	// The shown button that sends szFunction.
-	private static GameObject FindButton(string szFunction)
-	{
-		foreach (UIButtonMessage kMsg in Object.FindObjectsOfType<UIButtonMessage>())
-		{
-			if (kMsg.functionName == szFunction && kMsg.gameObject.activeInHierarchy)
-				return kMsg.gameObject;
-		}
-		return null;
-	}
+	// The player does it in the window; the result effect ends the step.
+	protected override void ShowInWindow() { }
 }

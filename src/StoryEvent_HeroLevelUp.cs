@@ -4,19 +4,34 @@ using UnityEngine;
 /// Guides a hero level up: open the hero lobby, pick the story's hero (Event_Hero), open its level
 /// up window, put in all the soul it can take and press level up; the step ends when the level up
 /// is done. Skipped when the player has no such hero, or one already at Event_Level.
+/// The grade up and evolution steps take the same path to their own window.
 /// </summary>
 public class StoryEvent_HeroLevelUp : MainTutorialBase
 {
-	private enum SubEvent
+	protected enum SubEvent
 	{
 		ClickHeroLobby,
 		SelectHero,
-		ClickLevelUpMenu,
-		ClickLevelUp,
+		ClickWindowMenu,
+		InWindow,
 	}
 
 	private SubEvent mEvent;
-	private TBL.WD_TutorialStory.Story.Values mStory;
+	protected TBL.WD_TutorialStory.Story.Values mStory;
+
+	// The hero menu's button that opens the step's window.
+	protected virtual string WindowFunction { get { return "OpenHeroLevelUpWindow"; } }
+
+	// True when the level up ends the step; otherwise the window's result effect ends it.
+	protected virtual bool EndsOnLevelUp { get { return true; } }
+
+	// Whether the player's hero of the story already has what the step gives.
+	protected virtual bool IsReached(WD_Struct.HeroInfo kHero)
+	{
+		return mStory.Event_Level > 0 && kHero.m_byLevel >= mStory.Event_Level;
+	}
+
+	protected virtual void OnTargetHeroSet() { }
 	private bool bReserveEnd = false;
 
 	public bool StartStoryEvent(TBL.WD_TutorialStory.Story.Values kStory, bool bCheckOverlapped)
@@ -33,6 +48,7 @@ public class StoryEvent_HeroLevelUp : MainTutorialBase
 
 		Parent.mTutorialTargetHero = new WD_Struct.HeroInfo();
 		Parent.mTutorialTargetHero.m_nUnitIndex = mStory.Event_Hero;
+		OnTargetHeroSet();
 
 		Parent.ConfigureTownButtons(true);
 		if (TownMaster.Instance != null)
@@ -77,13 +93,10 @@ public class StoryEvent_HeroLevelUp : MainTutorialBase
 		if (UserDataManager.Instance.GetHeroCount(mStory.Event_Hero) == 0)
 			return true;
 
-		if (mStory.Event_Level > 0)
+		foreach (WD_Struct.HeroInfo kHero in UserDataManager.Instance.MyHeroList.elementVector)
 		{
-			foreach (WD_Struct.HeroInfo kHero in UserDataManager.Instance.MyHeroList.elementVector)
-			{
-				if (kHero.m_nUnitIndex == mStory.Event_Hero && kHero.m_byLevel >= mStory.Event_Level)
-					return true;
-			}
+			if (kHero.m_nUnitIndex == mStory.Event_Hero && IsReached(kHero))
+				return true;
 		}
 		return false;
 	}
@@ -97,9 +110,9 @@ public class StoryEvent_HeroLevelUp : MainTutorialBase
 			mEvent = SubEvent.SelectHero;
 			DoSubEvent(mEvent);
 		}
-		else if (mEvent == SubEvent.ClickLevelUpMenu)
+		else if (mEvent == SubEvent.ClickWindowMenu)
 		{
-			mEvent = SubEvent.ClickLevelUp;
+			mEvent = SubEvent.InWindow;
 			DoSubEvent(mEvent);
 		}
 	}
@@ -110,7 +123,7 @@ public class StoryEvent_HeroLevelUp : MainTutorialBase
 
 		if (mEvent == SubEvent.SelectHero && kInfo != null && kInfo.m_nUnitIndex == mStory.Event_Hero)
 		{
-			mEvent = SubEvent.ClickLevelUpMenu;
+			mEvent = SubEvent.ClickWindowMenu;
 			DoSubEvent(mEvent);
 		}
 	}
@@ -119,7 +132,17 @@ public class StoryEvent_HeroLevelUp : MainTutorialBase
 	{
 		base.OnCompleteHeroLevelUp(MaxLevel);
 
-		if (mEvent == SubEvent.ClickLevelUp)
+		if (mEvent == SubEvent.InWindow && EndsOnLevelUp)
+		{
+			EndTutorial(true);
+		}
+	}
+
+	public override void OnCompleteEffect()
+	{
+		base.OnCompleteEffect();
+
+		if (mEvent == SubEvent.InWindow && !EndsOnLevelUp)
 		{
 			EndTutorial(true);
 		}
@@ -142,21 +165,26 @@ public class StoryEvent_HeroLevelUp : MainTutorialBase
 			Parent.IsEnableToSelectLobbyHero = true;
 			UIButtonMessage.ListEnableBtn = Parent.gameObject;
 		}
-		else if (eEvent == SubEvent.ClickLevelUpMenu)
+		else if (eEvent == SubEvent.ClickWindowMenu)
 		{
-			ShowButton(FindButton("OpenHeroLevelUpWindow"));
+			ShowButton(FindButton(WindowFunction));
 		}
-		else if (eEvent == SubEvent.ClickLevelUp)
+		else if (eEvent == SubEvent.InWindow)
 		{
 			Parent.HideIndicator();
+			ShowInWindow();
+		}
+	}
 
-			HeroManageLevelUpView kView = HeroManageLevelUpView.Instance;
-			if (kView != null && kView.Btn_LevelUp != null)
-			{
-				kView.MaxInputSoul();
-				Parent.ShowIndicator(kView.Btn_LevelUp.transform, MainTutorial.IndicatorType.TopToDown, new Vector3(0f, 30f, 0f), 0f, false, false);
-				UIButtonMessage.ListEnableBtn = kView.Btn_LevelUp.gameObject;
-			}
+	// Points at what the player presses in the open window.
+	protected virtual void ShowInWindow()
+	{
+		HeroManageLevelUpView kView = HeroManageLevelUpView.Instance;
+		if (kView != null && kView.Btn_LevelUp != null)
+		{
+			kView.MaxInputSoul();
+			Parent.ShowIndicator(kView.Btn_LevelUp.transform, MainTutorial.IndicatorType.TopToDown, new Vector3(0f, 30f, 0f), 0f, false, false);
+			UIButtonMessage.ListEnableBtn = kView.Btn_LevelUp.gameObject;
 		}
 	}
 
