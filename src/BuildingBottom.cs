@@ -5,7 +5,7 @@ public class BuildingBottom : MonoBehaviour
 	public Renderer kRenderer = null;
     public Material RuinMaterial = null;
 	
-	public enum BottomType { Normal, Enable, Disable, NORMAL = Normal, OK = Enable, DISABLE = Disable };
+	public enum BottomType { Normal, Enable, Disable };
 	private BottomType m_eType = BottomType.Normal;
 	public Transform Object_Bottom = null;
 	public Transform Object_GreenBottom = null;

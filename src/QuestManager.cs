@@ -163,13 +163,10 @@ public sealed class QuestManager
 	//---------------------------------------------------------------
 	private int GetProgressValue(QUEST_CONDITION eCondition, TBL.WD_Quest.QuestCondition.Values kRow, int iCurrent, int iIndex, int iValue)
 	{
+		if (IsStateCondition(eCondition))
+			return GetStateValue(eCondition, kRow, iCurrent);
 		switch (eCondition)
 		{
-		case QUEST_CONDITION.QT_USER_LEVEL_AMOUNT:
-		case QUEST_CONDITION.QT_BUILDING_LEVEL_AMOUNT:
-		case QUEST_CONDITION.QT_ALLBUILDINGLEVEL:
-		case QUEST_CONDITION.QT_SOLDIER_LEVEL_AMOUNT:
-			return GetStateValue(eCondition, kRow, iCurrent);
 		case QUEST_CONDITION.QT_HERO_TRANSCENDENCE_AMOUNT:
 			// the level reached counts when it reaches the row's level
 			if (iValue < kRow.Level) return iCurrent;

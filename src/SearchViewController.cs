@@ -862,8 +862,8 @@ public class SearchViewController : GameViewController
 					UserDataManager.Instance.GetUserCommunity().m_nMatchingCount++;
 				}
 
-				NFreeSDKManager.Instance.CancelPNSOfMine(PushManager.PushType.Shield_Remain_30Minute, 0);
-				NFreeSDKManager.Instance.CancelPNSOfMine(PushManager.PushType.Shield_Remain_1Minute, 0);
+				NFreeSDKManager.Instance.CancelPNSOfMine(PushManager.PushType.Shield_Remain_30Minute);
+				NFreeSDKManager.Instance.CancelPNSOfMine(PushManager.PushType.Shield_Remain_1Minute);
 			}
 			
 			if(recvProtocol.repository_id() == "WD_ProtocolBattle.SBC_REGISTER_PVP_MATCH_NAK")

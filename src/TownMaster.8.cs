@@ -32,10 +32,6 @@ public partial class TownMaster : MonoBehaviour
         VIEW=0, // 보기
         BUILD, // 건설중
         REMODELING, // 개조중
-        // the plain town view under its other names
-        GENERAL = VIEW,
-        TOWN = VIEW,
-        TM_DEFENCE = VIEW,
     }
 
 	// 링크 넘어갈 타운 씬의 위치

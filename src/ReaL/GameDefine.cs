@@ -224,12 +224,7 @@ public enum TownButtonType
     UserInfo = 18,
     Package = 19,
     SlideBtn = 20,
-	Max,
-	// the tutorial's names of the same buttons
-	HeroLobby = Hero,
-	Memorybook = HeroBook,
-	BuyItem = CashShop,
-	Money = Resource,
+	Max
 }
 
 namespace WD_Define {
@@ -317,8 +312,6 @@ public enum TurnEventType
 	/// None sits last, so it equals the count of real events, which is 12.
 	/// </summary>
 	None,
-	// the generation event under its older names
-	HeroGeneration = UnitGeneration,
 };
 
 public enum ProvocationType
@@ -412,6 +405,23 @@ namespace AsyncNetwork
 		CompleteConnect,
 		CompleteReceive,
 		CompleteSend,
+	}
+
+	/// <summary>
+	/// One item on the network event queue. Together it holds the event kind, the protocol and the
+	/// handler that will process the reply.
+	/// </summary>
+	public struct NetEventQueue
+	{
+		public AsyncNetEvent mEventType;
+		public ReaL.Protocol mProtocol;
+		public AsyncSocketBase.Recv_Process mRecvProcess;
+	}
+
+	public struct CallBackPair
+	{
+		public AsyncSocketBase.Recv_Process mCallbackFunc;
+		public System.Object mArg;
 	}
 }
 
