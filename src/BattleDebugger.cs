@@ -58,8 +58,6 @@ public class BattleDebugger : MonoBehaviour
     [System.NonSerialized] public GameObject Obj_Hero3_Skill1;
     [System.NonSerialized] public GameObject Obj_Hero3_Skill2;
 
-    List<DefaultBuilding> mBDTakers = new List<DefaultBuilding>();
-
     void Awake()
     {
         if (mInstance == null)
@@ -178,15 +176,13 @@ public class BattleDebugger : MonoBehaviour
             kBuildings[i].SetCurHP((int)(kBuildings[i].GetMaxHP() * DebugStartHPRate * 0.01f));
     }
 
+    // The battle reports each building it places; nothing here keeps them.
     public void AddBDTaker(DefaultBuilding kBuilding)
     {
-        if (UseDebug)
-            mBDTakers.Add(kBuilding);
     }
 
     public void CalculateMapObjects()
     {
-        mBDTakers.Clear();
         if (UseDebug)
             Debug.Log("[BattleDebugger] buildings: " + NetBattleData.Instance.BattleBuildingList.Count);
     }

@@ -165,7 +165,7 @@ public class HeroUnit : SoldierUnit
         DefenceSkillInfo kInfo = new DefenceSkillInfo();
         kInfo.SkillIndex = iSkillIndex;
         kInfo.Need_SP = kBase.Need_SP;
-        kInfo.eAttackType = (ATTACK_TARGET)Enum.Parse(typeof(ATTACK_TARGET), kRange.TargetType);
+        kInfo.eAttackType = TableManager.GetSkillAttackTarget(iSkillIndex);
         DefenceSkillList.Add(kInfo);
     }
     #endregion

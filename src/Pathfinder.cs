@@ -640,7 +640,11 @@ public class Pathfinder : MonoBehaviour
     private bool[] mClosed;
     private int mSearch;
 
-    private bool IsPassable(PathNode kNode, List<int> kExceptionHashes)
+    /// <summary>
+    /// True when kNode can be walked: not a building's input centre, and every obstacle collider on
+    /// it is listed in kExceptionHashes.
+    /// </summary>
+    public bool IsPassable(PathNode kNode, List<int> kExceptionHashes)
     {
         if (kNode.InputCenter)
         {

@@ -33,11 +33,9 @@ namespace EntitySystem
         [NonSerialized]
         public OnCompleteConstruct onCompleteConstructToNPC;
 
-        private int mBuildingIndex = 0;
         private float mRemainTime = 0.0f;
         private float mTotalTime = 0.0f;
         private bool mRunning = false;
-        private bool mUpgrade = false;
 
         public bool IsRunning
         {
@@ -46,30 +44,28 @@ namespace EntitySystem
 
         public void StartConstruction(float fBuildTime)
         {
-            Begin(0, fBuildTime, fBuildTime, false);
+            Begin(fBuildTime, fBuildTime);
         }
 
         public void StartConstruction(int iBuildingIndex, float fRemainTime, float fTotalTime)
         {
-            Begin(iBuildingIndex, fRemainTime, fTotalTime, false);
+            Begin(fRemainTime, fTotalTime);
         }
 
         public void StartUpgrade(float fBuildTime)
         {
-            Begin(0, fBuildTime, fBuildTime, true);
+            Begin(fBuildTime, fBuildTime);
         }
 
         public void StartUpgrade(int iBuildingIndex, float fRemainTime, float fTotalTime)
         {
-            Begin(iBuildingIndex, fRemainTime, fTotalTime, true);
+            Begin(fRemainTime, fTotalTime);
         }
 
-        private void Begin(int iBuildingIndex, float fRemainTime, float fTotalTime, bool bUpgrade)
+        private void Begin(float fRemainTime, float fTotalTime)
         {
-            mBuildingIndex = iBuildingIndex;
             mRemainTime = Mathf.Max(0.0f, fRemainTime);
             mTotalTime = Mathf.Max(fTotalTime, mRemainTime);
-            mUpgrade = bUpgrade;
             mRunning = true;
             IsUpgradeWait = false;
 
@@ -167,10 +163,6 @@ namespace EntitySystem
             if (kBuilding != null)
             {
                 kBuilding.OnUpgradieAcceptBtn();
-            }
-            else
-            {
-                IsUpgradeWait = true;
             }
 
             if (onCompleteConstructToNPC != null)

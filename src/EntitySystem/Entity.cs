@@ -832,11 +832,6 @@ namespace EntitySystem
         }
 
         /// <summary>
-        /// A skill buff given by this entity reaches kTarget when its attack target names it and
-        /// kTarget stands within the buff's hit area (measured to kTarget's edge). A hit area of 0
-        /// reaches any distance.
-        /// </summary>
-        /// <summary>
         /// Whether the skill buff iSkillBuffIndex that this entity gave still reaches kTarget. The
         /// giver's own copy of the buff is used when it has one (aura skills), otherwise the copy the
         /// target holds, which carries the same table rows. A buff found on neither has ended.
@@ -860,6 +855,11 @@ namespace EntitySystem
             return IsInsideSkillBuffArea(kInfo, kTarget);
         }
 
+        /// <summary>
+        /// A skill buff given by this entity reaches kTarget when its attack target names it and
+        /// kTarget stands within the buff's hit area (measured to kTarget's edge). A hit area of 0
+        /// reaches any distance.
+        /// </summary>
         public bool IsInsideSkillBuffArea(SkillBuffActive kInfo, Entity kTarget)
         {
             if (kInfo == null || kTarget == null)

@@ -132,17 +132,11 @@ namespace EntitySystem
 
             if (!Pathfinder.Instance.FindPathImmediate(Owner.GetPosition(), kGoal, ref mFoundPath, ExceptionHashes, true))
             {
-                base.Stop();
+                Stop();
                 return false;
             }
 
-            List<Vector3> kPoints = new List<Vector3>();
-            for (int i = 0; i < mFoundPath.size; ++i)
-            {
-                kPoints.Add(mFoundPath[i]);
-            }
-
-            StartMove(kPoints);
+            StartMove(mFoundPath);
             mFinded = true;
             return true;
         }
@@ -162,8 +156,7 @@ namespace EntitySystem
         private void FinishTrace()
         {
             ClearTraceTarget();
-            base.Stop();
-            mFinded = false;
+            Stop();
             if (onTraceFinished != null)
             {
                 onTraceFinished(this);
@@ -184,7 +177,7 @@ namespace EntitySystem
             }
 
             mTraceGoalNode = kNode.Index;
-            if (!IsFree(kNode))
+            if (!Pathfinder.Instance.IsPassable(kNode, ExceptionHashes))
             {
                 PathNode kFree = FindNearFreeNode(kNode, Mathf.CeilToInt(mTraceTarget.Size + mTraceDistance) + 1);
                 if (kFree == null)
@@ -195,24 +188,6 @@ namespace EntitySystem
             }
 
             return MoveTo(kGoal);
-        }
-
-        private bool IsFree(PathNode kNode)
-        {
-            if (kNode.InputCenter)
-            {
-                return false;
-            }
-
-            for (int i = 0; i < kNode.Obstacles.Count; ++i)
-            {
-                if (ExceptionHashes == null || !ExceptionHashes.Contains(kNode.Obstacles[i]))
-                {
-                    return false;
-                }
-            }
-
-            return true;
         }
 
         /// <summary>The free tile nearest to the owner on the rings around kCenter.</summary>
@@ -233,7 +208,7 @@ namespace EntitySystem
                         }
 
                         PathNode kNode = Pathfinder.Instance.GetNode(x, y);
-                        if (kNode == null || !IsFree(kNode))
+                        if (kNode == null || !Pathfinder.Instance.IsPassable(kNode, ExceptionHashes))
                         {
                             continue;
                         }
@@ -287,10 +262,9 @@ namespace EntitySystem
             }
 
             PathNode kNext = Pathfinder.Instance.GetNode(mPath[mPathIndex]);
-            if (kNext != null && !IsFree(kNext))
+            if (kNext != null && !Pathfinder.Instance.IsPassable(kNext, ExceptionHashes))
             {
-                base.Stop();
-                mFinded = false;
+                Stop();
                 if (onRefinding != null)
                 {
                     onRefinding(this);

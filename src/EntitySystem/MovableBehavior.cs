@@ -40,10 +40,13 @@ namespace EntitySystem
         }
 
         /// <summary>Starts walking along kPoints; an empty list arrives at once.</summary>
-        protected void StartMove(List<Vector3> kPoints)
+        protected void StartMove(BetterList<Vector3> kPoints)
         {
             mPath.Clear();
-            mPath.AddRange(kPoints);
+            for (int i = 0; i < kPoints.size; ++i)
+            {
+                mPath.Add(kPoints[i]);
+            }
             mPathIndex = 0;
             mMoving = true;
             TrackNode();

@@ -40,8 +40,6 @@ namespace EntitySystem
         public GameObject _resourceIconInst;
 
         private RewardState mState = RewardState.None;
-        private string mSpriteName = string.Empty;
-        private string mAtlasName = string.Empty;
         private float mRemainTime = 0.0f;
         private float mTotalTime = 0.0f;
         private bool mFullResource = false;
@@ -196,9 +194,6 @@ namespace EntitySystem
 
         private void SetIcon(string szSpriteName, string szAtlasName)
         {
-            mSpriteName = szSpriteName;
-            mAtlasName = szAtlasName;
-
             GameObject kIcon = _rewardIconInst != null ? _rewardIconInst : _progressbarInst;
             if (kIcon == null)
             {
