@@ -96,7 +96,7 @@ public class BattleTeamView : MonoBehaviour
             return kHeroes;
         }
 
-        HeroTeamInfo kTeamInfo = UserDataManager.Instance.MyHeroTeam.m_kHeroTeamInfoList.elementVector.Find(x => x.m_byTeamIndex == mSelectTeam);
+        HeroTeamInfo kTeamInfo = UserDataManager.Instance.GetTeamHero(mSelectTeam);
         if (kTeamInfo != null)
         {
             foreach (long llDBKey in kTeamInfo.m_kHeroList.elementVector)

@@ -204,9 +204,11 @@ public class BuildViewController : GameViewController
         CheckNewBuildingIcon();
     }
 
-    bool IsNewBuilding(BuildShopBtnView kView, int iCityHallLevel)
+    /// <summary>
+    /// New: the city hall level just raised the allowance, and not all of it is built yet.
+    /// </summary>
+    static bool IsNewBuilding(TBL.WD_Building.BuildingBase.Values kBase, int iCityHallLevel)
     {
-        TBL.WD_Building.BuildingBase.Values kBase = TableManager.GetBuildingBaseByTableIndex(kView.BuildingIndex);
         int iAllow = GetAllowCount(kBase, iCityHallLevel);
         return iAllow > GetAllowCount(kBase, iCityHallLevel - 1)
             && UserDataManager.Instance.GetBuildingCountByBaseIdx(kBase.BaseBuildingIndex) < iAllow;
@@ -224,7 +226,7 @@ public class BuildViewController : GameViewController
         bool[] aTabNew = new bool[TAB_COUNT];
         foreach (BuildShopBtnView kView in List_BuildBtn)
         {
-            bool bNew = IsNewBuilding(kView, iCityHallLevel);
+            bool bNew = IsNewBuilding(TableManager.GetBuildingBaseByTableIndex(kView.BuildingIndex), iCityHallLevel);
             if (bNew)
             {
                 kView.OnNew();
@@ -268,9 +270,7 @@ public class BuildViewController : GameViewController
         {
             if (kBase.OrderNum == -1)
                 continue;
-            int iAllow = GetAllowCount(kBase, iCityHallLevel);
-            if (iAllow > GetAllowCount(kBase, iCityHallLevel - 1)
-                && UserDataManager.Instance.GetBuildingCountByBaseIdx(kBase.BaseBuildingIndex) < iAllow)
+            if (IsNewBuilding(kBase, iCityHallLevel))
             {
                 bNew = true;
                 break;

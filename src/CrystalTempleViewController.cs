@@ -113,8 +113,7 @@ public class CrystalTempleViewController : GameViewController
         if (mSelectTab >= menuCrystalTemple.ProductionList_Grids.Length)
             return;
         UIGrid kGrid = menuCrystalTemple.ProductionList_Grids[mSelectTab];
-        for (int i = kGrid.transform.childCount - 1; i >= 0; --i)
-            Destroy(kGrid.transform.GetChild(i).gameObject);
+        TownMaster.Instance.DeleteGridList(kGrid);
 
         int iTempleLevel = mTemple != null ? TableManager.GetBuildingInfo(mTemple.TableIndex).BuildingLevel : 0;
         string szCategory = TabCategories[mSelectTab].ToString();
@@ -165,17 +164,9 @@ public class CrystalTempleViewController : GameViewController
         kGrid.Reposition();
     }
 
-    static BuffProductListItemView FindView(GameObject kButton)
-    {
-        BuffProductListItemView kView = null;
-        for (Transform kNode = kButton.transform; kNode != null && kView == null; kNode = kNode.parent)
-            kView = kNode.GetComponent<BuffProductListItemView>();
-        return kView;
-    }
-
     public void OnClickProductBuff(GameObject kButton)
     {
-        BuffProductListItemView kView = FindView(kButton);
+        BuffProductListItemView kView = GameCore.Utility.FindInParents<BuffProductListItemView>(kButton);
         if (kView == null || mTemple == null || IsRequestOK == false)
             return;
         IsRequestOK = false;
@@ -184,7 +175,7 @@ public class CrystalTempleViewController : GameViewController
 
     public void OnClickBuffInfo(GameObject kButton)
     {
-        BuffProductListItemView kView = FindView(kButton);
+        BuffProductListItemView kView = GameCore.Utility.FindInParents<BuffProductListItemView>(kButton);
         if (kView == null || menuCrystalTemple.Obj_BuffInfoWindow == null)
             return;
 

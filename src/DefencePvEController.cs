@@ -209,26 +209,12 @@ public class DefencePvEController : MonoBehaviour
 
     /// <summary>
     /// The stage terrain marks its entry points with children named after the position
-    /// ("Pos_1" to "Pos_15").
+    /// ("Pos_1" to "Pos_15"); the terrain root itself is never named so.
     /// </summary>
     Vector3 GetPlacePosition(PosType ePos)
     {
         Transform kTerrain = TileLayerHelper.Instance.transform;
-        Transform kNode = FindChild(kTerrain, ePos.ToString());
+        Transform kNode = GameCore.Utility.FindTransform(kTerrain, ePos.ToString());
         return kNode != null ? kNode.position : kTerrain.position;
-    }
-
-    static Transform FindChild(Transform kParent, string szName)
-    {
-        for (int i = 0; i < kParent.childCount; i++)
-        {
-            Transform kChild = kParent.GetChild(i);
-            if (kChild.name == szName)
-                return kChild;
-            Transform kFound = FindChild(kChild, szName);
-            if (kFound != null)
-                return kFound;
-        }
-        return null;
     }
 }

@@ -136,9 +136,7 @@ public class GemMixBoardView : GameViewController
 
     public void OnClickGem(GameObject kButton)
     {
-        StoreItemViewController kView = null;
-        for (Transform kNode = kButton.transform; kNode != null && kView == null; kNode = kNode.parent)
-            kView = kNode.GetComponent<StoreItemViewController>();
+        StoreItemViewController kView = GameCore.Utility.FindInParents<StoreItemViewController>(kButton);
         if (kView == null)
             return;
 

@@ -166,9 +166,7 @@ public class HallOfHeroViewController : GameViewController
     /// </summary>
     public void SelectHero(GameObject kButton)
     {
-        HallOfHeroListItemView kView = null;
-        for (Transform kNode = kButton.transform; kNode != null && kView == null; kNode = kNode.parent)
-            kView = kNode.GetComponent<HallOfHeroListItemView>();
+        HallOfHeroListItemView kView = GameCore.Utility.FindInParents<HallOfHeroListItemView>(kButton);
         if (kView == null)
             return;
 

@@ -23,23 +23,20 @@ public class HeroDecompositionPosView : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Every position loses its children and its model. A model is only made under its (non-null)
+    /// position, and HeroInsts only exists alongside HeroPositions, so none is left behind.
+    /// </summary>
     public void ClearHero()
     {
-        if (HeroInsts != null)
+        if (HeroPositions != null)
         {
-            foreach (GameObject Inst in HeroInsts)
+            for (int i = 0; i < HeroPositions.Length; ++i)
             {
-                if (Inst != null) Destroy(Inst);
+                GameObject Inst = (HeroInsts != null && i < HeroInsts.Length) ? HeroInsts[i] : null;
+                TownMaster.Instance.Clear3DHeroObjForUI(Inst, HeroPositions[i]);
             }
-            HeroInsts = null;
         }
-
-        if (HeroPositions == null) return;
-        foreach (Transform Pos in HeroPositions)
-        {
-            if (Pos == null) continue;
-            for (int i = 0; i < Pos.childCount; ++i)
-                Destroy(Pos.GetChild(i).gameObject);
-        }
+        HeroInsts = null;
     }
 }

@@ -15,7 +15,7 @@ public class HeroTeamView : MonoBehaviour
         if (Label_TeamNumber != null)
             Label_TeamNumber.text = iTeam.ToString();
 
-        HeroTeamInfo kTeam = UserDataManager.Instance.MyHeroTeam.m_kHeroTeamInfoList.elementVector.Find(x => x.m_byTeamIndex == iTeam);
+        HeroTeamInfo kTeam = UserDataManager.Instance.GetTeamHero(iTeam);
         int iCount = Spr_HeroImgs != null ? Spr_HeroImgs.Length : 0;
         for (int i = 0; i < iCount; i++)
         {

@@ -254,4 +254,15 @@ public class MainTutorialBase
 
     public virtual void OnEndMiniGame1() { }
     public virtual void OnCloseMiniGame1Window() { }
+
+    // The shown button that sends szFunction.
+    protected static GameObject FindButton(string szFunction)
+    {
+        foreach (UIButtonMessage kMsg in UnityEngine.Object.FindObjectsOfType<UIButtonMessage>())
+        {
+            if (kMsg.functionName == szFunction && kMsg.gameObject.activeInHierarchy)
+                return kMsg.gameObject;
+        }
+        return null;
+    }
 }

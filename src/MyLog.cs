@@ -1,13 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Trace output of the town views; written to the log in debug builds only.
+/// Trace output of the town views; written to the log in debug builds only. LogSystem (menu views)
+/// and ReaLDebug (network requests) write through here.
 /// </summary>
 public static class MyLog
 {
-    public static void Log(string szMessage)
+    public static void Log(object kMessage)
     {
         if (Debug.isDebugBuild)
-            Debug.Log(szMessage);
+            Debug.Log(kMessage);
     }
 }

@@ -647,22 +647,19 @@ public class NewBattleUI_Base : MonoBehaviour
 
     public void OpenCallUserWindow()
     {
-        if (_UserCallWindowView == null || ObjectManager.Instance.IsServerWarnning())
-            return;
-
-        ObjectManager.Instance.SetServerWarnning(true);
-        AsyncSocket.Instance.disconnected = null;
-        AsyncSocket.Instance.mUseInternetAccessable = false;
-        AsyncSocket.Instance.Shutdown(true, AsyncNetwork.DisconnectReason.Client_Disconnect);
-
-        SetActive(Obj_BackgroundTimeWindow, false);
-        _UserCallWindowView.SetWaitTimeout();
-        _UserCallWindowView.Open();
-        PauseForWindow();
-        BackButtonManager.Instance.AddBackMessage(gameObject, "IamHere", null);
+        OpenDisconnectWindow(kWindow => kWindow.SetWaitTimeout(), "IamHere");
     }
 
     public void OpenAbnormalWindow()
+    {
+        OpenDisconnectWindow(kWindow => kWindow.SetAbnormalDataOut(), "GoodBye");
+    }
+
+    /// <summary>
+    /// Cuts the connection (once: not while a server warning is already up) and opens the user
+    /// call window with the given content; the back button sends szBackMessage.
+    /// </summary>
+    void OpenDisconnectWindow(Action<UserCallWindowView> kSetContent, string szBackMessage)
     {
         if (_UserCallWindowView == null || ObjectManager.Instance.IsServerWarnning())
             return;
@@ -673,10 +670,10 @@ public class NewBattleUI_Base : MonoBehaviour
         AsyncSocket.Instance.Shutdown(true, AsyncNetwork.DisconnectReason.Client_Disconnect);
 
         SetActive(Obj_BackgroundTimeWindow, false);
-        _UserCallWindowView.SetAbnormalDataOut();
+        kSetContent(_UserCallWindowView);
         _UserCallWindowView.Open();
         PauseForWindow();
-        BackButtonManager.Instance.AddBackMessage(gameObject, "GoodBye", null);
+        BackButtonManager.Instance.AddBackMessage(gameObject, szBackMessage, null);
     }
 
     public void OpenUserKickWindow()

@@ -26,11 +26,9 @@ public class NewBattle_DestroyRate : MonoBehaviour
     public static readonly float[] StarRates = new float[] { 50.0f, 75.0f, 100.0f };
 
     bool[] mChallengeDone = new bool[3];
-    float mDestroyRate = 0.0f;
 
     public void Awake2()
     {
-        mDestroyRate = 0.0f;
         for (int i = 0; i < mChallengeDone.Length; i++)
             mChallengeDone[i] = false;
         OnUpdateDestroyRate(0.0f);
@@ -39,7 +37,6 @@ public class NewBattle_DestroyRate : MonoBehaviour
 
     public void OnUpdateDestroyRate(float fPercent)
     {
-        mDestroyRate = fPercent;
         if (Label_DestroyRate != null)
             Label_DestroyRate.text = ((int)fPercent).ToString() + "%";
         if (Slider_DestroyRate != null)
@@ -53,17 +50,6 @@ public class NewBattle_DestroyRate : MonoBehaviour
                     Obj_StarOn[i].SetActive(fPercent >= StarRates[i]);
             }
         }
-    }
-
-    public int GetStarCount()
-    {
-        int iCount = 0;
-        foreach (float fRate in StarRates)
-        {
-            if (mDestroyRate >= fRate)
-                ++iCount;
-        }
-        return iCount;
     }
 
     /// <summary>
@@ -83,11 +69,6 @@ public class NewBattle_DestroyRate : MonoBehaviour
 
         if (Clip_ChallengeDone != null && ChannelgeParent != null && ChannelgeParent.activeInHierarchy)
             SoundEffectModule.PlayEffect(Clip_ChallengeDone, 0.0f, 1);
-    }
-
-    public bool IsChallengeDone(int iChallenge)
-    {
-        return iChallenge >= 1 && iChallenge <= mChallengeDone.Length && mChallengeDone[iChallenge - 1];
     }
 
     void UpdateChallenges()

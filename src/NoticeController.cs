@@ -41,8 +41,8 @@ public class NoticeController : MonoBehaviour
         {
             TimeEventBase kEvent = new TimeEventBase();
             kEvent.timeEventInfo = kInfo;
-            kEvent.eventTime = ToDateTime(kInfo.m_kStartDate, DateTime.MinValue);
-            kEvent.endTime = ToDateTime(kInfo.m_kEndDate, DateTime.MaxValue);
+            kEvent.eventTime = TownBuffManager.ToDateTime(kInfo.m_kStartDate, DateTime.MinValue);
+            kEvent.endTime = TownBuffManager.ToDateTime(kInfo.m_kEndDate, DateTime.MaxValue);
             kEvent.interval = kInfo.m_nInterval;
             kEvent.prioriry = kInfo.m_nOrderNum;
             TimeEventList.Add(kEvent);
@@ -109,20 +109,6 @@ public class NoticeController : MonoBehaviour
         else if (TownMaster.Instance != null)
         {
             TownMaster.Instance.OnNoticeMessage(szNotice);
-        }
-    }
-
-    private static DateTime ToDateTime(WD_Struct.TimeData kTime, DateTime kDefault)
-    {
-        if (kTime == null || kTime.m_Year <= 0 || kTime.m_nMonth == 0 || kTime.m_Day == 0)
-            return kDefault;
-        try
-        {
-            return new DateTime(kTime.m_Year, kTime.m_nMonth, kTime.m_Day, kTime.m_Hour, kTime.m_Minute, kTime.m_Second);
-        }
-        catch (ArgumentOutOfRangeException)
-        {
-            return kDefault;
         }
     }
 }

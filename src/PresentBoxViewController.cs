@@ -41,7 +41,9 @@ public class PresentBoxViewController : GameViewController
 
     public override void UpdateViewList()
     {
-        SettingPresentList();
+        // While the box is shown CheckNewPresentBox builds the list itself.
+        if (!IsViewing)
+            SettingPresentList();
         CheckNewPresentBox();
     }
 
@@ -106,9 +108,7 @@ public class PresentBoxViewController : GameViewController
     /// </summary>
     public void OnClickReceiveGift(GameObject kButton)
     {
-        PresentListItemView kItem = null;
-        for (Transform kNode = kButton.transform; kNode != null && kItem == null; kNode = kNode.parent)
-            kItem = kNode.GetComponent<PresentListItemView>();
+        PresentListItemView kItem = GameCore.Utility.FindInParents<PresentListItemView>(kButton);
         if (kItem == null || kItem.GiftInfo == null)
             return;
         ReqRecvGift(kItem.GiftInfo);

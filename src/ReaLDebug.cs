@@ -1,13 +1,10 @@
-using UnityEngine;
-
 /// <summary>
-/// Trace output of the network requests; written to the log in debug builds only.
+/// Trace output of the network requests; written to the log in debug builds only (through MyLog).
 /// </summary>
 public static class ReaLDebug
 {
     public static void Log(object kMessage)
     {
-        if (Debug.isDebugBuild)
-            Debug.Log(kMessage);
+        MyLog.Log(kMessage);
     }
 }

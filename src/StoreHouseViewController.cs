@@ -110,9 +110,7 @@ public class StoreHouseViewController : GameViewController
 
     public void OnClickItem(GameObject kButton)
     {
-        StoreItemViewController kView = null;
-        for (Transform kNode = kButton.transform; kNode != null && kView == null; kNode = kNode.parent)
-            kView = kNode.GetComponent<StoreItemViewController>();
+        StoreItemViewController kView = GameCore.Utility.FindInParents<StoreItemViewController>(kButton);
         SelectItem(kView);
     }
 

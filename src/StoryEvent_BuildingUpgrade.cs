@@ -213,15 +213,4 @@ public class StoryEvent_BuildingUpgrade : MainTutorialBase
 			UIButtonMessage.ListEnableBtn = Parent.gameObject;
 		}
 	}
-
-	// The shown button that sends szFunction.
-	private static GameObject FindButton(string szFunction)
-	{
-		foreach (UIButtonMessage kMsg in Object.FindObjectsOfType<UIButtonMessage>())
-		{
-			if (kMsg.functionName == szFunction && kMsg.gameObject.activeInHierarchy)
-				return kMsg.gameObject;
-		}
-		return null;
-	}
 }

@@ -196,15 +196,4 @@ public class StoryEvent_HeroLevelUp : MainTutorialBase
 		Parent.ShowIndicator(kBtn.transform, MainTutorial.IndicatorType.TopToDown, new Vector3(0f, 20f, 0f), 0f, false, true);
 		UIButtonMessage.ListEnableBtn = kBtn;
 	}
-
-	// The shown button that sends szFunction.
-	private static GameObject FindButton(string szFunction)
-	{
-		foreach (UIButtonMessage kMsg in Object.FindObjectsOfType<UIButtonMessage>())
-		{
-			if (kMsg.functionName == szFunction && kMsg.gameObject.activeInHierarchy)
-				return kMsg.gameObject;
-		}
-		return null;
-	}
 }

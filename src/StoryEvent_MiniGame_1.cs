@@ -96,15 +96,4 @@ public class StoryEvent_MiniGame_1 : MainTutorialBase
 			Parent.HideIndicator();
 		}
 	}
-
-	// The shown button that sends szFunction.
-	private static GameObject FindButton(string szFunction)
-	{
-		foreach (UIButtonMessage kMsg in Object.FindObjectsOfType<UIButtonMessage>())
-		{
-			if (kMsg.functionName == szFunction && kMsg.gameObject.activeInHierarchy)
-				return kMsg.gameObject;
-		}
-		return null;
-	}
 }

@@ -132,7 +132,7 @@ public class TownBuffManager
         return true;
     }
 
-    private static DateTime ToDateTime(WD_Struct.TimeData kTime, DateTime kDefault)
+    internal static DateTime ToDateTime(WD_Struct.TimeData kTime, DateTime kDefault)
     {
         if (kTime == null || kTime.m_Year <= 0 || kTime.m_nMonth == 0 || kTime.m_Day == 0)
             return kDefault;
