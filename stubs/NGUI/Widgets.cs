@@ -22,12 +22,11 @@ public abstract class UIWidget : MonoBehaviour
 	[SerializeField] protected Color mColor = Color.white;
 	[SerializeField] protected Pivot mPivot = Pivot.Center;
 	[SerializeField] protected int mDepth = 0;
-	protected bool mChanged = true;
 
 	public Color color
 	{
 		get { return mColor; }
-		set { if (mColor != value) { mColor = value; mChanged = true; } }
+		set { mColor = value; }
 	}
 
 	public float alpha
@@ -39,23 +38,18 @@ public abstract class UIWidget : MonoBehaviour
 	public Pivot pivot
 	{
 		get { return mPivot; }
-		set { if (mPivot != value) { mPivot = value; mChanged = true; } }
+		set { mPivot = value; }
 	}
 
 	public int depth
 	{
 		get { return mDepth; }
-		set { if (mDepth != value) { mDepth = value; mChanged = true; } }
+		set { mDepth = value; }
 	}
 
-	public bool hasChanged { get { return mChanged; } }
-
-	public void MarkAsChanged() { mChanged = true; }
-
-	/// Takes in the pending change (NGUI rebuilds the geometry here; this stand-in draws nothing).
+	/// NGUI rebuilds the geometry here; this stand-in draws nothing.
 	public void Update()
 	{
-		mChanged = false;
 	}
 }
 
@@ -65,16 +59,18 @@ public class UISprite : UIWidget
 	[SerializeField] string mSpriteName;
 	[SerializeField] float mFillAmount = 1f;
 
+	// Unity's == counts a destroyed object as null, so the atlas, material and texture setters keep
+	// the guard: a destroyed one is not swapped for null, nor null for a destroyed one.
 	public UIAtlas atlas
 	{
 		get { return mAtlas; }
-		set { if (mAtlas != value) { mAtlas = value; mChanged = true; } }
+		set { if (mAtlas != value) mAtlas = value; }
 	}
 
 	public string spriteName
 	{
 		get { return mSpriteName; }
-		set { if (mSpriteName != value) { mSpriteName = value; mChanged = true; } }
+		set { mSpriteName = value; }
 	}
 
 	/// The filled part of the sprite, 0..1.
@@ -83,8 +79,7 @@ public class UISprite : UIWidget
 		get { return mFillAmount; }
 		set
 		{
-			float v = Mathf.Clamp01(value);
-			if (mFillAmount != v) { mFillAmount = v; mChanged = true; }
+			mFillAmount = Mathf.Clamp01(value);
 		}
 	}
 }
@@ -107,7 +102,7 @@ public class UILabel : UIWidget
 		set
 		{
 			if (value == null) value = "";
-			if (mText != value) { mText = value; mChanged = true; }
+			mText = value;
 		}
 	}
 
@@ -132,13 +127,13 @@ public class UITexture : UIWidget
 	public Material material
 	{
 		get { return mMat; }
-		set { if (mMat != value) { mMat = value; mChanged = true; } }
+		set { if (mMat != value) mMat = value; }
 	}
 
 	public Texture mainTexture
 	{
 		get { return mTex; }
-		set { if (mTex != value) { mTex = value; mChanged = true; } }
+		set { if (mTex != value) mTex = value; }
 	}
 }
 
@@ -160,11 +155,9 @@ public class UIPanel : MonoBehaviour
 		set { mClipRange = value; }
 	}
 
-	/// Marks every widget under the panel as changed so that it is built again.
+	/// NGUI builds every widget under the panel again here; this stand-in draws nothing.
 	public void Refresh()
 	{
-		foreach (UIWidget w in GetComponentsInChildren<UIWidget>(true))
-			w.MarkAsChanged();
 	}
 }
 

@@ -19,7 +19,9 @@ public class NFreeUIView
 
 	public delegate void DelegateUIView(NFreeUIViewState eViewState);
 
-	static int Register(DelegateUIView callback)
+	/// Registers the callback with the SDK controller and returns its handler (0 when there is none);
+	/// the coupon box and device helpers register theirs here too.
+	internal static int Register(object callback)
 	{
 		if (callback == null) return 0;
 		int nHandler = SolriTroUnityController.IncrementHandler();

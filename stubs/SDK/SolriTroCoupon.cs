@@ -31,23 +31,15 @@ public class SolriTroCoupon
 	public delegate void DelegateCoupon(SolriTroResult result, SolriTroCouponInfo kCoupon);
 	public delegate void DelegateCouponList(SolriTroResult result, List<SolriTroCouponInfo> kCouponList);
 
-	static int Register(DelegateCouponList callback)
-	{
-		if (callback == null) return 0;
-		int nHandler = SolriTroUnityController.IncrementHandler();
-		SolriTroUnityController.HANDLER_DIC.Add(nHandler, callback);
-		return nHandler;
-	}
-
 	/// Opens the coupon box; the coupons entered there come back in the list.
 	public static void ShowCouponView(string szTitle, bool bWithConsume, DelegateCouponList callback)
 	{
-		SolriTroUnityController.solritro_show_coupon(Register(callback), szTitle, bWithConsume);
+		SolriTroUnityController.solritro_show_coupon(NFreeUIView.Register(callback), szTitle, bWithConsume);
 	}
 
 	/// Coupons entered earlier whose reward has not been handed out yet.
 	public static void GetRemainTransaction(bool bWithConsume, DelegateCouponList callback)
 	{
-		SolriTroUnityController.solritro_get_coupon_remain_transaction(Register(callback), bWithConsume);
+		SolriTroUnityController.solritro_get_coupon_remain_transaction(NFreeUIView.Register(callback), bWithConsume);
 	}
 }

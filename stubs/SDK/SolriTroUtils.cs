@@ -30,13 +30,7 @@ public class SolriTroUtils
 	/// Asks for the device-accounts permission; the answer comes back through the callback.
 	public static void RequestPermissionGetAccount(string szErrorToastMsg, DelegatePermissionAccount callback)
 	{
-		int nHandler = 0;
-		if (callback != null)
-		{
-			nHandler = SolriTroUnityController.IncrementHandler();
-			SolriTroUnityController.HANDLER_DIC.Add(nHandler, callback);
-		}
-		SolriTroUnityController.solritro_permission_account(nHandler, szErrorToastMsg);
+		SolriTroUnityController.solritro_permission_account(NFreeUIView.Register(callback), szErrorToastMsg);
 	}
 
 	public static int GetURLFileSize(string szURL)

@@ -45,29 +45,27 @@ namespace UnityEngine
         // Calls the method by name with the argument (or none); an IEnumerator result runs as a coroutine.
         internal static bool Send(Object c, string name, object value)
         {
-            MethodInfo m = Pick(Find(c.GetType(), name), value);
+            MethodInfo m = Pick(c, name, value);
             if (m == null)
                 return false;
-            object result = Run(c, m, value);
-            IEnumerator routine = result as IEnumerator;
+            IEnumerator routine = Run(c, m, value) as IEnumerator;
             if (routine != null && c is MonoBehaviour)
                 PlayerLoopHost.StartRoutine((MonoBehaviour)c, routine, name);
             return true;
         }
 
-        // Used by StartCoroutine(string): returns what the method returns.
-        internal static object Invoke(Object c, string name, object value, bool logMissing)
+        // Used by StartCoroutine(string): returns what the method returns (null when there is none).
+        internal static object Invoke(Object c, string name, object value)
         {
-            MethodInfo m = Pick(Find(c.GetType(), name), value);
-            if (m == null)
-                return null;
-            return Run(c, m, value);
+            MethodInfo m = Pick(c, name, value);
+            return m == null ? null : Run(c, m, value);
         }
 
-        private static MethodInfo Pick(MethodInfo[] methods, object value)
+        // The method of that name taking the argument, else the one taking none.
+        private static MethodInfo Pick(Object c, string name, object value)
         {
             MethodInfo none = null;
-            foreach (MethodInfo m in methods)
+            foreach (MethodInfo m in Find(c.GetType(), name))
             {
                 ParameterInfo[] ps = m.GetParameters();
                 if (ps.Length == 1 && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value)))

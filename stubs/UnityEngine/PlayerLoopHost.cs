@@ -394,7 +394,6 @@ namespace UnityEngine
         private static bool stopRequested;
         internal static bool quitRequested;
 
-        public static int Frame { get { return frameCount; } }
         public static bool Stopped { get { return stopRequested || quitRequested; } }
 
         public static void Stop()
@@ -473,12 +472,6 @@ namespace UnityEngine
             }
         }
 
-        // Input for the next frame: Input.GetKeyUp(key) is true during it.
-        public static void ReleaseKey(KeyCode key)
-        {
-            Input.keysUp.Add(key);
-        }
-
         // Input from the next frame on: the button is held (Input.GetButton) until released.
         public static void HoldButton(string buttonName, bool held)
         {
@@ -486,20 +479,6 @@ namespace UnityEngine
                 Input.buttons.Add(buttonName);
             else
                 Input.buttons.Remove(buttonName);
-        }
-
-        // Runs frames until Stop(), Application.Quit() or maxFrames (0 = no limit); returns the frames run.
-        // The start calls Quit() afterwards.
-        public static int Run(int maxFrames)
-        {
-            stopRequested = false;
-            int n = 0;
-            while (!Stopped && (maxFrames <= 0 || n < maxFrames))
-            {
-                Step();
-                n++;
-            }
-            return n;
         }
 
         // The player is closing: OnApplicationQuit to every script.
