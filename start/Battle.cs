@@ -183,7 +183,6 @@ namespace Start
                 Add(t => root, new[] { typeof(DefenceBuilding) });
                 DefenceBuilding tower = root.GetComponent<DefenceBuilding>();
                 NoEffects(tower, 0);
-                NoEffects(tower.BaseSkill, 0);
                 tower.BaseSkill.Clip = new AnimationClip { name = "Attack", length = 1f };
                 UnityEngine.Object.DestroyImmediate(tower.BaseSkill.Bullet);
                 tower.BaseSkill.Bullet = new GameObject("Arrow");

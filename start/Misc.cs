@@ -1,10 +1,7 @@
 // The start's part for the mini-game, tutorial and settings jobs: the town scene's content they use
-// (menu buttons, building menu rows, the options tab's list rows, the mini-game hall and its games)
-// and the tutorial's hearing of button presses.
+// (the options tab's list rows, the mini-game hall and its games; their menu buttons are the town's,
+// in RegisterScenes) and the tutorial's hearing of button presses.
 using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 namespace Start
@@ -38,27 +35,6 @@ namespace Start
 
         private static void MiscTown()
         {
-            // Town menu buttons the console can press ("Btn_Setting OnClick"): each opens its view
-            // through TownMainViewController.InvokeOpenView, as the menu's buttons do.
-            foreach (TownMainViewController.ViewType type in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame })
-            {
-                GameObject button = new GameObject("Btn_" + type);
-                button.AddComponent<ChangeViewParameter>().ViewType = type;
-                UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-                message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
-                message.functionName = "InvokeOpenView";
-            }
-
-            // Each building menu's button row (GamePlayViewController's menu lists), one button under its panel.
-            GamePlayViewController play = UnityEngine.Object.FindObjectOfType<GamePlayViewController>();
-            foreach (FieldInfo f in typeof(GamePlayViewController).GetFields().Where(f => f.FieldType == typeof(List<GameObject>) && ((List<GameObject>)f.GetValue(play)).Count == 0))
-            {
-                GameObject panel = new GameObject("Panel (" + f.Name + ")");
-                panel.transform.parent = play.transform;
-                ((List<GameObject>)f.GetValue(play)).Add(new GameObject(f.Name));
-                ((List<GameObject>)f.GetValue(play))[0].transform.parent = panel.transform;
-            }
-
             // The options tab: its list rows (prefabs holding a button and the row's view), each
             // grid inside its list, and the state sprites with their atlas.
             GameOptionSetting options = UnityEngine.Object.FindObjectOfType<GameOptionSetting>();
@@ -69,11 +45,6 @@ namespace Start
             Row(options.BattleControlScrollListPrefab, options.BattleControlScrollListGrid, options.BattleControlScrollListObj, typeof(OptionBattleControlListItemView));
 
             MiniGameHall();
-
-            // The warning box slides and fades in (TownMaster.OnWarnningMessage).
-            GameObject warning = UnityEngine.Object.FindObjectOfType<TownMaster>().WarnningMessageBox;
-            warning.AddComponent<TweenAlpha>();
-            warning.AddComponent<TweenPosition>();
         }
 
         // The mini-game hall (its view controller, for ViewType.MiniGame) and its games, each shut

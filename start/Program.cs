@@ -307,19 +307,12 @@ namespace Start
             }
         }
 
-        // References whose code gets several components of the object, each unconditionally (the
-        // town's notice box and its two tweens).
-        private static readonly string[] Held = { "TownMaster.WarnningMessageBox=TweenAlpha,TweenPosition" };
-
         // The components the code gets from the object of a reference ("X.GetComponent<T>()", also
         // through X.gameObject): the scene's object had them.
         private static Dictionary<int, List<Type>> sWanted;
 
         private static IEnumerable<Type> Wanted(FieldInfo f)
         {
-            string held = Held.FirstOrDefault(h => h.StartsWith(f.DeclaringType.Name + "." + f.Name + "="));
-            if (held != null)
-                return held.Split('=')[1].Split(',').Select(n => typeof(UIButtonMessage).Assembly.GetType(n));
             if (sWanted == null)
             {
                 sWanted = new Dictionary<int, List<Type>>();
@@ -575,8 +568,11 @@ namespace Start
                 // The friends view's lists: each grid sits in its draggable panel.
                 foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
                     list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
-                // The town's buttons to the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's): the view they open, sent to InvokeOpenView.
-                foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
+                // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
+                // (ViewType.Build), the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's):
+                // the view they open, sent to InvokeOpenView as the menu's buttons do.
+                foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
+                    TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
                     TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
                 {
                     GameObject button = new GameObject("Btn_" + view);

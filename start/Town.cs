@@ -33,8 +33,7 @@ namespace Start
         // already gave it one).
         private static T Holding<T>(GameObject go) where T : Component
         {
-            if (go.GetComponent<T>() == null)
-                Add(t => go, new[] { typeof(T) });
+            Has(go, typeof(T));
             return go.GetComponent<T>();
         }
 
@@ -73,13 +72,6 @@ namespace Start
             Slots(smith, "ScrollViews", 2);
             Slots(smith, "Taps", 2);
             smith.TapControllerViews = smith.Taps.Select(tap => tap.gameObject.AddComponent<TapObjectView>()).ToArray();
-
-            // The town's build button: the build shop (ViewType.Build), sent to InvokeOpenView.
-            GameObject build = new GameObject("Btn_Build");
-            build.AddComponent<ChangeViewParameter>().ViewType = TownMainViewController.ViewType.Build;
-            UIButtonMessage buildMessage = build.AddComponent<UIButtonMessage>();
-            buildMessage.target = Object.FindObjectOfType<TownMainViewController>().gameObject;
-            buildMessage.functionName = "InvokeOpenView";
 
             // Each building menu's button row (an empty list gets one button under its panel); each
             // item slides in and out (OnBuildingMenu plays its tween).
@@ -145,10 +137,8 @@ namespace Start
             {
                 GameObject view = new GameObject("CompleteBtn");
                 view.transform.parent = root.transform;
-                GameObject frame = new GameObject("Frame");
-                frame.transform.parent = view.transform;
                 GameObject button = new GameObject("Btn_UpgradeAccept");
-                button.transform.parent = frame.transform;
+                InFrame(button.transform, view);
                 view.AddComponent<CompleteBtnView>().AcceptBtn = button.AddComponent<UIImageButton>();
             }, typeof(FollowTarget));
         }
