@@ -113,14 +113,6 @@ namespace Game.Tests
             public override void ParseGSC_DISCONNECT_NTF(GSC_DISCONNECT_NTF protocol, List<Protocol> arg) { arg.Add(null); }
         }
 
-        static void AddFrame(PacketBuffer kBuffer, Protocol kProtocol)
-        {
-            Packet kPacket = new Packet();
-            kProtocol.WritePacket(kPacket);
-            kPacket.setValidPacket(true);
-            kBuffer.addBuffer(kPacket.getPacketBuffer(), kPacket.getPacketSize());
-        }
-
         [Fact]
         public void LoginExchangeRoundTripsAndReachesItsParseMethods()
         {
@@ -134,9 +126,11 @@ namespace Game.Tests
 
             // One stream, as the socket receives it: the request, its reply, then the push.
             PacketBuffer kBuffer = new PacketBuffer();
-            AddFrame(kBuffer, kReq);
-            AddFrame(kBuffer, kAck);
-            AddFrame(kBuffer, kEnd);
+            foreach (Protocol kSent in new Protocol[] { kReq, kAck, kEnd })
+            {
+                byte[] kFrame = NetCoreTests.Frame(kSent);
+                kBuffer.addBuffer(kFrame, kFrame.Length);
+            }
 
             AuthParser kParser = new AuthParser();
             List<Protocol> kParsed = new List<Protocol>();

@@ -64,7 +64,8 @@ namespace Game.Tests
             return kNtf;
         }
 
-        static byte[] Frame(Protocol kProtocol)
+        // The frame the socket sends for the message (MessageTests reads a stream of them too).
+        internal static byte[] Frame(Protocol kProtocol)
         {
             Packet kPacket = new Packet();
             kProtocol.WritePacket(kPacket);

@@ -16,45 +16,26 @@ namespace Game.Tests
     /// and table hash list decides which files to download; after the download the version file
     /// lists what is on disk and files the server dropped are gone.
     /// </summary>
-    [Collection("Engine")]
-    public class PatchTests : IDisposable
+    public class PatchTests : EngineTest
     {
-        readonly string mDir;
         readonly string mServerRoot;
         readonly string mLocal;
         GameServer.PatchServer mServer;
 
-        public PatchTests()
+        public PatchTests() : base("patch")
         {
-            PlayerLoopHost.Reset();
-            mDir = Path.Combine(Path.GetTempPath(), "patch-tests-" + Guid.NewGuid().ToString("N"));
             mServerRoot = Path.Combine(mDir, "server");
-            mLocal = Path.Combine(mDir, "persistent");
-            PlayerLoopHost.PersistentDataPath = mLocal;
-            PlayerLoopHost.TemporaryCachePath = Path.Combine(mDir, "cache");
-            PlayerLoopHost.Platform = RuntimePlatform.WindowsPlayer;
-            PlayerLoopHost.IsDebugBuild = true;
+            mLocal = PlayerLoopHost.PersistentDataPath;
             SolriTroUnityPlayerActivity.Register();
-            BundleResources.UseDictionary = false;
             Directory.CreateDirectory(PlayerLoopHost.TemporaryCachePath);
-
-            PlayerLoopHost.RegisterPrefab("Prefab/Global/GlobalData", typeof(GlobalData));
-            PlayerLoopHost.RegisterPrefab("Prefab/Global/ObjectManager", typeof(ObjectManager));
             PlayerLoopHost.RegisterPrefab("Network/NetworkClient", typeof(AsyncSocket));
-            PlayerLoopHost.RegisterPrefab("Manager/NFreeSDKManager", delegate (GameObject kRoot)
-            {
-                kRoot.AddComponent<NFreeSDKManager>().Conf = new ServerConfigure();
-            });
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             if (mServer != null)
                 mServer.Stop();
-            PlayerLoopHost.Reset();
-            PlayerLoopHost.IsDebugBuild = false;
-            BundleResources.UseDictionary = true;
-            try { Directory.Delete(mDir, true); } catch (IOException) { }
+            base.Dispose();
         }
 
         void Write(string szRoot, string szPath, string szText)
@@ -144,15 +125,6 @@ namespace Game.Tests
             return kPatch;
         }
 
-        static void RunUntil(Func<bool> kDone)
-        {
-            for (int i = 0; i < 1000 && kDone() == false; ++i)
-            {
-                PlayerLoopHost.Step();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
-
         [Fact]
         public void PatchDownloadsOnlyChangedFilesAndRemovesDroppedOnes()
         {
@@ -174,7 +146,7 @@ namespace Game.Tests
                 delegate (float fProgress, int iCur, int iMax) { },
                 delegate (int iCount, int iVersion) { iCompleted = iCount; },
                 delegate (bool bMaintenance, string szError) { szFailed = szError; });
-            RunUntil(() => iCompleted >= 0 || szFailed != null);
+            RunUntil(() => iCompleted >= 0 || szFailed != null, 1000);
 
             Assert.Null(szFailed);
             // The configuration reached the SDK settings and the game server address.
@@ -217,7 +189,7 @@ namespace Game.Tests
                 delegate (float fProgress, int iCur, int iMax) { },
                 delegate (int iCount, int iLocalVersion) { iCompleted = iCount; iVersion = iLocalVersion; },
                 delegate (bool bMaintenance, string szError) { });
-            RunUntil(() => iCompleted >= 0);
+            RunUntil(() => iCompleted >= 0, 1000);
 
             Assert.False(bStarted);
             Assert.Equal(0, iCompleted);

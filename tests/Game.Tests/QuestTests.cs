@@ -12,8 +12,7 @@ namespace Game.Tests
     /// Quests (job J.38): the quest manager counts what the player does against the quest
     /// condition rows and asks the server for the reward of a finished quest.
     /// </summary>
-    [Collection("Engine")]
-    public class QuestTests : IDisposable
+    public class QuestTests : EngineTest
     {
         const int QUEST_HERO = 40010;       // get hero 1001 twice
         const int QUEST_COIN = 40020;       // raise the lucky coin score by 100
@@ -21,20 +20,10 @@ namespace Game.Tests
         const int QUEST_NEXT = 40040;       // opens once 40010 is rewarded
         const int CHALLENGE = 50010;        // a challenge: get any hero once
 
-        readonly string mDir;
         GameServer.GameServer mServer;
 
-        public QuestTests()
+        public QuestTests() : base("quest")
         {
-            PlayerLoopHost.Reset();
-            mDir = Path.Combine(Path.GetTempPath(), "quest-tests-" + Guid.NewGuid().ToString("N"));
-            PlayerLoopHost.PersistentDataPath = Path.Combine(mDir, "persistent");
-            PlayerLoopHost.TemporaryCachePath = Path.Combine(mDir, "cache");
-            PlayerLoopHost.Platform = RuntimePlatform.WindowsPlayer;
-            PlayerLoopHost.IsDebugBuild = true;
-            // Each test registers its own prefabs, so none is kept from the test before.
-            BundleResources.UseDictionary = false;
-
             TBL.WD_Quest.Loader kLoader = new TBL.WD_Quest.Loader();
             kLoader.Init();
             AddQuest(QUEST_HERO, "eQUEST_NORMAL", 0, "QT_HERO_GET_AMOUNT", 1001, 2);
@@ -43,27 +32,18 @@ namespace Game.Tests
             AddQuest(QUEST_NEXT, "eQUEST_NORMAL", QUEST_HERO, "QT_OBSTACLEREMOVE_AMOUNT", 0, 1);
             AddQuest(CHALLENGE, "eQUEST_CHALLENGE", 0, "QT_HERO_GET_AMOUNT", 0, 1);
 
-            PlayerLoopHost.RegisterPrefab("Prefab/Global/GlobalData", typeof(GlobalData));
-            PlayerLoopHost.RegisterPrefab("Prefab/Global/ObjectManager", typeof(ObjectManager));
             PlayerLoopHost.RegisterPrefab("Prefab/Global/DefenceBattle", typeof(DefenceBattleBoard));
-            PlayerLoopHost.RegisterPrefab("Manager/NFreeSDKManager", delegate (GameObject kRoot)
-            {
-                kRoot.AddComponent<NFreeSDKManager>().Conf = new ServerConfigure();
-            });
             UserDataInfo kUser = new UserDataInfo();
             kUser.m_wLevel = 8;
             kUser.m_nZen = 10;
             UserDataManager.Instance.SetMyData(kUser);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             if (mServer != null)
                 mServer.Stop();
-            PlayerLoopHost.Reset();
-            PlayerLoopHost.IsDebugBuild = false;
-            BundleResources.UseDictionary = true;
-            try { Directory.Delete(mDir, true); } catch (IOException) { }
+            base.Dispose();
         }
 
         static void AddQuest(int iIndex, string szCategory, int iPrev, string szCondition, int iHero, int iAllCount)
@@ -167,15 +147,6 @@ namespace Game.Tests
             });
         }
 
-        static void RunUntil(Func<bool> kDone)
-        {
-            for (int i = 0; i < 600 && kDone() == false; ++i)
-            {
-                PlayerLoopHost.Step();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
-
         [Fact]
         public void RewardRequestTakesTheServersTotalsAndOpensTheNextQuest()
         {
@@ -199,7 +170,7 @@ namespace Game.Tests
             Assert.True(Quests.IsRequestServer);
             // A second press while the answer is out sends nothing more.
             Quests.ReqRewardQuest(Quests.MyQuestList[QUEST_HERO].mQuestInfo);
-            RunUntil(() => kRewarded.Count > 0 && Quests.MyQuestList.ContainsKey(QUEST_NEXT));
+            RunUntil(() => kRewarded.Count > 0 && Quests.MyQuestList.ContainsKey(QUEST_NEXT), 600);
 
             Assert.Equal(new List<string> { QUEST_HERO + ":0" }, kRewarded);
             Assert.False(Quests.IsRequestServer);
@@ -228,7 +199,7 @@ namespace Game.Tests
             Quests.CheckAllQuestCondition(QUEST_CONDITION.QT_HERO_GET_AMOUNT, 1002, 1);
             Assert.Equal(QUEST_STATE.eQUESTSTATE_COMPLETED, StateOf(CHALLENGE));
             Quests.ReqRewardQuest(Quests.MyQuestList[CHALLENGE].mQuestInfo);
-            RunUntil(() => kChallenge.Count > 0);
+            RunUntil(() => kChallenge.Count > 0, 600);
 
             Assert.Equal(new List<string> { CHALLENGE + ":77" }, kChallenge);
             Assert.Empty(kQuest);
