@@ -34,13 +34,14 @@ public partial class DefaultBuilding
     /// </summary>
     public void CheckLayerNormalPreview()
     {
-        CheckRenderer();
         if (mLayerIsNormal)
         {
+            CheckRenderer();
             ChangeLayerToNormal();
         }
         else
         {
+            // ChangeLayerToAlwaysTop records the new renderers itself.
             ChangeLayerToAlwaysTop();
         }
     }
@@ -49,18 +50,7 @@ public partial class DefaultBuilding
     public void ChangeLayerToNormal()
     {
         mLayerIsNormal = true;
-        List<GameObject> kDead = null;
-        foreach (KeyValuePair<GameObject, int> kPair in Dic_Layers)
-        {
-            if (kPair.Key == null)
-            {
-                if (kDead == null) kDead = new List<GameObject>();
-                kDead.Add(kPair.Key);
-                continue;
-            }
-            kPair.Key.layer = kPair.Value;
-        }
-        RemoveDestroyedLayers(kDead);
+        SetRecordedLayers(-1);
     }
 
     /// <summary>Draws every renderer of the building on the "AlwaysTop" layer.</summary>
@@ -74,6 +64,15 @@ public partial class DefaultBuilding
             return;
         }
 
+        SetRecordedLayers(iTopLayer);
+    }
+
+    /// <summary>
+    /// Puts every recorded renderer on iLayer, or on its own recorded layer when iLayer is
+    /// negative, and forgets the renderer objects destroyed since they were recorded.
+    /// </summary>
+    void SetRecordedLayers(int iLayer)
+    {
         List<GameObject> kDead = null;
         foreach (KeyValuePair<GameObject, int> kPair in Dic_Layers)
         {
@@ -83,13 +82,9 @@ public partial class DefaultBuilding
                 kDead.Add(kPair.Key);
                 continue;
             }
-            kPair.Key.layer = iTopLayer;
+            kPair.Key.layer = iLayer < 0 ? kPair.Value : iLayer;
         }
-        RemoveDestroyedLayers(kDead);
-    }
 
-    void RemoveDestroyedLayers(List<GameObject> kDead)
-    {
         if (kDead == null)
         {
             return;

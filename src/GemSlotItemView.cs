@@ -32,9 +32,7 @@ public class GemSlotItemView : MonoBehaviour
         if (Spr_GemImg != null)
         {
             Spr_GemImg.enabled = true;
-            if (Spr_GemImg.atlas == null || Spr_GemImg.atlas.name != kItem.AtlasName)
-                Spr_GemImg.atlas = BundleResources.Load("Atlases/" + kItem.AtlasName, typeof(UIAtlas)) as UIAtlas;
-            Spr_GemImg.spriteName = kItem.SpriteName;
+            TownMaster.Instance.SetSpriteImage(Spr_GemImg, kItem.SpriteName, kItem.AtlasName);
         }
         if (Label_GemName != null)
             Label_GemName.text = TableManager.GetItemName(iItemIndex);

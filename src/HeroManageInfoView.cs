@@ -61,16 +61,26 @@ public class HeroManageInfoView : MonoBehaviour
         if (Spr_GemSlots == null)
             return;
 
-        for (int i = 0; i < Spr_GemSlots.Length; i++)
+        ShowGemSlots(Spr_GemSlots, kHero, Obj_GemSlotLocks);
+    }
+
+    /// <summary>
+    /// Shows the gem of each of the hero's gem slots: a slot's sprite is enabled only while the slot
+    /// is opened and holds an item, and then shows that item. When kLocks is given, a slot's lock
+    /// object is active while the slot is not opened. Used by the hero manage window as well.
+    /// </summary>
+    public static void ShowGemSlots(UISprite[] kSprites, HeroInfo kHero, GameObject[] kLocks = null)
+    {
+        for (int i = 0; i < kSprites.Length; i++)
         {
             GemSlotInfo kSlot = i < kHero.m_kGemSlotList.elementVector.Count ? kHero.m_kGemSlotList.elementVector[i] : null;
             bool bOpened = kSlot != null && kSlot.m_byOpened != 0;
             bool bHasGem = bOpened && kSlot.m_nItemIndex > 0;
 
-            if (Obj_GemSlotLocks != null && i < Obj_GemSlotLocks.Length && Obj_GemSlotLocks[i] != null)
-                Obj_GemSlotLocks[i].SetActive(bOpened == false);
+            if (kLocks != null && i < kLocks.Length && kLocks[i] != null)
+                kLocks[i].SetActive(bOpened == false);
 
-            UISprite kSprite = Spr_GemSlots[i];
+            UISprite kSprite = kSprites[i];
             kSprite.enabled = bHasGem;
             if (bHasGem)
             {

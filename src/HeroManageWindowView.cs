@@ -42,19 +42,7 @@ public class HeroManageWindowView : MonoBehaviour
     {
         if (Spr_GemSlots == null || kItem == null)
             return;
-        for (int i = 0; i < Spr_GemSlots.Length; i++)
-        {
-            GemSlotInfo kSlot = i < kItem.HeroInfo.m_kGemSlotList.elementVector.Count ? kItem.HeroInfo.m_kGemSlotList.elementVector[i] : null;
-            bool bHasGem = kSlot != null && kSlot.m_byOpened != 0 && kSlot.m_nItemIndex > 0;
-            UISprite kSprite = Spr_GemSlots[i];
-            kSprite.enabled = bHasGem;
-            if (bHasGem)
-            {
-                TBL.WD_Item.ItemInfo.Values kGem = TableManager.GetItemBase(kSlot.m_nItemIndex);
-                if (kGem != null)
-                    TownMaster.Instance.SetSpriteImage(ref kSprite, kGem.SpriteName, kGem.AtlasName);
-            }
-        }
+        HeroManageInfoView.ShowGemSlots(Spr_GemSlots, kItem.HeroInfo);
     }
 
     public void Close()

@@ -361,7 +361,7 @@ public class TerrainManager {
                 LoadStageTrigger(szTriggerXMLName);
     }
 
-    private void LoadStageTrigger(string szTriggerXMLName)
+    internal void LoadStageTrigger(string szTriggerXMLName)
     {
         // Existing triggers are released before the empty-name check, so passing an empty name
         // clears the stage triggers.
