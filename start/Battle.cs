@@ -1,8 +1,8 @@
 // The start's part for the battle job: the prefab content the PvE stage battle loads (the world map
-// of the battle menu, the stage terrain) and the stage files the player ships in its resources.
+// of the battle menu, the stage terrain). The stage files the player ships in its resources are read
+// from PatchServer/Resources (Boot).
 using System;
 using System.Collections;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -10,31 +10,6 @@ namespace Start
 {
     public static partial class Program
     {
-        private static void Prefab(string path, Action<GameObject> then, params Type[] types)
-        {
-            sRoots.UnionWith(types.Where(t => t.Assembly == typeof(ReaL.Protocol).Assembly));
-            PlayerLoopHost.RegisterPrefab(path, root =>
-            {
-                Add(t => root, types);
-                then(root);
-            });
-        }
-
-        // A prefab whose components other objects' references never stand for (unlike Prefab's roots).
-        private static void Loaded(string path, params Type[] types)
-        {
-            PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
-        }
-
-        private static void Loaded(string path, Action<GameObject> then, params Type[] types)
-        {
-            PlayerLoopHost.RegisterPrefab(path, root =>
-            {
-                Add(t => root, types);
-                then(root);
-            });
-        }
-
         // A melee unit: its model's animation, its attack the clip of its base skill (hit times in
         // GameData/HitTimes), no bullet in any of its skills, no effect art.
         private static void Attack(GameObject unit)
@@ -162,15 +137,6 @@ namespace Start
 
         private static void RegisterBattle()
         {
-            // The player's text resources the battle reads: the stage files (TerrainManager.LoadStage,
-            // "Stage/<name>") and the battle data (BattleDataManager, "GameData/<name>").
-            string resources = Path.Combine(AppContext.BaseDirectory, "PatchServer", "Resources");
-            foreach (string file in Directory.GetFiles(resources, "*.*", SearchOption.AllDirectories))
-            {
-                string path = Path.ChangeExtension(Path.GetRelativePath(resources, file), null).Replace('\\', '/');
-                PlayerLoopHost.RegisterAsset(path, new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) });
-            }
-
             // The account's hero and soldier (WD_Hero HeroResource, WD_Soldier SoldierResource: Prefab/<path>/<name>).
             // Their attack is the clip of their base skill (hit times in GameData/HitTimes).
             Loaded("Prefab/Hero/Hero1001", Attack, typeof(HeroUnit));
@@ -178,25 +144,23 @@ namespace Start
 
             // The stage's arrow tower (WD_Building BuildingResource: Prefab/Building/Defence/ArrowTower):
             // its attack clip (hit times in GameData/HitTimes) shoots an arrow, no effect art.
-            PlayerLoopHost.RegisterPrefab("Prefab/Building/Defence/ArrowTower", root =>
+            Loaded("Prefab/Building/Defence/ArrowTower", root =>
             {
-                Add(t => root, new[] { typeof(DefenceBuilding) });
                 DefenceBuilding tower = root.GetComponent<DefenceBuilding>();
                 NoEffects(tower, 0);
                 tower.BaseSkill.Clip = new AnimationClip { name = "Attack", length = 1f };
                 UnityEngine.Object.DestroyImmediate(tower.BaseSkill.Bullet);
                 tower.BaseSkill.Bullet = new GameObject("Arrow");
                 tower.BaseSkill.Bullet.AddComponent<ArrowBullet>();
-            });
+            }, typeof(DefenceBuilding));
 
             // The battle scene's hero panels and the stage terrain (WD_Stage Prefab_Name: Prefab/<name>).
-            Loaded("Prefab/GUI/Battle/AttackerHeroItem", typeof(HeroController));
-            Loaded("Prefab/GUI/Battle/AttackerHeroItem2", typeof(HeroController));
-            Loaded("Prefab/GUI/Battle/DefenderHeroItem", typeof(HeroController));
+            Loaded("Prefab/GUI/Battle/AttackerHeroItem", null, typeof(HeroController));
+            Loaded("Prefab/GUI/Battle/AttackerHeroItem2", null, typeof(HeroController));
+            Loaded("Prefab/GUI/Battle/DefenderHeroItem", null, typeof(HeroController));
             // The terrain: the map's grid (the Pathfinder's 80 x 80 tiles) and the ground a touch hits.
-            PlayerLoopHost.RegisterPrefab("Prefab/Stage/Stage01", root =>
+            Loaded("Prefab/Stage/Stage01", root =>
             {
-                Add(t => root, new[] { typeof(TileLayerHelper) });
                 TileLayerHelper map = root.GetComponent<TileLayerHelper>();
                 Pathfinder grid = root.GetComponent<Pathfinder>();
                 map.Width = grid.MapWidth;
@@ -205,7 +169,7 @@ namespace Start
                 GameObject ground = new GameObject("Field") { layer = LayerMask.NameToLayer("Field") };
                 ground.transform.parent = root.transform;
                 ground.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
-            });
+            }, typeof(TileLayerHelper));
             // Art the battle shows: blank.
             foreach (string art in new[] { "Prefab/Effect/New/E_Target_round_Magenta", "Prefab/Effect/New/E_Target_round_Blue" })
                 PlayerLoopHost.RegisterPrefab(art, root => { });

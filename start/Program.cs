@@ -97,12 +97,15 @@ namespace Start
             SolriTroUnityPlayerActivity.Register();
 
             // The tables are exported from the sheets to where the patch step downloads them; the
-            // login tables the code reads from Resources come from the same folder.
+            // login tables the code reads from Resources come from the same folder. The player's
+            // other text resources, which the battle reads, are PatchServer/Resources: the stage files
+            // (TerrainManager.LoadStage, "Stage/<name>") and the battle data (BattleDataManager,
+            // "GameData/<name>"); no path is in both folders.
             string content = Path.Combine(AppContext.BaseDirectory, "PatchServer");
             string built = sBuilt = Directory.CreateTempSubdirectory("game-patch").FullName;
             string tables = Path.Combine(built, (string)settings["TableFolder"]);
             TableExport.Export(Path.Combine(content, "Sheets"), tables);
-            PlayerLoopHost.ResourcesPath = Path.GetDirectoryName(tables);
+            PlayerLoopHost.ResourcesPaths = new[] { Path.Combine(content, "Resources"), Path.GetDirectoryName(tables) };
 
             Server = new GameServer.GameServer(Path.Combine(AppContext.BaseDirectory, "account.json"));
             Server.Start(FreePort((int)settings["GameServerPort"]));
@@ -233,7 +236,10 @@ namespace Start
         private static void Wire(object target, Component owner, List<Component> added, int depth)
         {
             Assembly gameCode = typeof(ReaL.Protocol).Assembly;
-            foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            FieldInfo[] fields = target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            // How many of the object's fields are of each type.
+            Dictionary<Type, int> ofType = fields.GroupBy(g => g.FieldType).ToDictionary(g => g.Key, g => g.Count());
+            foreach (FieldInfo f in fields)
             {
                 bool serialized = f.IsPublic ? (f.Attributes & FieldAttributes.NotSerialized) == 0 : f.IsDefined(typeof(SerializeFieldAttribute), false);
                 Type type = f.FieldType;
@@ -267,7 +273,7 @@ namespace Start
                     continue;
                 bool game = type.Assembly == gameCode;
                 // Several references of one type on one object (a view's lists) are several objects.
-                bool several = target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Count(g => g.FieldType == type) > 1;
+                bool several = ofType[type] > 1;
                 // A live object of another scene or prefab only when it is a root one (a scene's or
                 // prefab's own component, e.g. a singleton): nothing else is reachable from here.
                 Component found = game && !several ? (added.Find(a => type.IsInstanceOfType(a)) ?? (sRoots.Contains(type) ? UnityEngine.Object.FindObjectOfType(type) as Component : null)) : null;
@@ -418,6 +424,10 @@ namespace Start
             "BoobooShopView.TweenColor_GetGiftBox1*2", "BoobooShopView.TweenColor_GetGiftBox2*2",
             "FriendsViewController.Taps*4", "FriendsViewController.ScrollViews*4", "FriendsViewController.TapControllerViews*4",
             "FriendsViewController.WaitTabs*2", "FriendsViewController.WaitScrollViews*2", "FriendsViewController.WaitTapControllerViews*2",
+            // The tabs of the three barracks (the recruit view) and the blacksmith's level-up and skill
+            // tabs; Town.cs puts each tab's TapObjectView on the tab.
+            "ProductSoldierViewController.Taps*3",
+            "BlackSmithViewController.ScrollViews*2", "BlackSmithViewController.Taps*2",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -528,8 +538,26 @@ namespace Start
 
         private static void Prefab(string path, params Type[] types)
         {
+            Prefab(path, null, types);
+        }
+
+        // A prefab whose game components are roots (other objects' references stand for them);
+        // "then" (if any) adds what no field names.
+        private static void Prefab(string path, Action<GameObject> then, params Type[] types)
+        {
             sRoots.UnionWith(types.Where(t => t.Assembly == typeof(ReaL.Protocol).Assembly));
-            PlayerLoopHost.RegisterPrefab(path, root => Add(t => root, types));
+            Loaded(path, then, types);
+        }
+
+        // A prefab whose components other objects' references never stand for (unlike Prefab's roots).
+        private static void Loaded(string path, Action<GameObject> then, params Type[] types)
+        {
+            PlayerLoopHost.RegisterPrefab(path, root =>
+            {
+                Add(t => root, types);
+                if (then != null)
+                    then(root);
+            });
         }
 
         private static Type[] With(Type[] common, params Type[] types)

@@ -51,7 +51,7 @@ namespace Start
             InFrame(heroItem.Msg_SelectHero.transform, heroItem.gameObject);
 
             // The barracks' recruit view: the soldier item (its button sends MakeProductItem), the
-            // queue's slots, and the tabs of the three barracks.
+            // queue's slots, and the tab views of the three barracks' tabs (FixedSlots makes the tabs).
             ProductSoldierViewController recruit = Object.FindObjectOfType<ProductSoldierViewController>();
             ProductItemParameter soldierItem = Holding<ProductItemParameter>(recruit.ProductionItemPrefab);
             soldierItem._UIButtonMessage.functionName = "MakeProductItem";
@@ -59,18 +59,14 @@ namespace Start
             for (int i = 0; i < 5; i++)
                 recruit.ProductingItemListViews.Add(Child<ProductItemParameter>(recruit.ProductingItemList, "Slot" + i));
             recruit.ProductingItemListObjects = recruit.ProductingItemListViews.Select(v => v.transform).ToArray();
-            Slots(recruit, "Taps", 3);
-            recruit.TapControllerViews = new TapObjectView[3];
-            for (int i = 0; i < 3; i++)
-                recruit.TapControllerViews[i] = recruit.Taps[i].gameObject.AddComponent<TapObjectView>();
+            recruit.TapControllerViews = recruit.Taps.Select(tap => tap.gameObject.AddComponent<TapObjectView>()).ToArray();
 
             // The blacksmith's view: the soldier rows (their button sends SelectLevelUpUnit), the
-            // upgrading slot, and the level-up and skill tabs.
+            // upgrading slot, and the level-up and skill tabs' views (FixedSlots makes the tabs and
+            // their scroll views).
             BlackSmithViewController smith = Object.FindObjectOfType<BlackSmithViewController>();
             Holding<SoldierSkillUpSoldierItemView>(smith.UpgradeListPrefab);
             Child<ProductItemParameter>(smith.UpgradingListGrid, "Slot0");
-            Slots(smith, "ScrollViews", 2);
-            Slots(smith, "Taps", 2);
             smith.TapControllerViews = smith.Taps.Select(tap => tap.gameObject.AddComponent<TapObjectView>()).ToArray();
 
             // Each building menu's button row (an empty list gets one button under its panel); each

@@ -15,8 +15,9 @@ namespace UnityEngine
         public static string PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-player", "persistent");
         public static string TemporaryCachePath = Path.Combine(Path.GetTempPath(), "game-player", "cache");
         public static string DataPath = Path.Combine(Path.GetTempPath(), "game-player", "data");
-        // Folder read by Resources.Load for text assets (path + .txt/.bytes/...); null for none.
-        public static string ResourcesPath;
+        // Folders read by Resources.Load for text assets (path + .txt/.bytes/...), the first holding
+        // the path winning; null for none.
+        public static string[] ResourcesPaths;
         public static bool IsDebugBuild;
         // Seconds of game time per frame, and whether frames wait for the wall clock to keep pace.
         public static float FrameStep = 1f / 30f;
@@ -144,7 +145,7 @@ namespace UnityEngine
         internal static List<Object> FindAll(Type type)
         {
             List<Object> found = new List<Object>();
-            foreach (GameObject go in objects.ToArray())
+            foreach (GameObject go in objects)
             {
                 if (go.destroyed || !go.activeInHierarchy)
                     continue;
@@ -453,7 +454,7 @@ namespace UnityEngine
         private static void CallAll(string message)
         {
             foreach (MonoBehaviour m in behaviours.ToArray())
-                if (m.started && Running(m))
+                if (m.started && Messages.Has(m, message) && Running(m))
                     Messages.Call(m, message);
         }
 

@@ -217,14 +217,14 @@ namespace UnityEngine
             return Load(path, typeof(T)) as T;
         }
 
-        // A prefab or asset the start registered for the path, else a text asset from PlayerLoopHost.ResourcesPath.
+        // A prefab or asset the start registered for the path, else a text asset from PlayerLoopHost.ResourcesPaths.
         public static Object Load(string path, Type systemTypeInstance)
         {
             Object asset = PlayerLoopHost.LoadAsset(path);
-            if ((object)asset == null && PlayerLoopHost.ResourcesPath != null)
+            for (int i = 0; (object)asset == null && PlayerLoopHost.ResourcesPaths != null && i < PlayerLoopHost.ResourcesPaths.Length; i++)
                 foreach (string ext in TextExtensions)
                 {
-                    string file = Path.Combine(PlayerLoopHost.ResourcesPath, path + ext);
+                    string file = Path.Combine(PlayerLoopHost.ResourcesPaths[i], path + ext);
                     if (File.Exists(file))
                     {
                         asset = new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
