@@ -138,6 +138,7 @@ public class PresentBoxViewController : GameViewController
             ReaL.Protocol kMessage = (ReaL.Protocol)protocol;
             if (kMessage.repository_id() == "WD_ProtocolCommunity.GSC_RECV_GIFT_ACK")
             {
+                UserDataManager.Instance.SetUserPoint(((WD_ProtocolCommunity.GSC_RECV_GIFT_ACK)kMessage).m_kTotalPoint);
                 UserDataManager.Instance.RemoveGiftList(kGift.m_llGiftKey);
                 if (TownMaster.Instance != null)
                     TownMaster.Instance.ReflashUserDataView();

@@ -428,6 +428,8 @@ namespace Start
             // tabs; Town.cs puts each tab's TapObjectView on the tab.
             "ProductSoldierViewController.Taps*3",
             "BlackSmithViewController.ScrollViews*2", "BlackSmithViewController.Taps*2",
+            // The gem shop's result view: a slot per gem bought (the nine-gem box fills nine).
+            "GetGemResultView.List_Spr_ItemImg*9", "GetGemResultView.List_Label_ItemName*9",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -566,7 +568,7 @@ namespace Start
         }
 
         // The shop views, whose controllers are named otherwise: the view type and its controller.
-        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController" };
+        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController", "Ranking=RankingViewConroller" };
 
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
@@ -597,11 +599,12 @@ namespace Start
                 foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
                     list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
                 // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
-                // (ViewType.Build), the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's):
+                // (ViewType.Build), the shops, the packages, the quests, the guild, the friends, the presents and the rankings (the item shop's is its building menu's):
                 // the view they open, sent to InvokeOpenView as the menu's buttons do.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
-                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
+                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend,
+                    TownMainViewController.ViewType.BT_PresentBox, TownMainViewController.ViewType.Ranking })
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;
@@ -610,9 +613,11 @@ namespace Start
                     message.functionName = "InvokeOpenView";
                 }
                 TownScene();
+                ShopTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
-                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController)));
+                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController),
+                typeof(BuilderShopViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, BattleScene, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
@@ -650,7 +655,7 @@ namespace Start
             Prefab("Prefab/Panel/MenuActiveBuff", typeof(MenuActiveBuffView));
             Prefab("Prefab/Panel/MenuAltar", typeof(MenuAltar));
             Prefab("Prefab/Panel/MenuAttendance", typeof(MenuAttendance));
-            Prefab("Prefab/Panel/MenuBoobooShop", typeof(BoobooShopView));
+            Prefab("Prefab/Panel/MenuBoobooShop", ShopBooboo, typeof(BoobooShopView));
             Prefab("Prefab/Panel/MenuBuild", TownMenuBuild, typeof(MenuBuild));
             Prefab("Prefab/Panel/MenuCashShop", typeof(MenuCashShop));
             Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));

@@ -6,6 +6,8 @@ namespace WD_ProtocolCommunity
     [System.Serializable]
     public class GSC_RECV_GIFT_ACK : Protocol 
     {
+        public WD_Struct.UserPointInfo m_kTotalPoint = new WD_Struct.UserPointInfo();
+
         public GSC_RECV_GIFT_ACK()
         {
         }
@@ -33,6 +35,7 @@ namespace WD_ProtocolCommunity
 
         public static void Init(GSC_RECV_GIFT_ACK self)
         {
+            self.m_kTotalPoint.Init();
         }
 
         public override ProtocolFactory factoryObject()
@@ -42,11 +45,13 @@ namespace WD_ProtocolCommunity
 
         public void CopyFrom(GSC_RECV_GIFT_ACK arg)
         {
+            this.m_kTotalPoint.CopyFrom(arg.m_kTotalPoint);
         }
 
         public Boolean Compare(GSC_RECV_GIFT_ACK arg)
         {
             Boolean bResult = true;
+            bResult &= this.m_kTotalPoint.Compare(arg.m_kTotalPoint);
             return bResult;
         }
 
@@ -64,10 +69,12 @@ namespace WD_ProtocolCommunity
 
         public static void Write(Packet packet, GSC_RECV_GIFT_ACK arg)
         {
+            WD_Struct.UserPointInfo.Write(packet, arg.m_kTotalPoint);
         }
 
         public static void Read(Packet packet, ref GSC_RECV_GIFT_ACK arg)
         {
+            WD_Struct.UserPointInfo.Read(packet, ref arg.m_kTotalPoint);
         }
 
         public class Factory : ProtocolFactory

@@ -1,19 +1,38 @@
 using System.Linq;
+using UnityEngine;
+using WD_ProtocolCommunity;
 using WD_ProtocolShop;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Shops (jobs 22, 23 and the crystal purchase of §4), from the start: the town's shop
-    /// buttons, the list rows the views build from the shop sheets, and the stand-in servers.
+    /// Shops, packages, attendance, presents and rankings, from the start: the town's buttons,
+    /// the list rows the views build from the sheets, and the stand-in servers.
     /// </summary>
     public class ShopJobTests
     {
         const string CrystalRow = "CashShopViewController/menuRootObject/MenuCashShop/Category_Zen/01/Buttons/Msg";
         const string ItemRow = "ItemShopViewController/menuRootObject/MenuWholeSaleShop(Clone)/ItemShopListGrid/200001/Buttons/MessageBtn";
 
+        const string Shop = "CashShopViewController/menuRootObject/MenuCashShop/";
+        const string Booboo = "TownMaster/_BoobooShopController/menuRootObject/MenuBoobooShop(Clone)/";
+        const string Builders = "TownMaster/_BuilderShopView/Grid_BuilderShopList/";
+        const string Events = "TownMaster/_EventMenuViewController/menuRootObject/MenuEventMenu(Clone)/Grid_EventList/Obj_EventListItem(Clone)";
+        const string Presents = "TownMaster/_PresentBoxViewController/Grid_PresentList/";
+        const string Ranking = "TownMaster/_RankingViewController/menuRootObject/MenuRanking(Clone)/";
+
         static int Cash { get { return UserDataManager.Instance.GetCash(); } }
+
+        static string Label(string path)
+        {
+            return GameObject.Find(path).GetComponent<UILabel>().text;
+        }
+
+        static string Warning()
+        {
+            return TownMaster.Instance.WarnningMessage.text;
+        }
 
         // The crystals come only with the server's verify reply: the store stand-in answers unpaid,
         // and when a test makes it pay, the stand-in server refuses the receipt.
@@ -74,6 +93,193 @@ namespace Game.Tests
                 Assert.Equal(2, kReq.m_nCount);
                 Assert.Equal(2, UserDataManager.Instance.GetItemCountByCode(200001));
                 Assert.Equal(TownSession.Sent<GSC_BUY_ITEM_ACK>().Single().m_kUserPoint.m_nTotalGold, UserDataManager.Instance.GetGold());
+            }
+        }
+
+        // The resource trade and the gacha answer with the player's totals, the soul among them;
+        // the gem box's gems land in the storehouse and its result view; a box dearer than the
+        // player's crystals goes to the crystal shop instead of the server.
+        [Fact]
+        public void CashShopTradeAndGachaKeepTheSoulAndTheGemBoxFillsTheStorehouse()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_Shop OnClick");
+                s.Command(Shop + "Category_Resource/01/Buttons/Msg OnClick");
+                s.Command("CashShopViewController BuyResourceAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetGold() == 6000, 3000));
+                s.Command(Shop + "Category_StageKey/00_01/Buttons/Msg OnClick");
+                s.Command("CashShopViewController BuyGachaBoxAccept");
+                Assert.True(s.Until(() => Cash == 90, 3000));
+                Assert.Equal(500, UserDataManager.Instance.GetSoul());
+
+                Assert.Equal("Three gems of class 1 to 3", Label(Shop + "Category_Jewel/1/ItemNameGetCount"));
+                s.Command(Shop + "Category_Jewel/1/Buttons/Msg OnClick");
+                s.Command("CashShopViewController BuyJewelhAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(301501) == 2, 3000));
+                Assert.Equal(1, TownSession.Received<CGS_BUY_GEM_ITEM_REQ>().Single().m_nShopIndex);
+                Assert.Equal(1, UserDataManager.Instance.GetItemCountByCode(301502));
+                Assert.Equal(4000, UserDataManager.Instance.GetGold());
+                Assert.Equal("Sapphire", Label(Shop + "_GetGemResultView_Normal3/List_Label_ItemName1"));
+
+                s.Command(Shop + "Category_Jewel/2/Buttons/Msg OnClick");
+                s.Frames(30);
+                Assert.True(GameObject.Find("CashShopViewController").GetComponent<CashShopViewController>().Obj_GoCashShop.activeSelf);
+                Assert.Single(TownSession.Received<CGS_BUY_GEM_ITEM_REQ>());
+            }
+        }
+
+        // The default build opens the build view; a build that sells builders opens their shop. A
+        // store-priced builder goes to the store, which does not pay; one priced above the
+        // player's crystals sends the player to the crystal shop.
+        [Fact]
+        public void BuilderShopSellsBuildersThroughTheStoreUnpaidAndRefusesTooFewCrystals()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("TownMainViewController LinkBuilderShop");
+                Assert.Equal(TownMainViewController.ViewType.Build, TownMaster.Instance.TownMainView.NowViewType);
+                GlobalData.Instance.mBuildType = BuildType.Quavovo;
+                s.Command("TownMainViewController LinkBuilderShop");
+                Assert.Equal(TownMainViewController.ViewType.BuilderShop, TownMaster.Instance.TownMainView.NowViewType);
+                Assert.Equal("Rere", Label(Builders + "2/Label_ItemName"));
+
+                s.Command(Builders + "2/Msg_SelectItem OnClick");
+                s.Command("_BuilderShopView BuyBuilder");
+                Assert.True(s.Until(() => Warning() == "The purchase was cancelled.", 3000));
+                Assert.Equal("builder_1", TownSession.Received<CGS_BUY_CASHITEM_REQ>().Single().kInfo.m_szProductID);
+                Assert.False(BuilderController.Instance.GetAlreadyBuy("BUILDER_1"));
+
+                s.Command(Builders + "3/Msg_SelectItem OnClick");
+                s.Command("_BuilderShopView BuyBuilder");
+                s.Frames(30);
+                Assert.Equal("Not enough crystals", TownMaster.Instance.TownMainView.UseCashView_GoCashShop.Label_Title.text);
+                Assert.Empty(TownSession.Received<CGS_BUY_BUILDER_REQ>());
+            }
+        }
+
+        // The event menu lists the monthly, beginner and power packs; the beginner pack's store
+        // purchase is not paid; the crystal power pack is bought from the server, its gift goes to
+        // the present box, and a second one is refused for want of crystals.
+        [Fact]
+        public void EventMenuSellsThePowerPackForCrystalsAndLeavesTheBeginnerPackUnpaid()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_EventMenu OnClick");
+                s.Command(Events + "02_PIT_BEGINNER/Msg_Click OnClick");
+                Assert.Equal("Beginner package", Label("PackagePopupView(Clone)/Label_PackageName"));
+                s.Command("PackagePopupView(Clone) BuyPackage");
+                Assert.True(s.Until(() => TownMaster.Instance._NoticeWindowView.Label_Msg.text == "The purchase was cancelled.", 3000));
+                Assert.Equal("beginner_pack", TownSession.Received<CGS_BUY_CASHITEM_REQ>().Single().kInfo.m_szProductID);
+                Assert.Equal(0, UserDataManager.Instance.MyEventInfo.m_byUseBeginnerPackage);
+
+                s.Command("PackagePopupView(Clone) ClosePopup");
+                s.Command(Events + "03_PIT_PREMIUM_SURPRISE/Msg_Click OnClick");
+                s.Command("MenuEventMenu(Clone) BuyNormalSurprise");
+                Assert.True(s.Until(() => Cash == 40, 3000));
+                Assert.Equal(4, TownSession.Received<CGS_BUY_PACKAGEITEM_REQ>().Single().m_nShopIndex);
+                Assert.Contains(UserDataManager.Instance.MyGiftList.elementVector, g => g.m_llGiftKey == 5004);
+
+                s.Command("MenuEventMenu(Clone) BuyNormalSurprise");
+                s.Frames(30);
+                Assert.Equal("Not enough resources.", Warning());
+                Assert.Single(TownSession.Received<CGS_BUY_PACKAGEITEM_REQ>());
+            }
+        }
+
+        // Each Booboo purchase answers with the player's totals (the soul kept) and counts; at the
+        // day's fifth the row is covered, and tapping the cover tells the player no purchase is left.
+        [Fact]
+        public void BoobooShopSellsFiveTimesAndThenRefuses()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("TownMaster GoToBoobooShop");
+                Assert.True(s.Until(() => GameObject.Find(Booboo + "Grid_BoobooShopList/01/Buttons/Btn_Buy") != null, 3000));
+                for (int i = 1; i <= 5; i++)
+                {
+                    s.Command(Booboo + "Grid_BoobooShopList/01/Buttons/Btn_Buy OnClick");
+                    s.Command("MenuBoobooShop(Clone) BuyBoobooItemAccept");
+                    Assert.True(s.Until(() => UserDataManager.Instance.MyCommunityInfo.m_byBuyEventShopCount == i, 3000));
+                }
+                Assert.Equal("Purchases: 5/5", Label(Booboo + "Label_BuyCount"));
+                Assert.Equal(500, UserDataManager.Instance.GetSoul());
+                Assert.Equal(4500, UserDataManager.Instance.GetGold());
+
+                s.Command(Booboo + "Grid_BoobooShopList/01/Obj_NoRemainCount OnClick");
+                Assert.Equal("No purchases left today.", Warning());
+                Assert.Equal(5, TownSession.Received<CGS_NPC_BUY_ITEM_REQ>().Count);
+            }
+        }
+
+        // The login's attendance opens the board of the normal roll book: a row per day with its
+        // mailbox reward, today's (the count's) row marked, the days left counted from it.
+        [Fact]
+        public void AttendanceBoardListsTheRollBookWithTodaysRewardMarked()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                const string Board = "TownMaster/_AttendanceViewController/menuRootObject/MenuAttendance(Clone)/";
+                Assert.Equal(TownMainViewController.ViewType.BT_Attendance, TownMaster.Instance.TownMainView.NowViewType);
+                Assert.Equal(4, GameObject.Find(Board + "Grid_AttendanceList").transform.childCount);
+                Assert.Equal("1,000", Label(Board + "Grid_AttendanceList/01/Label_RewardMsg"));
+                Assert.Equal("50", Label(Board + "Grid_AttendanceList/02/Label_RewardMsg"));
+                Assert.NotNull(GameObject.Find(Board + "Grid_AttendanceList/01/Spr_CheckMarkBG"));
+                Assert.Null(GameObject.Find(Board + "Grid_AttendanceList/02/Spr_CheckMarkBG"));
+                Assert.Equal("27 days left", Label(Board + "Label_RegularlyRemain"));
+            }
+        }
+
+        // The present box lists the login's gifts and the season reward; receiving one sends its
+        // key and type, takes it out of the box and gives the player the reply's totals.
+        [Fact]
+        public void PresentBoxListsTheGiftsAndAReceivedGiftPaysAndLeaves()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_PresentBox OnClick");
+                Assert.Equal("Attendance", Label(Presents + "5001/Label_SenderName"));
+                Assert.Equal("Attendance reward: 1,000 gold", Label(Presents + "5001/Label_GiftDesc"));
+                Assert.Equal("Event reward: 50 crystals", Label(Presents + "5002/Label_GiftDesc"));
+
+                s.Command(Presents + "5001/Msg_ReceiveBtn OnClick");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetGold() == 6000, 3000));
+                CGS_RECV_GIFT_REQ kReq = TownSession.Received<CGS_RECV_GIFT_REQ>().Single();
+                Assert.Equal(5001, kReq.m_llGiftIdentity);
+                Assert.Equal(WD_Define.GIFT_TYPE.GIFT_ROLLBOOK, kReq.m_eGiftType);
+                Assert.Null(GameObject.Find(Presents + "5001"));
+                Assert.Equal("2", Label("TownMaster/_PresentBoxViewController/Label_PresentCount"));
+
+                s.Command(Presents + "5002/Msg_ReceiveBtn OnClick");
+                Assert.True(s.Until(() => Cash == 150, 3000));
+                Assert.Equal(6000, UserDataManager.Instance.GetGold());
+                Assert.Equal(500, UserDataManager.Instance.GetSoul());
+            }
+        }
+
+        // The login's season reward request is answered once with its gift; the ranking button asks
+        // for the player's league and the top players and lists both.
+        [Fact]
+        public void RankingListsTheLeagueAndTheTopPlayersAndTheSeasonRewardComesOnce()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                Assert.Single(TownSession.Received<CGS_RANKING_REWARD_REQ>());
+                Assert.Contains(UserDataManager.Instance.MyGiftList.elementVector, g => g.m_eGiftType == WD_Define.GIFT_TYPE.GIFT_SINGLE_RANKING && g.m_nMailBoxIndex == 5);
+
+                s.Command("Btn_Ranking OnClick");
+                Assert.True(s.Until(() => GameObject.Find(Ranking + "Grid_MyLeagueList/0_3") != null, 3000));
+                Assert.Single(TownSession.Received<CGS_USER_RANKING_LIST_REQ>());
+                Assert.Equal("Silver League", Label(Ranking + "Label_MyClassLeague"));
+                Assert.Equal("10", Label(Ranking + "Label_Reward"));
+                Assert.Equal("[FEDB00]Lv.3[-] Friend1", Label(Ranking + "Grid_MyLeagueList/0_1/Label_UserName"));
+
+                s.Command("_RankingViewController SelectTopUserRanking");
+                Assert.True(s.Until(() => GameObject.Find(Ranking + "Grid_TopUserList/02") != null, 3000));
+                Assert.Equal("25", Label(Ranking + "Label_MyRankTotal"));
+                Assert.Equal("Guild2", Label(Ranking + "Grid_TopUserList/01/Label_GuildName"));
+                Assert.Single(TownSession.Received<CGS_RANKING_REWARD_REQ>());
             }
         }
     }
