@@ -996,6 +996,7 @@ public class GuildViewController : GameViewController
         if (GuildManager.Instance.GetMyGuildJoinState() == WD_Define.GUILD_JOIN_STATE.GJS_REGISTERING)
         {
             TownMaster.Instance.OnWarnningMessage(TableManager.GetETCString(350001490));
+            return;
         }
 
         AsyncSocketBase.Send_Process send = null;

@@ -5,7 +5,8 @@
 // Splash scene's content did, and runs the player loop.
 // Console lines: "<object> <method> [arg]" sends the method to the object as a tapped button's
 // UIButtonMessage would (the argument: the object so named, else true/false, else the text; none:
-// the object itself), e.g. "Input_UserID OnSelect true", "Input_UserID OnInput player1";
+// the object itself; what OnInput types stays text), e.g. "Input_UserID OnSelect true",
+// "Input_UserID OnInput player1";
 // "objects" lists the live objects and their components; "tap X Y" touches the screen point (pixels
 // from the bottom left) for a frame; "quit" stops.
 // usage: Start [--frames N] [--realtime] [--settings FILE] [--data DIR]
@@ -182,8 +183,9 @@ namespace Start
             }
             object arg = target;
             bool flag;
+            // Typed characters (OnInput) stay text, even when they name a live object.
             if (words.Length > 2)
-                arg = (object)GameObject.Find(words[2]) ?? (bool.TryParse(words[2], out flag) ? (object)flag : words[2]);
+                arg = words[1] == "OnInput" ? words[2] : (object)GameObject.Find(words[2]) ?? (bool.TryParse(words[2], out flag) ? (object)flag : words[2]);
             target.SendMessage(words[1], arg, SendMessageOptions.RequireReceiver);
         }
 
@@ -565,8 +567,8 @@ namespace Start
             return types.Concat(common).ToArray();
         }
 
-        // The shop views, whose controllers are named otherwise: the view type and its controller.
-        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController" };
+        // The views whose controllers are named otherwise (the shops; Main, the town's own view): the view type and its controller.
+        private static readonly string[] ShopViews = { "Main=TownMainViewController", "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController" };
 
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
@@ -610,6 +612,7 @@ namespace Start
                     message.functionName = "InvokeOpenView";
                 }
                 TownScene();
+                ChatTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController)));
@@ -665,6 +668,7 @@ namespace Start
                     typed.gameObject.AddComponent<UIInput>().label = typed;
                 guild._Guild_MyMenuView.Input_GuildMsg.label = guild._Guild_MyMenuView.Label_GuildBoardText;
                 guild._Guild_MyMenuView.Btn_GuildWriteMsg.target = guild._Guild_MyMenuView.Btn_GuildWriteMsg.gameObject.AddComponent<UISprite>();
+                GuildPanel(guild);
             }, typeof(MenuGuild));
             Prefab("Prefab/Panel/MenuHeroDecomposition", typeof(MenuHeroDecomposition));
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));

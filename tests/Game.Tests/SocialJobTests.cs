@@ -69,17 +69,7 @@ namespace Game.Tests
         {
             using (TownSession s = TownSession.InTown())
             {
-                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
-                s.Command("_Guild_NoGuildMenuView OpenMakeGuild");
-                s.Command("_GuildViewController OpenMakeGuildMenu");
-                s.Command("InputGuildName OnSelect true");
-                s.Command("InputGuildName OnInput Guild1");
-                s.Command("_Guild_MakeMenuView SearchGuildName");
-                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_CHECK_GUILD_NAME_ACK>().Count == 1, 3000));
-                s.Frames(10);
-                s.Command("_Guild_MakeMenuView OpenSettingEmblem");
-                s.Command("_Guild_MakeMenuView OpenMakeOKPopup");
-                s.Command("_Guild_MakeMenuView MakeGuildComplete");
+                MakeGuild(s);
 
                 Assert.True(s.Until(() => TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ>().Count == 1, 3000));
                 Assert.Equal("Guild1", TownSession.Received<WD_ProtocolGuild.CGS_MAKE_GUILD_REQ>().Single().m_szGuildName);
@@ -88,6 +78,59 @@ namespace Game.Tests
                 Assert.Equal(501, TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ>().Single().m_nGuildIdentity);
                 Assert.Equal(4000, UserDataManager.Instance.GetGold(false));
             }
+        }
+
+        // A player who left a guild is back in the town's main view, so the guild button opens the
+        // guild search again; another guild's info window shows its details and members, and a
+        // second join request while the first waits is refused with a warning.
+        [Fact]
+        public void LeftGuildReopensTheSearchWhereAnotherGuildShowsItsInfoAndTakesOneJoinRequest()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                GuildViewController guild = TownMaster.Instance._GuildViewController;
+                MakeGuild(s);
+                Assert.True(s.Until(() => GuildManager.Instance.GetMyGuildJoinState() == WD_Define.GUILD_JOIN_STATE.GJS_JOINED, 3000));
+                s.Command("_Guild_MakeMenuView CloseClearMakeGuild");
+
+                s.Command("_Guild_MyMenuView OpenGuildOutWindow");
+                s.Command("_Guild_MyMenuView GuildOut");
+                Assert.True(s.Until(() => TownMaster.Instance.TownMainView.NowViewType == TownMainViewController.ViewType.Main, 3000));
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                Assert.True(s.Until(() => GameObject.Find(GuildMenu + "_Guild_NoGuildMenuView/Grid_SearchGuildList/Guild2/Msg_Info") != null, 3000));
+                Assert.Equal(TownMainViewController.ViewType.BT_Guild, TownMaster.Instance.TownMainView.NowViewType);
+
+                s.Command("_GuildViewController OpenGuildInfoWindow " + GuildMenu + "_Guild_NoGuildMenuView/Grid_SearchGuildList/Guild2/Msg_Info");
+                Assert.True(s.Until(() => guild._Guild_AnotherGuildInfoView.Label_MasterName.text == "Master2", 3000));
+                Assert.Equal("Guild2", TownSession.Received<WD_ProtocolGuild.CGS_OTHER_GUILD_DETAIL_INFO_REQ>().Single().m_szGuildName);
+                Assert.Equal("2", guild._Guild_AnotherGuildInfoView.Label_NowMember.text);
+                Assert.Equal("Founded 2020-3-14", guild._Guild_AnotherGuildInfoView.Label_StartDate.text);
+                Assert.Equal(new[] { "Master2", "Member2" }, guild._Guild_AnotherGuildInfoView.Grid_GuildMember.GetComponentsInChildren<Guild_MemberListItemView>().Select(m => m.Label_MemberName.text).OrderBy(n => n));
+
+                s.Command("_GuildViewController OpenGuildRequestWindow " + GuildMenu + "_Guild_NoGuildMenuView/Grid_SearchGuildList/Guild2/Msg_Request");
+                s.Command("_GuildViewController SendRequestJoinGuild");
+                Assert.True(s.Until(() => GuildManager.Instance.GetMyGuildJoinState() == WD_Define.GUILD_JOIN_STATE.GJS_REGISTERING, 3000));
+                s.Command("_GuildViewController SendRequestJoinGuild");
+                s.Frames(100);
+                Assert.Equal("Guild2", TownSession.Received<WD_ProtocolGuild.CGS_JOIN_GUILD_REQ>().Single().m_szGuildName);
+                Assert.Equal("Your request to join a guild is still waiting", TownMaster.Instance.WarnningMessage.text);
+            }
+        }
+
+        // The guild view's steps that make the guild "Guild1".
+        static void MakeGuild(TownSession s)
+        {
+            s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+            s.Command("_Guild_NoGuildMenuView OpenMakeGuild");
+            s.Command("_GuildViewController OpenMakeGuildMenu");
+            s.Command("InputGuildName OnSelect true");
+            s.Command("InputGuildName OnInput Guild1");
+            s.Command("_Guild_MakeMenuView SearchGuildName");
+            Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_CHECK_GUILD_NAME_ACK>().Count == 1, 3000));
+            s.Frames(10);
+            s.Command("_Guild_MakeMenuView OpenSettingEmblem");
+            s.Command("_Guild_MakeMenuView OpenMakeOKPopup");
+            s.Command("_Guild_MakeMenuView MakeGuildComplete");
         }
     }
 }

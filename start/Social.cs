@@ -1,0 +1,38 @@
+// The start's part for the guild, friends and chat jobs: what the guild panel and the town's chat
+// wire for them (the member menu's grade buttons, the notice and introduction fields, the chat
+// channel list's receiver).
+using UnityEngine;
+
+namespace Start
+{
+    public static partial class Program
+    {
+        // The guild panel: the member menu's grade buttons (1 master, 2 elder, 3 member), which send
+        // ChangeGuildMemberType with the button; the notice and introduction fields, whose labels
+        // show the placeholder texts until something is typed.
+        private static void GuildPanel(MenuGuild guild)
+        {
+            Guild_MemberMenuView menu = guild._Guild_MemberMenuView;
+            UIImageButton[] grades = { menu.Btn_ChangeGuildMaster, menu.Btn_ChangeGuildElder, menu.Btn_ChangeGuildGuilder };
+            for (int i = 0; i < grades.Length; i++)
+            {
+                grades[i].gameObject.AddComponent<ButtonObjectController>().BtnIndex = i + 1;
+                UIButtonMessage message = grades[i].gameObject.AddComponent<UIButtonMessage>();
+                message.target = guild._Guild_MyMenuView.gameObject;
+                message.functionName = "ChangeGuildMemberType";
+            }
+            Guild_MyMenuView my = guild._Guild_MyMenuView;
+            my.Input_GuildNotice.label = my.Label_GuildNotice;
+            my.Label_GuildNotice.text = TableManager.GetETCString(350001458);
+            my.Input_GuildIntroduce.label = my.Label_GuildIntroduce;
+            my.Label_GuildIntroduce.text = TableManager.GetETCString(350001432);
+        }
+
+        // The chat's channel list tells the chat controller of the channel picked.
+        private static void ChatTown()
+        {
+            ChatController chat = Object.FindObjectOfType<ChatController>();
+            chat._ChatSystemUI.PopList_Channel.eventReceiver = chat.gameObject;
+        }
+    }
+}
