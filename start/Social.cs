@@ -1,6 +1,6 @@
 // The start's part for the guild, friends and chat jobs: what the guild panel and the town's chat
-// wire for them (the member menu's grade buttons, the notice and introduction fields, the chat
-// channel list's receiver).
+// wire for them (the member menu's grade buttons, the notice and introduction fields, the shared
+// confirm popup, the chat channel list's receiver).
 using UnityEngine;
 
 namespace Start
@@ -22,6 +22,8 @@ namespace Start
                 message.functionName = "ChangeGuildMemberType";
             }
             Guild_MyMenuView my = guild._Guild_MyMenuView;
+            // The confirm popup (accept, refuse, add a friend) is the panel's, shared by its views.
+            my.guildConfirmPopupView.transform.parent = guild.transform;
             my.Input_GuildNotice.label = my.Label_GuildNotice;
             my.Label_GuildNotice.text = TableManager.GetETCString(350001458);
             my.Input_GuildIntroduce.label = my.Label_GuildIntroduce;

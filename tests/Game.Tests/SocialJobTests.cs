@@ -117,6 +117,57 @@ namespace Game.Tests
             }
         }
 
+        // The guild master accepts one waiting player and refuses another, makes a member an elder
+        // (one more elder past the limit is refused), refreshes the member list from the server,
+        // and types the notice into the field that showed its placeholder.
+        [Fact]
+        public void GuildMasterAnswersJoinRequestsChangesGradesRefreshesMembersAndWritesTheNotice()
+        {
+            using (TownSession s = TownSession.InTown("guilder"))
+            {
+                const string MyMenu = GuildMenu + "_Guild_MyMenuView/";
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                s.Command("_Guild_MyMenuView SelectGuildRequestMenu");
+                s.Command("_Guild_MyMenuView AcceptGuildMember " + MyMenu + "Grid_RequestList/Joiner1/Msg_Accept");
+                s.Command(GuildMenu + "guildConfirmPopupView/Btn_OK OnClick");
+                Assert.True(s.Until(() => Member("Joiner1").m_eJoinState == WD_Define.GUILD_JOIN_STATE.GJS_JOINED, 3000));
+                s.Command("_Guild_MyMenuView RefuseGuildMember " + MyMenu + "Grid_RequestList/Joiner2/Msg_Refuse");
+                s.Command(GuildMenu + "guildConfirmPopupView/Btn_OK OnClick");
+                Assert.True(s.Until(() => Member("Joiner2") == null, 3000));
+                Assert.Equal(new byte[] { 1, 0 }, TownSession.Received<WD_ProtocolGuild.CGS_ACCEPT_JOIN_GUILD_REQ>().Select(r => r.m_bAccept));
+
+                s.Command("_Guild_MyMenuView SelectGuildMemberMenu");
+                s.Command("_Guild_MyMenuView OpenMemberMenu " + MyMenu + "Grid_MemberList/2_Member1/Msg_MemberMenu");
+                s.Command("Btn_ChangeGuildElder OnClick");
+                s.Command("_Guild_MyMenuView DoGuildMemberClass");
+                Assert.True(s.Until(() => Member("Member1").m_eGuilderGrade == WD_Define.GUILDER_GRADE_TYPE.GGT_ELDER, 3000));
+                s.Command("_Guild_MyMenuView OpenMemberMenu " + MyMenu + "Grid_MemberList/2_Joiner1/Msg_MemberMenu");
+                s.Command("Btn_ChangeGuildElder OnClick");
+                Assert.Equal("The guild has as many elders as it may have", TownMaster.Instance.WarnningMessage.text);
+                WD_ProtocolGuild.CGS_CHANGE_GUILD_USER_CLASS_REQ grade = TownSession.Received<WD_ProtocolGuild.CGS_CHANGE_GUILD_USER_CLASS_REQ>().Single();
+                Assert.Equal(("Member1", WD_Define.GUILDER_GRADE_TYPE.GGT_ELDER), (grade.m_szTargetNick, grade.m_eGuilderGrade));
+
+                s.Command("_Guild_MyMenuView RefreshGuildMemberList");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_GUILD_USER_LIST_ACK>().Count == 1, 3000));
+                s.Frames(10);
+                Assert.Equal(new[] { "0_Guilder", "1_Elder1", "1_Member1", "2_Joiner1" }, GameObject.Find(MyMenu + "Grid_MemberList").GetComponentsInChildren<Guild_MemberListItemView>().Select(m => m.name).OrderBy(n => n));
+
+                Guild_MyMenuView my = TownMaster.Instance._GuildViewController._Guild_MyMenuView;
+                Assert.Equal("Write a notice for your guild", my.Input_GuildNotice.text);
+                s.Command("_Guild_MyMenuView SelectGuildNotice");
+                s.Command("Input_GuildNotice OnInput Hello guild");
+                s.Command("_Guild_MyMenuView EditGuildNotice");
+                Assert.True(s.Until(() => GuildManager.Instance.MyGuildDetailInfo.m_szNotice == "Hello guild", 3000));
+                Assert.Equal("Hello guild", TownSession.Received<WD_ProtocolGuild.CGS_WRITE_NOTICE_REQ>().Single().m_szMessage);
+                Assert.Equal("Hello guild", my.Label_GuildNotice.text);
+            }
+        }
+
+        static WD_GuildStruct.GuildUserInfo Member(string nick)
+        {
+            return GuildManager.Instance.MyGuildUserList.elementVector.FirstOrDefault(m => m.m_szUserNick == nick);
+        }
+
         // The guild view's steps that make the guild "Guild1".
         static void MakeGuild(TownSession s)
         {
