@@ -163,6 +163,51 @@ namespace Game.Tests
             }
         }
 
+        // The guild ranking lists the guilds of the reply, the top-guild reward brings its gifts
+        // once, and the honor shop sells for honor: a row dearer than the player's honor is
+        // refused, gold past the storage is bought only when confirmed, an item goes to the storehouse.
+        [Fact]
+        public void GuildRankingRewardAndHonorShopPurchases()
+        {
+            using (TownSession s = TownSession.InTown("guilder"))
+            {
+                const string Shop = GuildMenu + "_Guild_MyMenuView/_Guild_HonorShopView/Grid_GuildHonorShopList/";
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_GUILD_RANK_ACK>().Count == 1, 3000));
+                s.Command("_Guild_MyMenuView OpenGuildRankingMenu");
+                Guild_MyMenuView my = TownMaster.Instance._GuildViewController._Guild_MyMenuView;
+                Assert.Equal(new[] { "Guild2", "Guild1", "Guild3" }, my.List_RankGuildList.Select(r => r.Label_Name.text));
+
+                Assert.True(my.Btn_GetTopGuildReward.isEnabled);
+                s.Command("_Guild_MyMenuView GetTopGuildReward");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyGiftList.elementVector.Count == 2, 3000));
+                Assert.Equal("The top guild reward was sent to your present box", TownMaster.Instance.WarnningMessage.text);
+                Assert.False(my.Btn_GetTopGuildReward.isEnabled);
+
+                Guild_HonorShopView shop = my._Guild_HonorShopView;
+                s.Command("_Guild_MyMenuView OpenHonorShopGuildMenu");
+                Assert.Equal(3, shop.List_GuildHonorShopList.Count);
+                Assert.Equal("8,000 gold", shop.List_GuildHonorShopList[0].Label_ItemName.text);
+                s.Command("_Guild_HonorShopView OpenBuyAcceptWindow " + Shop + "03/Msg_BuyBtn");
+                Assert.Equal("You do not have enough honor", TownMaster.Instance.WarnningMessage.text);
+                Assert.False(shop.Obj_BuyAcceptWindow.activeSelf);
+
+                s.Command("_Guild_HonorShopView OpenBuyAcceptWindow " + Shop + "01/Msg_BuyBtn");
+                s.Command("_Guild_HonorShopView BuyAccept");
+                Assert.True(shop.Obj_WarnningWindow.activeSelf);
+                s.Command("_Guild_HonorShopView ForceBuyAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 900, 3000));
+                Assert.Equal(10000, UserDataManager.Instance.GetGold());
+                s.Command("_Guild_HonorShopView OpenBuyAcceptWindow " + Shop + "02/Msg_BuyBtn");
+                s.Command("_Guild_HonorShopView BuyAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 600, 3000));
+                Assert.Equal(new[] { 1, 2 }, TownSession.Received<WD_ProtocolShop.CGS_HONOR_SHOP_REQ>().Select(r => r.m_nIndex));
+                Assert.Equal(1, UserDataManager.Instance.MyStoreHouseItemList.elementVector.Single(i => i.m_nIndex == 701002).m_nCount);
+                Assert.Equal(3000, UserDataManager.Instance.GetManaStone());
+                Assert.Equal("600", shop.Label_HaveHonor.text);
+            }
+        }
+
         static WD_GuildStruct.GuildUserInfo Member(string nick)
         {
             return GuildManager.Instance.MyGuildUserList.elementVector.FirstOrDefault(m => m.m_szUserNick == nick);
