@@ -208,6 +208,33 @@ namespace Game.Tests
             }
         }
 
+        // The friends view suggests the users of the reply but not one already a friend, and its
+        // refresh takes the friend list of the reply, with a new asker waiting to be accepted.
+        [Fact]
+        public void FriendSuggestionsLeaveOutFriendsAndRefreshTakesTheServersList()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                const string Lists = "FriendsViewController/{0}/DPanel_FriendList/FriendListGrid";
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Friend");
+                s.Command("FriendsViewController RecommandFriendRefresh");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolCommunity.CSC_SUGGEST_FRIEND_ACK>().Count == 1, 3000));
+                s.Frames(10);
+                Assert.Equal(new[] { "Friend4", "Friend5" }, Rows(string.Format(Lists, "_SearchFindListView")));
+
+                s.Command("FriendsViewController RefreshAcceptList");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyFriendList.elementVector.Count == 3, 3000));
+                s.Frames(10);
+                Assert.Equal(new[] { "Friend2", "Friend6" }, Rows(string.Format(Lists, "_AcceptFriendListView")));
+            }
+        }
+
+        // The names of a list's rows, in order.
+        static string[] Rows(string grid)
+        {
+            return GameObject.Find(grid).GetComponentsInChildren<MyFriendListItemView>().Select(r => r.name).OrderBy(n => n).ToArray();
+        }
+
         static WD_GuildStruct.GuildUserInfo Member(string nick)
         {
             return GuildManager.Instance.MyGuildUserList.elementVector.FirstOrDefault(m => m.m_szUserNick == nick);
