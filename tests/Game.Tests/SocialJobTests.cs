@@ -229,6 +229,29 @@ namespace Game.Tests
             }
         }
 
+        // Picking the second channel in the chat's channel list moves the chat there: the chat
+        // server of that channel gets the player's register, and lines go out on it.
+        [Fact]
+        public void PickedChannelMovesTheChatToItsServer()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                Assert.True(s.Until(() => ChatSocket.Instance.IsConnected() && TownSession.Received<WD_ProtocolChat.CCTS_USER_REGISTER_REQ>().Count == 1, 3000));
+                s.Command("ChatController ClickChatMenu");
+                s.Command("ChatController OpenChannelList");
+                Assert.Equal(new[] { "Channel 1", "Channel 2" }, ChatController.Instance._ChatSystemUI.PopList_Channel.items);
+                s.Command("PopList_Channel OnClick");
+                s.Command("PopList_Channel OnItemClick Channel 2");
+
+                Assert.True(s.Until(() => ChatSocket.Instance.IsConnected() && TownSession.Received<WD_ProtocolChat.CCTS_USER_REGISTER_REQ>().Count == 2, 3000));
+                Assert.Equal(2, ChatController.Instance.SelectChannelIndex);
+                s.Command("Input_ChatMsg OnSelect true");
+                s.Command("Input_ChatMsg OnInput hello two");
+                s.Command("ChatController SendMsg");
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolChat.CCTS_USER_CHATTING_NTF>().Count == 1, 3000));
+            }
+        }
+
         // The names of a list's rows, in order.
         static string[] Rows(string grid)
         {
