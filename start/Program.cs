@@ -683,6 +683,7 @@ namespace Start
             Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
             Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
+            Prefab("Prefab/Building/Defence/Guardian", typeof(BunkerBuilding));
             Prefab("Prefab/Effect/HeroStone_normal", typeof(HeroStone));
             Prefab("Prefab/Effect/HeroStone_special", typeof(HeroStone));
 
