@@ -1,6 +1,6 @@
 // The start's part for the guild, friends and chat jobs: what the guild panel and the town's chat
 // wire for them (the member menu's grade buttons, the notice and introduction fields, the shared
-// confirm popup, the chat channel list's receiver).
+// confirm popup, the troop request and send-soldier rows, the chat channel list's receiver).
 using UnityEngine;
 
 namespace Start
@@ -28,6 +28,16 @@ namespace Start
             my.Label_GuildNotice.text = TableManager.GetETCString(350001458);
             my.Input_GuildIntroduce.label = my.Label_GuildIntroduce;
             my.Label_GuildIntroduce.text = TableManager.GetETCString(350001432);
+            // A member's troop request row: its send button, which sends OpenSendSoldierWindow (it
+            // finds the row two levels up), sits in a frame under the row.
+            Guild_BoardListItemView request = Holding<Guild_BoardListItemView>(my.Prefab_SurportListItem);
+            request.Msg_Request.functionName = "OpenSendSoldierWindow";
+            InFrame(request.Msg_Request.transform, request.gameObject);
+            // The send-soldier window's rows: a soldier kind the player has (its button sends
+            // SendSoldier) and one queued to send (CancelSendSoldier).
+            Guild_SendSoldierView send = guild._Guild_SendSoldierView;
+            Holding<Guild_SendSoldierListItemView>(send.Prefab_HaveSoldierItem).Msg_Button.functionName = "SendSoldier";
+            Holding<Guild_SendSoldierListItemView>(send.Prefab_SendSoldierItem).Msg_Button.functionName = "CancelSendSoldier";
         }
 
         // The chat's channel list tells the chat controller of the channel picked.

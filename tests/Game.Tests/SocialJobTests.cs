@@ -208,6 +208,41 @@ namespace Game.Tests
             }
         }
 
+        // A guild member with a guardian asks the guild for troops (a second ask waits for the
+        // cooldown) and answers another member's request with soldiers picked in the send window,
+        // earning honor.
+        [Fact]
+        public void GuildMemberAsksForTroopsAndSendsSoldiersToAnothersRequest()
+        {
+            using (TownSession s = TownSession.InTown("guilder"))
+            {
+                const string Send = GuildMenu + "_Guild_SendSoldierView/";
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                s.Command("_Guild_MyMenuView SelectGuildSurportMenu");
+                s.Command("_Guild_MyMenuView RequestSoldier");
+                Assert.True(s.Until(() => GuildManager.Instance.MyGuildMsgList.elementVector.Any(m => m.m_nMsgSeq == 7001 && m.m_szAuthor == "Guilder"), 3000));
+                Assert.Equal(5, TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_WRITE_UNIT_NTF>().Single().m_nMaxCount);
+                s.Command("_Guild_MyMenuView RequestSoldier");
+                Assert.StartsWith("You can ask for troops again in", TownMaster.Instance.WarnningMessage.text);
+                Assert.Single(TownSession.Received<WD_ProtocolGuild.CGS_WRITE_UNIT_BOARD_REQ>());
+
+                s.Command("_Guild_MyMenuView OpenSendSoldierWindow " + GuildMenu + "_Guild_MyMenuView/Grid_SurportList/2147483047/Frame/Msg_Request");
+                for (int i = 0; i < 3; i++)
+                    s.Command("_Guild_MyMenuView SendSoldier " + Send + "Grid_HaveSoldier/101/Msg_Button");
+                s.Command("_Guild_MyMenuView CancelSendSoldier " + Send + "Grid_SendSoldier/101/Msg_Button");
+                s.Command("_Guild_MyMenuView OpenSendSoldierPopup");
+                Assert.Equal("2", TownMaster.Instance._GuildViewController._Guild_SendSoldierView.Label_SendSoldierHonorPoint.text);
+                s.Command("_Guild_MyMenuView SendSoldierExe");
+
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 1002, 3000));
+                WD_ProtocolGuild.CGS_REPLY_UNIT_BOARD_REQ reply = TownSession.Received<WD_ProtocolGuild.CGS_REPLY_UNIT_BOARD_REQ>().Single();
+                Assert.Equal((7000, 101, 2), (reply.m_nMsgSeq, reply.m_kList.elementVector.Single().m_nUnitIndex, (int)reply.m_kList.elementVector.Single().m_nUnitCount));
+                Assert.Equal(8, UserDataManager.Instance.GetSoldierCount(101));
+                // The other members hear of it from the guild-event server, and so does the player's own list.
+                Assert.True(s.Until(() => GuildManager.Instance.MyGuildMsgList.elementVector.Single(m => m.m_nMsgSeq == 7000).m_nCurrent == 4, 3000));
+            }
+        }
+
         // The friends view suggests the users of the reply but not one already a friend, and its
         // refresh takes the friend list of the reply, with a new asker waiting to be accepted.
         [Fact]
