@@ -173,9 +173,9 @@ namespace Game.Tests
             {
                 const string Shop = GuildMenu + "_Guild_MyMenuView/_Guild_HonorShopView/Grid_GuildHonorShopList/";
                 s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
-                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_GUILD_RANK_ACK>().Count == 1, 3000));
                 s.Command("_Guild_MyMenuView OpenGuildRankingMenu");
                 Guild_MyMenuView my = TownMaster.Instance._GuildViewController._Guild_MyMenuView;
+                Assert.True(s.Until(() => my.List_RankGuildList.Count == 3, 3000));
                 Assert.Equal(new[] { "Guild2", "Guild1", "Guild3" }, my.List_RankGuildList.Select(r => r.Label_Name.text));
 
                 Assert.True(my.Btn_GetTopGuildReward.isEnabled);
