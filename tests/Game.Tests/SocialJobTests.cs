@@ -179,8 +179,9 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Guild2", "Guild1", "Guild3" }, my.List_RankGuildList.Select(r => r.Label_Name.text));
 
                 Assert.True(my.Btn_GetTopGuildReward.isEnabled);
+                int gifts = UserDataManager.Instance.MyGiftList.elementVector.Count;
                 s.Command("_Guild_MyMenuView GetTopGuildReward");
-                Assert.True(s.Until(() => UserDataManager.Instance.MyGiftList.elementVector.Count == 2, 3000));
+                Assert.True(s.Until(() => UserDataManager.Instance.MyGiftList.elementVector.Count == gifts + 2, 3000));
                 Assert.Equal("The top guild reward was sent to your present box", TownMaster.Instance.WarnningMessage.text);
                 Assert.False(my.Btn_GetTopGuildReward.isEnabled);
 
