@@ -1,7 +1,8 @@
 // Stands in for the game server (TCP, ReaL frames) the client logs in to. It is not a game server:
 // it reads each request with the project's own ReaL core and message classes and answers it from
 // the data file (account.json: request name, or "<request name> <field>=<value>" for the requests
-// with that value, → the messages sent back, with their field values),
+// with that value, → the messages sent back, with their field values; "<that key> #<n>" answers the
+// n-th request so matched),
 // echoes pings, and answers every other request with its ACK at default values. Replies carry the
 // request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
@@ -27,6 +28,7 @@ namespace GameServer
 
         private readonly JsonData mReplies;
         private readonly Dictionary<string, ProtocolFactory> mFactories = new Dictionary<string, ProtocolFactory>();
+        private readonly Dictionary<string, int> mTimes = new Dictionary<string, int>();
         private TcpListener mListener;
         private readonly List<TcpClient> mClients = new List<TcpClient>();
 
@@ -177,6 +179,13 @@ namespace GameServer
                 if (kField != null && Convert.ToString(kField.GetValue(kRequest), CultureInfo.InvariantCulture) == kMatch[1])
                     szName = szKey;
             }
+            // A request the client sends again with the same fields (a queue's second completion) is
+            // answered by "<key> #<n>" where there is one.
+            int nTimes;
+            lock (mTimes)
+                mTimes[szName] = nTimes = (mTimes.TryGetValue(szName, out nTimes) ? nTimes : 0) + 1;
+            if (mReplies.Keys.Contains(szName + " #" + nTimes))
+                szName += " #" + nTimes;
             if (mReplies.Keys.Contains(szName))
             {
                 foreach (JsonData kEntry in mReplies[szName])
