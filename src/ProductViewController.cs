@@ -200,6 +200,10 @@ public class ProductViewController : GameViewController
 				this.SettingProductingList(this.SelectBuildingScript._ProductingSoldierList);
 			}
 		}
+		else
+		{
+			this.InitializeProductList();
+		}
 		if (this.ProductionItemListGrid != null)
 		{
 			this.ProductionItemListGrid.Reposition();

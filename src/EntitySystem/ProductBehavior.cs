@@ -226,6 +226,9 @@ namespace EntitySystem
             if (_resourceIconInst == null)
             {
                 _resourceIconInst = TownBehaviorView.MakeFollower(ResourceIconPrefab, kBuilding != null ? (Entity)kBuilding : Owner);
+                ResourceIconViewController kIcon = _resourceIconInst != null ? _resourceIconInst.GetComponent<ResourceIconViewController>() : null;
+                if (kIcon != null)
+                    kIcon.OwnerBuilding = kBuilding;
             }
 
             mFullResource = false;
