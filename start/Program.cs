@@ -413,6 +413,11 @@ namespace Start
             new[] { "QuestViewController.MissionListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetRewardMission" },
             new[] { "QuestViewController.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetChallengeReward" },
             new[] { "EventMenuView.Obj_EventListItem", "EventListItemView", "Msg_Click", "OpenBiginner" },
+            new[] { "MenuCrystalTemple.ProductionPrefab", "BuffProductListItemView", "BtnMsg", "OnClickProductBuff" },
+            new[] { "CashShopViewController.Cash_StageKeyListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyStageKey" },
+            new[] { "StoreHouseViewController.Prefab_StoreItem", "StoreItemViewController", "Msg_SelectItem", "OnClickItem" },
+            new[] { "StrongholdViewController.UserSoldierListPrefab", "StrongholdItemView", "Msg_BtnMsg", "AddMyList" },
+            new[] { "SoldierSkillUpMenuView.SkillListPrefab", "SoldierSkillUpSkillItemView", "Msg_OpenSkillUpWindow", "OpenSoldierSkillUpWindow" },
         };
 
         // The lists of a view's fixed slots ("view.field*count"), which the code reads by index.
@@ -428,6 +433,8 @@ namespace Start
             // tabs; Town.cs puts each tab's TapObjectView on the tab.
             "ProductSoldierViewController.Taps*3",
             "BlackSmithViewController.ScrollViews*2", "BlackSmithViewController.Taps*2",
+            // The crystal temple's three buff tabs (town, battle, trigger), each a list with its grid.
+            "MenuCrystalTemple.ProductionLists*3", "MenuCrystalTemple.ProductionList_Grids*3", "MenuCrystalTemple.Production_Taps*3",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -566,7 +573,8 @@ namespace Start
         }
 
         // The shop views, whose controllers are named otherwise: the view type and its controller.
-        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController" };
+        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController",
+            "BT_CRYSTALASSOCIATION=CrystalTempleViewController", "BT_GUARDIAN=StrongholdViewController" };
 
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
@@ -597,11 +605,14 @@ namespace Start
                 foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
                     list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
                 // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
-                // (ViewType.Build), the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's):
-                // the view they open, sent to InvokeOpenView as the menu's buttons do.
+                // (ViewType.Build), the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's),
+                // and the enter buttons of the building menus of the storehouse (its items, its upgrade), the guardian and the item
+                // production building: the view they open, sent to InvokeOpenView as the menu's buttons do.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
-                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
+                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend,
+                    TownMainViewController.ViewType.BT_STOREHOUSE, TownMainViewController.ViewType.BT_WarehouseUpgrade, TownMainViewController.ViewType.BT_GUARDIAN,
+                    TownMainViewController.ViewType.BT_ProductItem })
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;
@@ -610,9 +621,12 @@ namespace Start
                     message.functionName = "InvokeOpenView";
                 }
                 TownScene();
+                ResourcesTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
-                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController)));
+                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController),
+                typeof(CrystalTempleViewController), typeof(StrongholdViewController), typeof(StoreHouseViewController), typeof(WarehouseUpgradeViewController),
+                typeof(ProductItemViewController), typeof(StageKeyController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, BattleScene, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
@@ -653,7 +667,7 @@ namespace Start
             Prefab("Prefab/Panel/MenuBoobooShop", typeof(BoobooShopView));
             Prefab("Prefab/Panel/MenuBuild", TownMenuBuild, typeof(MenuBuild));
             Prefab("Prefab/Panel/MenuCashShop", typeof(MenuCashShop));
-            Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));
+            Prefab("Prefab/Panel/MenuCrystalTemple", TemplePanel, typeof(MenuCrystalTemple));
             Prefab("Prefab/Panel/MenuDefenceBattle", typeof(DefenceBatttleUIView));
             Prefab("Prefab/Panel/MenuEventMenu", typeof(EventMenuView));
             // The guild views' text fields (the guild name typed when making one or to find one, the
@@ -676,7 +690,7 @@ namespace Start
 
             // The buildings of the sheets (WD_Building BuildingResource: Prefab/Building/<type>/<name>).
             Prefab("Prefab/Building/Main/CityHall", typeof(CityHallBuilding));
-            Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
+            Prefab("Prefab/Building/Resource/GoldMine", ResourceIcon, typeof(CollectBuilding));
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
             Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
             Prefab("Prefab/Building/Defence/Guardian", typeof(BunkerBuilding));
@@ -686,6 +700,7 @@ namespace Start
             RegisterBattle();
             RegisterTown();
             RegisterMisc();
+            RegisterResources();
         }
     }
 }

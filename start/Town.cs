@@ -115,7 +115,7 @@ namespace Start
         private static void RegisterTown()
         {
             // The gold mine's second level (each level of a building has its own prefab).
-            Prefab("Prefab/Building/Resource/GoldMine02", typeof(CollectBuilding));
+            Prefab("Prefab/Building/Resource/GoldMine02", ResourceIcon, typeof(CollectBuilding));
             // The account's second hero (WD_Hero HeroResource: Prefab/Hero/<name>).
             Prefab("Prefab/Hero/Hero1002", typeof(HeroUnit));
             Prefab("Prefab/Building/Product/BlackSmith", typeof(BlacksmithBuilding));
