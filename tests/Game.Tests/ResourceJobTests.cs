@@ -1,0 +1,251 @@
+using System.Linq;
+using UnityEngine;
+using WD_Define;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// The resource and soldier jobs run from the start: console lines send what the town's buttons
+    /// send, the stand-in server answers from account.json (player1's gold mine 3002, barracks 3003,
+    /// blacksmith 3006, guardian 3007, crystal temple 3008, lantern factory 3009; the keyholder
+    /// account's key timer is up at login).
+    public class ResourceJobTests
+    {
+        static T Building<T>(long dbKey) where T : DefaultBuilding
+        {
+            return (T)TownMaster.Instance._BuildController.MyDefaultBuildingScripts.First(b => b.DBKey == dbKey);
+        }
+
+        static int Gold { get { return UserDataManager.Instance.GetGold(); } }
+
+        static string Notice { get { return TownMaster.Instance.WarnningMessage.text; } }
+
+        // The mine is full at town start (the server's resource list holds 1000, its limit); the
+        // collect button sends the harvest for it once while the reply is out, the reply's totals are
+        // the player's and the mine starts again from nothing.
+        [Fact]
+        public void CollectingTheFullMineSendsOneHarvestAndTheRepliedTotalsBecomeThePlayers()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                CollectBuilding mine = Building<CollectBuilding>(3002);
+                Assert.True(s.Until(() => mine.HaveResourceGold == 1000, 3000));
+                Assert.Same(mine, mine.ProductBehavior._resourceIconInst.GetComponent<ResourceIconViewController>().OwnerBuilding);
+                for (int i = 0; i < 2; i++)
+                {
+                    s.Command("TownMaster SelectBuildingMaster GoldMine");
+                    s.Command("TownMainViewController InvokeGetResourceNow");
+                }
+
+                Assert.True(s.Until(() => Gold == 6000, 3000));
+                Assert.Equal(3002, TownSession.Received<WD_ProtocolTown.CGS_RESOURCE_HARVEST_REQ>().Single().m_nBuildingIdentity);
+                Assert.True(mine.HaveResourceGold < 1000);
+                Assert.Equal(500, UserDataManager.Instance.GetHeroExp());
+            }
+        }
+
+        const string TempleTabs = "CrystalTempleViewController/menuRootObject/MenuCrystalTemple(Clone)/ProductionList_Grids";
+
+        // The temple's icon opens its view: the town tab's second buff waits for temple level 2 and
+        // its button sends nothing; the battle buff is bought and cancelled (the totals come back);
+        // the town buff is made in its 3 s and then cuts build times by its 10%.
+        [Fact]
+        public void TempleBuffIsBoughtCancelledOrMadeAndTheMadeBuffCutsBuildTime()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                CrystalTempleBuilding temple = Building<CrystalTempleBuilding>(3008);
+                s.Command("TownMaster SelectBuildingMaster CrystalTemple");
+                s.Command("TownMainViewController InvokeOpenView TownMaster/BuildingIcons/TempleNotice(Clone)/Msg_Link");
+                Assert.Equal("Available from building level 2", GameObject.Find(TempleTabs + "0/02_102").GetComponent<BuffProductListItemView>().Label_LockDec.text);
+                s.Command(TempleTabs + "0/02_102/BtnMsg OnClick");
+
+                s.Command("CrystalTempleViewController OnClickTab2");
+                s.Command(TempleTabs + "1/01_111/BtnMsg OnClick");
+                Assert.True(s.Until(() => temple.BuildingState == BUILDING_STATE.BS_DEVELOP, 3000));
+                Assert.Equal(2950, UserDataManager.Instance.GetManaStone());
+                Assert.Equal("Buff111", GameObject.Find("CrystalTempleViewController/menuRootObject/MenuCrystalTemple(Clone)/ProducingSlot0").GetComponent<UISprite>().spriteName);
+                s.Command("CrystalTempleViewController OnClickCancelBuff");
+                Assert.True(s.Until(() => temple.BuildingState == BUILDING_STATE.BS_IDLE && Gold == 5000, 3000));
+
+                s.Command("CrystalTempleViewController OnClickTab1");
+                s.Command(TempleTabs + "0/01_101/BtnMsg OnClick");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyBuffList.elementVector.Count == 1, 6000));
+                Assert.Equal(new[] { 111, 101 }, TownSession.Received<WD_ProtocolTown.CGS_REGISTER_BUFF_REQ>().Select(r => r.m_nBuffIndex));
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_CANCEL_BUFF_REQ>());
+                Assert.Equal(4900, Gold);
+                Assert.Equal(BUILDING_STATE.BS_IDLE, temple.BuildingState);
+                Assert.Equal(90f, TownBuffManager.GetBuildTime(100));
+            }
+        }
+
+        const string KeyPacks = "CashShopViewController/menuRootObject/MenuCashShop/Category_StageKey/";
+
+        // The keyholder's next key is due at login: one request brings it (the next is 600 s away).
+        // The 30-key pack would pass the cap of 30 and is refused; the 3-key pack's reply sets the
+        // keys and the zen.
+        [Fact]
+        public void StageKeyComesWhenItsTimeIsUpAndPacksAreBoughtUpToTheCap()
+        {
+            using (TownSession s = TownSession.InTown("keyholder"))
+            {
+                Assert.True(s.Until(() => UserDataManager.Instance.GetStageKey() == 5, 3000));
+                s.Frames(100);
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_CREATE_KEY_REQ>());
+
+                s.Command("Btn_Shop OnClick");
+                s.Command(KeyPacks + "0102/Buttons/Msg OnClick");
+                Assert.Equal("You cannot hold that many stage keys.", Notice);
+                s.Command(KeyPacks + "0101/Buttons/Msg OnClick");
+                s.Command("CashShopViewController BuyStageKeyAccept");
+
+                Assert.True(s.Until(() => UserDataManager.Instance.GetStageKey() == 8, 3000));
+                Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_STAGEKEY_REQ>().Single().m_nShopIndex);
+                Assert.Equal(90, UserDataManager.Instance.GetCash());
+            }
+        }
+
+        // The storehouse lists the account's two items and shows the chosen one; its upgrade raises
+        // the store level once (level 2 is the last); the lantern factory's view lists what it makes.
+        [Fact]
+        public void StorehouseShowsItsItemsItsUpgradeRaisesTheLevelOnceAndTheFactoryListsItsProducts()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_STOREHOUSE OnClick");
+                StoreHouseViewController store = Object.FindObjectOfType<StoreHouseViewController>();
+                System.Collections.Generic.List<StoreItemViewController> rows = UserDataManager.Instance._StoreHouseItemViewList;
+                Assert.Equal(new[] { 300001, 300002 }, rows.Select(r => r.ItemInfo.m_nIndex));
+                Assert.Equal("2/50", store.Label_SlotCount.text);
+                rows[1].Msg_SelectItem.SendMessage("OnClick");
+                Assert.Equal("Lantern bundle", store.Label_SelectItemName.text);
+
+                s.Command("Btn_BT_WarehouseUpgrade OnClick");
+                s.Command("_WareHouseUpgradeView OnClickUpgrade");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetUserData().m_byStoreLevel == 2, 3000));
+                Assert.Equal(4500, Gold);
+                Assert.Equal(60, UserDataManager.Instance.GetWareHouseMaxCount());
+                s.Command("_WareHouseUpgradeView OnClickUpgrade");
+                s.Frames(30);
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_LEVELUP_STORE_REQ>());
+
+                s.Command("TownMaster SelectBuildingMaster LanternFactory");
+                s.Command("Btn_BT_ProductItem OnClick");
+                Assert.Equal(new[] { 300001, 300002 }, Object.FindObjectOfType<ProductItemViewController>().ProductBtnViews.Select(v => v.ItemIndex));
+            }
+        }
+
+        const string SoldierRows = "ProductSoldierViewController/ProductionItemList/";
+
+        // Two kinds recruited one after the other: a second tap before the reply sends nothing; the
+        // second kind's reply charges its price and its completion adds it beside the first.
+        [Fact]
+        public void RecruitingTwoKindsInTurnAddsBothToTheSoldiers()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("TownMainViewController GoToBarrack");
+                s.Command("ProductSoldierViewController MakeProductItem " + SoldierRows + "01/Frame/_UIButtonMessage");
+                s.Command("ProductSoldierViewController MakeProductItem " + SoldierRows + "01/Frame/_UIButtonMessage");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(101).m_nCount == 11, 3000));
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_UNIT_REQ>());
+
+                s.Command("ProductSoldierViewController MakeProductItem " + SoldierRows + "02/Frame/_UIButtonMessage");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(102) != null, 3000));
+                Assert.Equal(new[] { 101, 102 }, TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_UNIT_REQ>().Select(r => r.m_nUnitIndex));
+                Assert.Equal(4970, Gold);
+                Assert.Equal(11, UserDataManager.Instance.GetSoldierInfo(101).m_nCount);
+                Assert.Equal(2, TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_COMPLETE_REQ>().Count);
+            }
+        }
+
+        // A town without barracks: the barracks button warns with its text and opens nothing.
+        [Fact]
+        public void BarracksButtonWithoutBarracksWarnsAndOpensNothing()
+        {
+            using (TownSession s = TownSession.InTown("keyholder"))
+            {
+                s.Command("TownMainViewController GoToBarrack");
+                Assert.Equal("Build barracks first to recruit soldiers.", Notice);
+                Assert.False(Object.FindObjectOfType<ProductSoldierViewController>().IsViewing);
+            }
+        }
+
+        const string Skills = "BlackSmithViewController/_SoldierSkillUpMenuView/Grid_SkillList/";
+
+        // Zen finishes the running level-up (the reply's cash and level); once idle, zen sends
+        // nothing. The soldier's skill list locks the skill the player cannot pay for, and the other's
+        // upgrade reaches the server and its reply is shown.
+        [Fact]
+        public void BlacksmithFinishesWithZenAndUpgradesASoldiersSkill()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("TownMainViewController GoToBlackSmith");
+                s.Command("BlackSmithViewController DoLevelUp");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3006).m_eBuildingState == BUILDING_STATE.BS_DEVELOP, 3000));
+                s.Command("BlackSmithViewController OpenUseCashWindow");
+                s.Command("BlackSmithViewController UseCash");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(101).m_byLevel == 2, 3000));
+                WD_ProtocolShop.CGS_SOLDIER_LEVELUP_USE_ZEN_REQ zen = TownSession.Received<WD_ProtocolShop.CGS_SOLDIER_LEVELUP_USE_ZEN_REQ>().Single();
+                Assert.Equal(101, zen.m_nSoldierIndex);
+                Assert.True(zen.m_nUseCashPoint > 0);
+                Assert.Equal(97, UserDataManager.Instance.GetCash());
+                s.Command("BlackSmithViewController UseCash");
+                s.Frames(30);
+                Assert.Single(TownSession.Received<WD_ProtocolShop.CGS_SOLDIER_LEVELUP_USE_ZEN_REQ>());
+
+                s.Command("BlackSmithViewController SelectSkillUpUnit BlackSmithViewController/UpgradeListGrid/01/Msg_Select");
+                SoldierSkillUpSkillItemView charge = GameObject.Find(Skills + "1111").GetComponent<SoldierSkillUpSkillItemView>();
+                Assert.True(charge.LockObj.activeSelf);
+                Assert.Contains("Needs 10000 gold.", charge.Label_LockCondition.text);
+                s.Command("BlackSmithViewController OpenSoldierSkillUpWindow " + Skills + "1101/Msg_OpenSkillUpWindow");
+                s.Command("BlackSmithViewController DoSkillUpgrade");
+
+                Assert.True(s.Until(() => Notice == "The skill has been upgraded.", 3000));
+                WD_ProtocolTown.CGS_SOLDIER_UPGRADE_SKILL_REQ skill = TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_UPGRADE_SKILL_REQ>().Single();
+                Assert.Equal(101, skill.m_nSoldierIndex);
+                Assert.Equal(1101, skill.m_nSkillIndex);
+            }
+        }
+
+        const string Stronghold = "StrongholdViewController/";
+
+        // The guardian holds the server's two soldiers; the player's soldier is placed and taken back;
+        // the guild's soldiers come from the server and fill the guild's one slot, so a second kind is
+        // refused.
+        [Fact]
+        public void GuardianTakesAndReturnsSoldiersAndTheGuildsUpToItsSlots()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("TownMaster SelectBuildingMaster Guardian");
+                s.Command("Btn_BT_GUARDIAN OnClick");
+                StrongholdViewController view = Object.FindObjectOfType<StrongholdViewController>();
+                Assert.Equal("2", view.MySoldierSpace.text);
+                Assert.Equal("10", view.MySoldierMaxSpace.text);
+
+                s.Command("StrongholdViewController AddMyList " + Stronghold + "Grid_MyHaveSoldierList/01/Msg_BtnMsg");
+                Assert.True(s.Until(() => view.MySoldierSpace.text == "3", 3000));
+                Assert.Equal(9, UserDataManager.Instance.GetSoldierInfo(101).m_nCount);
+                s.Command("StrongholdViewController RemoveMyList " + Stronghold + "Grid_UserPlaceSoldierList/UserSoldierListPrefab(Clone)/Msg_BtnMsg");
+                s.Command("StrongholdViewController CallRemoveMyList");
+                Assert.True(s.Until(() => view.MySoldierSpace.text == "0", 3000));
+                WD_ProtocolTown.CGS_CANCEL_GUARDIAN_REQ cancel = TownSession.Received<WD_ProtocolTown.CGS_CANCEL_GUARDIAN_REQ>().Single();
+                Assert.Equal(3007, cancel.m_nBuildingDBKey);
+                Assert.Equal(101, cancel.m_nSoldierIndex);
+
+                s.Command("StrongholdViewController ReqGuildSurportSoldierList");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyGuildSoldierList.elementVector.Count == 2, 3000));
+                s.Command("StrongholdViewController SelectGuildSoldierList");
+                s.Command("StrongholdViewController AddGuildList " + Stronghold + "Grid_GuildHaveSoldierList/01/Msg_BtnMsg");
+                Assert.True(s.Until(() => view.GuildSoldierSpace.text == "1", 3000));
+                s.Command("StrongholdViewController AddGuildList " + Stronghold + "Grid_GuildHaveSoldierList/02/Msg_BtnMsg");
+                s.Frames(30);
+                Assert.Equal("No free slot for another kind of soldier.", Notice);
+                Assert.Equal(new[] { REGISTER_GUARDIAN_TYPE.RGT_NORMAL, REGISTER_GUARDIAN_TYPE.RGT_GUILD },
+                    TownSession.Received<WD_ProtocolTown.CGS_REGISTER_GUARDIAN_REQ>().Select(r => r.eType));
+            }
+        }
+    }
+}
