@@ -686,6 +686,7 @@ public sealed class QuestManager
 		{
 			ReaL.Protocol kProtocol = (ReaL.Protocol)protocol;
 			int iErrorCode = -1;
+			bool bBonusEffect = false;
 			if (kProtocol.repository_id() == "WD_ProtocolTown.GSC_REWARD_MISSION_ACK")
 			{
 				WD_ProtocolTown.GSC_REWARD_MISSION_ACK kAck = kProtocol as WD_ProtocolTown.GSC_REWARD_MISSION_ACK;
@@ -707,7 +708,8 @@ public sealed class QuestManager
 				}
 				else if (bBonus)
 				{
-					if (onMissionEffect != null) onMissionEffect(kMission);
+					// shown after onRewardedMission, whose window is the selected mission's
+					bBonusEffect = true;
 				}
 			}
 			else if (kProtocol.repository_id() == "WD_ProtocolTown.GSC_REWARD_MISSION_NAK")
@@ -721,6 +723,7 @@ public sealed class QuestManager
 			IsRequestServer = false;
 
 			if (onRewardedMission != null) onRewardedMission(iQuestIndex, iErrorCode);
+			if (bBonusEffect && onMissionEffect != null) onMissionEffect(kMission);
 		};
 
 		AsyncSocketBase.Error_Process error_proc = delegate (Exception error)

@@ -1,5 +1,5 @@
 // The start's part for the mini-game, tutorial and settings jobs: the town scene's content they use
-// (the options tab's list rows, the mini-game hall and its games; their menu buttons are the town's,
+// (the options tab's list rows, the mini-game hall and its games, the fishing spot and its menu; the hall's menu button is the town's,
 // in RegisterScenes) and the tutorial's hearing of button presses.
 using System;
 using UnityEngine;
@@ -45,6 +45,24 @@ namespace Start
             Row(options.BattleControlScrollListPrefab, options.BattleControlScrollListGrid, options.BattleControlScrollListObj, typeof(OptionBattleControlListItemView));
 
             MiniGameHall();
+
+            // The fishing spot, which a tap sends to the object manager's EnterFishingGameMenu, and
+            // the fishing menu's Normal and Special buttons (each slides in with its tween), which
+            // open the game on the town's fishing view (shut until then).
+            TownMaster town = UnityEngine.Object.FindObjectOfType<TownMaster>();
+            UIButtonMessage spot = new GameObject("FishingSpot").AddComponent<UIButtonMessage>();
+            spot.target = ObjectManager.Instance.gameObject;
+            spot.functionName = "EnterFishingGameMenu";
+            foreach (string kind in new[] { "Normal", "Special" })
+            {
+                UIButtonMessage open = Child<UIButtonMessage>(town.gameObject, "Btn_Fishing" + kind);
+                open.gameObject.AddComponent<TweenPosition>();
+                open.target = town.gameObject;
+                open.functionName = "OpenFishingGame" + kind;
+                open.gameObject.SetActive(false);
+                town.FishingGameMenu.Add(open.gameObject);
+            }
+            town.FishingGameUI.SetActive(false);
         }
 
         // The mini-game hall (its view controller, for ViewType.MiniGame) and its games, each shut
@@ -102,6 +120,44 @@ namespace Start
                 hunt.Debug_Obj_Label.AddComponent<TweenPosition>();
             if (hunt.UI.Label_Point.GetComponent<TweenScale>() == null)
                 hunt.UI.Label_Point.gameObject.AddComponent<TweenScale>();
+
+            // The mine's chest game: the ready view's start button (ChangeGameView); five prize
+            // slots, each falling into its chest, whose close it starts when its tween ends; five
+            // chests a tap picks (SelectSub), each with the CA_Goldmine_* clips the game plays, as
+            // the reward chest has. The game and reward views open as the game goes.
+            ChestGame.ChestGameController chests = hall.View_ChestGame;
+            UIButtonMessage start = Child<UIButtonMessage>(chests.view_obj_ready, "Btn_ChestStart");
+            start.target = chests.gameObject;
+            start.functionName = "ChangeGameView";
+            for (int i = 0; i < 5; i++)
+            {
+                GameObject box = new GameObject("Chest" + i);
+                box.transform.parent = chests.view_obj_game.transform;
+                ChestGame.ChestEventSender close = box.AddComponent<ChestGame.ChestEventSender>();
+                close.key = i;
+                close.CGC = chests;
+                UIButtonMessage pick = box.AddComponent<UIButtonMessage>();
+                pick.target = chests.gameObject;
+                pick.functionName = "SelectSub";
+                chests.Chests.Add(new ChestGame.Chest { key = i, Obj_Chest = box, Animation = GoldmineClips(box.AddComponent<Animation>()) });
+
+                GameObject prize = new GameObject("Prize" + i);
+                prize.transform.parent = chests.view_obj_game.transform;
+                TweenPosition fall = prize.AddComponent<TweenPosition>();
+                fall.eventReceiver = box;
+                fall.callWhenFinished = "CloseEvent";
+                chests.ItemUIList.Add(new ChestGame.ChestGameItemUI { gameObj = prize, icon_sprite = Child<UISprite>(prize, "Icon"), amount_label = Child<UILabel>(prize, "Amount") });
+            }
+            GoldmineClips(chests.RewardChest.Animation);
+            chests.view_obj_game.SetActive(false);
+            chests.view_obj_reward.SetActive(false);
+        }
+
+        private static Animation GoldmineClips(Animation clips)
+        {
+            foreach (string clip in new[] { "openloop01_01", "close01_01", "closeloop01_01", "closeloop01_02", "closeloop01_03", "rise01_01", "riseend01_01" })
+                clips.AddClip(new AnimationClip { length = 0.5f }, "CA_Goldmine_" + clip);
+            return clips;
         }
 
         // A list row prefab: a button with the row's view (its sprites with an atlas); the list's grid

@@ -396,7 +396,7 @@ namespace Start
             return false;
         }
 
-        // The list rows the shop, package and quest views instantiate, one per table row (prefabs the
+        // The list rows the shop, package, quest, challenge and mission views instantiate, one per table row (prefabs the
         // inspector held): "view.field", the row's script, the path of the button the player taps
         // below the row (the handlers take the row as its parent's parent, or its parent), whose
         // field on the script holds it when it has one, and the view's handler the button sends.
@@ -412,6 +412,8 @@ namespace Start
             new[] { "QuestViewController.QuestListItemPrefab", "QuestListItemView", "Msg_GetReward", "GetReward" },
             new[] { "QuestViewController.MissionListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetRewardMission" },
             new[] { "QuestViewController.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetChallengeReward" },
+            new[] { "ChallengeViewController.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetChallengeReward" },
+            new[] { "MenuMission.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetReward" },
             new[] { "EventMenuView.Obj_EventListItem", "EventListItemView", "Msg_Click", "OpenBiginner" },
         };
 
@@ -428,6 +430,8 @@ namespace Start
             // tabs; Town.cs puts each tab's TapObjectView on the tab.
             "ProductSoldierViewController.Taps*3",
             "BlackSmithViewController.ScrollViews*2", "BlackSmithViewController.Taps*2",
+            // The challenge view's four tabs (total, hero, battle, town).
+            "ChallengeViewController.ScrollViews*4", "ChallengeViewController.Taps*4", "ChallengeViewController.TapControllerViews*4",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -597,11 +601,12 @@ namespace Start
                 foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
                     list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
                 // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
-                // (ViewType.Build), the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's):
+                // (ViewType.Build), the shops, the packages, the quests, the guild, the friends, the missions and the challenges (the item shop's is its building menu's):
                 // the view they open, sent to InvokeOpenView as the menu's buttons do.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
-                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
+                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend,
+                    TownMainViewController.ViewType.Mission, TownMainViewController.ViewType.Challenge })
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;

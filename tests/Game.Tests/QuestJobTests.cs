@@ -9,12 +9,14 @@ namespace Game.Tests
     /// <summary>
     /// Quests (job 38), from the start: the quest view of the town lists the completed quest of the
     /// login list and the daily missions it asks for; claiming a reward goes to the server and the
-    /// ACK marks it rewarded.
+    /// ACK marks it rewarded. The achievements tab and the mission and challenge views list the
+    /// challenges and missions by their table names.
     /// </summary>
     public class QuestJobTests
     {
         const string QuestList = "TownMaster/_QuestViewController/QuestListGrid/";
         const string MissionRow = "TownMaster/_QuestViewController/MissionListGrid/1_50010/Challenge_Btn_GetReward";
+        const string Achievements = "TownMaster/_QuestViewController/ChallengeListGrid/";
 
         [Fact]
         public void ClaimingAQuestAndAMissionSendsTheRewardRequestAndTheAckMarksThemRewarded()
@@ -23,6 +25,7 @@ namespace Game.Tests
             {
                 s.Command("Btn_Quest OnClick");
                 Assert.NotNull(GameObject.Find(QuestList + "1_000000_40010"));
+                Assert.Equal("Grow your town", GameObject.Find(QuestList + "1_000000_40010").GetComponent<QuestListItemView>().Quest_Name.text);
                 s.Command(QuestList + "1_000000_40010/Msg_GetReward OnClick");
                 Assert.True(s.Until(() => QuestManager.Instance.IsRewardQuest(40010), 3000));
 
@@ -38,6 +41,57 @@ namespace Game.Tests
                 Assert.True(s.Until(() => QuestManager.Instance.MyQuestList[50010].mQuestInfo.eState == QUEST_STATE.eQUESTSTATE_REWARDED, 3000));
                 Assert.Equal(50010, TownSession.Received<CGS_REWARD_MISSION_REQ>().Single().m_QuestIndex);
                 Assert.Equal(TownSession.Sent<GSC_REWARD_MISSION_ACK>().Single().kTotalPoint.m_nTotalGold, UserDataManager.Instance.GetGold());
+
+                // Every daily mission done: the day bonus is claimed and the reward window names it.
+                s.Command("_QuestViewController ReqRewardDayMissionBonus");
+                Assert.True(s.Until(() => QuestManager.Instance.MyQuestDayBonus.eState == QUEST_STATE.eQUESTSTATE_REWARDED, 3000));
+                Assert.Equal(50100, TownSession.Received<CGS_REWARD_MISSION_REQ>().Last().m_QuestIndex);
+                Assert.Equal(5500, UserDataManager.Instance.GetGold());
+                Assert.Equal("Daily bonus", TownMaster.Instance._QuestViewController.Label_MissionBonusItemTitle.text);
+                Assert.True(TownMaster.Instance._QuestViewController.Obj_MissionRewardWindow.activeSelf);
+            }
+        }
+
+        // The achievements tab lists the completed challenge and the one in progress (which offers no
+        // claim), collects the achievement codes of the completed one and of the prerequisite of the
+        // other, and claims the completed one; the town's challenge and mission buttons open their views.
+        [Fact]
+        public void AchievementsTabClaimsTheCompletedChallengeAndTheTownOpensTheChallengeAndMissionViews()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_Quest OnClick");
+                s.Command("_QuestViewController SelectTap_Achievements");
+                ChallengeListView done = GameObject.Find(Achievements + "0_08999900").GetComponent<ChallengeListView>();
+                ChallengeListView doing = GameObject.Find(Achievements + "1_09000000").GetComponent<ChallengeListView>();
+                Assert.Equal("Hero hunter", done.Challenge_Name.text);
+                Assert.Equal("Upgrade your buildings.", doing.Challenge_Desc.text);
+                Assert.False(doing.Challenge_Btn_GetReward.gameObject.activeSelf);
+                Assert.Equal("[ffffff](0/[55C307]3[ffffff])", doing.ProgressLabel.text);
+                Assert.Equal(new[] { "achievement_60010", "achievement_60110" }, QuestManager.Instance.MyAchievementList.Distinct());
+
+                s.Command(Achievements + "0_08999900/Challenge_Btn_GetReward OnClick");
+                Assert.True(s.Until(() => QuestManager.Instance.IsRewardQuest(60010), 3000));
+                Assert.Equal(60010, TownSession.Received<CGS_REWARD_QUEST_REQ>().Single().m_QuestIndex);
+                Assert.Equal(5100, UserDataManager.Instance.GetGold());
+                Assert.True(TownMaster.Instance._QuestViewController.ChallengeRewardWindow.activeSelf);
+
+                s.Command("Btn_Challenge OnClick");
+                Assert.Equal(TownMainViewController.ViewType.Challenge, TownMaster.Instance.TownMainView.NowViewType);
+                Assert.Equal("Master builder", GameObject.Find("TownMaster/_ChallengeViewController/TotalListGrid/1_09000000").GetComponent<ChallengeListView>().Challenge_Name.text);
+
+                s.Command("Btn_Mission OnClick");
+                Assert.Equal(TownMainViewController.ViewType.Mission, TownMaster.Instance.TownMainView.NowViewType);
+                MenuMission missions = Object.FindObjectOfType<MenuMission>();
+                Assert.True(s.Until(() => missions.DayListGrid.transform.childCount == 1, 3000));
+                ChallengeListView mission = missions.DayListGrid.transform.GetChild(0).GetComponent<ChallengeListView>();
+                Assert.Equal("Daily mini-game", mission.Challenge_Name.text);
+                string button = mission.Challenge_Btn_GetReward.name;
+                for (Transform t = mission.Challenge_Btn_GetReward.transform.parent; t != null; t = t.parent)
+                    button = t.name + "/" + button;
+                s.Command(button + " OnClick");
+                Assert.True(s.Until(() => QuestManager.Instance.MyQuestList[50010].mQuestInfo.eState == QUEST_STATE.eQUESTSTATE_REWARDED, 3000));
+                Assert.Equal(50010, TownSession.Received<CGS_REWARD_MISSION_REQ>().Single().m_QuestIndex);
             }
         }
     }
