@@ -66,7 +66,7 @@ namespace Start
         }
 
         // The mini-game hall (its view controller, for ViewType.MiniGame) and its games, each shut
-        // until the hall starts it; the hammer hunt's six holes, each a button that sends Attack to
+        // until the hall starts it (the roulette's result window until the wheel stops); the hammer hunt's six holes, each a button that sends Attack to
         // the game with its hole's index, holding a mole of each kind with the clips the game names.
         private static void MiniGameHall()
         {
@@ -75,7 +75,7 @@ namespace Start
             Add(t => hallObject, new[] { typeof(MiniGameView) });
             MiniGameView hall = hallObject.GetComponent<MiniGameView>();
             Add(t => hall.Obj_CatchThief, new[] { typeof(HammerHunt.GameManager.HammerHuntController) }, hall);
-            foreach (GameObject game in new[] { hall.View_GetCard.gameObject, hall.View_ChestGame.gameObject, hall.Obj_CatchThief, hall.View_Roulette.gameObject, hall.Obj_NoMinigamePointWindow })
+            foreach (GameObject game in new[] { hall.View_GetCard.gameObject, hall.View_ChestGame.gameObject, hall.Obj_CatchThief, hall.View_Roulette.gameObject, hall.Obj_NoMinigamePointWindow, hall.View_Roulette.Obj_Result })
                 game.SetActive(false);
             Add(t => new GameObject(t.Name), new[] { typeof(MiniGameViewController) }, hall);
 

@@ -99,5 +99,114 @@ namespace Game.Tests
                 Assert.True(s.Until(() => !hunt.gameObject.activeSelf, 600));
             }
         }
+            // The mine, from the mini-game hall: the free play's request goes out as the chest game
+        // opens; the reply's reward fills a prize slot and the reward view and restarts the free
+        // timer; the chests close over their prizes and the tapped one rises to the reward. With the
+        // timer running and fewer points than the gauge, a second play opens only the no-points window.
+        [Fact]
+        public void MineGameSendsTheFreePlayAndThePickedChestShowsTheReward()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_MiniGame OnClick");
+                s.Frames(10);
+                s.Command("MiniGameView StartGetCard");
+                ChestGame.ChestGameController chests = Object.FindObjectOfType<ChestGame.ChestGameController>();
+                Assert.True(s.Until(() => chests.isNetworkReceived, 300));
+                s.Frames(2);
+                Assert.Equal(0, TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_MINE_REQ>().Single().m_byUseType);
+                Assert.Equal(3600, UserDataManager.Instance.MyCommunityInfo.m_nMineRemainSec);
+                Assert.Equal("200", chests.RewardLabel.text);
+                Assert.Contains(chests.ItemUIList, prize => prize.amount_label.text == "200");
+
+                s.Command("Btn_ChestStart OnClick");
+                Assert.True(s.Until(() => chests.Chests.All(c => c.CurrentAnimation == ChestGame.ChestAnimation.CLOSE_IDLE), 300));
+                s.Command("Chest2 OnClick");
+                Assert.True(s.Until(() => chests.view_obj_reward.activeSelf, 300));
+                Assert.False(chests.view_obj_game.activeSelf);
+                Assert.Equal(ChestGame.ChestAnimation.RISE, chests.Chests[2].CurrentAnimation);
+
+                s.Command("View_ChestGame Panel_GameClose");
+                s.Command("MiniGameView StartGetCard");
+                MiniGameView hall = Object.FindObjectOfType<MiniGameView>();
+                Assert.True(hall.Obj_NoMinigamePointWindow.activeSelf);
+                Assert.False(chests.gameObject.activeSelf);
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_MINE_REQ>());
+            }
+        }
+
+        // The spirit ring: with the player's points at its gauge the wheel opens spinning; the stop
+        // button slows it to its result, and the result window offers OK and Retry.
+        [Fact]
+        public void RouletteOpensSpinningAndStopsOnItsResult()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_MiniGame OnClick");
+                s.Frames(10);
+                s.Command("MiniGameView StartRoulette");
+                MiniGameRouletteGameView roulette = Object.FindObjectOfType<MiniGameRouletteGameView>();
+                Assert.NotNull(roulette);
+                Assert.False(Object.FindObjectOfType<MiniGameView>().Obj_NoMinigamePointWindow.activeSelf);
+                float angle = roulette.Roulette.Wheel.localEulerAngles.z;
+                s.Frames(5);
+                Assert.NotEqual(angle, roulette.Roulette.Wheel.localEulerAngles.z);
+
+                s.Command("View_Roulette StopRouletteGame");
+                Assert.True(s.Until(() => roulette.Obj_Result.activeSelf, 600));
+                Assert.Equal(roulette.gameObject, roulette.Message_Retry.target);
+            }
+        }
+
+        // Fishing: the fishing spot opens the fishing menu; its Normal and Special buttons open the
+        // game, whose catch button asks for that kind of catch; the reply's catch is shown and its
+        // totals are the player's.
+        [Fact]
+        public void FishingCatchesAreAskedByKindAndShown()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                FishingGameViewController fishing = TownMaster.Instance.FishingGameUI.GetComponent<FishingGameViewController>();
+                string[] kinds = { "Normal", "Special" };
+                string[] catches = { "Mana stone", "Soul" };
+                for (int i = 0; i < kinds.Length; i++)
+                {
+                    s.Command("FishingSpot OnClick");
+                    s.Command("Btn_Fishing" + kinds[i] + " OnClick");
+                    Assert.True(TownMaster.Instance.IsOpenFishingGame);
+                    s.Command("FishingGameUI ClickFishingBtn");
+                    Assert.True(s.Until(() => fishing.Obj_SuccessWindow.activeSelf, 300));
+                    Assert.Equal(catches[i], fishing.Label_RewardName.text);
+                    s.Command("FishingGameUI ClickStopFishingBtn");
+                    Assert.False(TownMaster.Instance.IsOpenFishingGame);
+                }
+                Assert.Equal(new[] { WD_Define.MINIGAME_TYPE.MT_FISHING_NORMAL, WD_Define.MINIGAME_TYPE.MT_FISHING_LUXURY },
+                    TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_FISHING_REQ>().Select(r => r.eType));
+                Assert.Equal("50", fishing.Label_RewardCount.text);
+                Assert.Equal(5000, UserDataManager.Instance.GetGold());
+                Assert.Equal(3200, UserDataManager.Instance.GetManaStone());
+                Assert.Equal(50, UserDataManager.Instance.GetSoul());
+            }
+        }
+
+        // The loading scene after the login shows a login tip of the tooltip table and the loading
+        // image of its type.
+        [Fact]
+        public void LoadingSceneShowsALoginTipAndItsImage()
+        {
+            using (TownSession s = new TownSession())
+            {
+                LoadingViewController loading = null;
+                // The scene lasts one frame: its label and image are read once it has gone.
+                Assert.True(s.LogIn("player1", delegate
+                {
+                    if ((object)loading == null)
+                        loading = Object.FindObjectOfType<LoadingViewController>();
+                    return (object)loading != null && Application.loadedLevelName == "Town";
+                }));
+                Assert.Contains(loading.Label_Target.text, new[] { "Collect gold from your mines before the storehouse fills.", "Upgrade the city hall to unlock new buildings." });
+                Assert.Equal("Loading01", loading.SpriteBG.spriteName);
+            }
+        }
     }
 }

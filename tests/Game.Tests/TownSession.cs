@@ -34,8 +34,16 @@ namespace Game.Tests
         public static TownSession InTown(string userID = "player1")
         {
             TownSession s = new TownSession();
+            s.LogIn(userID, () => Application.loadedLevelName == "Town" && TownMaster.Instance != null);
+            s.Frames(1000);
+            return s;
+        }
+
+        /// Types the player's id at the login screen and plays frames until the condition holds.
+        public bool LogIn(string userID, Func<bool> done)
+        {
             bool typed = false;
-            s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 20000, delegate
+            return Until(done, 20000, delegate
             {
                 if (!typed && GameObject.Find("Obj_Login") != null)
                 {
@@ -45,8 +53,6 @@ namespace Game.Tests
                     Start.Program.Command("NewLoginViewController OnClickReqLogin");
                 }
             });
-            s.Frames(1000);
-            return s;
         }
 
         /// Plays frames until the condition holds (true) or maxFrames pass (false); confirms
