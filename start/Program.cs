@@ -7,9 +7,11 @@
 // UIButtonMessage would (the argument: the object so named, else true/false, else the text; none:
 // the object itself), e.g. "Input_UserID OnSelect true", "Input_UserID OnInput player1";
 // "objects" lists the live objects and their components; "tap X Y" touches the screen point (pixels
-// from the bottom left) for a frame; "quit" stops.
-// usage: Start [--frames N] [--realtime] [--settings FILE] [--data DIR]
+// from the bottom left) for a frame; "drag X1 Y1 X2 Y2" touches the first point, moves to the second
+// in the next frame and lets go; "quit" stops.
+// usage: Start [--frames N] [--realtime] [--settings FILE] [--data DIR] [--stage-make NAME]
 //   without --frames it runs in real time until "quit"; with it, N frames as fast as they go.
+//   --stage-make opens the stage editor on the stage NAME instead of the game (StageEditor.cs).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -32,13 +34,14 @@ namespace Start
         private static string sBuilt;
         private static readonly HashSet<Type> sRoots = new HashSet<Type>();
         private static string sScene = "";
-        private static bool sTapped;
+        // The screen points touched in the coming frames (a tap's one, a drag's two); let go after.
+        private static readonly Queue<Vector3> sTouches = new Queue<Vector3>();
         private static readonly List<Component> sMade = new List<Component>();
 
         public static int Main(string[] args)
         {
             int frames = 0;
-            string settings = Path.Combine(AppContext.BaseDirectory, "settings.json"), data = null;
+            string settings = Path.Combine(AppContext.BaseDirectory, "settings.json"), data = null, stageMake = null;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--frames" && i + 1 < args.Length)
@@ -49,12 +52,14 @@ namespace Start
                     settings = args[++i];
                 else if (args[i] == "--data" && i + 1 < args.Length)
                     data = args[++i];
+                else if (args[i] == "--stage-make" && i + 1 < args.Length)
+                    stageMake = args[++i];
             }
             if (frames == 0)
                 PlayerLoopHost.RealTime = true;
 
-            Boot(settings, data);
-            Console.WriteLine("[Start] console: <object> <method> [arg] | objects | tap X Y | quit");
+            Boot(settings, data, stageMake);
+            Console.WriteLine("[Start] console: <object> <method> [arg] | objects | tap X Y | drag X1 Y1 X2 Y2 | quit");
             ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
             new Thread(() => { string line; while ((line = Console.ReadLine()) != null) lines.Enqueue(line); }) { IsBackground = true }.Start();
             int ran = 0;
@@ -80,8 +85,9 @@ namespace Start
             Directory.Delete(sBuilt, true);
         }
 
-        // Starts the stand-in servers, registers the scenes and prefabs, loads Splash and asks for NewLogin.
-        public static void Boot(string settingsFile, string dataDir)
+        // Starts the stand-in servers, registers the scenes and prefabs, loads Splash and asks for
+        // NewLogin, or opens the stage editor on the stage of that name.
+        public static void Boot(string settingsFile, string dataDir, string stageMake = null)
         {
             JsonData settings = JsonMapper.ToObject(File.ReadAllText(settingsFile));
             PlayerLoopHost.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), (string)settings["Platform"]);
@@ -89,6 +95,7 @@ namespace Start
             if (data.Length > 0)
                 PlayerLoopHost.PersistentDataPath = Path.GetFullPath(data);
             Directory.CreateDirectory(PlayerLoopHost.PersistentDataPath);
+            PlayerLoopHost.DataPath = Path.Combine(PlayerLoopHost.PersistentDataPath, "Assets");
             Directory.CreateDirectory(PlayerLoopHost.TemporaryCachePath);
             sComponents = settings["components"];
 
@@ -100,12 +107,13 @@ namespace Start
             // login tables the code reads from Resources come from the same folder. The player's
             // other text resources, which the battle reads, are PatchServer/Resources: the stage files
             // (TerrainManager.LoadStage, "Stage/<name>") and the battle data (BattleDataManager,
-            // "GameData/<name>"); no path is in both folders.
+            // "GameData/<name>"); no path is in both folders. The stages the stage editor writes
+            // (Application.dataPath/Resources) come first.
             string content = Path.Combine(AppContext.BaseDirectory, "PatchServer");
             string built = sBuilt = Directory.CreateTempSubdirectory("game-patch").FullName;
             string tables = Path.Combine(built, (string)settings["TableFolder"]);
             TableExport.Export(Path.Combine(content, "Sheets"), tables);
-            PlayerLoopHost.ResourcesPaths = new[] { Path.Combine(content, "Resources"), Path.GetDirectoryName(tables) };
+            PlayerLoopHost.ResourcesPaths = new[] { Path.Combine(Application.dataPath, "Resources"), Path.Combine(content, "Resources"), Path.GetDirectoryName(tables) };
 
             Server = new GameServer.GameServer(Path.Combine(AppContext.BaseDirectory, "account.json"));
             Server.Start(FreePort((int)settings["GameServerPort"]));
@@ -117,15 +125,24 @@ namespace Start
             RegisterScenes();
             PlayerLoopHost.LoadScene(0);
             Step();
-            Application.LoadLevel("NewLogin");
+            if (stageMake != null)
+                OpenStageMake(stageMake, Path.Combine(content, "Sheets"));
+            else
+                Application.LoadLevel("NewLogin");
         }
 
         // One frame; tells when another scene has been loaded.
         public static void Step()
         {
+            bool touched = sTouches.Count > 0;
+            if (touched)
+            {
+                Input.mousePosition = sTouches.Dequeue();
+                PlayerLoopHost.HoldButton("Fire1", true);
+            }
             PlayerLoopHost.Step();
-            if (sTapped)
-                PlayerLoopHost.HoldButton("Fire1", sTapped = false);
+            if (touched && sTouches.Count == 0)
+                PlayerLoopHost.HoldButton("Fire1", false);
             if (Application.loadedLevelName != sScene)
                 Console.WriteLine("[Start] scene " + (sScene = Application.loadedLevelName) + " loaded");
         }
@@ -161,11 +178,13 @@ namespace Start
                 PlayerLoopHost.Stop();
                 return;
             }
+            string[] point = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             float x, y;
-            if (words[0] == "tap" && words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y))
+            if ((words[0] == "tap" && point.Length == 3 || words[0] == "drag" && point.Length == 5) && float.TryParse(point[1], out x) && float.TryParse(point[2], out y))
             {
-                Input.mousePosition = new Vector3(x, y, 0f);
-                PlayerLoopHost.HoldButton("Fire1", sTapped = true);
+                sTouches.Enqueue(new Vector3(x, y, 0f));
+                if (point.Length == 5 && float.TryParse(point[3], out x) && float.TryParse(point[4], out y))
+                    sTouches.Enqueue(new Vector3(x, y, 0f));
                 return;
             }
             if (words[0] == "objects")
@@ -690,6 +709,7 @@ namespace Start
             RegisterBattle();
             RegisterTown();
             RegisterMisc();
+            RegisterStageMake();
         }
     }
 }

@@ -208,5 +208,38 @@ namespace Game.Tests
                 Assert.Equal("Loading01", loading.SpriteBG.spriteName);
             }
         }
+            // The stage editor, opened by the start's command line on a stage: a drag moves a building of
+        // the stage to another tile, a tap without a drag turns it round, and the saved stage loads back
+        // through the battle's stage loader with the building where it was left.
+        [Fact]
+        public void StageEditorMovesABuildingAndTheSavedStageLoadsBack()
+        {
+            using (TownSession s = new TownSession("Stage_1_2"))
+            {
+                DefenceBuilding tower = null;
+                Assert.True(s.Until(() => (tower = Object.FindObjectOfType<DefenceBuilding>()) != null && tower.GetComponent<BoxCollider>() != null, 300));
+                Vector3 start = tower.transform.position;
+                Vector3 from = Camera.main.WorldToScreenPoint(start), to = Camera.main.WorldToScreenPoint(start + new Vector3(-4f, 0f, 4f));
+                s.Command("drag " + from.x + " " + from.y + " " + to.x + " " + to.y);
+                s.Frames(3);
+                Vector3 moved = tower.transform.position;
+                Assert.Equal(start.x - 4f, moved.x, 1f);
+                Assert.Equal(start.z + 4f, moved.z, 1f);
+                Assert.False(tower.IsMirror);
+                to = Camera.main.WorldToScreenPoint(moved);
+                s.Command("tap " + to.x + " " + to.y);
+                s.Frames(2);
+                Assert.True(tower.IsMirror);
+
+                s.Command("Btn_SaveStage OnClick");
+                // Earlier sessions of this test process may hold the stage file in the bundle cache.
+                BundleResources.DefalutLoad();
+                TerrainManager.Instance.LoadStage("Stage_1_2", "");
+                BattleBuildingInfo saved = NetBattleData.Instance.BattleBuildingList.Single(b => b.m_nBuildingIdx == tower.TableIndex);
+                Assert.Equal(moved.x, saved.m_Pos.m_fPosX, 3);
+                Assert.Equal(moved.z, saved.m_Pos.m_fPosY, 3);
+                Assert.Equal(2, NetBattleData.Instance.BattleBuildingList.Count);
+            }
+        }
     }
 }

@@ -16,7 +16,8 @@ namespace Game.Tests
         public readonly List<string> Scenes = new List<string>();
         public readonly string Dir;
 
-        public TownSession()
+        /// stageMake: the stage the start's stage editor opens on, instead of the game.
+        public TownSession(string stageMake = null)
         {
             Dir = Directory.CreateTempSubdirectory("start-test").FullName;
             JsonData settings = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "settings.json")));
@@ -26,7 +27,7 @@ namespace Game.Tests
             File.WriteAllText(settingsFile, settings.ToJson());
 
             PlayerLoopHost.Reset();
-            Start.Program.Boot(settingsFile, Path.Combine(Dir, "persistent"));
+            Start.Program.Boot(settingsFile, Path.Combine(Dir, "persistent"), stageMake);
             Scenes.Add(Application.loadedLevelName);
         }
 

@@ -1,0 +1,63 @@
+// The start's part for the stage editor (StageMake, a scene the designers opened in the Unity editor;
+// nothing in the game loads it): its scene, loaded instead of the game's first one when the command
+// line asks for it ("--stage-make NAME", the stage Resources/Stage/NAME.xml to edit). The scene holds
+// the editor, the stage's terrain (in place of a blank one) looked down on by the battle field's
+// camera, the stage file and the save button (a drag moves a building: "drag X1 Y1 X2 Y2"); the
+// editor runs on the tables a patch left in the player's data folder and writes its stages to
+// Application.dataPath/Resources/Stage, the resources folder the player reads first (Boot).
+using System;
+using System.Collections;
+using System.IO;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Start
+{
+    public static partial class Program
+    {
+        private static TextAsset sStageFile;
+
+        private static void RegisterStageMake()
+        {
+            Scene("StageMake", 7, delegate
+            {
+                Camera.main.transform.position = new Vector3(0f, 30f, -30f);
+                Camera.main.transform.rotation = Quaternion.Euler(45f, 0f, 0f);
+                StageMake editor = Object.FindObjectOfType<StageMake>();
+                editor.mCamera.TargetCamera = Camera.main;
+                Object.DestroyImmediate(editor.mStageInstance.gameObject);
+                editor.mStageInstance = ((GameObject)Object.Instantiate(Resources.Load("Prefab/Stage/Stage01"))).GetComponent<TileLayerHelper>();
+                editor.mXmlFile = sStageFile;
+                // The editor's save button.
+                UIButtonMessage save = new GameObject("Btn_SaveStage").AddComponent<UIButtonMessage>();
+                save.target = editor.gameObject;
+                save.functionName = "SaveToXML";
+                editor.StartCoroutine(Pickable());
+            }, typeof(StageMake));
+        }
+
+        // Once the editor has laid out the stage's buildings: a touch picks each by its collider,
+        // tagged and layered "Building" as the building prefabs' are.
+        private static IEnumerator Pickable()
+        {
+            yield return null;
+            foreach (DefaultBuilding building in Object.FindObjectsOfType<DefaultBuilding>())
+            {
+                building.tag = "Building";
+                building.gameObject.layer = LayerMask.NameToLayer("Building");
+                building.gameObject.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+            }
+        }
+
+        // Opens the editor on the stage of that name (a new stage when there is none).
+        private static void OpenStageMake(string name, string sheets)
+        {
+            TableExport.Export(sheets, Path.Combine(PlayerLoopHost.PersistentDataPath, "Table"));
+            TableManager.isUseWebTable = true;
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "Stage"));
+            string file = Path.Combine(AppContext.BaseDirectory, "PatchServer", "Resources", "Stage", name + ".xml");
+            sStageFile = File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = name } : null;
+            Application.LoadLevel("StageMake");
+        }
+    }
+}
