@@ -79,9 +79,12 @@ namespace Game.Tests
                 s.Command("Btn_Challenge OnClick");
                 Assert.Equal(TownMainViewController.ViewType.Challenge, TownMaster.Instance.TownMainView.NowViewType);
                 Assert.Equal("Master builder", GameObject.Find("TownMaster/_ChallengeViewController/TotalListGrid/1_09000000").GetComponent<ChallengeListView>().Challenge_Name.text);
+                Assert.Equal("Challenges", TownMaster.Instance._ChallengeViewController._GameViewMenuBaseView.Building_Name.text);
+                Assert.Equal("1/3 challenges done\n", TownMaster.Instance._ChallengeViewController.Label_TotalChallengeState.text);
 
                 s.Command("Btn_Mission OnClick");
                 Assert.Equal(TownMainViewController.ViewType.Mission, TownMaster.Instance.TownMainView.NowViewType);
+                Assert.Equal("Missions", TownMaster.Instance._MissionViewController._GameViewMenuBaseView.Building_Name.text);
                 MenuMission missions = Object.FindObjectOfType<MenuMission>();
                 Assert.True(s.Until(() => missions.DayListGrid.transform.childCount == 1, 3000));
                 ChallengeListView mission = missions.DayListGrid.transform.GetChild(0).GetComponent<ChallengeListView>();
