@@ -8,9 +8,11 @@
 // the object itself; what OnInput types stays text), e.g. "Input_UserID OnSelect true",
 // "Input_UserID OnInput player1";
 // "objects" lists the live objects and their components; "tap X Y" touches the screen point (pixels
-// from the bottom left) for a frame; "quit" stops.
-// usage: Start [--frames N] [--realtime] [--settings FILE] [--data DIR]
+// from the bottom left) for a frame; "drag X1 Y1 X2 Y2" touches the first point, moves to the second
+// in the next frame and lets go; "quit" stops.
+// usage: Start [--frames N] [--realtime] [--settings FILE] [--data DIR] [--stage-make NAME]
 //   without --frames it runs in real time until "quit"; with it, N frames as fast as they go.
+//   --stage-make opens the stage editor on the stage NAME instead of the game (StageEditor.cs).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -33,13 +35,14 @@ namespace Start
         private static string sBuilt;
         private static readonly HashSet<Type> sRoots = new HashSet<Type>();
         private static string sScene = "";
-        private static bool sTapped;
+        // The screen points touched in the coming frames (a tap's one, a drag's two); let go after.
+        private static readonly Queue<Vector3> sTouches = new Queue<Vector3>();
         private static readonly List<Component> sMade = new List<Component>();
 
         public static int Main(string[] args)
         {
             int frames = 0;
-            string settings = Path.Combine(AppContext.BaseDirectory, "settings.json"), data = null;
+            string settings = Path.Combine(AppContext.BaseDirectory, "settings.json"), data = null, stageMake = null;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--frames" && i + 1 < args.Length)
@@ -50,12 +53,14 @@ namespace Start
                     settings = args[++i];
                 else if (args[i] == "--data" && i + 1 < args.Length)
                     data = args[++i];
+                else if (args[i] == "--stage-make" && i + 1 < args.Length)
+                    stageMake = args[++i];
             }
             if (frames == 0)
                 PlayerLoopHost.RealTime = true;
 
-            Boot(settings, data);
-            Console.WriteLine("[Start] console: <object> <method> [arg] | objects | tap X Y | quit");
+            Boot(settings, data, stageMake);
+            Console.WriteLine("[Start] console: <object> <method> [arg] | objects | tap X Y | drag X1 Y1 X2 Y2 | quit");
             ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
             new Thread(() => { string line; while ((line = Console.ReadLine()) != null) lines.Enqueue(line); }) { IsBackground = true }.Start();
             int ran = 0;
@@ -81,8 +86,9 @@ namespace Start
             Directory.Delete(sBuilt, true);
         }
 
-        // Starts the stand-in servers, registers the scenes and prefabs, loads Splash and asks for NewLogin.
-        public static void Boot(string settingsFile, string dataDir)
+        // Starts the stand-in servers, registers the scenes and prefabs, loads Splash and asks for
+        // NewLogin, or opens the stage editor on the stage of that name.
+        public static void Boot(string settingsFile, string dataDir, string stageMake = null)
         {
             JsonData settings = JsonMapper.ToObject(File.ReadAllText(settingsFile));
             PlayerLoopHost.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), (string)settings["Platform"]);
@@ -90,6 +96,7 @@ namespace Start
             if (data.Length > 0)
                 PlayerLoopHost.PersistentDataPath = Path.GetFullPath(data);
             Directory.CreateDirectory(PlayerLoopHost.PersistentDataPath);
+            PlayerLoopHost.DataPath = Path.Combine(PlayerLoopHost.PersistentDataPath, "Assets");
             Directory.CreateDirectory(PlayerLoopHost.TemporaryCachePath);
             sComponents = settings["components"];
 
@@ -101,12 +108,13 @@ namespace Start
             // login tables the code reads from Resources come from the same folder. The player's
             // other text resources, which the battle reads, are PatchServer/Resources: the stage files
             // (TerrainManager.LoadStage, "Stage/<name>") and the battle data (BattleDataManager,
-            // "GameData/<name>"); no path is in both folders.
+            // "GameData/<name>"); no path is in both folders. The stages the stage editor writes
+            // (Application.dataPath/Resources) come first.
             string content = Path.Combine(AppContext.BaseDirectory, "PatchServer");
             string built = sBuilt = Directory.CreateTempSubdirectory("game-patch").FullName;
             string tables = Path.Combine(built, (string)settings["TableFolder"]);
             TableExport.Export(Path.Combine(content, "Sheets"), tables);
-            PlayerLoopHost.ResourcesPaths = new[] { Path.Combine(content, "Resources"), Path.GetDirectoryName(tables) };
+            PlayerLoopHost.ResourcesPaths = new[] { Path.Combine(Application.dataPath, "Resources"), Path.Combine(content, "Resources"), Path.GetDirectoryName(tables) };
 
             Server = new GameServer.GameServer(Path.Combine(AppContext.BaseDirectory, "account.json"));
             Server.Start(FreePort((int)settings["GameServerPort"]));
@@ -118,15 +126,24 @@ namespace Start
             RegisterScenes();
             PlayerLoopHost.LoadScene(0);
             Step();
-            Application.LoadLevel("NewLogin");
+            if (stageMake != null)
+                OpenStageMake(stageMake, Path.Combine(content, "Sheets"));
+            else
+                Application.LoadLevel("NewLogin");
         }
 
         // One frame; tells when another scene has been loaded.
         public static void Step()
         {
+            bool touched = sTouches.Count > 0;
+            if (touched)
+            {
+                Input.mousePosition = sTouches.Dequeue();
+                PlayerLoopHost.HoldButton("Fire1", true);
+            }
             PlayerLoopHost.Step();
-            if (sTapped)
-                PlayerLoopHost.HoldButton("Fire1", sTapped = false);
+            if (touched && sTouches.Count == 0)
+                PlayerLoopHost.HoldButton("Fire1", false);
             if (Application.loadedLevelName != sScene)
                 Console.WriteLine("[Start] scene " + (sScene = Application.loadedLevelName) + " loaded");
         }
@@ -162,11 +179,13 @@ namespace Start
                 PlayerLoopHost.Stop();
                 return;
             }
+            string[] point = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             float x, y;
-            if (words[0] == "tap" && words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y))
+            if ((words[0] == "tap" && point.Length == 3 || words[0] == "drag" && point.Length == 5) && float.TryParse(point[1], out x) && float.TryParse(point[2], out y))
             {
-                Input.mousePosition = new Vector3(x, y, 0f);
-                PlayerLoopHost.HoldButton("Fire1", sTapped = true);
+                sTouches.Enqueue(new Vector3(x, y, 0f));
+                if (point.Length == 5 && float.TryParse(point[3], out x) && float.TryParse(point[4], out y))
+                    sTouches.Enqueue(new Vector3(x, y, 0f));
                 return;
             }
             if (words[0] == "objects")
@@ -398,7 +417,7 @@ namespace Start
             return false;
         }
 
-        // The list rows the shop, package and quest views instantiate, one per table row (prefabs the
+        // The list rows the shop, package, quest, challenge and mission views instantiate, one per table row (prefabs the
         // inspector held): "view.field", the row's script, the path of the button the player taps
         // below the row (the handlers take the row as its parent's parent, or its parent), whose
         // field on the script holds it when it has one, and the view's handler the button sends.
@@ -414,6 +433,8 @@ namespace Start
             new[] { "QuestViewController.QuestListItemPrefab", "QuestListItemView", "Msg_GetReward", "GetReward" },
             new[] { "QuestViewController.MissionListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetRewardMission" },
             new[] { "QuestViewController.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetChallengeReward" },
+            new[] { "ChallengeViewController.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetChallengeReward" },
+            new[] { "MenuMission.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetReward" },
             new[] { "EventMenuView.Obj_EventListItem", "EventListItemView", "Msg_Click", "OpenBiginner" },
             new[] { "MenuCrystalTemple.ProductionPrefab", "BuffProductListItemView", "BtnMsg", "OnClickProductBuff" },
             new[] { "CashShopViewController.Cash_StageKeyListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyStageKey" },
@@ -439,6 +460,8 @@ namespace Start
             "GetGemResultView.List_Spr_ItemImg*9", "GetGemResultView.List_Label_ItemName*9",
             // The crystal temple's three buff tabs (town, battle, trigger), each a list with its grid.
             "MenuCrystalTemple.ProductionLists*3", "MenuCrystalTemple.ProductionList_Grids*3", "MenuCrystalTemple.Production_Taps*3",
+            // The challenge view's four tabs (total, hero, battle, town).
+            "ChallengeViewController.ScrollViews*4", "ChallengeViewController.Taps*4", "ChallengeViewController.TapControllerViews*4",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -609,7 +632,7 @@ namespace Start
                 foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
                     list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
                 // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
-                // (ViewType.Build), the shops, the packages, the quests, the guild, the friends, the presents and the rankings (the item shop's is its building menu's),
+                // (ViewType.Build), the shops, the packages, the quests, the guild, the friends, the presents, the rankings, the missions and the challenges (the item shop's is its building menu's),
                 // and the enter buttons of the building menus of the storehouse (its items, its upgrade), the guardian and the item
                 // production building: the view they open, sent to InvokeOpenView as the menu's buttons do.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
@@ -617,7 +640,7 @@ namespace Start
                     TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend,
                     TownMainViewController.ViewType.BT_PresentBox, TownMainViewController.ViewType.Ranking,
                     TownMainViewController.ViewType.BT_STOREHOUSE, TownMainViewController.ViewType.BT_WarehouseUpgrade, TownMainViewController.ViewType.BT_GUARDIAN,
-                    TownMainViewController.ViewType.BT_ProductItem })
+                    TownMainViewController.ViewType.BT_ProductItem, TownMainViewController.ViewType.Mission, TownMainViewController.ViewType.Challenge })
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;
@@ -709,6 +732,7 @@ namespace Start
             RegisterTown();
             RegisterMisc();
             RegisterResources();
+            RegisterStageMake();
         }
     }
 }
