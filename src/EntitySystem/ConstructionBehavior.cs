@@ -35,6 +35,7 @@ namespace EntitySystem
 
         private float mRemainTime = 0.0f;
         private float mTotalTime = 0.0f;
+        private float mEndTime = 0.0f;
         private bool mRunning = false;
 
         public bool IsRunning
@@ -66,6 +67,7 @@ namespace EntitySystem
         {
             mRemainTime = Mathf.Max(0.0f, fRemainTime);
             mTotalTime = Mathf.Max(fTotalTime, mRemainTime);
+            mEndTime = Time.realtimeSinceStartup + mRemainTime;
             mRunning = true;
             IsUpgradeWait = false;
 
@@ -111,7 +113,9 @@ namespace EntitySystem
                 return;
             }
 
-            mRemainTime -= DeltaTime;
+            // The time left is read off the clock (as the production buildings do): a logic frame
+            // does not pass in FrameInterval seconds.
+            mRemainTime = mEndTime - Time.realtimeSinceStartup;
             TownBehaviorView.ShowTime(_progressbarInst, mRemainTime, mTotalTime);
 
             if (mRemainTime <= 0.0f)

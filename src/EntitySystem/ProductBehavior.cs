@@ -42,6 +42,7 @@ namespace EntitySystem
         private RewardState mState = RewardState.None;
         private float mRemainTime = 0.0f;
         private float mTotalTime = 0.0f;
+        private float mEndTime = 0.0f;
         private bool mFullResource = false;
 
         public RewardState GetRewardState()
@@ -80,6 +81,7 @@ namespace EntitySystem
             SetIcon(szSpriteName, szAtlasName);
             mRemainTime = Mathf.Max(0.0f, fSeconds);
             mTotalTime = mRemainTime;
+            mEndTime = Time.realtimeSinceStartup + mRemainTime;
             TownBehaviorView.ShowTime(_progressbarInst, mRemainTime, mTotalTime);
         }
 
@@ -180,7 +182,7 @@ namespace EntitySystem
                 return;
             }
 
-            mRemainTime = Mathf.Max(0.0f, mRemainTime - DeltaTime);
+            mRemainTime = Mathf.Max(0.0f, mEndTime - Time.realtimeSinceStartup);
             TownBehaviorView.ShowTime(_progressbarInst, mRemainTime, mTotalTime);
         }
 
