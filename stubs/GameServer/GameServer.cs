@@ -1,7 +1,8 @@
 // Stands in for the game server (TCP, ReaL frames) the client logs in to. It is not a game server:
 // it reads each request with the project's own ReaL core and message classes and answers it from
 // the data file (account.json: request name, or "<request name> <field>=<value>" for the requests
-// with that value, → the messages sent back, with their field values),
+// with that value, a field the request lacks being one of the connection's login request, so
+// "m_szPID=<id>" answers one account, → the messages sent back, with their field values),
 // echoes pings, and answers every other request with its ACK at default values. Replies carry the
 // request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
@@ -123,6 +124,7 @@ namespace GameServer
             Log.WriteLine("[GameServer] client connected from " + kClient.Client.RemoteEndPoint);
             NetworkStream kStream = kClient.GetStream();
             PacketBuffer kBuffer = new PacketBuffer();
+            Protocol kLogin = null;
             byte[] kRead = new byte[8192];
             try
             {
@@ -142,7 +144,9 @@ namespace GameServer
                         Log.WriteLine("[GameServer] recv " + kRequest.repository_id() + " tag " + kRequest.m_nTag);
                         lock (Received)
                             Received.Add(kRequest);
-                        foreach (Protocol kReply in Answer(kRequest))
+                        if (kRequest.repository_id() == "WD_ProtocolAuth.CGS_USER_LOGIN_REQ")
+                            kLogin = kRequest;
+                        foreach (Protocol kReply in Answer(kRequest, kLogin))
                             Send(kStream, kReply);
                         Relay(kStream, kRequest);
                     }
@@ -159,7 +163,7 @@ namespace GameServer
             kClient.Close();
         }
 
-        private List<Protocol> Answer(Protocol kRequest)
+        private List<Protocol> Answer(Protocol kRequest, Protocol kLogin)
         {
             List<Protocol> kReplies = new List<Protocol>();
             string szName = kRequest.repository_id();
@@ -169,12 +173,15 @@ namespace GameServer
                 return kReplies;
             }
 
+            Place(kRequest);
+
             // "<request> <field>=<value>" answers only the requests with that field value (e.g. another account's login).
             foreach (string szKey in mReplies.Keys)
             {
                 string[] kMatch = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ') + 1).Split('=') : null;
-                FieldInfo kField = kMatch == null ? null : kRequest.GetType().GetField(kMatch[0]);
-                if (kField != null && Convert.ToString(kField.GetValue(kRequest), CultureInfo.InvariantCulture) == kMatch[1])
+                Protocol kHolder = kMatch == null || kRequest.GetType().GetField(kMatch[0]) != null ? kRequest : kLogin;
+                FieldInfo kField = kMatch == null || kHolder == null ? null : kHolder.GetType().GetField(kMatch[0]);
+                if (kField != null && Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1])
                     szName = szKey;
             }
             if (mReplies.Keys.Contains(szName))
@@ -201,6 +208,39 @@ namespace GameServer
             kDefault.m_nTag = kRequest.m_nTag;
             kReplies.Add(kDefault);
             return kReplies;
+        }
+
+        // A layout the client saves (one building moved, or the town's layout) is the one the data
+        // file's buildings hold from then on, as the game server keeps it: the building list a
+        // later CGS_BUILDING_LIST_REQ gets holds the saved positions.
+        private void Place(Protocol kRequest)
+        {
+            WD_ProtocolTown.CGS_BUILDING_MOVE_REQ kMove = kRequest as WD_ProtocolTown.CGS_BUILDING_MOVE_REQ;
+            WD_ProtocolTown.CGS_MOVE_BUILDINGLIST_REQ kLayout = kRequest as WD_ProtocolTown.CGS_MOVE_BUILDINGLIST_REQ;
+            lock (mReplies)
+            {
+                if (kMove != null)
+                    Place(mReplies, kMove.m_nBuildingDBKey, kMove.m_kPos);
+                if (kLayout != null)
+                    foreach (WD_Struct.BuildingMoveData kData in kLayout.m_kList.elementVector)
+                        Place(mReplies, kData.m_nBDIdentity, kData.m_kPos);
+            }
+        }
+
+        private static void Place(JsonData kJson, long nBuildingDBKey, WD_Struct.NetFloatPos kPos)
+        {
+            if (kJson.IsObject && kJson.Keys.Contains("m_nBuildingDBKey") && kJson.Keys.Contains("m_stPos")
+                && kJson["m_nBuildingDBKey"].ToString() == nBuildingDBKey.ToString(CultureInfo.InvariantCulture))
+            {
+                kJson["m_stPos"]["m_fPosX"] = (double)kPos.m_fPosX;
+                kJson["m_stPos"]["m_fPosY"] = (double)kPos.m_fPosY;
+            }
+            if (kJson.IsArray)
+                for (int i = 0; i < kJson.Count; i++)
+                    Place(kJson[i], nBuildingDBKey, kPos);
+            if (kJson.IsObject)
+                foreach (string szKey in kJson.Keys)
+                    Place(kJson[szKey], nBuildingDBKey, kPos);
         }
 
         private static bool IsReply(string szMessage)
