@@ -83,11 +83,21 @@ public class ObstacleDestroyer : MonoBehaviour
 
     /// <summary>
     /// Shows what the removed obstacle gave, then the bar goes away. It leaves the obstacle first,
-    /// since the obstacle is removed now.
+    /// since the obstacle is removed now: out of the town, the user's buildings and its tiles.
     /// </summary>
     public void ActionDestroyGetResource(int iGold, int iManaStone, int iSoul, int iCash)
     {
         transform.parent = null;
+
+        if (_DefaultBuilding != null && _BuildController != null)
+        {
+            long lDBKey = _DefaultBuilding.DBKey;
+            _BuildController.RemoveMyBuildingList(lDBKey);
+            UserDataManager.Instance.MyBuildingList.elementVector.RemoveAll(kInfo => kInfo.m_nBuildingDBKey == lDBKey);
+            BuildingManager.Instance.UnloadBuilding(_DefaultBuilding.gameObject);
+            TileLayerHelper.Instance.Recheck(null, _DefaultBuilding.GetPosition(), _DefaultBuilding.Size);
+            _DefaultBuilding = null;
+        }
 
         if (ProgressSlider != null)
             ProgressSlider.gameObject.SetActive(false);
