@@ -407,6 +407,7 @@ namespace Start
             new[] { "CashShopViewController.Cash_JewelListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyJewel" },
             new[] { "CashShopViewController.Cash_HeroListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyHero" },
             new[] { "CashShopViewController.Cash_GachaListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyGachaBox" },
+            new[] { "CashShopViewController.Cash_ShieldListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyShield" },
             new[] { "MenuWholeSaleShop.ItemShopPrefab", "ShopItemBtnView", "Buttons/MessageBtn", "InvokeBuyItem" },
             new[] { "BoobooShopView.Obj_BoobooShopItemList", "BoobooShopBtnView", "Buttons/Btn_Buy", "OpenBuyAcceptWindow" },
             new[] { "QuestViewController.QuestListItemPrefab", "QuestListItemView", "Msg_GetReward", "GetReward" },
@@ -555,6 +556,7 @@ namespace Start
             PlayerLoopHost.RegisterPrefab(path, root =>
             {
                 Add(t => root, types);
+                BuildingKind(root, path);
                 if (then != null)
                     then(root);
             });
@@ -597,11 +599,12 @@ namespace Start
                 foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
                     list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
                 // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
-                // (ViewType.Build), the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's):
-                // the view they open, sent to InvokeOpenView as the menu's buttons do.
+                // (ViewType.Build), the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's),
+                // and the views' way back to the town menu: the view they open, sent to InvokeOpenView as the menu's buttons do.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
-                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
+                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend,
+                    TownMainViewController.ViewType.TownMenu })
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;

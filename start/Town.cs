@@ -29,6 +29,17 @@ namespace Start
             return go;
         }
 
+        // A building prefab's kind (DefaultBuilding.Type, which its inspector holds): the kind of
+        // the sheets' building whose prefab it is (the path BuildingManager loads it by).
+        private static void BuildingKind(GameObject root, string path)
+        {
+            DefaultBuilding building = root.GetComponent<DefaultBuilding>();
+            TBL.WD_Building.BuildingResource.Values resource = building == null ? null : TBL.WD_Building.BuildingResource.list.FirstOrDefault(r =>
+                path == "Prefab/Building/" + r.Prefab_Type + "/" + (r.Prefab_ContentsType == "-" ? "" : r.Prefab_ContentsType + "/") + r.Prefab_Name);
+            if (resource != null)
+                building.Type = (WD_Define.BUILDING_TYPE)System.Enum.Parse(typeof(WD_Define.BUILDING_TYPE), TableManager.GetBuildingBaseByTableIndex(resource.BuildingIndex).BuildingType);
+        }
+
         // The component a prefab object holds (added, with its references wired, unless the wiring
         // already gave it one).
         private static T Holding<T>(GameObject go) where T : Component
@@ -41,6 +52,11 @@ namespace Start
         private static void TownScene()
         {
             GamePlayViewController play = Object.FindObjectOfType<GamePlayViewController>();
+            // The town tooltip's background sprite (a reference to the abstract UIWidget, which the
+            // wiring leaves empty): a touch in the town's edit mode reads its alpha.
+            NewSkillTooltipController tooltip = Object.FindObjectOfType<TownMainViewController>().Ctrl_Tooltip;
+            tooltip.background = Child<UISprite>(tooltip.gameObject, "background");
+            NewSkillTooltipController.HideTooltip();
             // The name and level shown over the selected building.
             Holding<FollowTarget>(play.BuildingInfoIconPrefab);
             Holding<BuildingInfoIconView>(play.BuildingInfoIconPrefab);
@@ -119,6 +135,16 @@ namespace Start
             // The account's second hero (WD_Hero HeroResource: Prefab/Hero/<name>).
             Prefab("Prefab/Hero/Hero1002", typeof(HeroUnit));
             Prefab("Prefab/Building/Product/BlackSmith", typeof(BlacksmithBuilding));
+            // The second level of the other buildings of the build shop.
+            Prefab("Prefab/Building/Main/CityHall02", typeof(CityHallBuilding));
+            Prefab("Prefab/Building/Product/Barracks02", typeof(ProductionSoldierBuilding));
+            Prefab("Prefab/Building/Resource/StoreHouse02", typeof(StoreHouseBuilding));
+            Prefab("Prefab/Building/Product/BlackSmith02", typeof(BlacksmithBuilding));
+            Loaded("Prefab/Building/Defence/ArrowTower02", null, typeof(DefenceBuilding));
+            // The town's obstacles and its gimmick (WD_Building BuildingResource).
+            Loaded("Prefab/Building/Elimination/Tree", null, typeof(TownObstacleBuilding));
+            Loaded("Prefab/Building/Elimination/Rock", null, typeof(TownObstacleBuilding));
+            Loaded("Prefab/Building/Gimmick/Totem", null, typeof(GimmickBuilding));
 
             // The timer bar over a building being built or upgraded: its view keeps the time left.
             Prefab("Prefab/GUI/Town/BuildProgressBar", root =>
