@@ -24,7 +24,7 @@ namespace Game.Tests
         }
 
         // Upgrade window OK → CGS_BUILDING_UPGRADE_REQ for the selected building; the ACK starts the
-        // timer and charges the price; only when the time is up does the accept button come, and
+        // timer and charges the price; only when the table's time is up does the accept button come, and
         // its CGS_BUILDING_STATE_CHANGE_ACK makes the mine the level 2 building in the town and in
         // the user data.
         [Fact]
@@ -36,9 +36,11 @@ namespace Game.Tests
                 Assert.Equal(3002, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_UPGRADE_REQ>().Single().m_nBuildingDBKey);
                 Assert.Equal(4900, UserDataManager.Instance.GetGold());
 
-                s.Frames(100);
+                // The timer follows the table's seconds (3 s at 30 frames a second), whatever the
+                // entity master's logic frame takes.
+                s.Frames(85);
                 Assert.Null(GameObject.Find("Btn_UpgradeAccept"));
-                Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 3000));
+                Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 20));
                 s.Command("BuildController UpgradingCompleteAccept Btn_UpgradeAccept");
 
                 Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3002).m_nBuildingIndex == 10202, 3000));
@@ -49,7 +51,7 @@ namespace Game.Tests
         }
 
         // Finishing now costs one zen per CashPerTime (1 s) of the time left, rounded up: 3 s left
-        // cost 3; the ACK ends the timer at once.
+        // cost 3; the ACK ends the timer at once, and the accepted completion keeps the zen paid.
         [Fact]
         public void FinishingAnUpgradeWithZenPaysTheRoundedUpTimeLeftAndEndsTheTimer()
         {
@@ -65,6 +67,12 @@ namespace Game.Tests
                 WD_ProtocolShop.CGS_BUILDING_USE_ZEN_REQ zen = TownSession.Received<WD_ProtocolShop.CGS_BUILDING_USE_ZEN_REQ>().Single();
                 Assert.Equal(3002, zen.m_nBuildingDBKey);
                 Assert.Equal(3, zen.m_nUseCashPoint);
+
+                // The completion's totals keep the zen paid.
+                s.Command("BuildController UpgradingCompleteAccept Btn_UpgradeAccept");
+                Assert.True(s.Until(() => Mine().TableIndex == 10202, 3000));
+                Assert.Equal(97, UserDataManager.Instance.GetCash());
+                Assert.Equal(500, UserDataManager.Instance.GetSoul());
             }
         }
         // Cancelling the upgrade from its window asks the server for that building; the ACK's
@@ -210,6 +218,229 @@ namespace Game.Tests
                 Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(101).m_byLevel == 2, 3000));
                 Assert.Equal(101, TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_LEVELUP_COMPLETE_REQ>().Single().m_nSoldierIndex);
                 Assert.Equal(BUILDING_STATE.BS_IDLE, UserDataManager.Instance.GetBuildingInfoByDBKey(3006).m_eBuildingState);
+            }
+        }
+
+        static DefaultBuilding Building(long key)
+        {
+            return TownMaster.Instance._BuildController.MyDefaultBuildingScripts.FirstOrDefault(b => b.DBKey == key);
+        }
+
+        const string BuildShop = "BuildController/_BuildViewController/menuRootObject/MenuBuild(Clone)/";
+
+        // The build shop's row of the production tab (named by its order) placed and its bar's OK pressed.
+        static void PlaceFromTheBuildShop(TownSession s, string row)
+        {
+            s.Command("Btn_Build OnClick");
+            s.Command("_BuildViewController OnClickTabProduct");
+            s.Command("TownMainViewController InvokeSelectConstructionBuilding " + BuildShop + "BuildScrollView2/Grid/" + row + "/Frame/SelectButton");
+            s.Command("TownMainViewController InvokeBuildBarAcceptButton");
+        }
+
+        static void AcceptWhenDone(TownSession s, long key)
+        {
+            Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 3000));
+            s.Command("BuildController UpgradingCompleteAccept Btn_UpgradeAccept");
+            Assert.True(s.Until(() => Building(key) != null && Building(key).BuildingState == BUILDING_STATE.BS_IDLE, 3000));
+        }
+
+        static BuildingLevelUpWindowView Windows()
+        {
+            return TownMaster.Instance.TownMainView._BuildingLevelUpWindowView;
+        }
+
+        // The building's upgrade window shows the next level's price; its OK upgrades it for that
+        // gold, and the completion is accepted when the time is up.
+        static void UpgradeAndAccept(TownSession s, string name, long key, BuildingUpgradeUI window, int price, int goldLeft)
+        {
+            s.Command("TownMaster SelectBuildingMaster " + name);
+            s.Command("TownMainViewController InvokeOpenBuildUpgradeWindow");
+            Assert.Equal(TownMaster.Instance.NumberFormatConverter(price), window.BuildingUpgrade_NeedGold.text);
+            s.Command("TownMainViewController InvokeUpgradeBuilding");
+            Assert.True(s.Until(() => UserDataManager.Instance.GetGold() == goldLeft, 3000));
+            AcceptWhenDone(s, key);
+        }
+
+        // The builder account has a city hall alone: the shop's city hall row is at its limit and
+        // locked; a town without a storehouse holds no gold, so the storehouse's 40 gold are paid
+        // in zen (the conversion window's OK builds it), and with it the barracks' 60 gold are paid
+        // in gold. Each building is built in its time and accepted.
+        [Fact]
+        public void BuildShopBuildsEachKindOfBuildingAndLocksOnesAtTheirLimit()
+        {
+            using (TownSession s = TownSession.InTown("builder"))
+            {
+                s.Command("Btn_Build OnClick");
+                BuildShopBtnView cityHall = GameObject.Find(BuildShop + "BuildScrollView0/Grid/001").GetComponent<BuildShopBtnView>();
+                Assert.True(cityHall.IsLock);
+                Assert.Equal("You cannot build any more of this building.", cityHall.LimitDesc.text);
+
+                PlaceFromTheBuildShop(s, "004");
+                Assert.Empty(TownSession.Received<WD_ProtocolTown.CGS_CREATE_BUILDING_REQ>());
+                Assert.Equal("(Gold 40)", TownMaster.Instance.TownMainView.Label_ConvertCashUseNeedResourceMsg.text);
+                s.Command("TownMainViewController CallBuildBuilding");
+                Assert.True(s.Until(() => Building(3303) != null, 3000));
+                AcceptWhenDone(s, 3303);
+
+                PlaceFromTheBuildShop(s, "003");
+                Assert.True(s.Until(() => Building(3302) != null, 3000));
+                AcceptWhenDone(s, 3302);
+
+                var requests = TownSession.Received<WD_ProtocolTown.CGS_CREATE_BUILDING_REQ>();
+                Assert.Equal(new[] { 10401, 10301 }, requests.Select(r => r.m_nBuildingIndex));
+                Assert.Equal(new[] { 1, 0 }, requests.Select(r => r.m_nNeedCashPoint));
+                Assert.Equal(140, UserDataManager.Instance.GetGold());
+                Assert.Equal(99, UserDataManager.Instance.GetCash());
+                Assert.Equal(BUILDING_TYPE.BT_BARRACKS, Building(3302).Type);
+                Assert.Equal(new long[] { 3303, 3302 }, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_STATE_CHANGE_REQ>().Select(r => r.m_nBuildingDBKey));
+
+            }
+        }
+
+        // The blacksmith's upgrade window shows the next level's price; its upgrade takes 4800 of
+        // the 5000 gold and makes it the level 2 blacksmith; the storehouse's 300 are then more
+        // than the player has: no request, the window offers the 100 short for zen.
+        [Fact]
+        public void UpgradingAnyBuildingLevelsItUpAndIsRefusedWithoutTheGold()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                UpgradeAndAccept(s, "BlackSmith", 3006, Windows()._UpgradeUI_BlackSmith, 4800, 200);
+                Assert.Equal(10502, UserDataManager.Instance.GetBuildingInfoByDBKey(3006).m_nBuildingIndex);
+                Assert.Equal(10502, Building(3006).TableIndex);
+
+                s.Command("TownMaster SelectBuildingMaster StoreHouse");
+                s.Command("TownMainViewController InvokeOpenBuildUpgradeWindow");
+                s.Command("TownMainViewController InvokeUpgradeBuilding");
+                s.Frames(30);
+                Assert.Equal(new long[] { 3006 }, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_UPGRADE_REQ>().Select(r => r.m_nBuildingDBKey));
+                Assert.Equal("(Gold 100)", TownMaster.Instance.TownMainView.Label_ConvertCashUseNeedResourceMsg.text);
+                Assert.Equal(10401, Building(3004).TableIndex);
+            }
+        }
+
+        // A building moved with the edit mode's arrows and left there is sent on the next touch
+        // (CGS_BUILDING_MOVE_REQ, the tile's centre); one moved onto the storehouse is not. The
+        // layout the stand-in keeps is what a later building list holds.
+        [Fact]
+        public void AMovedBuildingIsSentOnTheNextTouchAndStandsThereAfterTheBuildingList()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                Camera camera = TownMaster.Instance.TownMenuView._LandCamera.TargetCamera;
+                System.Action<string, int> moveAndTouch = (arrow, times) =>
+                {
+                    s.Command("TownMaster SelectBuildingMaster GoldMine");
+                    s.Command("TownMainViewController InvokeBuildEditModeOn");
+                    for (int i = 0; i < times; i++)
+                        s.Command("TownMainViewController InvokeReBuildMove_" + arrow);
+                    s.Command("TownMainViewController InvokeBuildEditModeOff");
+                    s.Command("TownMaster SelectBuildingMaster GoldMine");
+                    Vector3 touch = camera.WorldToScreenPoint(Mine().GetPosition());
+                    s.Command("tap " + touch.x + " " + touch.y);
+                    s.Frames(30);
+                };
+                moveAndTouch("Down", 5);
+                Assert.Empty(TownSession.Received<WD_ProtocolTown.CGS_BUILDING_MOVE_REQ>());
+
+                moveAndTouch("Up", 5);
+                moveAndTouch("Left", 2);
+                WD_ProtocolTown.CGS_BUILDING_MOVE_REQ move = TownSession.Received<WD_ProtocolTown.CGS_BUILDING_MOVE_REQ>().Single();
+                Assert.Equal(3002, move.m_nBuildingDBKey);
+                Assert.Equal(new[] { 12.5f, 20.5f }, new[] { move.m_kPos.m_fPosX, move.m_kPos.m_fPosY });
+                Assert.Equal(12.5f, UserDataManager.Instance.GetBuildingInfoByDBKey(3002).m_stPos.m_fPosX);
+
+                TownMaster.Instance._BuildController.ReqBuildingList(UserDataManager.Instance.GetUserDBKey(), false);
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolTown.GSC_BUILDING_LIST_ACK>().Count == 1, 3000));
+                s.Frames(30);
+                Assert.Equal(new[] { 12.5f, 20.5f }, new[] { Mine().GetPosition().x, Mine().GetPosition().z });
+            }
+        }
+
+        // The tree's removal takes its 2 s and then asks the server (CGS_DESTROY_BUILDING_REQ):
+        // the ACK's zen found is the player's and the tree is gone; the boulder's 6000 gold are
+        // more than the player has (no request); the damaged totem's repair is paid and it stands
+        // again.
+        [Fact]
+        public void ObstaclesAreClearedForTheirPriceAndTheDamagedGimmickIsRepaired()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                Assert.Equal(BUILDING_STATE.BS_DESTROY, Building(3013).BuildingState);
+                s.Command("TownMaster SelectBuildingMaster Tree");
+                s.Command("RebuildUIViewController OnClick_RemoveElimination");
+                s.Frames(30);
+                Assert.Empty(TownSession.Received<WD_ProtocolTown.CGS_DESTROY_BUILDING_REQ>());
+                Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3011) == null, 3000));
+                Assert.Equal(3011, TownSession.Received<WD_ProtocolTown.CGS_DESTROY_BUILDING_REQ>().Single().m_nBuildingDBKey);
+                Assert.Equal(102, UserDataManager.Instance.GetCash());
+                Assert.Null(Building(3011));
+
+                s.Command("TownMaster SelectBuildingMaster Rock");
+                s.Command("RebuildUIViewController OnClick_RemoveElimination");
+                s.Frames(90);
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_DESTROY_BUILDING_REQ>());
+                Assert.Equal("Not enough gold to clear this.", TownMaster.Instance.WarnningMessage.text);
+
+                s.Command("TownMaster SelectBuildingMaster Totem");
+                s.Command("TownMainViewController RestoreBuilding");
+                Assert.True(s.Until(() => Building(3013).BuildingState == BUILDING_STATE.BS_IDLE, 3000));
+                Assert.Equal(3013, TownSession.Received<WD_ProtocolTown.CGS_REPAIR_GIMMICK_REQ>().Single().m_nBuildingIdentity);
+                Assert.Equal(4800, UserDataManager.Instance.GetGold());
+            }
+        }
+
+        // The special team opens at player level 2: at level 1 it warns. The city hall's upgrade
+        // (its level 2 needs player level 1) gives 10 experience, which WD_UserLevel puts at level
+        // 2: the client asks for the level (CGS_USER_LEVEL_UPGRADE_REQ), and back in the town menu
+        // the special team is there.
+        [Fact]
+        public void TheCityHallsExperienceRaisesThePlayerLevelWhichOpensTheSpecialTeam()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("TownMainViewController GoToSpecialTeam");
+                Assert.Equal("Opens at player level 2.", TownMaster.Instance.WarnningMessage.text);
+
+                UpgradeAndAccept(s, "CityHall", 3001, Windows()._UpgradeUI_CityHall, 1000, 4000);
+                Assert.True(s.Until(() => UserDataManager.Instance.GetLevel() == 2, 3000));
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_USER_LEVEL_UPGRADE_REQ>());
+                Assert.Equal(10102, Building(3001).TableIndex);
+                Assert.Equal(4500, UserDataManager.Instance.GetGold());
+
+                Assert.False(ObjectManager.Instance.Obj_SpecialTeam1.activeSelf);
+                s.Command("Btn_Build OnClick");
+                s.Command("Btn_TownMenu OnClick");
+                Assert.True(ObjectManager.Instance.Obj_SpecialTeam1.activeSelf);
+            }
+        }
+
+        // The shielded account's shield at the town's start is shown counting down; the week's
+        // shield (150 zen) is more zen than it has: no request; the day's (10 zen) is bought
+        // (CGS_BUY_USE_ITEM_REQ with its shop row) and replaces it.
+        [Fact]
+        public void TheShieldAtTheStartIsShownAndABoughtShieldReplacesIt()
+        {
+            using (TownSession s = TownSession.InTown("shielded"))
+            {
+                Assert.Equal(900, UserDataManager.Instance.MyShield.m_nBuffIndex);
+                Assert.InRange(UserDataManager.Instance.MyShield.m_fRemainSec, 7100f, 7200f);
+                Assert.Equal(TownMaster.Instance.SecondToViewTime(UserDataManager.Instance.MyShield.m_fRemainSec), TownMaster.Instance.Label_RemainTime.text);
+
+                const string Shields = "CashShopViewController/menuRootObject/MenuCashShop/Category_Shield/";
+                s.Command("Btn_Shop OnClick");
+                s.Command(Shields + "02/Buttons/Msg OnClick");
+                s.Frames(30);
+                Assert.Empty(TownSession.Received<WD_ProtocolShop.CGS_BUY_USE_ITEM_REQ>());
+
+                s.Command(Shields + "01/Buttons/Msg OnClick");
+                s.Command("CashShopViewController BuyShieldAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyShield.m_nBuffIndex == 901, 3000));
+                Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_USE_ITEM_REQ>().Single().m_nShopIndex);
+                Assert.Equal(90, UserDataManager.Instance.GetCash());
+                s.Frames(10);
+                Assert.InRange(UserDataManager.Instance.MyShield.m_fRemainSec, 86000f, 86400f);
+                Assert.Equal(TownMaster.Instance.SecondToViewTime(UserDataManager.Instance.MyShield.m_fRemainSec), TownMaster.Instance.Label_RemainTime.text);
             }
         }
     }
