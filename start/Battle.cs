@@ -139,7 +139,7 @@ namespace Start
         {
             // The account's hero and soldier (WD_Hero HeroResource, WD_Soldier SoldierResource: Prefab/<path>/<name>).
             // Their attack is the clip of their base skill (hit times in GameData/HitTimes).
-            Loaded("Prefab/Hero/Hero1001", Attack, typeof(HeroUnit));
+            Loaded("Prefab/Hero/Hero1001", Attack, typeof(HeroUnit), typeof(Animation));
             Loaded("Prefab/Soldier/Soldier101", Attack, typeof(SoldierUnit));
 
             // The stage's arrow tower (WD_Building BuildingResource: Prefab/Building/Defence/ArrowTower):

@@ -428,6 +428,8 @@ namespace Start
             // tabs; Town.cs puts each tab's TapObjectView on the tab.
             "ProductSoldierViewController.Taps*3",
             "BlackSmithViewController.ScrollViews*2", "BlackSmithViewController.Taps*2",
+            // The hero lobby's three teams: each team's buff panel, tab and tab label.
+            "TownMaster.List_HeroTeamBuff*3", "TownMaster.List_HeroTeamCheckBox*3", "TownMaster.List_TeamEmptyLabel*3",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -610,6 +612,7 @@ namespace Start
                     message.functionName = "InvokeOpenView";
                 }
                 TownScene();
+                HeroTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController)));
@@ -685,6 +688,7 @@ namespace Start
             RegisterBattle();
             RegisterTown();
             RegisterMisc();
+            RegisterHero();
         }
     }
 }

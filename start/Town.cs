@@ -117,7 +117,7 @@ namespace Start
             // The gold mine's second level (each level of a building has its own prefab).
             Prefab("Prefab/Building/Resource/GoldMine02", typeof(CollectBuilding));
             // The account's second hero (WD_Hero HeroResource: Prefab/Hero/<name>).
-            Prefab("Prefab/Hero/Hero1002", typeof(HeroUnit));
+            Prefab("Prefab/Hero/Hero1002", typeof(HeroUnit), typeof(Animation));
             Prefab("Prefab/Building/Product/BlackSmith", typeof(BlacksmithBuilding));
 
             // The timer bar over a building being built or upgraded: its view keeps the time left.

@@ -1,0 +1,66 @@
+// The start's part for the hero jobs (teams, growth, keepers, altar, memory book, hall of heroes,
+// gems): the hero lobby's stage that the town scene held (its camera, the three slots with their
+// hero, arrow and stamina colliders on the TownHero layer, which a "tap X Y" hits), the list rows
+// the hero views instantiate, and the hero prefabs the lobby and the hero views show.
+using UnityEngine;
+
+namespace Start
+{
+    public static partial class Program
+    {
+        // The lobby stage, away from the town: its camera looks along z at the three slots, 10 units
+        // off. A slot's screen point (1280x720): the leader (640, 360), supporter 1 (328, 360),
+        // supporter 2 (952, 360); a slot's stamina recover button sits below it, at y 190.
+        private static readonly Vector3 LobbyStage = new Vector3(0f, -1000f, 0f);
+
+        private static void HeroTown()
+        {
+            // The town's tooltip fades its background in and out (every town tap reads its alpha).
+            TownMainViewController main = Object.FindObjectOfType<TownMainViewController>();
+            main.Ctrl_Tooltip.background = Child<UISprite>(main.Ctrl_Tooltip.gameObject, "background");
+
+            HeroLobbyViewController lobby = Object.FindObjectOfType<TownMaster>().HeroLobby;
+            GameObject camera = new GameObject("Camera_Lobby");
+            camera.transform.position = LobbyStage + new Vector3(0f, 0f, -10f);
+            lobby.Camera_Lobby = camera.AddComponent<Camera>();
+            lobby.gameObject.layer = LayerMask.NameToLayer("TownHero");
+            Transform[] parents = { lobby.Parent_Leader, lobby.Parent_Supporter_1, lobby.Parent_Supporter_2 };
+            BoxCollider[][] colliders =
+            {
+                new[] { lobby.Collider_Leader, lobby.Collider_ArrowLeader },
+                new[] { lobby.Collider_Suppoter1, lobby.Collider_ArrowSuppoter1 },
+                new[] { lobby.Collider_Suppoter2, lobby.Collider_ArrowSuppoter2 },
+            };
+            BoxCollider[] recover = { lobby.Collider_RecoverStamina_1, lobby.Collider_RecoverStamina_2, lobby.Collider_RecoverStamina_3 };
+            GameObject[] recoverButtons = { lobby.Obj_LeaderRecoverBtn, lobby.Obj_Supporter1RecoverBtn, lobby.Obj_Supporter2RecoverBtn };
+            float[] x = { 0f, -5f, 5f };
+            for (int i = 0; i < 3; i++)
+            {
+                Vector3 slot = LobbyStage + new Vector3(x[i], 0f, 0f);
+                parents[i].position = slot;
+                foreach (BoxCollider c in colliders[i])
+                {
+                    c.transform.position = slot;
+                    c.size = new Vector3(3f, 4f, 2f);
+                    c.gameObject.layer = lobby.gameObject.layer;
+                }
+                // The recover button's collider is on the button the lobby shows while the hero recovers.
+                recover[i].transform.parent = recoverButtons[i].transform;
+                recover[i].transform.position = slot + new Vector3(0f, -3f, 0f);
+                recover[i].size = new Vector3(3f, 1f, 2f);
+                recover[i].gameObject.layer = lobby.gameObject.layer;
+            }
+        }
+
+        private static void RegisterHero()
+        {
+            // The account's other heroes (WD_Hero HeroResource: Prefab/Hero/<name>), shown in the
+            // lobby and the hero views.
+            foreach (string hero in new[] { "Hero1003", "Hero1004", "Hero1005" })
+                Loaded("Prefab/Hero/" + hero, null, typeof(HeroUnit), typeof(Animation));
+            // The altar (WD_Building BuildingResource: Prefab/Building/<type>/<name>), whose statue shows
+            // the hero placed on it.
+            Loaded("Prefab/Building/Statue/Altar", null, typeof(StatueBuilding));
+        }
+    }
+}
