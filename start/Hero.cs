@@ -19,6 +19,30 @@ namespace Start
             TownMainViewController main = Object.FindObjectOfType<TownMainViewController>();
             main.Ctrl_Tooltip.background = Child<UISprite>(main.Ctrl_Tooltip.gameObject, "background");
 
+            // The food heroes' rows of the strengthening and limit break views.
+            MenuHeroManageView heroMenu = Object.FindObjectOfType<TownMaster>()._HeroManageViewController.TopParent.GetComponent<MenuHeroManageView>();
+            HeroManageSelectView select = heroMenu._HeroManageSelectView;
+            HeroRow(select._HeroManageGradeUpView.FoodHeroListItemPrefab);
+            HeroRow(select._HeroManageLimitBreakView.FoodHeroListItemPrefab);
+            // The limit break's five material slots; each slot's button (two levels below it) opens
+            // the food list for that slot.
+            HeroManageLimitBreakView limitBreak = select._HeroManageLimitBreakView;
+            for (int i = 0; i < 5; i++)
+            {
+                SelectFoodHeroView slot = Child<SelectFoodHeroView>(limitBreak.SelectFoodHeroListParent.gameObject, "FoodHeroSlot" + i);
+                slot.ListNumber = i;
+                UIButtonMessage open = Child<UIButtonMessage>(slot.gameObject, "Btn_SelectFoodHero");
+                InFrame(open.transform, slot.gameObject);
+                open.target = limitBreak.gameObject;
+                open.functionName = "OpenFoodHeroList";
+                limitBreak.List_SelectFoodHeroList.Add(slot);
+            }
+
+            // The growth result window shows the hero on the stone the menu holds.
+            GetActionResultView result = heroMenu._GetActionResultView;
+            result.heroStone = Child<HeroStone>(result.gameObject, "Obj_HeroStone");
+            result.Obj_HeroStone = result.heroStone.gameObject;
+
             HeroLobbyViewController lobby = Object.FindObjectOfType<TownMaster>().HeroLobby;
             GameObject camera = new GameObject("Camera_Lobby");
             camera.transform.position = LobbyStage + new Vector3(0f, 0f, -10f);
@@ -50,6 +74,15 @@ namespace Start
                 recover[i].size = new Vector3(3f, 1f, 2f);
                 recover[i].gameObject.layer = lobby.gameObject.layer;
             }
+        }
+
+        // A hero list's row (HallOfHeroListItemView): its button sends SelectHero to the view, which
+        // finds the row two levels above the button.
+        private static void HeroRow(GameObject prefab)
+        {
+            HallOfHeroListItemView row = Holding<HallOfHeroListItemView>(prefab);
+            row.Msg_SelectHero.functionName = "SelectHero";
+            InFrame(row.Msg_SelectHero.transform, row.gameObject);
         }
 
         private static void RegisterHero()

@@ -46,9 +46,7 @@ namespace Start
             Holding<BuildingInfoIconView>(play.BuildingInfoIconPrefab);
             // The hero list's item (HeroManageViewController.MakeHeroItem; its button sends SelectHero).
             MenuHeroManageView heroMenu = Object.FindObjectOfType<TownMaster>()._HeroManageViewController.TopParent.GetComponent<MenuHeroManageView>();
-            HallOfHeroListItemView heroItem = Holding<HallOfHeroListItemView>(heroMenu.HeroListItemPrefab);
-            heroItem.Msg_SelectHero.functionName = "SelectHero";
-            InFrame(heroItem.Msg_SelectHero.transform, heroItem.gameObject);
+            HeroRow(heroMenu.HeroListItemPrefab);
 
             // The barracks' recruit view: the soldier item (its button sends MakeProductItem), the
             // queue's slots, and the tab views of the three barracks' tabs (FixedSlots makes the tabs).

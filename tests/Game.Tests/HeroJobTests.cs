@@ -17,6 +17,29 @@ namespace Game.Tests
             return TownMaster.Instance.WarnningMessage.text;
         }
 
+        // The console path of a list row's button.
+        static string PathOf(Transform t)
+        {
+            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        }
+
+        static HallOfHeroListItemView Row(System.Collections.Generic.IEnumerable<HallOfHeroListItemView> list, long dbKey)
+        {
+            return list.Single(v => v != null && v.HeroInfo.m_nUnitDBKey == dbKey);
+        }
+
+        // The hero menu's list, then the hero's info window.
+        static void SelectHero(TownSession s, long dbKey)
+        {
+            s.Command("_HeroManageViewController OpenMyHeroListDefault");
+            s.Command("_HeroManageViewController SelectHero " + PathOf(Row(TownMaster.Instance._HeroManageViewController.List_HallOfHeroView, dbKey).Msg_SelectHero.transform));
+        }
+
+        static MenuHeroManageView HeroMenu()
+        {
+            return TownMaster.Instance._HeroManageViewController.menuHeroManageView;
+        }
+
         static void Tap(TownSession s, int x, int y)
         {
             s.Command("tap " + x + " " + y);
@@ -41,7 +64,7 @@ namespace Game.Tests
                 Assert.False(manage.IsHeroListView);
                 Tap(s, 640, 360);
                 Assert.True(manage.IsHeroListView);
-                Assert.Equal(7, manage.List_HallOfHeroView.Count);
+                Assert.Equal(9, manage.List_HallOfHeroView.Count);
                 Assert.DoesNotContain(manage.List_HallOfHeroView, v => v.HeroInfo.m_nUnitDBKey == 2001);
 
                 s.Command("_HeroManageViewController SelectHero " + HeroList + "9_998_998_999_1002/Frame/Msg_SelectHero");
@@ -68,6 +91,154 @@ namespace Game.Tests
                 s.Command("_HeroManageViewController CallDoAllOut");
                 Assert.True(s.Until(() => UserDataManager.Instance.FindHeroTeam(2001) == 0, 3000));
                 Assert.Equal("The hero is released from its team and posts.", Notice());
+            }
+        }
+
+        // A recovering hero is not strengthened. The strengthening window lists the heroes free to
+        // be eaten (not the leader 2001, not the altar's 2010); each chosen one goes to the server
+        // with the hero; the ACK's points, grade and mana land in the hero and the player, the
+        // eaten hero leaves, and the third fills the bar: grade 2.
+        [Fact]
+        public void StrengtheningEatsTheChosenHeroesAndTheFullBarRaisesTheGrade()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                SelectHero(s, 2009);
+                s.Command("_HeroManageSelectView OpenHeroGradeUpWindow");
+                Assert.Equal("The hero is recovering its stamina.", TownMaster.Instance._NoticeWindowView.Label_Msg.text);
+
+                SelectHero(s, 2003);
+                s.Command("_HeroManageSelectView OpenHeroGradeUpWindow");
+                HeroManageGradeUpView view = HeroMenu()._HeroManageSelectView._HeroManageGradeUpView;
+                int mana = 2800, free = 8;
+                foreach (long food in new long[] { 2009, 2007, 2008 })
+                {
+                    s.Command("_HeroManageGradeUpView OpenFoodHeroList");
+                    Assert.Equal(free--, view.List_HallOfHeroView.Count);
+                    Assert.DoesNotContain(view.List_HallOfHeroView, v => v.HeroInfo.m_nUnitDBKey == 2001 || v.HeroInfo.m_nUnitDBKey == 2010 || v.HeroInfo.m_nUnitDBKey == 2003);
+                    s.Command("_HeroManageGradeUpView SelectHero " + PathOf(Row(view.List_HallOfHeroView, food).Msg_SelectHero.transform));
+                    s.Command("_HeroManageGradeUpView DoGradeUp");
+                    Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(food) == null, 3000));
+                    WD_ProtocolHero.CGS_HERO_STRENGTH_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_STRENGTH_REQ>().Last();
+                    Assert.Equal(2003, request.m_nBaseHeroIdentity);
+                    Assert.Equal(food, request.m_nMaterialIdentity);
+                    Assert.Equal(mana, UserDataManager.Instance.GetManaStone());
+                    mana -= 200;
+                }
+                WD_Struct.HeroInfo hero = UserDataManager.Instance.GetHeroInfoByDBKey(2003);
+                Assert.Equal(2, hero.m_byGrade);
+                Assert.Equal(0, hero.m_bAddStrengthValue);
+                Assert.Equal("+2 Strengthened", HeroMenu()._GetActionResultView.Label_Desc.text);
+            }
+        }
+
+        // The mix takes five free heroes of one class: with three it is refused; with five their
+        // keys go to the server, which answers with the new hero and the totals left.
+        [Fact]
+        public void MixingFiveHeroesOfAClassGivesTheNewHeroAndFewerAreRefused()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("_HeroManageViewController OpenHeroMixDefault");
+                HeroMixView mix = HeroMenu()._HeroMixView;
+                System.Collections.Generic.List<HallOfHeroListItemView> rows = mix.GetComponentsInChildren<HallOfHeroListItemView>().ToList();
+                Assert.DoesNotContain(rows, v => v.HeroInfo.m_nUnitDBKey == 2001 || v.HeroInfo.m_nUnitDBKey == 2010);
+                long[] heroes = { 2003, 2005, 2006, 2007, 2008 };
+                foreach (long hero in heroes.Take(3))
+                    s.Command("_HeroMixView SelectHero " + PathOf(Row(rows, hero).Msg_SelectHero.transform));
+                s.Command("_HeroMixView DoMix");
+                Assert.Equal("Choose five heroes of one class to mix.", Notice());
+
+                foreach (long hero in heroes.Skip(3))
+                    s.Command("_HeroMixView SelectHero " + PathOf(Row(rows, hero).Msg_SelectHero.transform));
+                s.Command("_HeroMixView DoMix");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2011) != null, 3000));
+                WD_ProtocolHero.CGS_HERO_COMPOSE_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_COMPOSE_REQ>().Single();
+                Assert.Equal(heroes, request.m_kHeros.elementVector);
+                Assert.Equal(1, request.m_byClass);
+                Assert.All(heroes, hero => Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(hero)));
+                Assert.Equal(4500, UserDataManager.Instance.GetGold());
+                Assert.Equal(2500, UserDataManager.Instance.GetManaStone());
+                Assert.Contains(mix.GetComponentsInChildren<HallOfHeroListItemView>(), v => v.HeroInfo.m_nUnitDBKey == 2011);
+            }
+        }
+
+        // A hero at its top class does not evolve; the guard at its top level does, for the token
+        // and the mana the table asks: the ACK's hero (the captain) takes its place.
+        [Fact]
+        public void EvolvingATopLevelHeroReplacesItWithTheNextClass()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                SelectHero(s, 2006);
+                s.Command("_HeroManageSelectView OpenHeroEvolveWindow");
+                Assert.Equal("This hero is already at its highest class.", Notice());
+
+                SelectHero(s, 2004);
+                s.Command("_HeroManageSelectView OpenHeroEvolveWindow");
+                Assert.Equal("Captain", HeroMenu()._HeroManageSelectView._HeroManageEvolveView.Label_HeroName.text);
+                s.Command("_HeroManageEvolveView DoEvolve");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2012) != null, 3000));
+                Assert.Equal(2004, TownSession.Received<WD_ProtocolHero.CGS_HERO_EVOLUTION_REQ>().Single().m_nBaseHeroIdentity);
+                Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(2004));
+                Assert.Equal(1004, UserDataManager.Instance.GetHeroInfoByDBKey(2012).m_nUnitIndex);
+                Assert.Equal(2000, UserDataManager.Instance.GetManaStone());
+                Assert.Equal(1, UserDataManager.Instance.GetItemCountByCode(300001));
+                Assert.Equal("Evolved", HeroMenu()._GetActionResultView.Label_Desc.text);
+            }
+        }
+
+        // The limit break's slots take the same hero's copies that are free (not the altar's 2010);
+        // both go to the server with the hero, and the ACK's level and totals land.
+        [Fact]
+        public void LimitBreakSpendsTheChosenCopiesAndRaisesTheLevel()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                SelectHero(s, 2006);
+                s.Command("_HeroManageSelectView OpenHeroLimitBreakWindow");
+                HeroManageLimitBreakView view = HeroMenu()._HeroManageSelectView._HeroManageLimitBreakView;
+                long[] copies = { 2007, 2008 };
+                for (int slot = 0; slot < copies.Length; slot++)
+                {
+                    s.Command("_HeroManageLimitBreakView OpenFoodHeroList " + PathOf(view.List_SelectFoodHeroList[slot].GetComponentInChildren<UIButtonMessage>().transform));
+                    Assert.Equal(copies.Skip(slot), view.List_HallOfHeroView.Select(v => v.HeroInfo.m_nUnitDBKey).OrderBy(k => k));
+                    s.Command("_HeroManageLimitBreakView SelectHero " + PathOf(Row(view.List_HallOfHeroView, copies[slot]).Msg_SelectHero.transform));
+                }
+                s.Command("_HeroManageLimitBreakView DoLimitBreak");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2006).m_byTranscendenceLevel == 1, 3000));
+                WD_ProtocolHero.CGS_HERO_TRANSCENDENCE_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_TRANSCENDENCE_REQ>().Single();
+                Assert.Equal(2006, request.m_nBaseHeroIdentity);
+                Assert.Equal(copies, request.m_kMaterialHeros.elementVector);
+                Assert.All(copies, hero => Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(hero)));
+                Assert.Equal(4000, UserDataManager.Instance.GetGold());
+                Assert.Equal(2500, UserDataManager.Instance.GetManaStone());
+            }
+        }
+
+        // The sacrifice altar refuses an empty choice; the chosen captains' soul (20 + 30 by the
+        // level table) is shown, their keys go to the server, and the ACK's totals land.
+        [Fact]
+        public void SacrificeTurnsTheChosenHeroesIntoSoul()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_HeroDecomposition OnClick");
+                s.Command("HeroDecompositionViewController OpenDecompositionAcceptWindow");
+                Assert.Equal("Choose the heroes to sacrifice.", Notice());
+
+                HeroDecompositionViewController view = Object.FindObjectOfType<HeroDecompositionViewController>();
+                foreach (long hero in new long[] { 2013, 2014 })
+                    s.Command("HeroDecompositionViewController SelectHero " + PathOf(Row(view.GetComponentsInChildren<HallOfHeroListItemView>(), hero).Msg_SelectHero.transform));
+                MenuHeroDecomposition menu = view.GetComponentInChildren<MenuHeroDecomposition>();
+                Assert.Equal("50", menu.Label_Reward.text);
+                Assert.Equal("250", menu.Label_NeedMana.text);
+                s.Command("HeroDecompositionViewController OpenDecompositionAcceptWindow");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2013) == null, 3000));
+                Assert.Equal(new long[] { 2013, 2014 }, TownSession.Received<WD_ProtocolHero.CGS_HERO_DECOMPOSITION_REQ>().Single().m_kHeros.elementVector);
+                Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(2014));
+                Assert.Equal(550, UserDataManager.Instance.GetSoul());
+                Assert.Equal(2750, UserDataManager.Instance.GetManaStone());
             }
         }
     }
