@@ -17,7 +17,7 @@ public class AltarViewController : GameViewController
     MenuAltar menuAltar;
     bool FirstLoading = false;
     bool IsServerRequest = false;
-    int SelectAltarSlot = 1;                    // 1-based, the tab shown
+    int SelectAltarSlot = 1;                    // 1-based, the tab shown (UserDataManager's altar slots count from 0)
     List<AltarHeroListItemView> List_HeroView = new List<AltarHeroListItemView>();
 
     protected override GameObject GetUICamera()
@@ -87,7 +87,7 @@ public class AltarViewController : GameViewController
 
     void SelectTab(int iSlot)
     {
-        if (UserDataManager.Instance.GetAltarBuildingBySlot(iSlot) == null)
+        if (UserDataManager.Instance.GetAltarBuildingBySlot(iSlot - 1) == null)
             return;
         SelectAltarSlot = iSlot;
         UpdateViewList();
@@ -99,7 +99,7 @@ public class AltarViewController : GameViewController
         for (int i = 0; i < aTabs.Length; i++)
         {
             if (aTabs[i] != null)
-                aTabs[i].SetActive(UserDataManager.Instance.GetAltarBuildingBySlot(i + 1) != null);
+                aTabs[i].SetActive(UserDataManager.Instance.GetAltarBuildingBySlot(i) != null);
         }
         if (menuAltar.Taps != null)
         {
@@ -110,7 +110,7 @@ public class AltarViewController : GameViewController
 
     BuildingInfo GetSelectAltar()
     {
-        return UserDataManager.Instance.GetAltarBuildingBySlot(SelectAltarSlot);
+        return UserDataManager.Instance.GetAltarBuildingBySlot(SelectAltarSlot - 1);
     }
 
     void SettingPlacedHero()
@@ -277,7 +277,7 @@ public class AltarViewController : GameViewController
     /// </summary>
     public void OnCompleteAllOutAltar(int iSlot)
     {
-        BuildingInfo kAltar = UserDataManager.Instance.GetAltarBuildingBySlot(iSlot);
+        BuildingInfo kAltar = UserDataManager.Instance.GetAltarBuildingBySlot(iSlot - 1);
         if (kAltar != null)
             RemakeStatue(kAltar.m_nBuildingDBKey);
         if (IsViewing)

@@ -241,5 +241,85 @@ namespace Game.Tests
                 Assert.Equal(2750, UserDataManager.Instance.GetManaStone());
             }
         }
+
+        // The keeper's view opens in the town with its title.
+        [Fact]
+        public void TheKeeperViewOpensFromItsButton()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_Keeper OnClick");
+                KeeperViewController keeper = Object.FindObjectOfType<KeeperViewController>();
+                Assert.True(keeper.IsViewing);
+                Assert.True(keeper.TopParent.activeSelf);
+                Assert.Equal("Keeper", keeper._GameViewMenuBaseView.Building_Name.text);
+            }
+        }
+
+        // The altar (3007) shows its hero 2010; the reset takes it off (a second reset has nothing
+        // to send), a hero row's placement puts 2003 on it, and releasing 2003 from the hero menu
+        // takes it off the altar again.
+        [Fact]
+        public void TheAltarTakesAHeroOffAndPlacesAnother()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                WD_Struct.BuildingInfo altar = UserDataManager.Instance.GetBuildingInfoByDBKey(3007);
+                s.Command("Btn_BT_ALTAR OnClick");
+                MenuAltar menu = Object.FindObjectOfType<MenuAltar>();
+                Assert.Equal(2010, menu.PlacedAltarHero.HeroInfo.m_nUnitDBKey);
+                s.Command("_AltarViewController OnClickReset");
+                Assert.True(s.Until(() => altar.m_nAltarHeroIdentity == 0, 3000));
+                Assert.Equal(3007, TownSession.Received<WD_ProtocolHero.CGS_CANCEL_ALTAR_HERO_REQ>().Single().m_nBuildingIdentity);
+                Assert.True(menu.Obj_NoHeroMark.activeSelf);
+                s.Command("_AltarViewController OnClickReset");
+
+                AltarHeroListItemView row = menu.Grid_HeroList.GetComponentsInChildren<AltarHeroListItemView>().Single(v => v.HeroInfo.m_nUnitDBKey == 2003);
+                Assert.Equal("Place", row.Label_BtnText.text);
+                s.Command(PathOf(row.transform) + " OnClickPlacement");
+                Assert.True(s.Until(() => altar.m_nAltarHeroIdentity == 2003, 3000));
+                WD_ProtocolHero.CGS_REGISTER_ALTAR_HERO_REQ place = TownSession.Received<WD_ProtocolHero.CGS_REGISTER_ALTAR_HERO_REQ>().Single();
+                Assert.Equal(3007, place.m_nBuildingIdentity);
+                Assert.Equal(2003, place.m_nHeroIdentity);
+                Assert.Equal(2003, menu.PlacedAltarHero.HeroInfo.m_nUnitDBKey);
+                Assert.Single(TownSession.Received<WD_ProtocolHero.CGS_CANCEL_ALTAR_HERO_REQ>());
+
+                SelectHero(s, 2003);
+                s.Command("_HeroManageViewController CallDoAllOut");
+                Assert.True(s.Until(() => altar.m_nAltarHeroIdentity == 0, 3000));
+                Assert.Equal(2, TownSession.Received<WD_ProtocolHero.CGS_CANCEL_ALTAR_HERO_REQ>().Count);
+                Assert.Equal("The hero is released from its team and posts.", Notice());
+            }
+        }
+
+        // A rested leader has no recover button in the lobby; the tired guard, put in team 2,
+        // has: its tap opens the stamina window, whose recovery asks the server for the hero; the
+        // ACK's totals land and the hero is rested.
+        [Fact]
+        public void ATiredHeroInTheLobbyRecoversThroughItsStaminaButton()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                StaminaRecoverWindowView window = TownMaster.Instance._PopupViewController._StaminaRecoverWindowView;
+                s.Command("TownMaster ChangeToLobbyView");
+                Tap(s, 640, 173);
+                Assert.False(window.gameObject.activeSelf);
+
+                s.Command("HeroLobby SelectRobbyTeam2");
+                Tap(s, 640, 360);
+                s.Command("_HeroManageViewController SelectHero " + PathOf(Row(TownMaster.Instance._HeroManageViewController.List_HallOfHeroView, 2009).Msg_SelectHero.transform));
+                Assert.True(s.Until(() => UserDataManager.Instance.FindHeroTeam(2009) == 2, 3000));
+                Assert.True(HeroTiredController.Instance.IsTiredHero(2009));
+                Tap(s, 640, 173);
+                Assert.True(window.gameObject.activeSelf);
+                s.Command("_StaminaRecoverWindowView RecoverStamina");
+                Assert.True(s.Until(() => !HeroTiredController.Instance.IsTiredHero(2009), 3000));
+                Assert.Equal(2009, TownSession.Received<WD_ProtocolHero.CGS_HERO_RECOVERY_REQ>().Single().m_nHeroIdentity);
+                Assert.Equal(4900, UserDataManager.Instance.GetGold());
+                Assert.Equal(500, UserDataManager.Instance.GetSoul());
+                Assert.False(window.gameObject.activeSelf);
+                Assert.Equal("The hero has recovered its stamina.", Notice());
+            }
+        }
     }
 }
