@@ -321,5 +321,33 @@ namespace Game.Tests
                 Assert.Equal("The hero has recovered its stamina.", Notice());
             }
         }
+
+        // The hero shop refuses the row the player can't pay (5000 mana); the gold row goes to the
+        // server and its hero joins the list; the gacha box's reward comes with the totals.
+        [Fact]
+        public void BuyingAHeroAndAGachaBoxFromTheShop()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                const string Shop = "CashShopViewController/menuRootObject/MenuCashShop/";
+                s.Command("Btn_Shop OnClick");
+                s.Command("CashShopViewController BuyHero " + Shop + "Category_Hero/ShopHero_2/Buttons/Msg");
+                Assert.Equal("Not enough resources.", Notice());
+
+                s.Command("CashShopViewController BuyHero " + Shop + "Category_Hero/ShopHero_1/Buttons/Msg");
+                s.Command("CashShopViewController BuyHeroAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2002) != null, 3000));
+                Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_HERO_REQ>().Single().m_nShopIndex);
+                Assert.Equal(4000, UserDataManager.Instance.GetGold());
+                Assert.Equal(500, UserDataManager.Instance.GetSoul());
+
+                s.Command("CashShopViewController BuyGachaBox " + Shop + "Category_StageKey/00_01/Buttons/Msg");
+                s.Command("CashShopViewController BuyGachaBoxAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetCash() == 90, 3000));
+                Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_GACHAITEM_REQ>().Single().m_nIndex);
+                Assert.Equal(5500, UserDataManager.Instance.GetGold());
+                Assert.Equal("*500", Object.FindObjectOfType<MenuCashShop>()._GetItemResultView.Label_ItemCount.text);
+            }
+        }
     }
 }
