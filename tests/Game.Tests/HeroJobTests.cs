@@ -349,5 +349,44 @@ namespace Game.Tests
                 Assert.Equal("*500", Object.FindObjectOfType<MenuCashShop>()._GetItemResultView.Label_ItemCount.text);
             }
         }
+
+        // The memory book asks the server for the achievements and lists the book's adventurers:
+        // the guard reached its top level, the captain is not in the list (not got), the sage's
+        // page opens on its type.
+        [Fact]
+        public void TheMemoryBookShowsTheServersAchievements()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_LIBRARY OnClick");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyHeroAchievementList.elementVector.Count == 2, 3000));
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_HERO_ACHIEVEMENT_LIST_REQ>());
+                MemoryBookHeroMenuView book = Object.FindObjectOfType<MemoryBookViewController>()._MemoryBookControlView._MemoryBookHeroMenuView;
+                Assert.Equal(new[] { 1003, 1004, 1005 }, book.List_HeroView.Select(v => v.HeroBaseData.HeroIndex));
+                Assert.True(book.List_HeroView[0].Obj_MaxLevel.activeSelf);
+                Assert.True(book.List_HeroView[1].Obj_NotGot.activeSelf);
+                Assert.False(book.List_HeroView[2].Obj_NotGot.activeSelf);
+
+                s.Command("_MemoryBookHeroMenuView SelectHero " + PathOf(book.List_HeroView[2].Msg_Select.transform));
+                Assert.True(book._MemoryBookHeroSelectView.gameObject.activeSelf);
+                Assert.Equal("Melee, Female", book._MemoryBookHeroSelectView.Label_Type.text);
+            }
+        }
+
+        // The hall of heroes lists every hero; the chosen one's window shows it.
+        [Fact]
+        public void TheHallOfHeroesShowsTheChosenHero()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_HALLOFHERO OnClick");
+                HallOfHeroViewController hall = Object.FindObjectOfType<HallOfHeroViewController>();
+                Assert.Equal(UserDataManager.Instance.MyHeroList.elementVector.Count, hall.List_HallOfHeroView.Count);
+                s.Command("HallOfHeroViewController SelectHero " + PathOf(Row(hall.List_HallOfHeroView, 2006).Msg_SelectHero.transform));
+                Assert.Equal(2006, hall.BaseHeroView.HeroInfo.m_nUnitDBKey);
+                Assert.Equal("Sage", hall._HeroManageWindowView.Label_Name.text);
+                Assert.Equal("1", hall._HeroManageWindowView.Label_LV.text);
+            }
+        }
     }
 }
