@@ -569,7 +569,7 @@ namespace Start
 
         // The shop views, whose controllers are named otherwise: the view type and its controller.
         private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController",
-            "BT_LIBRARY=MemoryBookViewController" };
+            "BT_LIBRARY=MemoryBookViewController", "BT_GemMix=GemMixBoardView" };
 
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
@@ -606,7 +606,8 @@ namespace Start
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
                     TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend,
                     TownMainViewController.ViewType.BT_HeroDecomposition, TownMainViewController.ViewType.BT_ALTAR, TownMainViewController.ViewType.BT_Keeper,
-                    TownMainViewController.ViewType.BT_LIBRARY, TownMainViewController.ViewType.BT_HALLOFHERO })
+                    TownMainViewController.ViewType.BT_LIBRARY, TownMainViewController.ViewType.BT_HALLOFHERO, TownMainViewController.ViewType.BT_GemMix,
+                    TownMainViewController.ViewType.BT_GemSetting })
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;
@@ -619,7 +620,8 @@ namespace Start
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController),
-                typeof(HeroDecompositionViewController), typeof(KeeperViewController), typeof(MemoryBookViewController), typeof(HallOfHeroViewController)));
+                typeof(HeroDecompositionViewController), typeof(KeeperViewController), typeof(MemoryBookViewController), typeof(HallOfHeroViewController),
+                typeof(GemMixBoardView), typeof(GemSettingViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, BattleScene, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),

@@ -388,5 +388,111 @@ namespace Game.Tests
                 Assert.Equal("1", hall._HeroManageWindowView.Label_LV.text);
             }
         }
+
+        // The hero gem window of 2003 (a ruby in slot 0, slot 1 open, slot 2 locked) lists the
+        // storehouse's gems; without a gem chosen a slot asks for one. The sapphire goes into
+        // slot 1 for its gold, slot 2 is unlocked, and the ruby comes out of slot 0 for crystals.
+        [Fact]
+        public void HeroGemsAreSetUnlockedAndRemoved()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                SelectHero(s, 2003);
+                s.Command("_HeroManageSelectView OpenHeroGemSettingWindow");
+                HeroManageGemSettingView view = HeroMenu()._HeroManageSelectView._HeroManageGemSettingView;
+                Assert.Equal("*7", view.Label_GemHaveCount.text);
+                string slots = PathOf(view._HeroManageGemSlotView.transform) + "/";
+                s.Command("_HeroManageGemSettingView OpenSettingGemNotice " + slots + "Btn_Slot2_GemSetting");
+                Assert.Equal("장착할 보석을 선택해 주세요.", Notice());
+
+                s.Command("_HeroManageGemSettingView SelectGem " + PathOf(view.GemViewList.Single(v => v.GemInfo.m_nIndex == 400003).Msg_SelectGem.transform));
+                s.Command("_HeroManageGemSettingView OpenSettingGemNotice " + slots + "Btn_Slot2_GemSetting");
+                Assert.True(view.Window_SettingGemNotice.activeSelf);
+                s.Command("_HeroManageGemSettingView DoSettingGem");
+                WD_Struct.HeroInfo hero = UserDataManager.Instance.GetHeroInfoByDBKey(2003);
+                Assert.True(s.Until(() => hero.m_kGemSlotList.elementVector[1].m_nItemIndex == 400003, 3000));
+                WD_ProtocolTown.CGS_HERO_EQUIP_GEM_REQ equip = TownSession.Received<WD_ProtocolTown.CGS_HERO_EQUIP_GEM_REQ>().Single();
+                Assert.Equal(2003, equip.m_nHeroIdentity);
+                Assert.Equal(1, equip.m_bySlotIndex);
+                Assert.Equal(4900, UserDataManager.Instance.GetGold());
+                Assert.Equal(1, UserDataManager.Instance.GetItemCountByCode(400003));
+
+                s.Command("_HeroManageGemSettingView CallUnLockSlot " + slots + "Btn_Slot3_GemSetting");
+                s.Command("_HeroManageGemSettingView DoReleaseGenSlot");
+                Assert.True(s.Until(() => hero.m_kGemSlotList.elementVector[2].m_byOpened == 1, 3000));
+                Assert.Equal(2, TownSession.Received<WD_ProtocolTown.CGS_HERO_UNLOCK_GEM_REQ>().Single().m_bySlotIndex);
+                Assert.Equal("The gem slot is open.", Notice());
+
+                s.Command("_HeroManageGemSlotView OnClickSlot1");
+                s.Command("_HeroManageGemSlotView OnClickUnEquip");
+                Assert.Equal("[Ruby]", view.Label_GemUnEquip_GemName.text);
+                s.Command("_HeroManageGemSettingView DoGemUnEquip");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetCash() == 95, 3000));
+                Assert.Equal(0, TownSession.Received<WD_ProtocolTown.CGS_HERO_UNEQUIP_GEM_REQ>().Single().m_bySlotIndex);
+                Assert.Equal(-1, hero.m_kGemSlotList.elementVector[0].m_nGemIndex);
+                Assert.Equal(6, UserDataManager.Instance.GetItemCountByCode(400001));
+            }
+        }
+
+        // The gem workshop (3008) in the building gem screen: a slot refuses without a gem; the
+        // chosen ruby goes into slot 0, and the locked slot 1 is unlocked.
+        [Fact]
+        public void BuildingGemsAreSetAndUnlocked()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("TownMaster SelectBuildingMaster GemWorkshop");
+                s.Command("Btn_BT_GemSetting OnClick");
+                GemBuildingSettingPanelView panel = Object.FindObjectOfType<GemSettingViewController>()._GemBuildingSettingPanelView;
+                string slots = PathOf(panel._GemSettingSlotView.transform) + "/";
+                s.Command("_GemBuildingSettingPanelView OpenSettingGemNotice " + slots + "Btn_Slot1_GemSetting");
+                Assert.Equal("Choose a gem to set.", Notice());
+
+                GemSettingListItemView ruby = panel.Grid_MyGemList.GetComponentsInChildren<GemSettingListItemView>().First();
+                Assert.Equal(400001, ruby.ItemIndex);
+                s.Command("_GemBuildingSettingPanelView SelectSettingGem " + PathOf(ruby.Msg_SelectGem.transform));
+                s.Command("_GemBuildingSettingPanelView OpenSettingGemNotice " + slots + "Btn_Slot1_GemSetting");
+                s.Command("_GemBuildingSettingPanelView DoSettingGem");
+                WD_Struct.BuildingInfo workshop = UserDataManager.Instance.GetBuildingInfoByDBKey(3008);
+                Assert.True(s.Until(() => workshop.m_kGemSlotList.elementVector[0].m_nItemIndex == 400001, 3000));
+                WD_ProtocolTown.CGS_BUILDING_EQUIP_GEM_REQ equip = TownSession.Received<WD_ProtocolTown.CGS_BUILDING_EQUIP_GEM_REQ>().Single();
+                Assert.Equal(3008, equip.m_nBDIdentity);
+                Assert.Equal(0, equip.m_bySlotIndex);
+                Assert.Equal(4, UserDataManager.Instance.GetItemCountByCode(400001));
+                Assert.Equal("The gem is set.", Notice());
+
+                s.Command("_GemBuildingSettingPanelView CallUnLockSlot " + slots + "Btn_Slot2_GemSetting");
+                s.Command("_GemBuildingSettingPanelView DoReleaseGenSlot");
+                Assert.True(s.Until(() => workshop.m_kGemSlotList.elementVector[1].m_byOpened == 1, 3000));
+                Assert.Equal(1, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_UNLOCK_GEM_REQ>().Single().m_bySlotIndex);
+            }
+        }
+
+        // Gems combine only at a workshop of the gem's level: without the workshop chosen the
+        // ruby is refused; at the workshop three rubies go to the server, which answers with the
+        // great ruby, the storehouse and the mana left.
+        [Fact]
+        public void GemsCombineAtTheWorkshop()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_GemMix OnClick");
+                GemMixBoardView board = Object.FindObjectOfType<GemMixBoardView>();
+                string ruby = PathOf(board.Grid_GemList.GetComponentsInChildren<StoreItemViewController>().First(v => v.ItemInfo.m_nIndex == 400001).Msg_SelectItem.transform);
+                s.Command("GemMixBoardView OnClickGem " + ruby);
+                Assert.Equal("The workshop must reach level 1 to combine this gem.", Notice());
+                s.Command("GemMixBoardView OnClickMix");
+
+                s.Command("TownMaster SelectBuildingMaster GemWorkshop");
+                s.Command("GemMixBoardView OnClickGem " + ruby);
+                Assert.Equal("300", board.Label_NeedManaStone.text);
+                s.Command("GemMixBoardView OnClickMix");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(400002) == 1, 3000));
+                Assert.Equal(400001, TownSession.Received<WD_ProtocolTown.CGS_GEM_COMBINATION_REQ>().Single().m_nItemIndex);
+                Assert.Equal(2, UserDataManager.Instance.GetItemCountByCode(400001));
+                Assert.Equal(2700, UserDataManager.Instance.GetManaStone());
+                Assert.Equal("Great Ruby", board.Label_ResultGemName.text);
+            }
+        }
     }
 }
