@@ -292,14 +292,25 @@ namespace Game.Tests
             }
         }
 
-        // A rested leader has no recover button in the lobby; the tired guard, put in team 2,
-        // has: its tap opens the stamina window, whose recovery asks the server for the hero; the
-        // ACK's totals land and the hero is rested.
+        // The hero menu's recovery of the tired guard costs its time left in gold (60 a second):
+        // more than the player has, so the gold shop opens instead. A rested leader has no
+        // recover button in the lobby; the guard, put in team 2, has: its tap opens the stamina
+        // window, whose recovery asks the server for the hero; the ACK's totals land and the hero
+        // is rested.
         [Fact]
         public void ATiredHeroInTheLobbyRecoversThroughItsStaminaButton()
         {
             using (TownSession s = TownSession.InTown())
             {
+                SelectHero(s, 2009);
+                s.Command("_HeroManageViewController OpenTiredHeroRecoveryWindow");
+                s.Frames(2);
+                Assert.True(HeroMenu().CashValue > 5000);
+                s.Command("_HeroManageViewController DoRequestTiredHeroRecovery");
+                Assert.False(HeroMenu().Obj_TiredHeroRecovery_Window.activeSelf);
+                s.Frames(30);
+                Assert.Empty(TownSession.Received<WD_ProtocolHero.CGS_HERO_RECOVERY_REQ>());
+
                 StaminaRecoverWindowView window = TownMaster.Instance._PopupViewController._StaminaRecoverWindowView;
                 s.Command("TownMaster ChangeToLobbyView");
                 Tap(s, 640, 173);
