@@ -10,7 +10,7 @@ namespace Start
     {
         // The lobby stage, away from the town: its camera looks along z at the three slots, 10 units
         // off. A slot's screen point (1280x720): the leader (640, 360), supporter 1 (328, 360),
-        // supporter 2 (952, 360); a slot's stamina recover button sits below it, at y 190.
+        // supporter 2 (952, 360); a slot's stamina recover button sits below it, at y 173.
         private static readonly Vector3 LobbyStage = new Vector3(0f, -1000f, 0f);
 
         private static void HeroTown()
