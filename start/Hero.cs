@@ -38,18 +38,13 @@ namespace Start
                 limitBreak.List_SelectFoodHeroList.Add(slot);
             }
 
-            // The gem screens' slot buttons (set a gem, open a locked slot) carry their slot; the
-            // hero's slots have a remove button.
+            // The gem screens' slot buttons (setting a gem, unlocking the slot) carry their slot.
             GemBuildingSettingPanelView buildingGems = Object.FindObjectOfType<GemSettingViewController>()._GemBuildingSettingPanelView;
             foreach (GemSettingSlotView slots in new GemSettingSlotView[] { select._HeroManageGemSettingView._HeroManageGemSlotView, buildingGems._GemSettingSlotView })
             {
                 UIImageButton[] set = { slots.Btn_Slot1_GemSetting, slots.Btn_Slot2_GemSetting, slots.Btn_Slot3_GemSetting };
-                GameObject[] locks = { slots.Obj_Lock1, slots.Obj_Lock2, slots.Obj_Lock3 };
                 for (int i = 0; i < 3; i++)
-                {
                     set[i].gameObject.AddComponent<ButtonObjectController>().BtnIndex = i;
-                    locks[i].AddComponent<ButtonObjectController>().BtnIndex = i;
-                }
             }
 
             // The growth result window shows the hero on the stone the menu holds.
