@@ -463,6 +463,8 @@ namespace Start
             "MenuCrystalTemple.ProductionLists*3", "MenuCrystalTemple.ProductionList_Grids*3", "MenuCrystalTemple.Production_Taps*3",
             // The challenge view's four tabs (total, hero, battle, town).
             "ChallengeViewController.ScrollViews*4", "ChallengeViewController.Taps*4", "ChallengeViewController.TapControllerViews*4",
+            // The hero lobby's three teams: each team's buff panel, tab and tab label.
+            "TownMaster.List_HeroTeamBuff*3", "TownMaster.List_HeroTeamCheckBox*3", "TownMaster.List_TeamEmptyLabel*3",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -603,7 +605,8 @@ namespace Start
 
         // The views whose controllers are named otherwise (the shops; Main, the town's own view): the view type and its controller.
         private static readonly string[] ShopViews = { "Main=TownMainViewController", "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController", "Ranking=RankingViewConroller",
-            "BT_CRYSTALASSOCIATION=CrystalTempleViewController", "BT_GUARDIAN=StrongholdViewController" };
+            "BT_CRYSTALASSOCIATION=CrystalTempleViewController", "BT_GUARDIAN=StrongholdViewController",
+            "BT_LIBRARY=MemoryBookViewController", "BT_GemMix=GemMixBoardView" };
 
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
@@ -643,7 +646,11 @@ namespace Start
                     TownMainViewController.ViewType.BT_PresentBox, TownMainViewController.ViewType.Ranking,
                     TownMainViewController.ViewType.BT_STOREHOUSE, TownMainViewController.ViewType.BT_WarehouseUpgrade, TownMainViewController.ViewType.BT_GUARDIAN,
                     TownMainViewController.ViewType.BT_ProductItem, TownMainViewController.ViewType.Mission, TownMainViewController.ViewType.Challenge,
-                    TownMainViewController.ViewType.TownMenu })
+                    TownMainViewController.ViewType.TownMenu,
+                    TownMainViewController.ViewType.BT_HeroDecomposition, TownMainViewController.ViewType.BT_ALTAR, TownMainViewController.ViewType.BT_Keeper,
+                    TownMainViewController.ViewType.BT_LIBRARY, TownMainViewController.ViewType.BT_HALLOFHERO, TownMainViewController.ViewType.BT_GemMix,
+                    TownMainViewController.ViewType.BT_GemSetting })
+
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;
@@ -655,11 +662,14 @@ namespace Start
                 ShopTown();
                 ChatTown();
                 ResourcesTown();
+                HeroTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController),
                 typeof(BuilderShopViewController), typeof(CrystalTempleViewController), typeof(StrongholdViewController), typeof(StoreHouseViewController),
-                typeof(WarehouseUpgradeViewController), typeof(ProductItemViewController), typeof(StageKeyController)));
+                typeof(WarehouseUpgradeViewController), typeof(ProductItemViewController), typeof(StageKeyController),
+                typeof(HeroDecompositionViewController), typeof(KeeperViewController), typeof(MemoryBookViewController), typeof(HallOfHeroViewController),
+                typeof(GemMixBoardView), typeof(GemSettingViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, BattleScene, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
@@ -736,6 +746,7 @@ namespace Start
             RegisterMisc();
             RegisterResources();
             RegisterStageMake();
+            RegisterHero();
         }
     }
 }

@@ -62,9 +62,7 @@ namespace Start
             Holding<BuildingInfoIconView>(play.BuildingInfoIconPrefab);
             // The hero list's item (HeroManageViewController.MakeHeroItem; its button sends SelectHero).
             MenuHeroManageView heroMenu = Object.FindObjectOfType<TownMaster>()._HeroManageViewController.TopParent.GetComponent<MenuHeroManageView>();
-            HallOfHeroListItemView heroItem = Holding<HallOfHeroListItemView>(heroMenu.HeroListItemPrefab);
-            heroItem.Msg_SelectHero.functionName = "SelectHero";
-            InFrame(heroItem.Msg_SelectHero.transform, heroItem.gameObject);
+            HeroRow(heroMenu.HeroListItemPrefab);
 
             // The barracks' recruit view: the soldier item (its button sends MakeProductItem), the
             // queue's slots, and the tab views of the three barracks' tabs (FixedSlots makes the tabs).
@@ -133,7 +131,7 @@ namespace Start
             // The gold mine's second level (each level of a building has its own prefab).
             Prefab("Prefab/Building/Resource/GoldMine02", ResourceIcon, typeof(CollectBuilding));
             // The account's second hero (WD_Hero HeroResource: Prefab/Hero/<name>).
-            Prefab("Prefab/Hero/Hero1002", typeof(HeroUnit));
+            Prefab("Prefab/Hero/Hero1002", typeof(HeroUnit), typeof(Animation));
             Prefab("Prefab/Building/Product/BlackSmith", typeof(BlacksmithBuilding));
             // The second level of the other buildings of the build shop.
             Prefab("Prefab/Building/Main/CityHall02", typeof(CityHallBuilding));

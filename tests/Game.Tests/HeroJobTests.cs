@@ -1,0 +1,509 @@
+using System.Linq;
+using UnityEngine;
+using WD_Define;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// The hero jobs run from the start as player1 (heroes 2001 leader of team 1, 2003, the guards
+    /// 2004/2005 at their top level 5, the sages 2006-2008, the tired guard 2009 and the sage 2010),
+    /// the stand-in server answering from account.json.
+    public class HeroJobTests
+    {
+        const string HeroList = "TownMaster/_HeroManageViewController/menuRootObject/TopParent/Grid_HeroList/";
+
+        static string Notice()
+        {
+            return TownMaster.Instance.WarnningMessage.text;
+        }
+
+        // The console path of a list row's button.
+        static string PathOf(Transform t)
+        {
+            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        }
+
+        static HallOfHeroListItemView Row(System.Collections.Generic.IEnumerable<HallOfHeroListItemView> list, long dbKey)
+        {
+            return list.Single(v => v != null && v.HeroInfo.m_nUnitDBKey == dbKey);
+        }
+
+        // The hero menu's list, then the hero's info window.
+        static void SelectHero(TownSession s, long dbKey)
+        {
+            s.Command("_HeroManageViewController OpenMyHeroListDefault");
+            s.Command("_HeroManageViewController SelectHero " + PathOf(Row(TownMaster.Instance._HeroManageViewController.List_HallOfHeroView, dbKey).Msg_SelectHero.transform));
+        }
+
+        static MenuHeroManageView HeroMenu()
+        {
+            return TownMaster.Instance._HeroManageViewController.menuHeroManageView;
+        }
+
+        static void Tap(TownSession s, int x, int y)
+        {
+            s.Command("tap " + x + " " + y);
+            s.Frames(3);
+        }
+
+        // In the lobby team 2's leader arrow (the screen's middle) opens the list of the heroes
+        // not in a team (2001 is team 1's); the locked supporter slot (city hall 2) opens nothing.
+        // The chosen row goes to the server as team 2's leader; its ACK puts the hero in the team
+        // and the lobby. The hero tapped in the lobby leaves the team through the release window,
+        // and the leader of team 1 leaves all its posts.
+        [Fact]
+        public void TeamSlotsTakeTheHeroTappedInTheListAndReleaseIt()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                HeroLobbyViewController lobby = TownMaster.Instance.HeroLobby;
+                HeroManageViewController manage = TownMaster.Instance._HeroManageViewController;
+                s.Command("TownMaster ChangeToLobbyView");
+                s.Command("HeroLobby SelectRobbyTeam2");
+                Tap(s, 328, 360);
+                Assert.False(manage.IsHeroListView);
+                Tap(s, 640, 360);
+                Assert.True(manage.IsHeroListView);
+                Assert.Equal(9, manage.List_HallOfHeroView.Count);
+                Assert.DoesNotContain(manage.List_HallOfHeroView, v => v.HeroInfo.m_nUnitDBKey == 2001);
+
+                s.Command("_HeroManageViewController SelectHero " + HeroList + "9_998_998_999_1002/Frame/Msg_SelectHero");
+                Assert.True(s.Until(() => UserDataManager.Instance.FindHeroTeam(2003) == 2, 3000));
+                WD_ProtocolHero.CGS_REGISTER_TEAM_SLOT_REQ enter = TownSession.Received<WD_ProtocolHero.CGS_REGISTER_TEAM_SLOT_REQ>().Single();
+                Assert.Equal(2003, enter.m_nHeroIdentity);
+                Assert.Equal(2, enter.m_byTeamIndex);
+                Assert.Equal(TEAM_SLOT_TYPE.TST_LEADER, enter.m_eSlotType);
+                Assert.Equal("1002", lobby.Label_LeaderName.text);
+                Assert.False(manage.IsHeroListView);
+
+                Tap(s, 640, 360);
+                s.Command("_HeroManageViewController OpenTeamOutWindow");
+                Assert.True(manage.menuHeroManageView.Obj_TeamOutNoticeWindow.activeSelf);
+                s.Command("_HeroManageViewController CallDoTeamOut");
+                Assert.True(s.Until(() => UserDataManager.Instance.FindHeroTeam(2003) == 0, 3000));
+                Assert.Equal(2003, TownSession.Received<WD_ProtocolHero.CGS_CLEAR_TEAM_SLOT_REQ>().Single().m_nHeroIdentity);
+                Assert.Equal("The hero has left the team.", Notice());
+                Assert.False(manage.menuHeroManageView.Obj_TeamOutNoticeWindow.activeSelf);
+                Assert.Equal("", lobby.Label_LeaderName.text);
+
+                s.Command("HeroLobby SelectRobbyTeam1");
+                Tap(s, 640, 360);
+                s.Command("_HeroManageViewController CallDoAllOut");
+                Assert.True(s.Until(() => UserDataManager.Instance.FindHeroTeam(2001) == 0, 3000));
+                Assert.Equal("The hero is released from its team and posts.", Notice());
+            }
+        }
+
+        // A recovering hero is not strengthened. The strengthening window lists the heroes free to
+        // be eaten (not the leader 2001, not the altar's 2010); each chosen one goes to the server
+        // with the hero; the ACK's points, grade and mana land in the hero and the player, the
+        // eaten hero leaves, and the third fills the bar: grade 2.
+        [Fact]
+        public void StrengtheningEatsTheChosenHeroesAndTheFullBarRaisesTheGrade()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                SelectHero(s, 2009);
+                s.Command("_HeroManageSelectView OpenHeroGradeUpWindow");
+                Assert.Equal("The hero is recovering its stamina.", TownMaster.Instance._NoticeWindowView.Label_Msg.text);
+
+                SelectHero(s, 2003);
+                s.Command("_HeroManageSelectView OpenHeroGradeUpWindow");
+                HeroManageGradeUpView view = HeroMenu()._HeroManageSelectView._HeroManageGradeUpView;
+                int mana = 2800, free = 8;
+                foreach (long food in new long[] { 2009, 2007, 2008 })
+                {
+                    s.Command("_HeroManageGradeUpView OpenFoodHeroList");
+                    Assert.Equal(free--, view.List_HallOfHeroView.Count);
+                    Assert.DoesNotContain(view.List_HallOfHeroView, v => v.HeroInfo.m_nUnitDBKey == 2001 || v.HeroInfo.m_nUnitDBKey == 2010 || v.HeroInfo.m_nUnitDBKey == 2003);
+                    s.Command("_HeroManageGradeUpView SelectHero " + PathOf(Row(view.List_HallOfHeroView, food).Msg_SelectHero.transform));
+                    s.Command("_HeroManageGradeUpView DoGradeUp");
+                    Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(food) == null, 3000));
+                    WD_ProtocolHero.CGS_HERO_STRENGTH_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_STRENGTH_REQ>().Last();
+                    Assert.Equal(2003, request.m_nBaseHeroIdentity);
+                    Assert.Equal(food, request.m_nMaterialIdentity);
+                    Assert.Equal(mana, UserDataManager.Instance.GetManaStone());
+                    mana -= 200;
+                }
+                WD_Struct.HeroInfo hero = UserDataManager.Instance.GetHeroInfoByDBKey(2003);
+                Assert.Equal(2, hero.m_byGrade);
+                Assert.Equal(0, hero.m_bAddStrengthValue);
+                Assert.Equal("+2 Strengthened", HeroMenu()._GetActionResultView.Label_Desc.text);
+            }
+        }
+
+        // The mix takes five free heroes of one class: with three it is refused; with five their
+        // keys go to the server, which answers with the new hero and the totals left.
+        [Fact]
+        public void MixingFiveHeroesOfAClassGivesTheNewHeroAndFewerAreRefused()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("_HeroManageViewController OpenHeroMixDefault");
+                HeroMixView mix = HeroMenu()._HeroMixView;
+                System.Collections.Generic.List<HallOfHeroListItemView> rows = mix.GetComponentsInChildren<HallOfHeroListItemView>().ToList();
+                Assert.DoesNotContain(rows, v => v.HeroInfo.m_nUnitDBKey == 2001 || v.HeroInfo.m_nUnitDBKey == 2010);
+                long[] heroes = { 2003, 2005, 2006, 2007, 2008 };
+                foreach (long hero in heroes.Take(3))
+                    s.Command("_HeroMixView SelectHero " + PathOf(Row(rows, hero).Msg_SelectHero.transform));
+                s.Command("_HeroMixView DoMix");
+                Assert.Equal("Choose five heroes of one class to mix.", Notice());
+
+                foreach (long hero in heroes.Skip(3))
+                    s.Command("_HeroMixView SelectHero " + PathOf(Row(rows, hero).Msg_SelectHero.transform));
+                s.Command("_HeroMixView DoMix");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2011) != null, 3000));
+                WD_ProtocolHero.CGS_HERO_COMPOSE_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_COMPOSE_REQ>().Single();
+                Assert.Equal(heroes, request.m_kHeros.elementVector);
+                Assert.Equal(1, request.m_byClass);
+                Assert.All(heroes, hero => Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(hero)));
+                Assert.Equal(4500, UserDataManager.Instance.GetGold());
+                Assert.Equal(2500, UserDataManager.Instance.GetManaStone());
+                Assert.Contains(mix.GetComponentsInChildren<HallOfHeroListItemView>(), v => v.HeroInfo.m_nUnitDBKey == 2011);
+            }
+        }
+
+        // A hero at its top class does not evolve; the guard at its top level does, for the token
+        // and the mana the table asks: the ACK's hero (the captain) takes its place.
+        [Fact]
+        public void EvolvingATopLevelHeroReplacesItWithTheNextClass()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                SelectHero(s, 2006);
+                s.Command("_HeroManageSelectView OpenHeroEvolveWindow");
+                Assert.Equal("This hero is already at its highest class.", Notice());
+
+                SelectHero(s, 2004);
+                s.Command("_HeroManageSelectView OpenHeroEvolveWindow");
+                Assert.Equal("Captain", HeroMenu()._HeroManageSelectView._HeroManageEvolveView.Label_HeroName.text);
+                s.Command("_HeroManageEvolveView DoEvolve");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2012) != null, 3000));
+                Assert.Equal(2004, TownSession.Received<WD_ProtocolHero.CGS_HERO_EVOLUTION_REQ>().Single().m_nBaseHeroIdentity);
+                Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(2004));
+                Assert.Equal(1004, UserDataManager.Instance.GetHeroInfoByDBKey(2012).m_nUnitIndex);
+                Assert.Equal(2000, UserDataManager.Instance.GetManaStone());
+                Assert.Equal(1, UserDataManager.Instance.GetItemCountByCode(701002));
+                Assert.Equal("Evolved", HeroMenu()._GetActionResultView.Label_Desc.text);
+            }
+        }
+
+        // The limit break's slots take the same hero's copies that are free (not the altar's 2010);
+        // both go to the server with the hero, and the ACK's level and totals land.
+        [Fact]
+        public void LimitBreakSpendsTheChosenCopiesAndRaisesTheLevel()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                SelectHero(s, 2006);
+                s.Command("_HeroManageSelectView OpenHeroLimitBreakWindow");
+                HeroManageLimitBreakView view = HeroMenu()._HeroManageSelectView._HeroManageLimitBreakView;
+                long[] copies = { 2007, 2008 };
+                for (int slot = 0; slot < copies.Length; slot++)
+                {
+                    s.Command("_HeroManageLimitBreakView OpenFoodHeroList " + PathOf(view.List_SelectFoodHeroList[slot].GetComponentInChildren<UIButtonMessage>().transform));
+                    Assert.Equal(copies.Skip(slot), view.List_HallOfHeroView.Select(v => v.HeroInfo.m_nUnitDBKey).OrderBy(k => k));
+                    s.Command("_HeroManageLimitBreakView SelectHero " + PathOf(Row(view.List_HallOfHeroView, copies[slot]).Msg_SelectHero.transform));
+                }
+                s.Command("_HeroManageLimitBreakView DoLimitBreak");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2006).m_byTranscendenceLevel == 1, 3000));
+                WD_ProtocolHero.CGS_HERO_TRANSCENDENCE_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_TRANSCENDENCE_REQ>().Single();
+                Assert.Equal(2006, request.m_nBaseHeroIdentity);
+                Assert.Equal(copies, request.m_kMaterialHeros.elementVector);
+                Assert.All(copies, hero => Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(hero)));
+                Assert.Equal(4000, UserDataManager.Instance.GetGold());
+                Assert.Equal(2500, UserDataManager.Instance.GetManaStone());
+            }
+        }
+
+        // The sacrifice altar refuses an empty choice; the chosen captains' soul (20 + 30 by the
+        // level table) is shown, their keys go to the server, and the ACK's totals land.
+        [Fact]
+        public void SacrificeTurnsTheChosenHeroesIntoSoul()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_HeroDecomposition OnClick");
+                s.Command("HeroDecompositionViewController OpenDecompositionAcceptWindow");
+                Assert.Equal("Choose the heroes to sacrifice.", Notice());
+
+                HeroDecompositionViewController view = Object.FindObjectOfType<HeroDecompositionViewController>();
+                foreach (long hero in new long[] { 2013, 2014 })
+                    s.Command("HeroDecompositionViewController SelectHero " + PathOf(Row(view.GetComponentsInChildren<HallOfHeroListItemView>(), hero).Msg_SelectHero.transform));
+                MenuHeroDecomposition menu = view.GetComponentInChildren<MenuHeroDecomposition>();
+                Assert.Equal("50", menu.Label_Reward.text);
+                Assert.Equal("250", menu.Label_NeedMana.text);
+                s.Command("HeroDecompositionViewController OpenDecompositionAcceptWindow");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2013) == null, 3000));
+                Assert.Equal(new long[] { 2013, 2014 }, TownSession.Received<WD_ProtocolHero.CGS_HERO_DECOMPOSITION_REQ>().Single().m_kHeros.elementVector);
+                Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(2014));
+                Assert.Equal(550, UserDataManager.Instance.GetSoul());
+                Assert.Equal(2750, UserDataManager.Instance.GetManaStone());
+            }
+        }
+
+        // The keeper's view opens in the town with its title.
+        [Fact]
+        public void TheKeeperViewOpensFromItsButton()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_Keeper OnClick");
+                KeeperViewController keeper = Object.FindObjectOfType<KeeperViewController>();
+                Assert.True(keeper.IsViewing);
+                Assert.True(keeper.TopParent.activeSelf);
+                Assert.Equal("Keeper", keeper._GameViewMenuBaseView.Building_Name.text);
+            }
+        }
+
+        // The altar (3014) shows its hero 2010; the reset takes it off (a second reset has nothing
+        // to send), a hero row's placement puts 2003 on it, and releasing 2003 from the hero menu
+        // takes it off the altar again.
+        [Fact]
+        public void TheAltarTakesAHeroOffAndPlacesAnother()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                WD_Struct.BuildingInfo altar = UserDataManager.Instance.GetBuildingInfoByDBKey(3014);
+                s.Command("Btn_BT_ALTAR OnClick");
+                MenuAltar menu = Object.FindObjectOfType<MenuAltar>();
+                Assert.Equal(2010, menu.PlacedAltarHero.HeroInfo.m_nUnitDBKey);
+                s.Command("_AltarViewController OnClickReset");
+                Assert.True(s.Until(() => altar.m_nAltarHeroIdentity == 0, 3000));
+                Assert.Equal(3014, TownSession.Received<WD_ProtocolHero.CGS_CANCEL_ALTAR_HERO_REQ>().Single().m_nBuildingIdentity);
+                Assert.True(menu.Obj_NoHeroMark.activeSelf);
+                s.Command("_AltarViewController OnClickReset");
+
+                AltarHeroListItemView row = menu.Grid_HeroList.GetComponentsInChildren<AltarHeroListItemView>().Single(v => v.HeroInfo.m_nUnitDBKey == 2003);
+                Assert.Equal("Place", row.Label_BtnText.text);
+                s.Command(PathOf(row.transform) + " OnClickPlacement");
+                Assert.True(s.Until(() => altar.m_nAltarHeroIdentity == 2003, 3000));
+                WD_ProtocolHero.CGS_REGISTER_ALTAR_HERO_REQ place = TownSession.Received<WD_ProtocolHero.CGS_REGISTER_ALTAR_HERO_REQ>().Single();
+                Assert.Equal(3014, place.m_nBuildingIdentity);
+                Assert.Equal(2003, place.m_nHeroIdentity);
+                Assert.Equal(2003, menu.PlacedAltarHero.HeroInfo.m_nUnitDBKey);
+                Assert.Single(TownSession.Received<WD_ProtocolHero.CGS_CANCEL_ALTAR_HERO_REQ>());
+
+                SelectHero(s, 2003);
+                s.Command("_HeroManageViewController CallDoAllOut");
+                Assert.True(s.Until(() => altar.m_nAltarHeroIdentity == 0, 3000));
+                Assert.Equal(2, TownSession.Received<WD_ProtocolHero.CGS_CANCEL_ALTAR_HERO_REQ>().Count);
+                Assert.Equal("The hero is released from its team and posts.", Notice());
+            }
+        }
+
+        // The hero menu's recovery of the tired guard costs its time left in gold (60 a second):
+        // more than the player has, so the gold shop opens instead. A rested leader has no
+        // recover button in the lobby; the guard, put in team 2, has: its tap opens the stamina
+        // window, whose recovery asks the server for the hero; the ACK's totals land and the hero
+        // is rested.
+        [Fact]
+        public void ATiredHeroInTheLobbyRecoversThroughItsStaminaButton()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                SelectHero(s, 2009);
+                s.Command("_HeroManageViewController OpenTiredHeroRecoveryWindow");
+                s.Frames(2);
+                Assert.True(HeroMenu().CashValue > 5000);
+                s.Command("_HeroManageViewController DoRequestTiredHeroRecovery");
+                Assert.False(HeroMenu().Obj_TiredHeroRecovery_Window.activeSelf);
+                s.Frames(30);
+                Assert.Empty(TownSession.Received<WD_ProtocolHero.CGS_HERO_RECOVERY_REQ>());
+
+                StaminaRecoverWindowView window = TownMaster.Instance._PopupViewController._StaminaRecoverWindowView;
+                s.Command("TownMaster ChangeToLobbyView");
+                Tap(s, 640, 173);
+                Assert.False(window.gameObject.activeSelf);
+
+                s.Command("HeroLobby SelectRobbyTeam2");
+                Tap(s, 640, 360);
+                s.Command("_HeroManageViewController SelectHero " + PathOf(Row(TownMaster.Instance._HeroManageViewController.List_HallOfHeroView, 2009).Msg_SelectHero.transform));
+                Assert.True(s.Until(() => UserDataManager.Instance.FindHeroTeam(2009) == 2, 3000));
+                Assert.True(HeroTiredController.Instance.IsTiredHero(2009));
+                Tap(s, 640, 173);
+                Assert.True(window.gameObject.activeSelf);
+                s.Command("_StaminaRecoverWindowView RecoverStamina");
+                Assert.True(s.Until(() => !HeroTiredController.Instance.IsTiredHero(2009), 3000));
+                Assert.Equal(2009, TownSession.Received<WD_ProtocolHero.CGS_HERO_RECOVERY_REQ>().Single().m_nHeroIdentity);
+                Assert.Equal(4900, UserDataManager.Instance.GetGold());
+                Assert.Equal(500, UserDataManager.Instance.GetSoul());
+                Assert.False(window.gameObject.activeSelf);
+                Assert.Equal("The hero has recovered its stamina.", Notice());
+            }
+        }
+
+        // The hero shop refuses the row the player can't pay (5000 mana); the gold row goes to the
+        // server and its hero joins the list; the gacha box's reward comes with the totals.
+        [Fact]
+        public void BuyingAHeroAndAGachaBoxFromTheShop()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                const string Shop = "CashShopViewController/menuRootObject/MenuCashShop/";
+                s.Command("Btn_Shop OnClick");
+                s.Command("CashShopViewController BuyHero " + Shop + "Category_Hero/ShopHero_2/Buttons/Msg");
+                Assert.Equal("Not enough resources.", Notice());
+
+                s.Command("CashShopViewController BuyHero " + Shop + "Category_Hero/ShopHero_1/Buttons/Msg");
+                s.Command("CashShopViewController BuyHeroAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2002) != null, 3000));
+                Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_HERO_REQ>().Single().m_nShopIndex);
+                Assert.Equal(4000, UserDataManager.Instance.GetGold());
+                Assert.Equal(500, UserDataManager.Instance.GetSoul());
+
+                s.Command("CashShopViewController BuyGachaBox " + Shop + "Category_StageKey/00_01/Buttons/Msg");
+                s.Command("CashShopViewController BuyGachaBoxAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetCash() == 90, 3000));
+                Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_GACHAITEM_REQ>().Single().m_nIndex);
+                Assert.Equal(5500, UserDataManager.Instance.GetGold());
+                Assert.Equal("*500", Object.FindObjectOfType<MenuCashShop>()._GetItemResultView.Label_ItemCount.text);
+            }
+        }
+
+        // The memory book asks the server for the achievements and lists the book's adventurers:
+        // the guard reached its top level, the captain is not in the list (not got), the sage's
+        // page opens on its type.
+        [Fact]
+        public void TheMemoryBookShowsTheServersAchievements()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_LIBRARY OnClick");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyHeroAchievementList.elementVector.Count == 2, 3000));
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_HERO_ACHIEVEMENT_LIST_REQ>());
+                MemoryBookHeroMenuView book = Object.FindObjectOfType<MemoryBookViewController>()._MemoryBookControlView._MemoryBookHeroMenuView;
+                Assert.Equal(new[] { 1003, 1004, 1005 }, book.List_HeroView.Select(v => v.HeroBaseData.HeroIndex));
+                Assert.True(book.List_HeroView[0].Obj_MaxLevel.activeSelf);
+                Assert.True(book.List_HeroView[1].Obj_NotGot.activeSelf);
+                Assert.False(book.List_HeroView[2].Obj_NotGot.activeSelf);
+
+                s.Command("_MemoryBookHeroMenuView SelectHero " + PathOf(book.List_HeroView[2].Msg_Select.transform));
+                Assert.True(book._MemoryBookHeroSelectView.gameObject.activeSelf);
+                Assert.Equal("Melee, Female", book._MemoryBookHeroSelectView.Label_Type.text);
+            }
+        }
+
+        // The hall of heroes lists every hero; the chosen one's window shows it.
+        [Fact]
+        public void TheHallOfHeroesShowsTheChosenHero()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_HALLOFHERO OnClick");
+                HallOfHeroViewController hall = Object.FindObjectOfType<HallOfHeroViewController>();
+                Assert.Equal(UserDataManager.Instance.MyHeroList.elementVector.Count, hall.List_HallOfHeroView.Count);
+                s.Command("HallOfHeroViewController SelectHero " + PathOf(Row(hall.List_HallOfHeroView, 2006).Msg_SelectHero.transform));
+                Assert.Equal(2006, hall.BaseHeroView.HeroInfo.m_nUnitDBKey);
+                Assert.Equal("Sage", hall._HeroManageWindowView.Label_Name.text);
+                Assert.Equal("1", hall._HeroManageWindowView.Label_LV.text);
+            }
+        }
+
+        // The hero gem window of 2003 (a ruby in slot 0, slot 1 open, slot 2 locked) lists the
+        // storehouse's gems; without a gem chosen a slot asks for one. The sapphire goes into
+        // slot 1 for its gold, slot 2 is unlocked, and the ruby comes out of slot 0 for crystals.
+        [Fact]
+        public void HeroGemsAreSetUnlockedAndRemoved()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                SelectHero(s, 2003);
+                s.Command("_HeroManageSelectView OpenHeroGemSettingWindow");
+                HeroManageGemSettingView view = HeroMenu()._HeroManageSelectView._HeroManageGemSettingView;
+                Assert.Equal("*7", view.Label_GemHaveCount.text);
+                string slots = PathOf(view._HeroManageGemSlotView.transform) + "/";
+                s.Command("_HeroManageGemSettingView OpenSettingGemNotice " + slots + "Btn_Slot2_GemSetting");
+                Assert.Equal("장착할 보석을 선택해 주세요.", Notice());
+
+                s.Command("_HeroManageGemSettingView SelectGem " + PathOf(view.GemViewList.Single(v => v.GemInfo.m_nIndex == 400003).Msg_SelectGem.transform));
+                s.Command("_HeroManageGemSettingView OpenSettingGemNotice " + slots + "Btn_Slot2_GemSetting");
+                Assert.True(view.Window_SettingGemNotice.activeSelf);
+                s.Command("_HeroManageGemSettingView DoSettingGem");
+                WD_Struct.HeroInfo hero = UserDataManager.Instance.GetHeroInfoByDBKey(2003);
+                Assert.True(s.Until(() => hero.m_kGemSlotList.elementVector[1].m_nItemIndex == 400003, 3000));
+                WD_ProtocolTown.CGS_HERO_EQUIP_GEM_REQ equip = TownSession.Received<WD_ProtocolTown.CGS_HERO_EQUIP_GEM_REQ>().Single();
+                Assert.Equal(2003, equip.m_nHeroIdentity);
+                Assert.Equal(1, equip.m_bySlotIndex);
+                Assert.Equal(4900, UserDataManager.Instance.GetGold());
+                Assert.Equal(1, UserDataManager.Instance.GetItemCountByCode(400003));
+
+                s.Command("_HeroManageGemSettingView CallUnLockSlot " + slots + "Btn_Slot3_GemSetting");
+                s.Command("_HeroManageGemSettingView DoReleaseGenSlot");
+                Assert.True(s.Until(() => hero.m_kGemSlotList.elementVector[2].m_byOpened == 1, 3000));
+                Assert.Equal(2, TownSession.Received<WD_ProtocolTown.CGS_HERO_UNLOCK_GEM_REQ>().Single().m_bySlotIndex);
+                Assert.Equal("The gem slot is open.", Notice());
+
+                s.Command("_HeroManageGemSlotView OnClickSlot1");
+                s.Command("_HeroManageGemSlotView OnClickUnEquip");
+                Assert.Equal("[Ruby]", view.Label_GemUnEquip_GemName.text);
+                s.Command("_HeroManageGemSettingView DoGemUnEquip");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetCash() == 95, 3000));
+                Assert.Equal(0, TownSession.Received<WD_ProtocolTown.CGS_HERO_UNEQUIP_GEM_REQ>().Single().m_bySlotIndex);
+                Assert.Equal(-1, hero.m_kGemSlotList.elementVector[0].m_nGemIndex);
+                Assert.Equal(6, UserDataManager.Instance.GetItemCountByCode(400001));
+            }
+        }
+
+        // The gem workshop (3015) in the building gem screen: a slot refuses without a gem; the
+        // chosen ruby goes into slot 0, and the locked slot 1 is unlocked.
+        [Fact]
+        public void BuildingGemsAreSetAndUnlocked()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("TownMaster SelectBuildingMaster GemWorkshop");
+                s.Command("Btn_BT_GemSetting OnClick");
+                GemBuildingSettingPanelView panel = Object.FindObjectOfType<GemSettingViewController>()._GemBuildingSettingPanelView;
+                string slots = PathOf(panel._GemSettingSlotView.transform) + "/";
+                s.Command("_GemBuildingSettingPanelView OpenSettingGemNotice " + slots + "Btn_Slot1_GemSetting");
+                Assert.Equal("Choose a gem to set.", Notice());
+
+                GemSettingListItemView ruby = panel.Grid_MyGemList.GetComponentsInChildren<GemSettingListItemView>().First();
+                Assert.Equal(400001, ruby.ItemIndex);
+                s.Command("_GemBuildingSettingPanelView SelectSettingGem " + PathOf(ruby.Msg_SelectGem.transform));
+                s.Command("_GemBuildingSettingPanelView OpenSettingGemNotice " + slots + "Btn_Slot1_GemSetting");
+                s.Command("_GemBuildingSettingPanelView DoSettingGem");
+                WD_Struct.BuildingInfo workshop = UserDataManager.Instance.GetBuildingInfoByDBKey(3015);
+                Assert.True(s.Until(() => workshop.m_kGemSlotList.elementVector[0].m_nItemIndex == 400001, 3000));
+                WD_ProtocolTown.CGS_BUILDING_EQUIP_GEM_REQ equip = TownSession.Received<WD_ProtocolTown.CGS_BUILDING_EQUIP_GEM_REQ>().Single();
+                Assert.Equal(3015, equip.m_nBDIdentity);
+                Assert.Equal(0, equip.m_bySlotIndex);
+                Assert.Equal(4, UserDataManager.Instance.GetItemCountByCode(400001));
+                Assert.Equal("The gem is set.", Notice());
+
+                s.Command("_GemBuildingSettingPanelView CallUnLockSlot " + slots + "Btn_Slot2_GemSetting");
+                s.Command("_GemBuildingSettingPanelView DoReleaseGenSlot");
+                Assert.True(s.Until(() => workshop.m_kGemSlotList.elementVector[1].m_byOpened == 1, 3000));
+                Assert.Equal(1, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_UNLOCK_GEM_REQ>().Single().m_bySlotIndex);
+            }
+        }
+
+        // Gems combine only at a workshop of the gem's level: without the workshop chosen the
+        // ruby is refused; at the workshop three rubies go to the server, which answers with the
+        // great ruby, the storehouse and the mana left.
+        [Fact]
+        public void GemsCombineAtTheWorkshop()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_GemMix OnClick");
+                GemMixBoardView board = Object.FindObjectOfType<GemMixBoardView>();
+                string ruby = PathOf(board.Grid_GemList.GetComponentsInChildren<StoreItemViewController>().First(v => v.ItemInfo.m_nIndex == 400001).Msg_SelectItem.transform);
+                s.Command("GemMixBoardView OnClickGem " + ruby);
+                Assert.Equal("Available from building level 1", Notice());
+                s.Command("GemMixBoardView OnClickMix");
+
+                s.Command("TownMaster SelectBuildingMaster GemWorkshop");
+                s.Command("GemMixBoardView OnClickGem " + ruby);
+                Assert.Equal("300", board.Label_NeedManaStone.text);
+                s.Command("GemMixBoardView OnClickMix");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(400002) == 1, 3000));
+                Assert.Equal(400001, TownSession.Received<WD_ProtocolTown.CGS_GEM_COMBINATION_REQ>().Single().m_nItemIndex);
+                Assert.Equal(2, UserDataManager.Instance.GetItemCountByCode(400001));
+                Assert.Equal(2700, UserDataManager.Instance.GetManaStone());
+                Assert.Equal("Great Ruby", board.Label_ResultGemName.text);
+            }
+        }
+    }
+}
