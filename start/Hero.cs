@@ -15,9 +15,8 @@ namespace Start
 
         private static void HeroTown()
         {
-            // The town's tooltip fades its background in and out (every town tap reads its alpha).
-            TownMainViewController main = Object.FindObjectOfType<TownMainViewController>();
-            main.Ctrl_Tooltip.background = Child<UISprite>(main.Ctrl_Tooltip.gameObject, "background");
+            // The stamina window is shut until a tired hero's button opens it (OpenUI).
+            Object.FindObjectOfType<TownMaster>()._PopupViewController._StaminaRecoverWindowView.gameObject.SetActive(false);
 
             // The food heroes' rows of the strengthening and limit break views.
             MenuHeroManageView heroMenu = Object.FindObjectOfType<TownMaster>()._HeroManageViewController.TopParent.GetComponent<MenuHeroManageView>();

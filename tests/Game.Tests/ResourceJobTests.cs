@@ -105,7 +105,7 @@ namespace Game.Tests
             }
         }
 
-        // The storehouse lists the account's two items and shows the chosen one; its upgrade raises
+        // The storehouse lists the account's items and shows the chosen one; its upgrade raises
         // the store level once (level 2 is the last); the lantern factory's view lists what it makes.
         [Fact]
         public void StorehouseShowsItsItemsItsUpgradeRaisesTheLevelOnceAndTheFactoryListsItsProducts()
@@ -115,8 +115,8 @@ namespace Game.Tests
                 s.Command("Btn_BT_STOREHOUSE OnClick");
                 StoreHouseViewController store = Object.FindObjectOfType<StoreHouseViewController>();
                 System.Collections.Generic.List<StoreItemViewController> rows = UserDataManager.Instance._StoreHouseItemViewList;
-                Assert.Equal(new[] { 300001, 300002 }, rows.Select(r => r.ItemInfo.m_nIndex));
-                Assert.Equal("2/50", store.Label_SlotCount.text);
+                Assert.Equal(new[] { 300001, 300002, 701002, 400001, 400003 }, rows.Select(r => r.ItemInfo.m_nIndex));
+                Assert.Equal("5/50", store.Label_SlotCount.text);
                 rows[1].Msg_SelectItem.SendMessage("OnClick");
                 Assert.Equal("Lantern bundle", store.Label_SelectItemName.text);
 
