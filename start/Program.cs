@@ -428,6 +428,8 @@ namespace Start
             // tabs; Town.cs puts each tab's TapObjectView on the tab.
             "ProductSoldierViewController.Taps*3",
             "BlackSmithViewController.ScrollViews*2", "BlackSmithViewController.Taps*2",
+            // The settings' three tab labels (game options, user support, policy and terms).
+            "SettingViewController.TabLabels*3",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
