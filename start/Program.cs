@@ -581,6 +581,7 @@ namespace Start
                 NewLoginViewController login = UnityEngine.Object.FindObjectOfType<NewLoginViewController>();
                 new GameObject("Input_UserID").AddComponent<UIInput>().label = login.Label_UserID;
                 new GameObject("Input_UserNick").AddComponent<UIInput>().label = login.Label_UserNick;
+                AccountLogin(login);
             }, With(common, typeof(NewLoginViewController)));
             Scene("Loading", 2, typeof(LoadingViewController));
             Scene("VideoScene", 3, typeof(CustomMediaController));
@@ -599,11 +600,11 @@ namespace Start
                 foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
                     list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
                 // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
-                // (ViewType.Build), the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's):
+                // (ViewType.Build), the shops, the packages, the quests, the guild, the friends and the presents (the item shop's is its building menu's):
                 // the view they open, sent to InvokeOpenView as the menu's buttons do.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
-                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
+                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend, TownMainViewController.ViewType.BT_PresentBox })
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;
@@ -612,6 +613,7 @@ namespace Start
                     message.functionName = "InvokeOpenView";
                 }
                 TownScene();
+                AccountTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController)));

@@ -1,7 +1,8 @@
 // Stands in for the game server (TCP, ReaL frames) the client logs in to. It is not a game server:
 // it reads each request with the project's own ReaL core and message classes and answers it from
 // the data file (account.json: request name, or "<request name> <field>=<value>" for the requests
-// with that value, → the messages sent back, with their field values),
+// with that value, optionally "... after <request name>" once that request came, → the messages
+// sent back, with their field values),
 // echoes pings, and answers every other request with its ACK at default values. Replies carry the
 // request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
@@ -169,12 +170,17 @@ namespace GameServer
                 return kReplies;
             }
 
-            // "<request> <field>=<value>" answers only the requests with that field value (e.g. another account's login).
+            // "<request> <field>=<value>" answers only the requests with that field value (e.g. another account's login);
+            // "<request> <field>=<value> after <other request>" answers them when the other request came since the last
+            // request of this name (the state it left, e.g. a withdrawal before the next login). The last key that matches answers.
             foreach (string szKey in mReplies.Keys)
             {
-                string[] kMatch = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ') + 1).Split('=') : null;
+                string szCondition = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ') + 1) : null;
+                int nAfter = szCondition == null ? -1 : szCondition.IndexOf(" after ", StringComparison.Ordinal);
+                string[] kMatch = szCondition == null ? null : (nAfter < 0 ? szCondition : szCondition.Substring(0, nAfter)).Split('=');
                 FieldInfo kField = kMatch == null ? null : kRequest.GetType().GetField(kMatch[0]);
-                if (kField != null && Convert.ToString(kField.GetValue(kRequest), CultureInfo.InvariantCulture) == kMatch[1])
+                if (kField != null && Convert.ToString(kField.GetValue(kRequest), CultureInfo.InvariantCulture) == kMatch[1]
+                    && (nAfter < 0 || CameSince(szCondition.Substring(nAfter + 7), kRequest.repository_id())))
                     szName = szKey;
             }
             if (mReplies.Keys.Contains(szName))
@@ -201,6 +207,18 @@ namespace GameServer
             kDefault.m_nTag = kRequest.m_nTag;
             kReplies.Add(kDefault);
             return kReplies;
+        }
+
+        // Whether a request named szOther came since the previous request named szName.
+        private bool CameSince(string szOther, string szName)
+        {
+            lock (Received)
+                for (int i = Received.Count - 2; i >= 0; i--)
+                    if (Received[i].repository_id() == szOther)
+                        return true;
+                    else if (Received[i].repository_id() == szName)
+                        return false;
+            return false;
         }
 
         private static bool IsReply(string szMessage)

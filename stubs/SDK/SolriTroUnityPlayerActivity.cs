@@ -5,8 +5,10 @@
 // library (src/Game.csproj includes stubs/SDK) because its replies carry the game's SDK result codes
 // and go to the game's SolriTroUnityController.
 // This desktop player has no SDK account, store, social channel or push service, so: sign-in
-// completes as a guest with no player id, token or linked channel; linking a channel and the
-// accounts permission are refused; the store is open but answers every purchase as not paid, and
+// completes as a guest, who gets a player id ("guest1" for the device's first guest, kept in the
+// device's storage until the session is reset, when the next sign-in makes the next guest), no token
+// and no linked channel; linking a channel is refused (the accounts permission, the phone's, is
+// granted); the store is open but answers every purchase as not paid, and
 // lists no products and no unfinished transactions; coupons list none; web views close at once;
 // dialogs return their cancel choice; push does nothing; the network counts as usable. Like the
 // SDK's UnitySendMessage, each reply reaches the controller on the next frame.
@@ -29,6 +31,9 @@ public class SolriTroUnityPlayerActivity
 	static int mNextTID = 1;
 	static string mClipboard = string.Empty;
 	static bool mUsePush = false;
+	// The signed-in guest's player id and the number of guests made on this device.
+	const string GuestKey = "SolriTroGuestPlayerID";
+	const string GuestCountKey = "SolriTroGuestCount";
 
 	public const string ClassName = "com.solritro.unitysdk.SolriTroUnityPlayerActivity";
 
@@ -42,9 +47,19 @@ public class SolriTroUnityPlayerActivity
 		switch (method)
 		{
 			case "solritro_session_loginSession":
+				if (!PlayerPrefs.HasKey(GuestKey))
+				{
+					int nGuests = PlayerPrefs.GetInt(GuestCountKey, 0) + 1;
+					PlayerPrefs.SetInt(GuestCountKey, nGuests);
+					PlayerPrefs.SetString(GuestKey, "guest" + nGuests);
+				}
 				Reply("solritro_login_session_callback", a[0], SolriTroResult.SUCCESS, 0);
 				break;
+			case "solritro_session_resetSession":
+				PlayerPrefs.DeleteKey(GuestKey);
+				break;
 			case "solritro_session_getPlayerID":
+				return PlayerPrefs.GetString(GuestKey, string.Empty);
 			case "solritro_session_getGameToken":
 				return string.Empty;
 			case "solritro_channel_connectChannel":
@@ -57,7 +72,7 @@ public class SolriTroUnityPlayerActivity
 				Reply("solritro_disconnect_channel_callback", a[0], SolriTroResult.API_NOT_CONNECTED_CHANNEL, a[1], 0, "", "");
 				break;
 			case "solritro_permission_account":
-				Reply("solritro_permission_account_callback", a[0], false);
+				Reply("solritro_permission_account_callback", a[0], true);
 				break;
 			case "solritro_gpgs_signin":
 				Reply("solritro_gpgs_sign_in_callback", a[0], SolriTroResult.USER_CANCELED);

@@ -1,0 +1,192 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// The account jobs from the start: new accounts, withdrawal and its cancel, account linking,
+    /// the options' texts, the console and the coupon; the phone's ones with the phone's automatic
+    /// login (the SDK stand-in's guest, "guest1" on a fresh device).
+    public class AccountJobTests
+    {
+        // The login screen, past the patch download, as the player sees it.
+        static TownSession AtLogin(bool bPhone = false)
+        {
+            TownSession s = new TownSession();
+            GlobalData.Instance.PhoneAutoLogin = bPhone;
+            Assert.True(s.Until(() => bPhone ? GameObject.Find("_SelectAccountWindow") != null : GameObject.Find("Obj_Login") != null, 20000));
+            return s;
+        }
+
+        // The phone's guest picked in the account window, on to the town.
+        static void GuestToTown(TownSession s)
+        {
+            s.Command("NewLoginViewController ClickGuestAccount");
+            Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 20000));
+            s.Frames(300);
+        }
+
+        // The phone's guest in town, in the settings' account list.
+        static UserSurportSetting GuestToAccounts(TownSession s)
+        {
+            GuestToTown(s);
+            s.Command("Btn_Setting OnClick");
+            s.Command("_SettingViewController ClickAccountManage");
+            return UnityEngine.Object.FindObjectOfType<SettingViewController>()._UserSurportSetting;
+        }
+
+        // The nickname typed at the login is checked (taken, then free); a login the server refuses
+        // with 6 (no character) registers the typed ID, whose registration logs the new player in
+        // and on to the tutorial's town.
+        [Fact]
+        public void NicknameCheckTellsTakenFromFreeAndALoginWithoutCharacterRegisters()
+        {
+            using (TownSession s = AtLogin())
+            {
+                UILabel warning = NewLoginViewController.Instance.Label_Warnning;
+                s.Command("Input_UserNick OnSelect true");
+                s.Command("Input_UserNick OnInput Player1");
+                s.Command("NewLoginViewController OnClickReqCheckNick");
+                Assert.True(s.Until(() => warning.text == "This nickname is already taken.", 300));
+                s.Command("Input_UserNick OnInput 2");
+                s.Command("NewLoginViewController OnClickReqCheckNick");
+                Assert.True(s.Until(() => warning.text == "This nickname is available.", 300));
+                Assert.Equal(new[] { "Player1", "Player12" }, TownSession.Received<WD_ProtocolAuth.CGS_CHECK_NICK_REQ>().Select(r => r.m_szUserNick));
+
+                s.Command("Input_UserID OnSelect true");
+                s.Command("Input_UserID OnInput newcomer");
+                s.Command("NewLoginViewController OnClickReqLogin");
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 20000));
+                Assert.Equal(6, TownSession.Sent<WD_ProtocolAuth.GSC_USER_LOGIN_NAK>().Single().m_wErrorCode);
+                Assert.Equal("newcomer", TownSession.Received<WD_ProtocolAuth.CGS_USER_REGISTER_REQ>().Single().m_szPID);
+                Assert.Contains("VideoScene", s.Scenes);
+                Assert.Equal(1801, UserDataManager.Instance.GetUserDBKey());
+                Assert.Equal(5000, UserDataManager.Instance.GetUserData().m_nGold);
+            }
+        }
+
+        // A login the server refuses with 17 (no account) makes the account, which logs it in.
+        [Fact]
+        public void LoginWithoutAccountCreatesItAndEntersTheTown()
+        {
+            using (TownSession s = TownSession.InTown("unregistered"))
+            {
+                Assert.Equal(17, TownSession.Sent<WD_ProtocolAuth.GSC_USER_LOGIN_NAK>().Single().m_wErrorCode);
+                Assert.Single(TownSession.Received<WD_ProtocolAuth.CGS_CREATE_USER_REQ>());
+                Assert.Equal("Town", Application.loadedLevelName);
+                Assert.Equal(1802, UserDataManager.Instance.GetUserDBKey());
+                Assert.Equal(3000, UserDataManager.Instance.GetUserData().m_nCrystal);
+            }
+        }
+
+        // On a phone: the guest withdraws from the settings; back at the login its withdrawal is
+        // pending (NAK 24), whose window cancels it for the guest's player ID; the login after the
+        // cancel enters the town again.
+        [Fact]
+        public void WithdrawnGuestCancelsTheWithdrawalAndLogsInAgain()
+        {
+            using (TownSession s = AtLogin(true))
+            {
+                UserSurportSetting support = GuestToAccounts(s);
+                s.Command("_SettingViewController OnGameWithdrawal");
+                s.Command("_UserSurportSetting OnWithDrawalTwice");
+                s.Command("_UserSurportSetting DoWithDrawal");
+                Assert.True(s.Until(() => support.Obj_WithDrawalNotice.activeSelf, 300));
+                s.Command("_UserSurportSetting GoToLogin");
+                Assert.True(s.Until(() => GameObject.Find("_SelectAccountWindow") != null, 3000));
+
+                NewLoginViewController login = NewLoginViewController.Instance;
+                Assert.False(login.Obj_WithDrawalCancelWindow.activeSelf);
+                s.Command("NewLoginViewController ClickGuestAccount");
+                Assert.True(s.Until(() => login.Obj_WithDrawalCancelWindow.activeSelf, 300));
+                Assert.Equal(24, TownSession.Sent<WD_ProtocolAuth.GSC_USER_LOGIN_NAK>().Single().m_wErrorCode);
+                s.Command("NewLoginViewController DoWithDrawal");
+                Assert.True(s.Until(() => login.Obj_WithDrawalCancelNotice.activeSelf, 300));
+                Assert.Equal("guest1", TownSession.Received<WD_ProtocolAuth.CGS_USER_CANCEL_UNREGISTER_REQ>().Single().m_szUserID);
+                Assert.False(login.Obj_WithDrawalCancelWindow.activeSelf);
+
+                s.Command("NewLoginViewController DoLoginAfterWithDrawalCancel");
+                GuestToTown(s);
+                Assert.Equal(new[] { "guest1", "guest1", "guest1" }, TownSession.Received<WD_ProtocolAuth.CGS_USER_LOGIN_REQ>().Select(r => r.m_szPID));
+                Assert.Equal(1803, UserDataManager.Instance.GetUserDBKey());
+            }
+        }
+
+        // On a phone: the account list's Google row asks for the phone's accounts permission,
+        // which is given, and the SDK's channel connect; its answer (not linked) closes the
+        // list's spinner. A new game resets the session: the device's next guest logs in.
+        [Fact]
+        public void GoogleLinkReachesTheChannelConnectAndANewGameLogsInTheNextGuest()
+        {
+            using (TownSession s = AtLogin(true))
+            {
+                UserSurportSetting support = GuestToAccounts(s);
+                Assert.Equal(new[] { AccountManageKind.AccountGoogle, AccountManageKind.AccountFacebook }, support.AccountManageScrollListGrid.GetComponentsInChildren<OptionAccountManageListItemView>().Select(r => r.accountManageKind));
+                Assert.All(support.AccountManageScrollListGrid.GetComponentsInChildren<OptionAccountManageListItemView>(), r => Assert.Equal("Tap to connect the account", r.AccountManageDescriptionLabel.text));
+                s.Command("0 OnClick");
+                Assert.True(support.AccountManageProcessingObj.activeSelf);
+                Assert.True(s.Until(() => !support.AccountManageProcessingObj.activeSelf, 100));
+                Assert.False(support.AccountManageScrollListObj.activeSelf);
+                Assert.True(NFreeSDKManager.Instance.IsGuestMode());
+
+                s.Command("_UserSurportSetting ClickNewGameWarningPopupNewGameStartBtn");
+                Assert.True(s.Until(() => GameObject.Find("_SelectAccountWindow") != null, 3000));
+                GuestToTown(s);
+                Assert.Equal(new[] { "guest1", "guest2" }, TownSession.Received<WD_ProtocolAuth.CGS_USER_LOGIN_REQ>().Select(r => r.m_szPID));
+                Assert.Equal("guest2", TownSession.Received<WD_ProtocolAuth.CGS_USER_REGISTER_REQ>().Single().m_szPID);
+                Assert.Equal(WD_Define.ACCOUNT_TYPE.AT_GUEST, TownSession.Received<WD_ProtocolAuth.CGS_USER_REGISTER_REQ>().Single().eAccountType);
+            }
+        }
+
+        // The settings show their title, tab and option texts.
+        [Fact]
+        public void SettingsShowTheirTabAndOptionTexts()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_Setting OnClick");
+                Assert.True(s.Until(() => TownMaster.Instance.TownMainView.NowViewType == TownMainViewController.ViewType.Setting, 30));
+                SettingViewController settings = UnityEngine.Object.FindObjectOfType<SettingViewController>();
+                Assert.Equal(new[] { "Game", "Support", "Terms" }, settings.TabLabels.Select(l => l.text));
+                Assert.Equal("Background music", settings._GameOptionSetting.BackgroundSoundLabel.text);
+                Assert.Equal("Account", settings._UserSurportSetting.AccountManageLabel.text);
+                Assert.Equal("Privacy policy", settings._PolicyAndTermSetting.PrivacyLabel.text);
+            }
+        }
+
+        // The console line's text goes to the server, whose answer lines come back and close the
+        // console; a coupon's gifts join the presents, a wrong code's refusal adds none.
+        [Fact]
+        public void ConsoleLineGetsTheServersAnswerAndACouponsGiftsReachThePresents()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("ConsoleMessage OnSelect true");
+                s.Command("ConsoleMessage OnInput SetHeroExp 999999");
+                s.Command("GamePlayViewController SendConsoleMessage");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolSystem.STC_PROMPT_MSG_ACK>().Count == 1, 300));
+                Assert.Equal("SetHeroExp 999999", TownSession.Received<WD_ProtocolSystem.CTS_PROMPT_MSG_REQ>().Single().m_szCommad);
+                Assert.Equal(new[] { "SetHeroExp 999999", "hero exp 999999" }, TownSession.Sent<WD_ProtocolSystem.STC_PROMPT_MSG_ACK>().Single().m_StringList.elementVector);
+            }
+            using (TownSession s = TownSession.InTown())
+            {
+                int gifts = UserDataManager.Instance.MyGiftList.elementVector.Count;
+                s.Command("ConsoleMessage OnSelect true");
+                s.Command("ConsoleMessage OnInput WELCOME");
+                s.Command("GamePlayViewController SendMsgCoupon");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyGiftList.elementVector.Count == gifts + 2, 300));
+                s.Command("ConsoleMessage OnInput 2");
+                s.Command("GamePlayViewController SendMsgCoupon");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolCommunity.GSC_USE_COUPON_NAK>().Count == 1, 300));
+                Assert.Equal(new[] { "WELCOME", "WELCOME2" }, TownSession.Received<WD_ProtocolCommunity.CGS_USE_COUPON_REQ>().Select(r => r.m_szCouponCode));
+                Assert.Equal(gifts + 2, UserDataManager.Instance.MyGiftList.elementVector.Count);
+
+                s.Command("Btn_BT_PresentBox OnClick");
+                Assert.True(s.Until(() => TownMaster.Instance.TownMainView.NowViewType == TownMainViewController.ViewType.BT_PresentBox, 30));
+                PresentBoxViewController presents = TownMaster.Instance._PresentBoxViewController;
+                Assert.Equal((gifts + 2).ToString(), presents.Label_PresentCount.text);
+                Assert.Equal(new[] { "Coupon reward: 1,000 gold", "Coupon reward: 500 soul" }, presents.Grid_PresentList.GetComponentsInChildren<PresentListItemView>().Select(p => p.Label_GiftDesc.text));
+            }
+        }
+    }
+}
