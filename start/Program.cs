@@ -4,8 +4,8 @@
 // references to other objects as blank placeholders), loads scene 0, moves on to NewLogin as the
 // Splash scene's content did, and runs the player loop.
 // Console lines: "<object> <method> [arg]" sends the method to the object as a tapped button's
-// UIButtonMessage would (the argument: the object so named, else true/false, else the text; none:
-// the object itself), e.g. "Input_UserID OnSelect true", "Input_UserID OnInput player1";
+// UIButtonMessage would (the object's name may hold spaces; the argument: the object so named, else
+// true/false, else the text; none: the object itself), e.g. "Input_UserID OnSelect true", "Input_UserID OnInput player1";
 // "objects" lists the live objects and their components; "tap X Y" touches the screen point (pixels
 // from the bottom left) for a frame; "quit" stops.
 // usage: Start [--frames N] [--realtime] [--settings FILE] [--data DIR]
@@ -175,6 +175,11 @@ namespace Start
                 return;
             }
             GameObject target = GameObject.Find(words[0]);
+            // A name that holds spaces (the scene's "Build Button"): the longest run of first words that names a live object.
+            string[] all = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int n = all.Length - 1; target == null && n > 1; n--)
+                if ((target = GameObject.Find(string.Join(" ", all, 0, n))) != null)
+                    words = new[] { "" }.Concat(string.Join(" ", all, n, all.Length - n).Split(new[] { ' ' }, 2)).ToArray();
             if (target == null || words.Length < 2)
             {
                 Console.WriteLine(target == null ? "no live object '" + words[0] + "' (try: objects)" : "usage: <object> <method> [arg] | objects | quit");

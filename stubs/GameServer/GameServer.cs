@@ -1,8 +1,8 @@
 // Stands in for the game server (TCP, ReaL frames) the client logs in to. It is not a game server:
 // it reads each request with the project's own ReaL core and message classes and answers it from
 // the data file (account.json: request name, or "<request name> <field>=<value>" for the requests
-// with that value, optionally "... after <request name>" once that request came, → the messages
-// sent back, with their field values),
+// with that value (or of the account whose login had it), optionally "... after <request name>"
+// once that request came, → the messages sent back, with their field values),
 // echoes pings, and answers every other request with its ACK at default values. Replies carry the
 // request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
@@ -124,6 +124,7 @@ namespace GameServer
             Log.WriteLine("[GameServer] client connected from " + kClient.Client.RemoteEndPoint);
             NetworkStream kStream = kClient.GetStream();
             PacketBuffer kBuffer = new PacketBuffer();
+            Protocol kLogin = null; // the account logged in on this connection
             byte[] kRead = new byte[8192];
             try
             {
@@ -143,7 +144,9 @@ namespace GameServer
                         Log.WriteLine("[GameServer] recv " + kRequest.repository_id() + " tag " + kRequest.m_nTag);
                         lock (Received)
                             Received.Add(kRequest);
-                        foreach (Protocol kReply in Answer(kRequest))
+                        if (kRequest.repository_id() == "WD_ProtocolAuth.CGS_USER_LOGIN_REQ")
+                            kLogin = kRequest;
+                        foreach (Protocol kReply in Answer(kRequest, kLogin))
                             Send(kStream, kReply);
                         Relay(kStream, kRequest);
                     }
@@ -160,7 +163,7 @@ namespace GameServer
             kClient.Close();
         }
 
-        private List<Protocol> Answer(Protocol kRequest)
+        private List<Protocol> Answer(Protocol kRequest, Protocol kLogin)
         {
             List<Protocol> kReplies = new List<Protocol>();
             string szName = kRequest.repository_id();
@@ -170,7 +173,8 @@ namespace GameServer
                 return kReplies;
             }
 
-            // "<request> <field>=<value>" answers only the requests with that field value (e.g. another account's login);
+            // "<request> <field>=<value>" answers only the requests with that field value (e.g. another account's login), or,
+            // for a field of the login and not of the request, the requests of the account logged in with it;
             // "<request> <field>=<value> after <other request>" answers them when the other request came since the last
             // request of this name (the state it left, e.g. a withdrawal before the next login). The last key that matches answers.
             foreach (string szKey in mReplies.Keys)
@@ -178,8 +182,9 @@ namespace GameServer
                 string szCondition = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ') + 1) : null;
                 int nAfter = szCondition == null ? -1 : szCondition.IndexOf(" after ", StringComparison.Ordinal);
                 string[] kMatch = szCondition == null ? null : (nAfter < 0 ? szCondition : szCondition.Substring(0, nAfter)).Split('=');
-                FieldInfo kField = kMatch == null ? null : kRequest.GetType().GetField(kMatch[0]);
-                if (kField != null && Convert.ToString(kField.GetValue(kRequest), CultureInfo.InvariantCulture) == kMatch[1]
+                object kHolder = kMatch == null ? null : kRequest.GetType().GetField(kMatch[0]) != null ? kRequest : kLogin;
+                FieldInfo kField = kHolder == null ? null : kHolder.GetType().GetField(kMatch[0]);
+                if (kField != null && Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1]
                     && (nAfter < 0 || CameSince(szCondition.Substring(nAfter + 7), kRequest.repository_id())))
                     szName = szKey;
             }
