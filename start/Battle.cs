@@ -87,9 +87,29 @@ namespace Start
             f.SetValue(holder, list);
         }
 
-        // The HP bars the object manager's prefab hands to battle units and buildings.
+        // The terrain: the map's grid (the Pathfinder's 80 x 80 tiles), the ground a touch hits and
+        // the ground where an attacker's units may be placed (the Water layer's, which the PvP and
+        // attack tutorial placements look for under a unit).
+        private static void Field(GameObject root)
+        {
+            TileLayerHelper map = root.GetComponent<TileLayerHelper>();
+            Pathfinder grid = root.GetComponent<Pathfinder>();
+            map.Width = grid.MapWidth;
+            map.Height = grid.MapHeight;
+            map.TileSize = grid.Tilesize;
+            foreach (string layer in new[] { "Field", "Water" })
+            {
+                GameObject ground = new GameObject(layer) { layer = LayerMask.NameToLayer(layer) };
+                ground.transform.parent = root.transform;
+                ground.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
+            }
+        }
+
+        // The HP bars the object manager's prefab hands to battle units and buildings; the PvP
+        // terrain's ground (the PvP and the attack tutorial's battles are on it).
         private static void ObjectManagerContent(GameObject root)
         {
+            Field(root.GetComponentInChildren<TileLayerHelper>(true).gameObject);
             ObjectManager manager = root.GetComponent<ObjectManager>();
             foreach (GameObject bar in new[] { manager.Prefab_HPBar_Building, manager.Prefab_HPBar_Soldier })
                 Add(t => bar, new[] { typeof(HPBarController) });
@@ -158,18 +178,7 @@ namespace Start
             Loaded("Prefab/GUI/Battle/AttackerHeroItem", null, typeof(HeroController));
             Loaded("Prefab/GUI/Battle/AttackerHeroItem2", null, typeof(HeroController));
             Loaded("Prefab/GUI/Battle/DefenderHeroItem", null, typeof(HeroController));
-            // The terrain: the map's grid (the Pathfinder's 80 x 80 tiles) and the ground a touch hits.
-            Loaded("Prefab/Stage/Stage01", root =>
-            {
-                TileLayerHelper map = root.GetComponent<TileLayerHelper>();
-                Pathfinder grid = root.GetComponent<Pathfinder>();
-                map.Width = grid.MapWidth;
-                map.Height = grid.MapHeight;
-                map.TileSize = grid.Tilesize;
-                GameObject ground = new GameObject("Field") { layer = LayerMask.NameToLayer("Field") };
-                ground.transform.parent = root.transform;
-                ground.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
-            }, typeof(TileLayerHelper));
+            Loaded("Prefab/Stage/Stage01", Field, typeof(TileLayerHelper));
             // Art the battle shows: blank.
             foreach (string art in new[] { "Prefab/Effect/New/E_Target_round_Magenta", "Prefab/Effect/New/E_Target_round_Blue" })
                 PlayerLoopHost.RegisterPrefab(art, root => { });

@@ -25,12 +25,24 @@ namespace Start
             };
         }
 
-        // The tutorial's nickname field: its label is the one MainTutorial.OnClickMakeNick reads.
+        // The tutorial's nickname field: its label is the one MainTutorial.OnClickMakeNick reads. Each
+        // indicator's glide (tween group 0) and bob (group 1) tweens, the 3D indicator's collider. The
+        // town's and the battle's buttons are the ones the tutorial looks up in the scene
+        // (ConfigureTownButtons, ConfigureBattleButtons), not the prefab's.
         private static void TutorialPrefab(GameObject root)
         {
+            MainTutorial tutorial = root.GetComponent<MainTutorial>();
+            tutorial.BtnList = new Tutorial.ButtonList();
+            tutorial.BattleBtnList = new Tutorial.BattleButtonList();
+            // The 3D indicator a tap on the field picks (a collider on the AlwaysTop layer).
+            tutorial.Obj_3DIndicator.layer = LayerMask.NameToLayer("AlwaysTop");
+            tutorial.Obj_3DIndicator.AddComponent<BoxCollider>();
+            foreach (IndicatorFollower indicator in root.GetComponentsInChildren<IndicatorFollower>(true))
+                for (int group = 0; group < 2; group++)
+                    indicator.gameObject.AddComponent<TweenPosition>().tweenGroup = group;
             GameObject input = new GameObject("Input_MakeNick");
             input.transform.parent = root.transform;
-            input.AddComponent<UIInput>().label = root.GetComponent<MainTutorial>().Label_MakeNick;
+            input.AddComponent<UIInput>().label = tutorial.Label_MakeNick;
         }
 
         private static void MiscTown()

@@ -221,6 +221,7 @@ namespace Start
             { typeof(TileLayerHelper), new[] { typeof(Pathfinder) } },
             { typeof(LandCamera), new[] { typeof(Camera) } },
             { typeof(UIImageButton), new[] { typeof(UISprite), typeof(BoxCollider) } },
+            { typeof(UIDraggableCamera), new[] { typeof(Camera) } },
         };
 
         private static Component Make(GameObject go, Type type)
@@ -567,6 +568,17 @@ namespace Start
             });
         }
 
+        // A town menu button: sends InvokeOpenView with its view to the town's main view.
+        private static GameObject MenuButton(string name, TownMainViewController.ViewType view)
+        {
+            GameObject button = new GameObject(name);
+            button.AddComponent<ChangeViewParameter>().ViewType = view;
+            UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+            message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
+            message.functionName = "InvokeOpenView";
+            return button;
+        }
+
         private static Type[] With(Type[] common, params Type[] types)
         {
             return types.Concat(common).ToArray();
@@ -610,20 +622,14 @@ namespace Start
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
                     TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend, TownMainViewController.ViewType.BT_PresentBox })
-                {
-                    GameObject button = new GameObject("Btn_" + view);
-                    button.AddComponent<ChangeViewParameter>().ViewType = view;
-                    UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-                    message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
-                    message.functionName = "InvokeOpenView";
-                }
+                    MenuButton("Btn_" + view, view);
                 TownScene();
                 AccountTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
-            Scene("NewBattle", 6, BattleScene, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
+            Scene("NewBattle", 6, delegate { BattleScene(); TutorialBattle(); }, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
                 typeof(BattleReplayUIViewController), typeof(BattleEmoticonUIViewController), typeof(NewBattleUI_SoldierWarnningMsg)));
 
@@ -694,6 +700,7 @@ namespace Start
             RegisterBattle();
             RegisterTown();
             RegisterMisc();
+            RegisterAccount();
         }
     }
 }

@@ -138,6 +138,98 @@ namespace Game.Tests
             }
         }
 
+        // A new account plays the main tutorial through to its battle: the nickname; an arrow
+        // tower from the build shop; a soldier from the barracks; the altar and gem chapters end at
+        // once (no altar, no hero in a team); a soldier trained at the blacksmith; the first battle
+        // and the defence chapters end at once (no stage key, no defence key); the attack tutorial:
+        // ten soldiers placed, three barracks down, the balloon's soldiers dropped, the result and
+        // back to town. Each chapter's step is saved, the replies carrying the player's totals.
+        [Fact]
+        public void NewAccountPlaysTheMainTutorialThroughItsBattleAndEachStepIsSaved()
+        {
+            using (TownSession s = TownSession.InTown("newbie"))
+            {
+                UILabel talk = MainTutorial.Instance.Info_Mini.Label_NPCText;
+                System.Action<string, int> chapter = (line, step) =>
+                {
+                    s.Command(line);
+                    Assert.True(s.Until(() => UserDataManager.Instance.GetUserData().m_byTutorialStep == step, 3000));
+                };
+                s.Command("TalkBoxManager OnClickNextStep");
+                s.Command("Input_MakeNick OnSelect true");
+                s.Command("Input_MakeNick OnInput Newbie1");
+                chapter("MainTutorial OnClickMakeNick", 1);
+
+                s.Command("TalkBoxManager OnClickNextStep");
+                s.Command("Build Button OnClick");
+                s.Command("TownMainViewController InvokeSelectConstructionBuilding BuildController/_BuildViewController/menuRootObject/MenuBuild(Clone)/BuildScrollView1/Grid/004/Frame/SelectButton");
+                s.Command("TownMainViewController InvokeBuildBarAcceptButton");
+                Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 3000));
+                chapter("BuildController UpgradingCompleteAccept Btn_UpgradeAccept", 2);
+                Assert.Equal(11001, TownSession.Received<WD_ProtocolTown.CGS_CREATE_BUILDING_REQ>().Single().m_nBuildingIndex);
+
+                s.Command("TalkBoxManager OnClickNextStep");
+                s.Command("GamePlayViewController DetectBuilding Barracks");
+                s.Command("2_Troops Button OnClick");
+                chapter("ProductSoldierViewController MakeProductItem ProductSoldierViewController/ProductionItemList/01/Frame/_UIButtonMessage", 3);
+                Assert.Equal(1, UserDataManager.Instance.GetSoldierInfo(101).m_nCount);
+                chapter("TalkBoxManager OnClickNextStep", 4);
+                chapter("TalkBoxManager OnClickNextStep", 5);
+
+                s.Command("TalkBoxManager OnClickNextStep");
+                s.Command("GamePlayViewController DetectBuilding BlackSmith");
+                s.Command("TownMainViewController GoToBlackSmith");
+                s.Command("MainTutorial OnClickIndicator");
+                s.Command("BlackSmithViewController DoLevelUp");
+                s.Command("MainTutorial OnClickIndicator");
+                s.Command("MainTutorial OnClickIndicator");
+                chapter("MainTutorial OnClickIndicator", 6);
+                Assert.Equal(101, TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_LEVELUP_REQ>().Single().m_nSoldierIndex);
+                chapter("TalkBoxManager OnClickNextStep", 7);
+                chapter("TalkBoxManager OnClickNextStep", 8);
+
+                s.Command("TalkBoxManager OnClickNextStep");
+                s.Command("MainTutorial OnClickIndicator");
+                s.Command("MainTutorial OnClickIndicator");
+                Assert.True(s.Until(() => talk.text == "The enemy town! Pick your soldiers below and place them on the field.", 3000));
+                Assert.Equal(eBattleType.eBattle_TutorialAttack, NetBattleData.Instance.mBattleType);
+                s.Command("MainTutorial OnClickNextStep");
+                s.Command("20000001 OnClick");
+                s.Frames(60); // the camera moves to the placement area
+                for (int i = 0; i < 10; i++)
+                {
+                    s.Command("tap " + (560 + i * 16) + " 360");
+                    s.Frames(5);
+                }
+                Assert.Equal(10, EntityMaster.Instance.UpdateEntities.ToArray().OfType<SoldierUnit>().Count(u => u.TableIndex == 20000001));
+                s.Command("MainTutorial OnClickNextStep");
+                s.Command("MainTutorial OnClickNextStep");
+                Assert.True(s.Until(() => talk.text == "Call it in when the going gets tough.", 300));
+                s.Command("MainTutorial OnClickNextStep");
+                s.Command("MainTutorial OnClickNextStep");
+                s.Command("MainTutorial OnClickIndicator");
+                s.Command("NewBattleUI_BattleSetting OnClickBattleStart Btn_BattleStart");
+                Assert.True(s.Until(() => talk.text == "Three buildings are down! Call in the special team.", 6000));
+                Assert.Equal(new[] { 10101 }, EntityMaster.Instance.UpdateBuildings.ToArray().Select(b => b.TableIndex));
+                s.Command("MainTutorial OnClickNextStep");
+                s.Command("MainTutorial OnClickIndicator");
+                s.Frames(60);
+                s.Command("tap 640 360"); // the balloon's drop point
+                Assert.True(s.Until(() => talk.text == "Well done! The balloon drops its soldiers.", 600));
+                s.Command("MainTutorial OnClickNextStep");
+                s.Command("MainTutorial OnClickNextStep");
+                Assert.True(s.Until(() => NewBattleUI_Result.Instance.Btn_GoToTown.activeSelf, 6000));
+                chapter("NewBattleUI_Result OnClickGoToTown", 9);
+
+                Assert.Equal(new[] { "Town", "Loading", "NewBattle", "Loading", "Town" }, s.Scenes.Skip(5));
+                Assert.Equal(Enumerable.Range(1, 9), TownSession.Received<WD_ProtocolTown.CGS_TUTORIAL_COMPLETE_REQ>().Select(r => (int)r.m_byStep));
+                Assert.False(GlobalData.Instance.IsTutorialPlaying);
+                Assert.Equal(5390, UserDataManager.Instance.GetGold());
+                Assert.Equal(3500, UserDataManager.Instance.GetManaStone());
+                Assert.NotNull(UserDataManager.Instance.GetBuildingInfoByDBKey(3102));
+            }
+        }
+
         // The settings show their title, tab and option texts.
         [Fact]
         public void SettingsShowTheirTabAndOptionTexts()
