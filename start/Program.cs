@@ -4,9 +4,9 @@
 // references to other objects as blank placeholders), loads scene 0, moves on to NewLogin as the
 // Splash scene's content did, and runs the player loop.
 // Console lines: "<object> <method> [arg]" sends the method to the object as a tapped button's
-// UIButtonMessage would (the argument: the object so named, else true/false, else the text; none:
-// the object itself; what OnInput types stays text), e.g. "Input_UserID OnSelect true",
-// "Input_UserID OnInput player1";
+// UIButtonMessage would (the object's name may hold spaces; the argument: the object so named, else
+// true/false, else the text; none: the object itself; what OnInput types stays text), e.g.
+// "Input_UserID OnSelect true", "Input_UserID OnInput player1";
 // "objects" lists the live objects and their components; "tap X Y" touches the screen point (pixels
 // from the bottom left) for a frame; "drag X1 Y1 X2 Y2" touches the first point, moves to the second
 // in the next frame and lets go; "quit" stops.
@@ -195,6 +195,11 @@ namespace Start
                 return;
             }
             GameObject target = GameObject.Find(words[0]);
+            // A name that holds spaces (the scene's "Build Button"): the longest run of first words that names a live object.
+            string[] all = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int n = all.Length - 1; target == null && n > 1; n--)
+                if ((target = GameObject.Find(string.Join(" ", all, 0, n))) != null)
+                    words = new[] { "" }.Concat(string.Join(" ", all, n, all.Length - n).Split(new[] { ' ' }, 2)).ToArray();
             if (target == null || words.Length < 2)
             {
                 Console.WriteLine(target == null ? "no live object '" + words[0] + "' (try: objects)" : "usage: <object> <method> [arg] | objects | quit");
@@ -237,6 +242,7 @@ namespace Start
             { typeof(TileLayerHelper), new[] { typeof(Pathfinder) } },
             { typeof(LandCamera), new[] { typeof(Camera) } },
             { typeof(UIImageButton), new[] { typeof(UISprite), typeof(BoxCollider) } },
+            { typeof(UIDraggableCamera), new[] { typeof(Camera) } },
         };
 
         private static Component Make(GameObject go, Type type)
@@ -465,6 +471,8 @@ namespace Start
             "ChallengeViewController.ScrollViews*4", "ChallengeViewController.Taps*4", "ChallengeViewController.TapControllerViews*4",
             // The hero lobby's three teams: each team's buff panel, tab and tab label.
             "TownMaster.List_HeroTeamBuff*3", "TownMaster.List_HeroTeamCheckBox*3", "TownMaster.List_TeamEmptyLabel*3",
+            // The settings' three tab labels (game options, user support, policy and terms).
+            "SettingViewController.TabLabels*3",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -598,6 +606,17 @@ namespace Start
             });
         }
 
+        // A town menu button: sends InvokeOpenView with its view to the town's main view.
+        private static GameObject MenuButton(string name, TownMainViewController.ViewType view)
+        {
+            GameObject button = new GameObject(name);
+            button.AddComponent<ChangeViewParameter>().ViewType = view;
+            UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+            message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
+            message.functionName = "InvokeOpenView";
+            return button;
+        }
+
         private static Type[] With(Type[] common, params Type[] types)
         {
             return types.Concat(common).ToArray();
@@ -619,6 +638,7 @@ namespace Start
                 NewLoginViewController login = UnityEngine.Object.FindObjectOfType<NewLoginViewController>();
                 new GameObject("Input_UserID").AddComponent<UIInput>().label = login.Label_UserID;
                 new GameObject("Input_UserNick").AddComponent<UIInput>().label = login.Label_UserNick;
+                AccountLogin(login);
             }, With(common, typeof(NewLoginViewController)));
             Scene("Loading", 2, typeof(LoadingViewController));
             Scene("VideoScene", 3, typeof(CustomMediaController));
@@ -638,8 +658,8 @@ namespace Start
                     list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
                 // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
                 // (ViewType.Build), the shops, the packages, the quests, the guild, the friends, the presents, the rankings, the missions and the challenges (the item shop's is its building menu's),
-                // and the enter buttons of the building menus of the storehouse (its items, its upgrade), the guardian and the item
-                // production building, and the views' way back to the town menu: the view they open, sent to InvokeOpenView as the menu's buttons do.
+                // the enter buttons of the building menus of the storehouse (its items, its upgrade), the guardian, the item production
+                // building and the hero buildings (sacrifice, altar, keeper, library, hall of heroes, gem mixing and setting), and the views' way back to the town menu: the view they open, sent to InvokeOpenView as the menu's buttons do.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
                     TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend,
@@ -650,19 +670,13 @@ namespace Start
                     TownMainViewController.ViewType.BT_HeroDecomposition, TownMainViewController.ViewType.BT_ALTAR, TownMainViewController.ViewType.BT_Keeper,
                     TownMainViewController.ViewType.BT_LIBRARY, TownMainViewController.ViewType.BT_HALLOFHERO, TownMainViewController.ViewType.BT_GemMix,
                     TownMainViewController.ViewType.BT_GemSetting })
-
-                {
-                    GameObject button = new GameObject("Btn_" + view);
-                    button.AddComponent<ChangeViewParameter>().ViewType = view;
-                    UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-                    message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
-                    message.functionName = "InvokeOpenView";
-                }
+                    MenuButton("Btn_" + view, view);
                 TownScene();
                 ShopTown();
                 ChatTown();
                 ResourcesTown();
                 HeroTown();
+                AccountTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController),
@@ -671,7 +685,7 @@ namespace Start
                 typeof(HeroDecompositionViewController), typeof(KeeperViewController), typeof(MemoryBookViewController), typeof(HallOfHeroViewController),
                 typeof(GemMixBoardView), typeof(GemSettingViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
-            Scene("NewBattle", 6, BattleScene, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
+            Scene("NewBattle", 6, delegate { BattleScene(); TutorialBattle(); }, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
                 typeof(BattleReplayUIViewController), typeof(BattleEmoticonUIViewController), typeof(NewBattleUI_SoldierWarnningMsg)));
 
@@ -747,6 +761,7 @@ namespace Start
             RegisterResources();
             RegisterStageMake();
             RegisterHero();
+            RegisterAccount();
         }
     }
 }
