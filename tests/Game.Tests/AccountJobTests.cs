@@ -277,7 +277,7 @@ namespace Game.Tests
                 Assert.True(s.Until(() => TownMaster.Instance.TownMainView.NowViewType == TownMainViewController.ViewType.BT_PresentBox, 30));
                 PresentBoxViewController presents = TownMaster.Instance._PresentBoxViewController;
                 Assert.Equal((gifts + 2).ToString(), presents.Label_PresentCount.text);
-                Assert.Equal(new[] { "Coupon reward: 1,000 gold", "Coupon reward: 500 soul" }, presents.Grid_PresentList.GetComponentsInChildren<PresentListItemView>().Select(p => p.Label_GiftDesc.text));
+                Assert.Equal(new[] { "Coupon reward: 1,000 gold", "Coupon reward: 500 soul" }, presents.Grid_PresentList.GetComponentsInChildren<PresentListItemView>().Skip(gifts).Select(p => p.Label_GiftDesc.text));
             }
         }
     }
