@@ -87,12 +87,32 @@ namespace Start
             f.SetValue(holder, list);
         }
 
-        // The HP bars the object manager's prefab hands to battle units and buildings.
+        // The HP bars the object manager's prefab hands to battle units and buildings, and the
+        // ground of its shared map, the town's, where a raid is fought.
         private static void ObjectManagerContent(GameObject root)
         {
             ObjectManager manager = root.GetComponent<ObjectManager>();
             foreach (GameObject bar in new[] { manager.Prefab_HPBar_Building, manager.Prefab_HPBar_Soldier })
                 Add(t => bar, new[] { typeof(HPBarController) });
+            TileLayerHelper map = manager.mTerrainManager.mPvPTerrain;
+            Field(map);
+            // The water a raid's attackers land from (they are placed only over it): all around
+            // the town (a building's own area TileLayerHelper.EnablePlace refuses).
+            GameObject water = new GameObject("Water") { layer = LayerMask.NameToLayer("Water") };
+            water.transform.parent = map.transform;
+            water.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
+        }
+
+        // A map's grid (the Pathfinder's tiles) and the ground a touch hits.
+        private static void Field(TileLayerHelper map)
+        {
+            Pathfinder grid = map.GetComponent<Pathfinder>();
+            map.Width = grid.MapWidth;
+            map.Height = grid.MapHeight;
+            map.TileSize = grid.Tilesize;
+            GameObject ground = new GameObject("Field") { layer = LayerMask.NameToLayer("Field") };
+            ground.transform.parent = map.transform;
+            ground.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
         }
 
         // The battle scene's objects that its arrays index (a skill-area mark and a skill indicator
@@ -135,6 +155,31 @@ namespace Start
             Has(setting.Draggable_SoldierList.gameObject, typeof(Camera), typeof(UICamera));
         }
 
+        // The town scene's battle views: the battle log (the message box: each tab's window holds
+        // its list in a draggable panel, and the row a battle makes, whose buttons
+        // send their messages to the view), the named target attack's window (its typed name) and
+        // the console's typed line.
+        private static void BattleTown()
+        {
+            MessageBoxViewController box = UnityEngine.Object.FindObjectOfType<MessageBoxViewController>();
+            foreach (UIGrid grid in new[] { box.BattleMsgListGrid, box.BattleMsg_Defence_ListGrid })
+            {
+                UIDraggablePanel panel = Child<UIDraggablePanel>(grid == box.BattleMsgListGrid ? box.BattleMsgWindow : box.BattleMsg_Defence_Window, "Panel");
+                grid.transform.parent = panel.transform;
+            }
+            BattleMsgListItemView row = Holding<BattleMsgListItemView>(box.BattleMsgListItemPrefab);
+            foreach (UIImageButton button in new[] { row.LogBtn, row.ReplayBtn, row.RevengeBtn, row.VisitTownBtn })
+                button.GetComponent<UIButtonMessage>().functionName = button == row.LogBtn ? "LookLog"
+                    : button == row.ReplayBtn ? "LookReplay" : button == row.RevengeBtn ? "RequestRevenge" : "RequestVisitTown";
+
+            TargetAttackViewController target = UnityEngine.Object.FindObjectOfType<TargetAttackViewController>();
+            TargetAttackView attack = Child<TargetAttackView>(target.TopParent, "TargetAttackView");
+            attack.UIInput_UserNameSearch.label = attack.UIInput_UserNameSearch.label ?? Child<UILabel>(attack.UIInput_UserNameSearch.gameObject, "Label");
+
+            GamePlayViewController play = UnityEngine.Object.FindObjectOfType<GamePlayViewController>();
+            play.ConsoleMessage.label = play.ConsoleMessage.label ?? Child<UILabel>(play.ConsoleMessage.gameObject, "Label");
+        }
+
         private static void RegisterBattle()
         {
             // The account's hero and soldier (WD_Hero HeroResource, WD_Soldier SoldierResource: Prefab/<path>/<name>).
@@ -159,17 +204,7 @@ namespace Start
             Loaded("Prefab/GUI/Battle/AttackerHeroItem2", null, typeof(HeroController));
             Loaded("Prefab/GUI/Battle/DefenderHeroItem", null, typeof(HeroController));
             // The terrain: the map's grid (the Pathfinder's 80 x 80 tiles) and the ground a touch hits.
-            Loaded("Prefab/Stage/Stage01", root =>
-            {
-                TileLayerHelper map = root.GetComponent<TileLayerHelper>();
-                Pathfinder grid = root.GetComponent<Pathfinder>();
-                map.Width = grid.MapWidth;
-                map.Height = grid.MapHeight;
-                map.TileSize = grid.Tilesize;
-                GameObject ground = new GameObject("Field") { layer = LayerMask.NameToLayer("Field") };
-                ground.transform.parent = root.transform;
-                ground.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
-            }, typeof(TileLayerHelper));
+            Loaded("Prefab/Stage/Stage01", root => Field(root.GetComponent<TileLayerHelper>()), typeof(TileLayerHelper));
             // Art the battle shows: blank.
             foreach (string art in new[] { "Prefab/Effect/New/E_Target_round_Magenta", "Prefab/Effect/New/E_Target_round_Blue" })
                 PlayerLoopHost.RegisterPrefab(art, root => { });

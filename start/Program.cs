@@ -109,8 +109,12 @@ namespace Start
 
             Server = new GameServer.GameServer(Path.Combine(AppContext.BaseDirectory, "account.json"));
             Server.Start(FreePort((int)settings["GameServerPort"]));
+            // The raids the relay records are served as replays beside the tables; the recorded raids
+            // it reads are those and the patch server content's (PatchServer/Replay).
+            Server.Battles.Replays = new[] { Path.Combine(built, "Replay"), Path.Combine(content, "Replay") };
             Patch = new GameServer.PatchServer(built, content) { GamePort = Server.Port };
             Patch.Start(FreePort((int)settings["PatchServerPort"]));
+            Server.Put("$patch", Patch.Url);
             sComponents["PatchManager"]["PatchURL"] = Patch.Url;
             sComponents["AsyncSocketBase"]["mServerPort"] = Server.Port;
 
@@ -428,6 +432,8 @@ namespace Start
             // tabs; Town.cs puts each tab's TapObjectView on the tab.
             "ProductSoldierViewController.Taps*3",
             "BlackSmithViewController.ScrollViews*2", "BlackSmithViewController.Taps*2",
+            // The battle log's attack and defence tabs.
+            "MessageBoxViewController.TapList*2",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -597,11 +603,13 @@ namespace Start
                 foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
                     list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
                 // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
-                // (ViewType.Build), the shops, the packages, the quests, the guild and the friends (the item shop's is its building menu's):
+                // (ViewType.Build), the shops, the packages, the quests, the guild, the friends, the battle log, the named target attack
+                // and the views' close button back to the town menu (the item shop's is its building menu's):
                 // the view they open, sent to InvokeOpenView as the menu's buttons do.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
-                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend })
+                    TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend,
+                    TownMainViewController.ViewType.BT_MessageBox, TownMainViewController.ViewType.TargetAttack, TownMainViewController.ViewType.TownMenu })
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;
@@ -610,9 +618,11 @@ namespace Start
                     message.functionName = "InvokeOpenView";
                 }
                 TownScene();
+                BattleTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
-                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController)));
+                typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController),
+                typeof(MessageBoxViewController), typeof(TargetAttackViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, BattleScene, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),

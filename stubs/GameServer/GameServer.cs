@@ -5,7 +5,8 @@
 // echoes pings, and answers every other request with its ACK at default values. Replies carry the
 // request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
-// this same listener: it relays a client's chat or guild event to the room (see Relay).
+// this same listener: it relays a client's chat or guild event to the room (see Relay). The raids'
+// battle relay is BattleRelay.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,9 +36,13 @@ namespace GameServer
         // Requests received so far, in order (what the client asked).
         public readonly List<Protocol> Received = new List<Protocol>();
 
+        // The raids' turns and states.
+        public readonly BattleRelay Battles;
+
         public GameServer(string szDataFile)
         {
             mReplies = JsonMapper.ToObject(File.ReadAllText(szDataFile));
+            Battles = new BattleRelay(this);
 
             // The groups the client's sockets register.
             ProtocolAuth_Init.Init();
@@ -68,26 +73,29 @@ namespace GameServer
         {
             mListener = new TcpListener(IPAddress.Loopback, nPort);
             mListener.Start();
-            PutPort(mReplies);
+            Put("$port", Port);
             Log.WriteLine("[GameServer] listening on 127.0.0.1:" + Port);
             new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer" }.Start();
         }
 
-        // "$port" in the data file: the port of this listener.
-        private void PutPort(JsonData kJson)
+        // A value of the data file that starts with the variable gets the value: "$port" is the
+        // port of this listener, "$patch/<file>" a file of the patch server (its host puts the URL).
+        public void Put(string szVariable, JsonData kValue)
         {
+            Put(mReplies, szVariable, kValue);
+        }
+
+        private static JsonData Put(JsonData kJson, string szVariable, JsonData kValue)
+        {
+            if (kJson.IsString && ((string)kJson).StartsWith(szVariable))
+                return kValue.IsString ? new JsonData((string)kValue + ((string)kJson).Substring(szVariable.Length)) : kValue;
             if (kJson.IsArray)
                 for (int i = 0; i < kJson.Count; i++)
-                    if (kJson[i].IsString && (string)kJson[i] == "$port")
-                        kJson[i] = Port;
-                    else
-                        PutPort(kJson[i]);
+                    kJson[i] = Put(kJson[i], szVariable, kValue);
             if (kJson.IsObject)
                 foreach (string szKey in new List<string>(kJson.Keys))
-                    if (kJson[szKey].IsString && (string)kJson[szKey] == "$port")
-                        kJson[szKey] = Port;
-                    else
-                        PutPort(kJson[szKey]);
+                    kJson[szKey] = Put(kJson[szKey], szVariable, kValue);
+            return kJson;
         }
 
         public void Stop()
@@ -142,8 +150,7 @@ namespace GameServer
                         Log.WriteLine("[GameServer] recv " + kRequest.repository_id() + " tag " + kRequest.m_nTag);
                         lock (Received)
                             Received.Add(kRequest);
-                        foreach (Protocol kReply in Answer(kRequest))
-                            Send(kStream, kReply);
+                        Battles.Answer(kStream, kRequest, Answer(kRequest));
                         Relay(kStream, kRequest);
                     }
                 }
@@ -152,6 +159,7 @@ namespace GameServer
             {
             }
             Log.WriteLine("[GameServer] client disconnected");
+            Battles.Leave(kStream);
             lock (mMembers)
                 mMembers.Remove(kStream);
             lock (mClients)
@@ -159,7 +167,7 @@ namespace GameServer
             kClient.Close();
         }
 
-        private List<Protocol> Answer(Protocol kRequest)
+        internal List<Protocol> Answer(Protocol kRequest)
         {
             List<Protocol> kReplies = new List<Protocol>();
             string szName = kRequest.repository_id();
@@ -210,7 +218,7 @@ namespace GameServer
 
         // "NS.CGS_X_REQ" is answered by "NS.<any prefix>_X_ACK" (GSC_, SBC_, LSC_ ...); "NS.CCTS_X_NTF"
         // is relayed as "NS.<any prefix>_X_BRC".
-        private ProtocolFactory FindReply(string szRequest, string szFrom, string szTo)
+        internal ProtocolFactory FindReply(string szRequest, string szFrom, string szTo)
         {
             if (!szRequest.EndsWith(szFrom))
                 return null;
@@ -277,7 +285,7 @@ namespace GameServer
             return nBar < 0 ? szName : szName.Substring(0, nDot + 1) + szName.Substring(nBar + 1);
         }
 
-        private void Send(NetworkStream kStream, Protocol kReply)
+        internal void Send(NetworkStream kStream, Protocol kReply)
         {
             Packet kPacket = new Packet();
             kReply.WritePacket(kPacket);

@@ -35,7 +35,11 @@ namespace GameServer
             GameServer kServer = new GameServer(szData);
             kServer.Start(nPort);
             if (nPatchPort > 0)
-                new PatchServer(kPatchDirs.ToArray()) { GamePort = kServer.Port }.Start(nPatchPort);
+            {
+                PatchServer kPatch = new PatchServer(kPatchDirs.ToArray()) { GamePort = kServer.Port };
+                kPatch.Start(nPatchPort);
+                kServer.Put("$patch", kPatch.Url);
+            }
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }

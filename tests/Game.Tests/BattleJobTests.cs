@@ -1,4 +1,5 @@
 using System.Linq;
+using ReaL;
 using UnityEngine;
 using WD_ProtocolBattle;
 using Xunit;
@@ -32,8 +33,11 @@ namespace Game.Tests
                 Assert.Equal(new[] { 10101, 11001 }, EntityMaster.Instance.UpdateBuildings.ToArray().Select(b => b.TableIndex).OrderBy(i => i));
 
                 s.Command("101 OnClick");
+                System.Console.WriteLine("sel " + NewBattleUI_BattleSetting.Instance.SelectedUnitIndex + " tlh " + (TileLayerHelper.Instance == ObjectManager.Instance.mTerrainManager.mPvPTerrain) + " alert " + NewBattleUI_Base.Instance.Label_Alert.text);
                 s.Command("tap 640 150");
                 s.Frames(3);
+                Vector3 kp = Vector3.zero;
+                System.Console.WriteLine("ray " + TileLayerHelper.Instance.ScreenPointToRay((LayerMask)(1 << LayerMask.NameToLayer("Field")), new Vector3(640,150,0), ref kp) + " " + kp + " alert " + NewBattleUI_Base.Instance.Label_Alert.text + " state " + NewBattleMaster.Instance.GetBattleState()+ " cnt "+ EntityMaster.Instance.GetTeamUnitCount(TeamType.Attacker));
                 s.Command("tap 600 150");
                 s.Frames(3);
                 s.Command("LeaderItem OnClick");
@@ -64,6 +68,183 @@ namespace Game.Tests
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
                 Assert.Equal(new[] { "Town", "Loading", "NewBattle", "Loading", "Town" }, s.Scenes.Skip(3));
                 Assert.True(UserDataManager.Instance.MyBuildingList.Compare(TownSession.Sent<WD_ProtocolTown.GSC_BUILDING_LIST_NTF>().Single().m_UserBuildingList));
+            }
+        }
+        static string PathOf(Transform t)
+        {
+            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        }
+
+        // The raid's battle scene has loaded and waits for the attacker (the relay's first state).
+        static void InRaid(TownSession s, string defender)
+        {
+            Assert.True(s.Until(() => NewBattleMaster.Instance != null && NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Wait
+                && TownSession.Sent<SBC_PVP_STATE_WAIT_NTF>().Count > 0, 3000));
+            Assert.Equal(defender, NetBattleData.Instance.m_DefenderInfo.m_szUserNick);
+            Assert.True(NetBattleData.Instance.IsAttacker);
+        }
+
+        // A live raid as the attacker. A named target already in battle is refused first (the
+        // console's attack line). Then the match from the battle menu: its fight money, the
+        // invasion; the relay's states, each on a turn of its own, as the player starts the arrange
+        // (placing soldiers and the hero where the arrange view lands) and the battle; the hero's
+        // auto mode the player sets comes back in a turn; the turns until the result, and the
+        // result's gold; back to town.
+        [Fact]
+        public void RaidFromTheBattleMenuRunsOnTheRelaysTurnsToItsResult()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("GamePlayViewController OnConsoleWindow");
+                s.Command("ConsoleMessage OnSelect true");
+                s.Command("ConsoleMessage OnInput attack Defender2");
+                s.Command("GamePlayViewController SendConsoleMessage");
+                Assert.True(s.Until(() => TownSession.Sent<SBC_INVASION_NAK>().Count == 1, 300));
+                Assert.Equal("Defender2", TownSession.Received<CBS_INVASION_REQ>().Single().m_DefenderID);
+                s.Frames(30);
+                Assert.Equal("Town", Application.loadedLevelName);
+                Assert.Empty(TownSession.Sent<SBC_INVASION_NTF>());
+
+                s.Command("BtnMessage_SearchBtn OnClick");
+                s.Command("_SearchViewController OnClickDoBattle");
+                InRaid(s, "Defender1");
+                Assert.Single(TownSession.Received<CBS_REGISTER_PVP_MATCH_REQ>());
+                Assert.Equal(4900, UserDataManager.Instance.GetGold());
+
+                s.Command("NewBattleUI_BattleSetting OnClickStartArrangeUnit");
+                Assert.True(s.Until(() => NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Arrange, 1000));
+                // The arrange view: the camera pans to the landing place at the map's edge.
+                Assert.True(s.Until(() => Camera.main.transform.position.z < -63f, 1000));
+                s.Command("101 OnClick");
+                s.Command("tap 640 360");
+                s.Frames(3);
+                s.Command("tap 600 360");
+                s.Frames(3);
+                s.Command("LeaderItem OnClick");
+                s.Command("tap 680 360");
+                s.Frames(3);
+                s.Command("NewBattleUI_BattleSetting OnClickBattleStart");
+                s.Command("NewBattleUI_SoldierWarnningMsg OnClickBtnOK");
+                Assert.True(s.Until(() => NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Battle, 3000));
+                SBC_PVP_STATE_START_EFFECT_NTF start = TownSession.Sent<SBC_PVP_STATE_START_EFFECT_NTF>().Single();
+                Assert.Equal(2, start.m_kSoldierList.elementVector.Count);
+                Assert.Equal(2001L, start.m_kHeroList.elementVector.Single().m_nHeroUniqueKey);
+
+                s.Command("NewBattleUI_InBattle OnClickAttackerAutoMode Check_AttackerAuto");
+                Assert.True(s.Until(() => TownSession.Received<CBS_PVP_BATTLE_RESULT_REQ>().Count > 0, 60000));
+                Assert.Equal(100, TownSession.Received<CBS_PVP_BATTLE_RESULT_REQ>().Single().m_nDestroyRate);
+                Assert.True(s.Until(() => NewBattleUI_Result.Instance.IsBattleEnded && UserDataManager.Instance.GetGold() == 5300, 3000));
+
+                // The states' turns rise one at a time at least, the turns run 1, 2, 3 ... to the
+                // result's, and the auto mode came back in one of them.
+                int[] states = TownSession.Sent<Protocol>().Where(m => m.GetType().Name.StartsWith("SBC_PVP_STATE_"))
+                    .Select(m => (int)m.GetType().GetField("m_nTickTime").GetValue(m)).ToArray();
+                Assert.Equal(4, states.Length);
+                Assert.Equal(states.OrderBy(t => t).Distinct(), states);
+                short end = TownSession.Sent<SBC_PVP_BATTLE_RESULT_ACK>().Single().kBattleResultInfo.m_nTickTime;
+                Assert.True(s.Until(() => TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Last().m_TurnData.m_nTurnSeq == end, 100));
+                int[] turns = TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Select(t => t.m_TurnData.m_nTurnSeq).ToArray();
+                Assert.Equal(Enumerable.Range(1, end), turns);
+                byte[] auto = TownSession.Received<CBS_PVP_USER_CONTROL_REQ>().Single().m_TurnUserData.m_kTurnInfo.elementVector.ToArray();
+                Assert.Single(TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Where(t => t.m_TurnData.BattleTurnDataList.elementVector.Any(e => e.m_kTurnInfo.elementVector.SequenceEqual(auto))));
+
+                s.Command("NewBattleUI_Result OnClickGoToTown");
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
+                Assert.Equal(5300, UserDataManager.Instance.GetGold());
+            }
+        }
+
+        // The raids on a named target, from the target attack window, and the revenge on the
+        // raider of a battle-log row, each to its battle's wait and back to town.
+        [Fact]
+        public void NamedTargetAndRevengeRaidsReachTheirBattles()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_TargetAttack OnClick");
+                s.Command("UIInput_UserNameSearch OnSelect true");
+                s.Command("UIInput_UserNameSearch OnInput Defender1");
+                s.Command("TargetAttackView CheckUser");
+                s.Command("TargetAttackView SendAttackMessage");
+                InRaid(s, "Defender1");
+                Assert.Equal("Defender1", TownSession.Received<CBS_INVASION_REQ>().Single().m_DefenderID);
+                s.Command("NewBattleUI_Base _OnExit");
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
+
+                s.Command("Btn_BT_MessageBox OnClick");
+                s.Frames(2);
+                BattleMsgListItemView raid = MessageBoxViewController.Instance.BattleMsg_Defence_ListGrid.GetComponentsInChildren<BattleMsgListItemView>().Single();
+                s.Command(PathOf(raid.RevengeBtn.transform) + " OnClick");
+                InRaid(s, "Raider1");
+                WD_ProtocolTown.CSR_BATTLE_REVENGE_REQ revenge = TownSession.Received<WD_ProtocolTown.CSR_BATTLE_REVENGE_REQ>().Single();
+                Assert.Equal(2L, revenge.m_nBattleNumber);
+                Assert.Equal("Raider1", revenge.m_szTargetNick);
+                Assert.Equal(1, UserDataManager.Instance.MyBattleHistoryList.elementVector.Single(h => h.m_nBattleNumber == 2).m_bIsRevenge);
+                s.Command("NewBattleUI_Base _OnExit");
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
+            }
+        }
+
+        // The defender of a raid: the relay raids defender1's town with the raid it recorded (the
+        // one on Defender1 that the replay holds) when the game checks for a battle at login; the
+        // board tells the state; joining is refused while another view is open, then from the town
+        // the battle loads, catches up with the raid's turns and ends with the defender's result.
+        [Fact]
+        public void DefenderJoinsTheRaidOnTheTownAndSeesItsResult()
+        {
+            using (TownSession s = TownSession.InTown("defender1"))
+            {
+                Assert.Equal(1, UserDataManager.Instance.Existed);
+                Assert.Equal("Player1", UserDataManager.Instance.PvPUserNick);
+                Assert.True(s.Until(() => TownSession.Sent<SBC_PVP_BATTLE_STATE_NTF>().Count > 0, 300));
+                Assert.NotEmpty(TownSession.Received<CBC_PVP_BATTLE_STATE_REQ>());
+
+                s.Command("Btn_Setting OnClick");
+                s.Command("DefenceBattle ClickGoToDefenceBattle");
+                s.Frames(10);
+                Assert.Empty(TownSession.Received<CBS_BATTLE_LOAD_COMPLETE_REQ>());
+                s.Command("Btn_TownMenu OnClick");
+                s.Command("DefenceBattle ClickGoToDefenceBattle");
+                Assert.True(s.Until(() => NewBattleMaster.Instance != null && TownSession.Received<CBS_PVP_JOIN_BATTLE_REQ>().Count == 1, 3000));
+                Assert.False(NetBattleData.Instance.IsAttacker);
+                Assert.Single(TownSession.Sent<SBC_PVP_JOIN_BATTLE_ACK>());
+
+                Assert.True(s.Until(() => NewBattleUI_Result.Instance.IsBattleEnded && UserDataManager.Instance.Existed == 0, 100000));
+                SBC_PVP_BATTLE_RESULT_NTF result = TownSession.Sent<SBC_PVP_BATTLE_RESULT_NTF>().Single();
+                Assert.True(s.Until(() => TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Last().m_TurnData.m_nTurnSeq == result.kBattleResultInfo.m_nTickTime, 100));
+                Assert.Equal(result.kBattleResultInfo.m_nTickTime, EntityMaster.Instance.GetMaxServerFrame());
+                Assert.Contains(UserDataManager.Instance.MyBattleHistoryList.elementVector, h => h.m_nBattleNumber == 1 && h.m_szAttackerNick == "Player1");
+                s.Command("NewBattleUI_Result OnClickGoToTown");
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
+            }
+        }
+
+        // The battle log from the town's button: the login's battles in their tabs (the defence
+        // row has no replay but a revenge, the attack row a replay); the replay of the raid the relay
+        // recorded, fetched from the patch server and played to its end, back to town.
+        [Fact]
+        public void BattleLogListsTheLoginsBattlesAndPlaysTheRecordedReplay()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_MessageBox OnClick");
+                s.Frames(2);
+                MessageBoxViewController box = MessageBoxViewController.Instance;
+                BattleMsgListItemView defended = box.BattleMsg_Defence_ListGrid.GetComponentsInChildren<BattleMsgListItemView>().Single();
+                Assert.Equal("Raider1", defended.UserName.text);
+                Assert.False(defended.ReplayBtn.gameObject.activeSelf);
+                Assert.True(defended.RevengeBtn.gameObject.activeSelf);
+
+                s.Command("MessageBoxViewController OpenBattleMsgUI TapList0");
+                BattleMsgListItemView attacked = box.BattleMsgListGrid.GetComponentsInChildren<BattleMsgListItemView>().Single();
+                Assert.Equal("Defender1", attacked.UserName.text);
+                Assert.True(attacked.ReplayBtn.gameObject.activeInHierarchy);
+                s.Command(PathOf(attacked.ReplayBtn.transform) + " OnClick");
+                Assert.True(s.Until(() => NewBattleMaster.Instance != null && NetBattleData.Instance.IsReplayMode && EntityMaster.Instance.GetMaxServerFrame() > 0
+                    && EntityMaster.Instance.CurrentFrame == EntityMaster.Instance.GetMaxServerFrame() && BattleReplayUIViewController.Instance.Btn_ReplayAgain.activeSelf, 30000));
+                Assert.Equal("Defender1", NetBattleData.Instance.m_DefenderInfo.m_szUserNick);
+                Assert.DoesNotContain(EntityMaster.Instance.UpdateBuildings.ToArray(), b => b.IsAlive());
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 10000));
             }
         }
     }
