@@ -5,11 +5,14 @@
 // Splash scene's content did, and runs the player loop.
 // Console lines: "<object> <method> [arg]" sends the method to the object as a tapped button's
 // UIButtonMessage would (the argument: the object so named, else true/false, else the text; none:
-// the object itself), e.g. "Input_UserID OnSelect true", "Input_UserID OnInput player1";
+// the object itself; what OnInput types stays text), e.g. "Input_UserID OnSelect true",
+// "Input_UserID OnInput player1";
 // "objects" lists the live objects and their components; "tap X Y" touches the screen point (pixels
-// from the bottom left) for a frame; "quit" stops.
-// usage: Start [--frames N] [--realtime] [--settings FILE] [--data DIR]
+// from the bottom left) for a frame; "drag X1 Y1 X2 Y2" touches the first point, moves to the second
+// in the next frame and lets go; "quit" stops.
+// usage: Start [--frames N] [--realtime] [--settings FILE] [--data DIR] [--stage-make NAME]
 //   without --frames it runs in real time until "quit"; with it, N frames as fast as they go.
+//   --stage-make opens the stage editor on the stage NAME instead of the game (StageEditor.cs).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -32,13 +35,14 @@ namespace Start
         private static string sBuilt;
         private static readonly HashSet<Type> sRoots = new HashSet<Type>();
         private static string sScene = "";
-        private static bool sTapped;
+        // The screen points touched in the coming frames (a tap's one, a drag's two); let go after.
+        private static readonly Queue<Vector3> sTouches = new Queue<Vector3>();
         private static readonly List<Component> sMade = new List<Component>();
 
         public static int Main(string[] args)
         {
             int frames = 0;
-            string settings = Path.Combine(AppContext.BaseDirectory, "settings.json"), data = null;
+            string settings = Path.Combine(AppContext.BaseDirectory, "settings.json"), data = null, stageMake = null;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--frames" && i + 1 < args.Length)
@@ -49,12 +53,14 @@ namespace Start
                     settings = args[++i];
                 else if (args[i] == "--data" && i + 1 < args.Length)
                     data = args[++i];
+                else if (args[i] == "--stage-make" && i + 1 < args.Length)
+                    stageMake = args[++i];
             }
             if (frames == 0)
                 PlayerLoopHost.RealTime = true;
 
-            Boot(settings, data);
-            Console.WriteLine("[Start] console: <object> <method> [arg] | objects | tap X Y | quit");
+            Boot(settings, data, stageMake);
+            Console.WriteLine("[Start] console: <object> <method> [arg] | objects | tap X Y | drag X1 Y1 X2 Y2 | quit");
             ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
             new Thread(() => { string line; while ((line = Console.ReadLine()) != null) lines.Enqueue(line); }) { IsBackground = true }.Start();
             int ran = 0;
@@ -80,8 +86,9 @@ namespace Start
             Directory.Delete(sBuilt, true);
         }
 
-        // Starts the stand-in servers, registers the scenes and prefabs, loads Splash and asks for NewLogin.
-        public static void Boot(string settingsFile, string dataDir)
+        // Starts the stand-in servers, registers the scenes and prefabs, loads Splash and asks for
+        // NewLogin, or opens the stage editor on the stage of that name.
+        public static void Boot(string settingsFile, string dataDir, string stageMake = null)
         {
             JsonData settings = JsonMapper.ToObject(File.ReadAllText(settingsFile));
             PlayerLoopHost.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), (string)settings["Platform"]);
@@ -89,6 +96,7 @@ namespace Start
             if (data.Length > 0)
                 PlayerLoopHost.PersistentDataPath = Path.GetFullPath(data);
             Directory.CreateDirectory(PlayerLoopHost.PersistentDataPath);
+            PlayerLoopHost.DataPath = Path.Combine(PlayerLoopHost.PersistentDataPath, "Assets");
             Directory.CreateDirectory(PlayerLoopHost.TemporaryCachePath);
             sComponents = settings["components"];
 
@@ -100,12 +108,13 @@ namespace Start
             // login tables the code reads from Resources come from the same folder. The player's
             // other text resources, which the battle reads, are PatchServer/Resources: the stage files
             // (TerrainManager.LoadStage, "Stage/<name>") and the battle data (BattleDataManager,
-            // "GameData/<name>"); no path is in both folders.
+            // "GameData/<name>"); no path is in both folders. The stages the stage editor writes
+            // (Application.dataPath/Resources) come first.
             string content = Path.Combine(AppContext.BaseDirectory, "PatchServer");
             string built = sBuilt = Directory.CreateTempSubdirectory("game-patch").FullName;
             string tables = Path.Combine(built, (string)settings["TableFolder"]);
             TableExport.Export(Path.Combine(content, "Sheets"), tables);
-            PlayerLoopHost.ResourcesPaths = new[] { Path.Combine(content, "Resources"), Path.GetDirectoryName(tables) };
+            PlayerLoopHost.ResourcesPaths = new[] { Path.Combine(Application.dataPath, "Resources"), Path.Combine(content, "Resources"), Path.GetDirectoryName(tables) };
 
             Server = new GameServer.GameServer(Path.Combine(AppContext.BaseDirectory, "account.json"));
             Server.Start(FreePort((int)settings["GameServerPort"]));
@@ -121,15 +130,24 @@ namespace Start
             RegisterScenes();
             PlayerLoopHost.LoadScene(0);
             Step();
-            Application.LoadLevel("NewLogin");
+            if (stageMake != null)
+                OpenStageMake(stageMake, Path.Combine(content, "Sheets"));
+            else
+                Application.LoadLevel("NewLogin");
         }
 
         // One frame; tells when another scene has been loaded.
         public static void Step()
         {
+            bool touched = sTouches.Count > 0;
+            if (touched)
+            {
+                Input.mousePosition = sTouches.Dequeue();
+                PlayerLoopHost.HoldButton("Fire1", true);
+            }
             PlayerLoopHost.Step();
-            if (sTapped)
-                PlayerLoopHost.HoldButton("Fire1", sTapped = false);
+            if (touched && sTouches.Count == 0)
+                PlayerLoopHost.HoldButton("Fire1", false);
             if (Application.loadedLevelName != sScene)
                 Console.WriteLine("[Start] scene " + (sScene = Application.loadedLevelName) + " loaded");
         }
@@ -165,11 +183,13 @@ namespace Start
                 PlayerLoopHost.Stop();
                 return;
             }
+            string[] point = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             float x, y;
-            if (words[0] == "tap" && words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y))
+            if ((words[0] == "tap" && point.Length == 3 || words[0] == "drag" && point.Length == 5) && float.TryParse(point[1], out x) && float.TryParse(point[2], out y))
             {
-                Input.mousePosition = new Vector3(x, y, 0f);
-                PlayerLoopHost.HoldButton("Fire1", sTapped = true);
+                sTouches.Enqueue(new Vector3(x, y, 0f));
+                if (point.Length == 5 && float.TryParse(point[3], out x) && float.TryParse(point[4], out y))
+                    sTouches.Enqueue(new Vector3(x, y, 0f));
                 return;
             }
             if (words[0] == "objects")
@@ -186,8 +206,9 @@ namespace Start
             }
             object arg = target;
             bool flag;
+            // Typed characters (OnInput) stay text, even when they name a live object.
             if (words.Length > 2)
-                arg = (object)GameObject.Find(words[2]) ?? (bool.TryParse(words[2], out flag) ? (object)flag : words[2]);
+                arg = words[1] == "OnInput" ? words[2] : (object)GameObject.Find(words[2]) ?? (bool.TryParse(words[2], out flag) ? (object)flag : words[2]);
             target.SendMessage(words[1], arg, SendMessageOptions.RequireReceiver);
         }
 
@@ -400,7 +421,7 @@ namespace Start
             return false;
         }
 
-        // The list rows the shop, package and quest views instantiate, one per table row (prefabs the
+        // The list rows the shop, package, quest, challenge and mission views instantiate, one per table row (prefabs the
         // inspector held): "view.field", the row's script, the path of the button the player taps
         // below the row (the handlers take the row as its parent's parent, or its parent), whose
         // field on the script holds it when it has one, and the view's handler the button sends.
@@ -411,12 +432,20 @@ namespace Start
             new[] { "CashShopViewController.Cash_JewelListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyJewel" },
             new[] { "CashShopViewController.Cash_HeroListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyHero" },
             new[] { "CashShopViewController.Cash_GachaListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyGachaBox" },
+            new[] { "CashShopViewController.Cash_ShieldListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyShield" },
             new[] { "MenuWholeSaleShop.ItemShopPrefab", "ShopItemBtnView", "Buttons/MessageBtn", "InvokeBuyItem" },
             new[] { "BoobooShopView.Obj_BoobooShopItemList", "BoobooShopBtnView", "Buttons/Btn_Buy", "OpenBuyAcceptWindow" },
             new[] { "QuestViewController.QuestListItemPrefab", "QuestListItemView", "Msg_GetReward", "GetReward" },
             new[] { "QuestViewController.MissionListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetRewardMission" },
             new[] { "QuestViewController.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetChallengeReward" },
+            new[] { "ChallengeViewController.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetChallengeReward" },
+            new[] { "MenuMission.ChallengeListItemPrefab", "ChallengeListView", "Challenge_Btn_GetReward", "GetReward" },
             new[] { "EventMenuView.Obj_EventListItem", "EventListItemView", "Msg_Click", "OpenBiginner" },
+            new[] { "MenuCrystalTemple.ProductionPrefab", "BuffProductListItemView", "BtnMsg", "OnClickProductBuff" },
+            new[] { "CashShopViewController.Cash_StageKeyListItemPrefab", "ZenShopBtnView", "Buttons/Msg", "BuyStageKey" },
+            new[] { "StoreHouseViewController.Prefab_StoreItem", "StoreItemViewController", "Msg_SelectItem", "OnClickItem" },
+            new[] { "StrongholdViewController.UserSoldierListPrefab", "StrongholdItemView", "Msg_BtnMsg", "AddMyList" },
+            new[] { "SoldierSkillUpMenuView.SkillListPrefab", "SoldierSkillUpSkillItemView", "Msg_OpenSkillUpWindow", "OpenSoldierSkillUpWindow" },
         };
 
         // The lists of a view's fixed slots ("view.field*count"), which the code reads by index.
@@ -432,6 +461,14 @@ namespace Start
             // tabs; Town.cs puts each tab's TapObjectView on the tab.
             "ProductSoldierViewController.Taps*3",
             "BlackSmithViewController.ScrollViews*2", "BlackSmithViewController.Taps*2",
+            // The gem shop's result view: a slot per gem bought (the nine-gem box fills nine).
+            "GetGemResultView.List_Spr_ItemImg*9", "GetGemResultView.List_Label_ItemName*9",
+            // The crystal temple's three buff tabs (town, battle, trigger), each a list with its grid.
+            "MenuCrystalTemple.ProductionLists*3", "MenuCrystalTemple.ProductionList_Grids*3", "MenuCrystalTemple.Production_Taps*3",
+            // The challenge view's four tabs (total, hero, battle, town).
+            "ChallengeViewController.ScrollViews*4", "ChallengeViewController.Taps*4", "ChallengeViewController.TapControllerViews*4",
+            // The hero lobby's three teams: each team's buff panel, tab and tab label.
+            "TownMaster.List_HeroTeamBuff*3", "TownMaster.List_HeroTeamCheckBox*3", "TownMaster.List_TeamEmptyLabel*3",
             // The battle log's attack and defence tabs.
             "MessageBoxViewController.TapList*2",
         };
@@ -561,6 +598,7 @@ namespace Start
             PlayerLoopHost.RegisterPrefab(path, root =>
             {
                 Add(t => root, types);
+                BuildingKind(root, path);
                 if (then != null)
                     then(root);
             });
@@ -571,8 +609,10 @@ namespace Start
             return types.Concat(common).ToArray();
         }
 
-        // The shop views, whose controllers are named otherwise: the view type and its controller.
-        private static readonly string[] ShopViews = { "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController" };
+        // The views whose controllers are named otherwise (the shops; Main, the town's own view): the view type and its controller.
+        private static readonly string[] ShopViews = { "Main=TownMainViewController", "Shop=CashShopViewController", "BT_WHOLESALE_SHOP=ItemShopViewController", "BoobooShop=BoobooShopController", "BT_BARRACK=ProductSoldierViewController", "Ranking=RankingViewConroller",
+            "BT_CRYSTALASSOCIATION=CrystalTempleViewController", "BT_GUARDIAN=StrongholdViewController",
+            "BT_LIBRARY=MemoryBookViewController", "BT_GemMix=GemMixBoardView" };
 
         // The scenes the code loads and the prefabs it loads with Resources.Load, with the game's components.
         private static void RegisterScenes()
@@ -603,13 +643,21 @@ namespace Start
                 foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
                     list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
                 // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
-                // (ViewType.Build), the shops, the packages, the quests, the guild, the friends, the battle log, the named target attack
-                // and the views' close button back to the town menu (the item shop's is its building menu's):
-                // the view they open, sent to InvokeOpenView as the menu's buttons do.
+                // (ViewType.Build), the shops, the packages, the quests, the guild, the friends, the presents, the rankings, the missions and the challenges (the item shop's is its building menu's),
+                // and the enter buttons of the building menus of the storehouse (its items, its upgrade), the guardian and the item
+                // production building, the battle log, the named target attack, and the views' way back to the town menu: the view they
+                // open, sent to InvokeOpenView as the menu's buttons do.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
                     TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend,
-                    TownMainViewController.ViewType.BT_MessageBox, TownMainViewController.ViewType.TargetAttack, TownMainViewController.ViewType.TownMenu })
+                    TownMainViewController.ViewType.BT_PresentBox, TownMainViewController.ViewType.Ranking,
+                    TownMainViewController.ViewType.BT_STOREHOUSE, TownMainViewController.ViewType.BT_WarehouseUpgrade, TownMainViewController.ViewType.BT_GUARDIAN,
+                    TownMainViewController.ViewType.BT_ProductItem, TownMainViewController.ViewType.Mission, TownMainViewController.ViewType.Challenge,
+                    TownMainViewController.ViewType.TownMenu,
+                    TownMainViewController.ViewType.BT_HeroDecomposition, TownMainViewController.ViewType.BT_ALTAR, TownMainViewController.ViewType.BT_Keeper,
+                    TownMainViewController.ViewType.BT_LIBRARY, TownMainViewController.ViewType.BT_HALLOFHERO, TownMainViewController.ViewType.BT_GemMix,
+                    TownMainViewController.ViewType.BT_GemSetting, TownMainViewController.ViewType.BT_MessageBox, TownMainViewController.ViewType.TargetAttack })
+
                 {
                     GameObject button = new GameObject("Btn_" + view);
                     button.AddComponent<ChangeViewParameter>().ViewType = view;
@@ -618,11 +666,18 @@ namespace Start
                     message.functionName = "InvokeOpenView";
                 }
                 TownScene();
+                ShopTown();
+                ChatTown();
+                ResourcesTown();
+                HeroTown();
                 BattleTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController),
-                typeof(MessageBoxViewController), typeof(TargetAttackViewController)));
+                typeof(BuilderShopViewController), typeof(CrystalTempleViewController), typeof(StrongholdViewController), typeof(StoreHouseViewController),
+                typeof(WarehouseUpgradeViewController), typeof(ProductItemViewController), typeof(StageKeyController),
+                typeof(HeroDecompositionViewController), typeof(KeeperViewController), typeof(MemoryBookViewController), typeof(HallOfHeroViewController),
+                typeof(GemMixBoardView), typeof(GemSettingViewController), typeof(MessageBoxViewController), typeof(TargetAttackViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, BattleScene, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
@@ -660,10 +715,10 @@ namespace Start
             Prefab("Prefab/Panel/MenuActiveBuff", typeof(MenuActiveBuffView));
             Prefab("Prefab/Panel/MenuAltar", typeof(MenuAltar));
             Prefab("Prefab/Panel/MenuAttendance", typeof(MenuAttendance));
-            Prefab("Prefab/Panel/MenuBoobooShop", typeof(BoobooShopView));
+            Prefab("Prefab/Panel/MenuBoobooShop", ShopBooboo, typeof(BoobooShopView));
             Prefab("Prefab/Panel/MenuBuild", TownMenuBuild, typeof(MenuBuild));
             Prefab("Prefab/Panel/MenuCashShop", typeof(MenuCashShop));
-            Prefab("Prefab/Panel/MenuCrystalTemple", typeof(MenuCrystalTemple));
+            Prefab("Prefab/Panel/MenuCrystalTemple", TemplePanel, typeof(MenuCrystalTemple));
             Prefab("Prefab/Panel/MenuDefenceBattle", typeof(DefenceBatttleUIView));
             Prefab("Prefab/Panel/MenuEventMenu", typeof(EventMenuView));
             // The guild views' text fields (the guild name typed when making one or to find one, the
@@ -675,6 +730,7 @@ namespace Start
                     typed.gameObject.AddComponent<UIInput>().label = typed;
                 guild._Guild_MyMenuView.Input_GuildMsg.label = guild._Guild_MyMenuView.Label_GuildBoardText;
                 guild._Guild_MyMenuView.Btn_GuildWriteMsg.target = guild._Guild_MyMenuView.Btn_GuildWriteMsg.gameObject.AddComponent<UISprite>();
+                GuildPanel(guild);
             }, typeof(MenuGuild));
             Prefab("Prefab/Panel/MenuHeroDecomposition", typeof(MenuHeroDecomposition));
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
@@ -686,15 +742,19 @@ namespace Start
 
             // The buildings of the sheets (WD_Building BuildingResource: Prefab/Building/<type>/<name>).
             Prefab("Prefab/Building/Main/CityHall", typeof(CityHallBuilding));
-            Prefab("Prefab/Building/Resource/GoldMine", typeof(CollectBuilding));
+            Prefab("Prefab/Building/Resource/GoldMine", ResourceIcon, typeof(CollectBuilding));
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
             Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
+            Prefab("Prefab/Building/Defence/Guardian", typeof(BunkerBuilding));
             Prefab("Prefab/Effect/HeroStone_normal", typeof(HeroStone));
             Prefab("Prefab/Effect/HeroStone_special", typeof(HeroStone));
 
             RegisterBattle();
             RegisterTown();
             RegisterMisc();
+            RegisterResources();
+            RegisterStageMake();
+            RegisterHero();
         }
     }
 }

@@ -246,7 +246,7 @@ namespace GameServer
                         while (kRaid.Running && kRaid.Recorded != null && kRaid.Recorded.Count > 0 && !(kRaid.Recorded.Peek() is SBC_PVP_TURN_DATA_NTF))
                         {
                             Protocol kRecorded = kRaid.Recorded.Dequeue();
-                            List<Protocol> kReplies = kRecorded is SBC_PVP_BATTLE_RESULT_ACK ? mServer.Answer(CBS_PVP_BATTLE_RESULT_REQ.CreateInstance()) : new List<Protocol> { kRecorded };
+                            List<Protocol> kReplies = kRecorded is SBC_PVP_BATTLE_RESULT_ACK ? mServer.Answer(CBS_PVP_BATTLE_RESULT_REQ.CreateInstance(), null) : new List<Protocol> { kRecorded };
                             Sequence(kRaid, null, kRecorded, kReplies);
                             foreach (Protocol kReply in kReplies)
                                 Route(kRaid, null, kReply);

@@ -69,17 +69,7 @@ namespace Game.Tests
         {
             using (TownSession s = TownSession.InTown())
             {
-                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
-                s.Command("_Guild_NoGuildMenuView OpenMakeGuild");
-                s.Command("_GuildViewController OpenMakeGuildMenu");
-                s.Command("InputGuildName OnSelect true");
-                s.Command("InputGuildName OnInput Guild1");
-                s.Command("_Guild_MakeMenuView SearchGuildName");
-                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_CHECK_GUILD_NAME_ACK>().Count == 1, 3000));
-                s.Frames(10);
-                s.Command("_Guild_MakeMenuView OpenSettingEmblem");
-                s.Command("_Guild_MakeMenuView OpenMakeOKPopup");
-                s.Command("_Guild_MakeMenuView MakeGuildComplete");
+                MakeGuild(s);
 
                 Assert.True(s.Until(() => TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ>().Count == 1, 3000));
                 Assert.Equal("Guild1", TownSession.Received<WD_ProtocolGuild.CGS_MAKE_GUILD_REQ>().Single().m_szGuildName);
@@ -88,6 +78,241 @@ namespace Game.Tests
                 Assert.Equal(501, TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ>().Single().m_nGuildIdentity);
                 Assert.Equal(4000, UserDataManager.Instance.GetGold(false));
             }
+        }
+
+        // A player who left a guild is back in the town's main view, so the guild button opens the
+        // guild search again; another guild's info window shows its details and members, and a
+        // second join request while the first waits is refused with a warning.
+        [Fact]
+        public void LeftGuildReopensTheSearchWhereAnotherGuildShowsItsInfoAndTakesOneJoinRequest()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                GuildViewController guild = TownMaster.Instance._GuildViewController;
+                MakeGuild(s);
+                Assert.True(s.Until(() => GuildManager.Instance.GetMyGuildJoinState() == WD_Define.GUILD_JOIN_STATE.GJS_JOINED, 3000));
+                s.Command("_Guild_MakeMenuView CloseClearMakeGuild");
+
+                s.Command("_Guild_MyMenuView OpenGuildOutWindow");
+                s.Command("_Guild_MyMenuView GuildOut");
+                Assert.True(s.Until(() => TownMaster.Instance.TownMainView.NowViewType == TownMainViewController.ViewType.Main, 3000));
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                Assert.True(s.Until(() => GameObject.Find(GuildMenu + "_Guild_NoGuildMenuView/Grid_SearchGuildList/Guild2/Msg_Info") != null, 3000));
+                Assert.Equal(TownMainViewController.ViewType.BT_Guild, TownMaster.Instance.TownMainView.NowViewType);
+
+                s.Command("_GuildViewController OpenGuildInfoWindow " + GuildMenu + "_Guild_NoGuildMenuView/Grid_SearchGuildList/Guild2/Msg_Info");
+                Assert.True(s.Until(() => guild._Guild_AnotherGuildInfoView.Label_MasterName.text == "Master2", 3000));
+                Assert.Equal("Guild2", TownSession.Received<WD_ProtocolGuild.CGS_OTHER_GUILD_DETAIL_INFO_REQ>().Single().m_szGuildName);
+                Assert.Equal("2", guild._Guild_AnotherGuildInfoView.Label_NowMember.text);
+                Assert.Equal("Founded 2020-3-14", guild._Guild_AnotherGuildInfoView.Label_StartDate.text);
+                Assert.Equal(new[] { "Master2", "Member2" }, guild._Guild_AnotherGuildInfoView.Grid_GuildMember.GetComponentsInChildren<Guild_MemberListItemView>().Select(m => m.Label_MemberName.text).OrderBy(n => n));
+
+                s.Command("_GuildViewController OpenGuildRequestWindow " + GuildMenu + "_Guild_NoGuildMenuView/Grid_SearchGuildList/Guild2/Msg_Request");
+                s.Command("_GuildViewController SendRequestJoinGuild");
+                Assert.True(s.Until(() => GuildManager.Instance.GetMyGuildJoinState() == WD_Define.GUILD_JOIN_STATE.GJS_REGISTERING, 3000));
+                s.Command("_GuildViewController SendRequestJoinGuild");
+                s.Frames(100);
+                Assert.Equal("Guild2", TownSession.Received<WD_ProtocolGuild.CGS_JOIN_GUILD_REQ>().Single().m_szGuildName);
+                Assert.Equal("Your request to join a guild is still waiting", TownMaster.Instance.WarnningMessage.text);
+            }
+        }
+
+        // The guild master accepts one waiting player and refuses another, makes a member an elder
+        // (one more elder past the limit is refused), refreshes the member list from the server,
+        // and types the notice into the field that showed its placeholder.
+        [Fact]
+        public void GuildMasterAnswersJoinRequestsChangesGradesRefreshesMembersAndWritesTheNotice()
+        {
+            using (TownSession s = TownSession.InTown("guilder"))
+            {
+                const string MyMenu = GuildMenu + "_Guild_MyMenuView/";
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                s.Command("_Guild_MyMenuView SelectGuildRequestMenu");
+                s.Command("_Guild_MyMenuView AcceptGuildMember " + MyMenu + "Grid_RequestList/Joiner1/Msg_Accept");
+                s.Command(GuildMenu + "guildConfirmPopupView/Btn_OK OnClick");
+                Assert.True(s.Until(() => Member("Joiner1").m_eJoinState == WD_Define.GUILD_JOIN_STATE.GJS_JOINED, 3000));
+                s.Command("_Guild_MyMenuView RefuseGuildMember " + MyMenu + "Grid_RequestList/Joiner2/Msg_Refuse");
+                s.Command(GuildMenu + "guildConfirmPopupView/Btn_OK OnClick");
+                Assert.True(s.Until(() => Member("Joiner2") == null, 3000));
+                Assert.Equal(new byte[] { 1, 0 }, TownSession.Received<WD_ProtocolGuild.CGS_ACCEPT_JOIN_GUILD_REQ>().Select(r => r.m_bAccept));
+
+                s.Command("_Guild_MyMenuView SelectGuildMemberMenu");
+                s.Command("_Guild_MyMenuView OpenMemberMenu " + MyMenu + "Grid_MemberList/2_Member1/Msg_MemberMenu");
+                s.Command("Btn_ChangeGuildElder OnClick");
+                s.Command("_Guild_MyMenuView DoGuildMemberClass");
+                Assert.True(s.Until(() => Member("Member1").m_eGuilderGrade == WD_Define.GUILDER_GRADE_TYPE.GGT_ELDER, 3000));
+                s.Command("_Guild_MyMenuView OpenMemberMenu " + MyMenu + "Grid_MemberList/2_Joiner1/Msg_MemberMenu");
+                s.Command("Btn_ChangeGuildElder OnClick");
+                Assert.Equal("The guild has as many elders as it may have", TownMaster.Instance.WarnningMessage.text);
+                WD_ProtocolGuild.CGS_CHANGE_GUILD_USER_CLASS_REQ grade = TownSession.Received<WD_ProtocolGuild.CGS_CHANGE_GUILD_USER_CLASS_REQ>().Single();
+                Assert.Equal(("Member1", WD_Define.GUILDER_GRADE_TYPE.GGT_ELDER), (grade.m_szTargetNick, grade.m_eGuilderGrade));
+
+                s.Command("_Guild_MyMenuView RefreshGuildMemberList");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_GUILD_USER_LIST_ACK>().Count == 1, 3000));
+                s.Frames(10);
+                Assert.Equal(new[] { "0_Guilder", "1_Elder1", "1_Member1", "2_Joiner1" }, GameObject.Find(MyMenu + "Grid_MemberList").GetComponentsInChildren<Guild_MemberListItemView>().Select(m => m.name).OrderBy(n => n));
+
+                Guild_MyMenuView my = TownMaster.Instance._GuildViewController._Guild_MyMenuView;
+                Assert.Equal("Write a notice for your guild", my.Input_GuildNotice.text);
+                s.Command("_Guild_MyMenuView SelectGuildNotice");
+                s.Command("Input_GuildNotice OnInput Hello guild");
+                s.Command("_Guild_MyMenuView EditGuildNotice");
+                Assert.True(s.Until(() => GuildManager.Instance.MyGuildDetailInfo.m_szNotice == "Hello guild", 3000));
+                Assert.Equal("Hello guild", TownSession.Received<WD_ProtocolGuild.CGS_WRITE_NOTICE_REQ>().Single().m_szMessage);
+                Assert.Equal("Hello guild", my.Label_GuildNotice.text);
+            }
+        }
+
+        // The guild ranking lists the guilds of the reply, the top-guild reward brings its gifts
+        // once, and the honor shop sells for honor: a row dearer than the player's honor is
+        // refused, gold past the storage is bought only when confirmed, an item goes to the storehouse.
+        [Fact]
+        public void GuildRankingRewardAndHonorShopPurchases()
+        {
+            using (TownSession s = TownSession.InTown("guilder"))
+            {
+                const string Shop = GuildMenu + "_Guild_MyMenuView/_Guild_HonorShopView/Grid_GuildHonorShopList/";
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                s.Command("_Guild_MyMenuView OpenGuildRankingMenu");
+                Guild_MyMenuView my = TownMaster.Instance._GuildViewController._Guild_MyMenuView;
+                Assert.True(s.Until(() => my.List_RankGuildList.Count == 3, 3000));
+                Assert.Equal(new[] { "Guild2", "Guild1", "Guild3" }, my.List_RankGuildList.Select(r => r.Label_Name.text));
+
+                Assert.True(my.Btn_GetTopGuildReward.isEnabled);
+                int gifts = UserDataManager.Instance.MyGiftList.elementVector.Count;
+                s.Command("_Guild_MyMenuView GetTopGuildReward");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyGiftList.elementVector.Count == gifts + 2, 3000));
+                Assert.Equal("The top guild reward was sent to your present box", TownMaster.Instance.WarnningMessage.text);
+                Assert.False(my.Btn_GetTopGuildReward.isEnabled);
+
+                Guild_HonorShopView shop = my._Guild_HonorShopView;
+                s.Command("_Guild_MyMenuView OpenHonorShopGuildMenu");
+                Assert.Equal(3, shop.List_GuildHonorShopList.Count);
+                Assert.Equal("8,000 gold", shop.List_GuildHonorShopList[0].Label_ItemName.text);
+                s.Command("_Guild_HonorShopView OpenBuyAcceptWindow " + Shop + "03/Msg_BuyBtn");
+                Assert.Equal("Not enough resources.", TownMaster.Instance.WarnningMessage.text);
+                Assert.False(shop.Obj_BuyAcceptWindow.activeSelf);
+
+                s.Command("_Guild_HonorShopView OpenBuyAcceptWindow " + Shop + "01/Msg_BuyBtn");
+                s.Command("_Guild_HonorShopView BuyAccept");
+                Assert.True(shop.Obj_WarnningWindow.activeSelf);
+                s.Command("_Guild_HonorShopView ForceBuyAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 900, 3000));
+                Assert.Equal(10000, UserDataManager.Instance.GetGold());
+                s.Command("_Guild_HonorShopView OpenBuyAcceptWindow " + Shop + "02/Msg_BuyBtn");
+                s.Command("_Guild_HonorShopView BuyAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 600, 3000));
+                Assert.Equal(new[] { 1, 2 }, TownSession.Received<WD_ProtocolShop.CGS_HONOR_SHOP_REQ>().Select(r => r.m_nIndex));
+                Assert.Equal(1, UserDataManager.Instance.MyStoreHouseItemList.elementVector.Single(i => i.m_nIndex == 701002).m_nCount);
+                Assert.Equal(3000, UserDataManager.Instance.GetManaStone());
+                Assert.Equal("600", shop.Label_HaveHonor.text);
+            }
+        }
+
+        // A guild member with a guardian asks the guild for troops (a second ask waits for the
+        // cooldown) and answers another member's request with soldiers picked in the send window,
+        // earning honor.
+        [Fact]
+        public void GuildMemberAsksForTroopsAndSendsSoldiersToAnothersRequest()
+        {
+            using (TownSession s = TownSession.InTown("guilder"))
+            {
+                const string Send = GuildMenu + "_Guild_SendSoldierView/";
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                s.Command("_Guild_MyMenuView SelectGuildSurportMenu");
+                s.Command("_Guild_MyMenuView RequestSoldier");
+                Assert.True(s.Until(() => GuildManager.Instance.MyGuildMsgList.elementVector.Any(m => m.m_nMsgSeq == 7001 && m.m_szAuthor == "Guilder"), 3000));
+                Assert.Equal(5, TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_WRITE_UNIT_NTF>().Single().m_nMaxCount);
+                s.Command("_Guild_MyMenuView RequestSoldier");
+                Assert.StartsWith("You can ask for troops again in", TownMaster.Instance.WarnningMessage.text);
+                Assert.Single(TownSession.Received<WD_ProtocolGuild.CGS_WRITE_UNIT_BOARD_REQ>());
+
+                s.Command("_Guild_MyMenuView OpenSendSoldierWindow " + GuildMenu + "_Guild_MyMenuView/Grid_SurportList/2147483047/Frame/Msg_Request");
+                for (int i = 0; i < 3; i++)
+                    s.Command("_Guild_MyMenuView SendSoldier " + Send + "Grid_HaveSoldier/101/Msg_Button");
+                s.Command("_Guild_MyMenuView CancelSendSoldier " + Send + "Grid_SendSoldier/101/Msg_Button");
+                s.Command("_Guild_MyMenuView OpenSendSoldierPopup");
+                Assert.Equal("2", TownMaster.Instance._GuildViewController._Guild_SendSoldierView.Label_SendSoldierHonorPoint.text);
+                s.Command("_Guild_MyMenuView SendSoldierExe");
+
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 1002, 3000));
+                WD_ProtocolGuild.CGS_REPLY_UNIT_BOARD_REQ reply = TownSession.Received<WD_ProtocolGuild.CGS_REPLY_UNIT_BOARD_REQ>().Single();
+                Assert.Equal((7000, 101, 2), (reply.m_nMsgSeq, reply.m_kList.elementVector.Single().m_nUnitIndex, (int)reply.m_kList.elementVector.Single().m_nUnitCount));
+                Assert.Equal(8, UserDataManager.Instance.GetSoldierCount(101));
+                // The other members hear of it from the guild-event server, and so does the player's own list.
+                Assert.True(s.Until(() => GuildManager.Instance.MyGuildMsgList.elementVector.Single(m => m.m_nMsgSeq == 7000).m_nCurrent == 4, 3000));
+            }
+        }
+
+        // The friends view suggests the users of the reply but not one already a friend, and its
+        // refresh takes the friend list of the reply, with a new asker waiting to be accepted.
+        [Fact]
+        public void FriendSuggestionsLeaveOutFriendsAndRefreshTakesTheServersList()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                const string Lists = "FriendsViewController/{0}/DPanel_FriendList/FriendListGrid";
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Friend");
+                s.Command("FriendsViewController RecommandFriendRefresh");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolCommunity.CSC_SUGGEST_FRIEND_ACK>().Count == 1, 3000));
+                s.Frames(10);
+                Assert.Equal(new[] { "Friend4", "Friend5" }, Rows(string.Format(Lists, "_SearchFindListView")));
+
+                s.Command("FriendsViewController RefreshAcceptList");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyFriendList.elementVector.Count == 3, 3000));
+                s.Frames(10);
+                Assert.Equal(new[] { "Friend2", "Friend6" }, Rows(string.Format(Lists, "_AcceptFriendListView")));
+            }
+        }
+
+        // Picking the second channel in the chat's channel list moves the chat there: the chat
+        // server of that channel gets the player's register, and lines go out on it.
+        [Fact]
+        public void PickedChannelMovesTheChatToItsServer()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                Assert.True(s.Until(() => ChatSocket.Instance.IsConnected() && TownSession.Received<WD_ProtocolChat.CCTS_USER_REGISTER_REQ>().Count == 1, 3000));
+                s.Command("ChatController ClickChatMenu");
+                s.Command("ChatController OpenChannelList");
+                Assert.Equal(new[] { "Channel 1", "Channel 2" }, ChatController.Instance._ChatSystemUI.PopList_Channel.items);
+                s.Command("PopList_Channel OnClick");
+                s.Command("PopList_Channel OnItemClick Channel 2");
+
+                Assert.True(s.Until(() => ChatSocket.Instance.IsConnected() && TownSession.Received<WD_ProtocolChat.CCTS_USER_REGISTER_REQ>().Count == 2, 3000));
+                Assert.Equal(2, ChatController.Instance.SelectChannelIndex);
+                s.Command("Input_ChatMsg OnSelect true");
+                s.Command("Input_ChatMsg OnInput hello two");
+                s.Command("ChatController SendMsg");
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolChat.CCTS_USER_CHATTING_NTF>().Count == 1, 3000));
+            }
+        }
+
+        // The names of a list's rows, in order.
+        static string[] Rows(string grid)
+        {
+            return GameObject.Find(grid).GetComponentsInChildren<MyFriendListItemView>().Select(r => r.name).OrderBy(n => n).ToArray();
+        }
+
+        static WD_GuildStruct.GuildUserInfo Member(string nick)
+        {
+            return GuildManager.Instance.MyGuildUserList.elementVector.FirstOrDefault(m => m.m_szUserNick == nick);
+        }
+
+        // The guild view's steps that make the guild "Guild1".
+        static void MakeGuild(TownSession s)
+        {
+            s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+            s.Command("_Guild_NoGuildMenuView OpenMakeGuild");
+            s.Command("_GuildViewController OpenMakeGuildMenu");
+            s.Command("InputGuildName OnSelect true");
+            s.Command("InputGuildName OnInput Guild1");
+            s.Command("_Guild_MakeMenuView SearchGuildName");
+            Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_CHECK_GUILD_NAME_ACK>().Count == 1, 3000));
+            s.Frames(10);
+            s.Command("_Guild_MakeMenuView OpenSettingEmblem");
+            s.Command("_Guild_MakeMenuView OpenMakeOKPopup");
+            s.Command("_Guild_MakeMenuView MakeGuildComplete");
         }
     }
 }

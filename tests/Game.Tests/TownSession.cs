@@ -16,7 +16,8 @@ namespace Game.Tests
         public readonly List<string> Scenes = new List<string>();
         public readonly string Dir;
 
-        public TownSession()
+        /// stageMake: the stage the start's stage editor opens on, instead of the game.
+        public TownSession(string stageMake = null)
         {
             Dir = Directory.CreateTempSubdirectory("start-test").FullName;
             JsonData settings = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "settings.json")));
@@ -26,7 +27,7 @@ namespace Game.Tests
             File.WriteAllText(settingsFile, settings.ToJson());
 
             PlayerLoopHost.Reset();
-            Start.Program.Boot(settingsFile, Path.Combine(Dir, "persistent"));
+            Start.Program.Boot(settingsFile, Path.Combine(Dir, "persistent"), stageMake);
             Scenes.Add(Application.loadedLevelName);
         }
 
@@ -34,8 +35,16 @@ namespace Game.Tests
         public static TownSession InTown(string userID = "player1")
         {
             TownSession s = new TownSession();
+            s.LogIn(userID, () => Application.loadedLevelName == "Town" && TownMaster.Instance != null);
+            s.Frames(1000);
+            return s;
+        }
+
+        /// Types the player's id at the login screen and plays frames until the condition holds.
+        public bool LogIn(string userID, Func<bool> done)
+        {
             bool typed = false;
-            s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 20000, delegate
+            return Until(done, 20000, delegate
             {
                 if (!typed && GameObject.Find("Obj_Login") != null)
                 {
@@ -45,8 +54,6 @@ namespace Game.Tests
                     Start.Program.Command("NewLoginViewController OnClickReqLogin");
                 }
             });
-            s.Frames(1000);
-            return s;
         }
 
         /// Plays frames until the condition holds (true) or maxFrames pass (false); confirms
