@@ -41,6 +41,7 @@ public class DefencePvEController : MonoBehaviour
     int mKillUnitCount = 0;
     float mElapsedTime = 0.0f;
     bool mIsStarted = false;
+    bool mIsScriptRead = false;
 
     void Awake()
     {
@@ -65,11 +66,13 @@ public class DefencePvEController : MonoBehaviour
         mKillUnitCount = 0;
         mElapsedTime = 0.0f;
         mIsStarted = false;
+        mIsScriptRead = false;
     }
 
     /// <summary>
     /// Called when the arrangement starts, in every kind of battle; only a defence PvE battle
-    /// places its start units and plays the opening script.
+    /// places its start units and plays the opening script, and the battle starts once the script
+    /// has been read (at once without one): the defender has no start button.
     /// </summary>
     public void DoStart()
     {
@@ -94,14 +97,21 @@ public class DefencePvEController : MonoBehaviour
         foreach (DefencePvEUnitInfo kInfo in DefenceStartUnitPlaceList)
             MakeUnits(kInfo);
 
-        if (StartScriptIndex > 0)
-            TalkBoxManager.Instance.ShowScript(StartScriptIndex);
+        TalkBoxManager.Instance.ShowScript(StartScriptIndex, delegate { mIsScriptRead = true; });
     }
 
     void Update()
     {
-        if (mIsStarted == false || NewBattleMaster.Instance == null
-            || NewBattleMaster.Instance.GetBattleState() != NewBattleMaster.BattleState.Battle)
+        if (mIsStarted == false || NewBattleMaster.Instance == null)
+            return;
+
+        if (mIsScriptRead && NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Arrange)
+        {
+            mIsScriptRead = false;
+            NewBattleUI_BattleSetting.Instance.OnBattleStart(Time.time);
+        }
+
+        if (NewBattleMaster.Instance.GetBattleState() != NewBattleMaster.BattleState.Battle)
             return;
 
         mElapsedTime += Time.deltaTime;

@@ -677,7 +677,8 @@ namespace Start
                 typeof(BuilderShopViewController), typeof(CrystalTempleViewController), typeof(StrongholdViewController), typeof(StoreHouseViewController),
                 typeof(WarehouseUpgradeViewController), typeof(ProductItemViewController), typeof(StageKeyController),
                 typeof(HeroDecompositionViewController), typeof(KeeperViewController), typeof(MemoryBookViewController), typeof(HallOfHeroViewController),
-                typeof(GemMixBoardView), typeof(GemSettingViewController), typeof(MessageBoxViewController), typeof(TargetAttackViewController)));
+                typeof(GemMixBoardView), typeof(GemSettingViewController), typeof(MessageBoxViewController), typeof(TargetAttackViewController),
+                typeof(DefenceBattleViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, BattleScene, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),

@@ -247,5 +247,41 @@ namespace Game.Tests
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 10000));
             }
         }
+            // A defence stage from the battle menu (warden's town: a city hall and an arrow tower):
+        // the floors of the sheet, the second locked until the first is cleared; the join spends a
+        // ticket; the stage's raider comes at the town, the tower brings it down, and the result
+        // request reports the kills; back to town.
+        [Fact]
+        public void DefenceStageFromTheBattleMenuIsHeldToItsResult()
+        {
+            using (TownSession s = TownSession.InTown("warden"))
+            {
+                s.Command("BtnMessage_SearchBtn OnClick");
+                s.Command("_SearchViewController InvokeCallDefenceBattleMenu");
+                DefenceBatttleUIView floors = Object.FindObjectOfType<DefenceBattleViewController>()._DefenceBatttleUIView;
+                Assert.Equal("Floor 1", floors.Label_StageName.text);
+                Assert.True(floors.Btn_StartBattle.gameObject.activeSelf && floors.Btn_StartBattle.isEnabled);
+                s.Command("MenuDefenceBattle(Clone) MoveRight");
+                Assert.Equal("Floor 2", floors.Label_StageName.text);
+                Assert.False(floors.Btn_StartBattle.gameObject.activeSelf);
+                Assert.True(floors.Btn_StartBattle_NotYet.gameObject.activeSelf);
+                s.Command("MenuDefenceBattle(Clone) MoveLeft");
+                s.Command("MenuDefenceBattle(Clone) DefenceBattleStart");
+
+                Assert.True(s.Until(() => NewBattleMaster.Instance != null && NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Battle, 3000));
+                Assert.Equal(1001, TownSession.Received<CBS_DEFENCE_STAGE_JOIN_REQ>().Single().m_nDefenceStageIndex);
+                Assert.Equal(2, UserDataManager.Instance.MyCommunityInfo.m_nDefenceStageKeyCount);
+                Assert.Equal("Border Raiders", NetBattleData.Instance.m_AttackerInfo.m_szUserNick);
+                Assert.Equal(TeamType.Attacker, Entity<SoldierUnit>().Team);
+
+                Assert.True(s.Until(() => TownSession.Received<CBS_DEFENCE_STAGE_RESULT_REQ>().Count > 0, 6000));
+                Assert.Equal(100, TownSession.Received<CBS_DEFENCE_STAGE_RESULT_REQ>().Single().m_nKillRate);
+                Assert.True(Entity<DefenceBuilding>().IsAlive());
+                Assert.True(s.Until(() => NewBattleUI_Result.Instance == null || NewBattleUI_Result.Instance.IsBattleEnded, 3000));
+                if (NewBattleUI_Result.Instance != null)
+                    s.Command("NewBattleUI_Result OnClickGoToTown");
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
+            }
+        }
     }
 }
