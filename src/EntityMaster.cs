@@ -272,6 +272,7 @@ public class EntityMaster : MonoBehaviour
 
 		if(NetBattleData.Instance.IsNetPvEType() 
 			|| NetBattleData.Instance.IsNetDefencePvEType()
+			|| NetBattleData.Instance.IsNetGuildWarType()
 			|| NetBattleData.Instance.IsSingleTest()
 			|| NetBattleData.Instance.IsTutorial())
 			return true;

@@ -469,8 +469,11 @@ namespace Start
             "ChallengeViewController.ScrollViews*4", "ChallengeViewController.Taps*4", "ChallengeViewController.TapControllerViews*4",
             // The hero lobby's three teams: each team's buff panel, tab and tab label.
             "TownMaster.List_HeroTeamBuff*3", "TownMaster.List_HeroTeamCheckBox*3", "TownMaster.List_TeamEmptyLabel*3",
-            // The battle log's attack and defence tabs.
+            // The battle log's attack and defence tabs; the guild war camp map's camps (the
+            // sheet's two stages), each a button with its destroy rate, rank and battle mark.
             "MessageBoxViewController.TapList*2",
+            "Guild_EnemyCampView.Btn_Camps*2", "Guild_EnemyCampView.Label_CampDestroyRates*2", "Guild_EnemyCampView.Label_CampRanks*2",
+            "Guild_EnemyCampView.Obj_CampBattleIngs*2",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)

@@ -283,5 +283,52 @@ namespace Game.Tests
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
             }
         }
+            // Guild war from the battle menu (guilder): the war's state, the enemy guild and its camps
+        // from the server; the camp under another member's attack cannot be attacked, the other is:
+        // the join, the hero placed, the start, the camp's buildings with the server's HP, the
+        // battle to the camp's fall, the result's gold and honour, and back to town.
+        [Fact]
+        public void GuildWarAttackOnACampRunsToItsResult()
+        {
+            using (TownSession s = TownSession.InTown("guilder"))
+            {
+                s.Command("BtnMessage_SearchBtn OnClick");
+                s.Command("_SearchViewController InvokeCallGuildWarMenu");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_GUILD_BATTLEINFO_ACK>().Count > 0, 300));
+                s.Frames(3);
+                Guild_GuildWar war = Object.FindObjectOfType<Guild_GuildWar>();
+                Assert.Equal("Guild2", war.Label_EnemyGuildName.text);
+                Assert.True(war.Btn_GuildBattleStart.isEnabled);
+                s.Command("_Guild_GuildWar OpenEnemyGuildCamp");
+                Guild_EnemyCampView camps = Object.FindObjectOfType<Guild_EnemyCampView>();
+                Assert.Equal(new[] { 1, 2 }, camps.Btn_Camps.Select(c => c.BtnIndex));
+                s.Command("_Guild_GuildWar SelectEnemyCamp Btn_Camps1");
+                Assert.Equal("South Camp", camps.Label_DetailStageName.text);
+                Assert.False(camps.Btn_DetailAttack.isEnabled);
+                s.Command("_Guild_GuildWar SelectEnemyCamp Btn_Camps0");
+                Assert.Equal("North Camp", camps.Label_DetailStageName.text);
+                Assert.True(camps.Btn_DetailAttack.isEnabled);
+                s.Command("_Guild_GuildWar AttackCamp");
+
+                Assert.True(s.Until(() => NewBattleMaster.Instance != null && NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Arrange, 3000));
+                Assert.Equal(1, TownSession.Received<WD_ProtocolGuild.CGS_GUILDBATTLE_JOIN_REQ>().Single().m_nStageIndex);
+                Assert.Equal(100, Entity<CityHallBuilding>().GetCurHP());
+                s.Command("LeaderItem OnClick");
+                s.Command("tap 640 150");
+                s.Frames(3);
+                s.Command("NewBattleUI_BattleSetting OnClickBattleStart");
+                s.Command("NewBattleUI_SoldierWarnningMsg OnClickBtnOK");
+                Assert.True(s.Until(() => NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Battle, 3000));
+                Assert.Equal(2201L, TownSession.Received<WD_ProtocolGuild.CGS_GUILDBATTLE_START_REQ>().Single().m_kHeroList.elementVector.Single().m_nHeroUniqueKey);
+
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolGuild.CGS_GUILDBATTLE_RESULT_REQ>().Count > 0, 6000));
+                Assert.Equal(100f, TownSession.Received<WD_ProtocolGuild.CGS_GUILDBATTLE_RESULT_REQ>().Single().m_fDestroyRate);
+                Assert.True(s.Until(() => NewBattleUI_Result.Instance.IsBattleEnded, 3000));
+                Assert.Equal(5100, UserDataManager.Instance.GetGold());
+                Assert.Equal(1010, UserDataManager.Instance.GetHonor());
+                s.Command("NewBattleUI_Result OnClickGoToTown");
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
+            }
+        }
     }
 }
