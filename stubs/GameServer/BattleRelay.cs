@@ -79,7 +79,7 @@ namespace GameServer
                     foreach (Protocol kReply in kReplies)
                         Send(null, kStream, kReply);
                     kReplies.Clear();
-                    kRaid = Recorded(kStream);
+                    kRaid = RecordedRaid(kStream);
                 }
                 if (kRaid != null)
                     Sequence(kRaid, kStream, kRequest, kReplies);
@@ -114,7 +114,7 @@ namespace GameServer
         }
 
         // The recorded raid on the connection's player, if any, on its clock from now on.
-        private Raid Recorded(NetworkStream kDefender)
+        private Raid RecordedRaid(NetworkStream kDefender)
         {
             foreach (string szFolder in Replays)
                 foreach (string szFile in Directory.Exists(szFolder) ? Directory.GetFiles(szFolder, "*.txt") : new string[0])
