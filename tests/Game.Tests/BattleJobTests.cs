@@ -70,6 +70,7 @@ namespace Game.Tests
                 Assert.True(UserDataManager.Instance.MyBuildingList.Compare(TownSession.Sent<WD_ProtocolTown.GSC_BUILDING_LIST_NTF>().Single().m_UserBuildingList));
             }
         }
+
         static string PathOf(Transform t)
         {
             return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
