@@ -87,32 +87,32 @@ namespace Start
             f.SetValue(holder, list);
         }
 
-        // The HP bars the object manager's prefab hands to battle units and buildings, and the
-        // ground of its shared map, the town's, where a raid is fought.
-        private static void ObjectManagerContent(GameObject root)
+        // The terrain: the map's grid (the Pathfinder's 80 x 80 tiles), the ground a touch hits and
+        // the ground where an attacker's units may be placed (the Water layer's, which the PvP and
+        // attack tutorial placements look for under a unit).
+        private static void Field(GameObject root)
         {
-            ObjectManager manager = root.GetComponent<ObjectManager>();
-            foreach (GameObject bar in new[] { manager.Prefab_HPBar_Building, manager.Prefab_HPBar_Soldier })
-                Add(t => bar, new[] { typeof(HPBarController) });
-            TileLayerHelper map = manager.mTerrainManager.mPvPTerrain;
-            Field(map);
-            // The water a raid's attackers land from (they are placed only over it): all around
-            // the town (a building's own area TileLayerHelper.EnablePlace refuses).
-            GameObject water = new GameObject("Water") { layer = LayerMask.NameToLayer("Water") };
-            water.transform.parent = map.transform;
-            water.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
-        }
-
-        // A map's grid (the Pathfinder's tiles) and the ground a touch hits.
-        private static void Field(TileLayerHelper map)
-        {
-            Pathfinder grid = map.GetComponent<Pathfinder>();
+            TileLayerHelper map = root.GetComponent<TileLayerHelper>();
+            Pathfinder grid = root.GetComponent<Pathfinder>();
             map.Width = grid.MapWidth;
             map.Height = grid.MapHeight;
             map.TileSize = grid.Tilesize;
-            GameObject ground = new GameObject("Field") { layer = LayerMask.NameToLayer("Field") };
-            ground.transform.parent = map.transform;
-            ground.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
+            foreach (string layer in new[] { "Field", "Water" })
+            {
+                GameObject ground = new GameObject(layer) { layer = LayerMask.NameToLayer(layer) };
+                ground.transform.parent = root.transform;
+                ground.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
+            }
+        }
+
+        // The HP bars the object manager's prefab hands to battle units and buildings; the PvP
+        // terrain's ground (the PvP and the attack tutorial's battles are on it).
+        private static void ObjectManagerContent(GameObject root)
+        {
+            Field(root.GetComponentInChildren<TileLayerHelper>(true).gameObject);
+            ObjectManager manager = root.GetComponent<ObjectManager>();
+            foreach (GameObject bar in new[] { manager.Prefab_HPBar_Building, manager.Prefab_HPBar_Soldier })
+                Add(t => bar, new[] { typeof(HPBarController) });
         }
 
         // The battle scene's objects that its arrays index (a skill-area mark and a skill indicator
@@ -157,8 +157,7 @@ namespace Start
 
         // The town scene's battle views: the battle log (the message box: each tab's window holds
         // its list in a draggable panel, and the row a battle makes, whose buttons
-        // send their messages to the view), the named target attack's window (its typed name) and
-        // the console's typed line.
+        // send their messages to the view) and the named target attack's window (its typed name).
         private static void BattleTown()
         {
             MessageBoxViewController box = UnityEngine.Object.FindObjectOfType<MessageBoxViewController>();
@@ -175,9 +174,6 @@ namespace Start
             TargetAttackViewController target = UnityEngine.Object.FindObjectOfType<TargetAttackViewController>();
             TargetAttackView attack = Child<TargetAttackView>(target.TopParent, "TargetAttackView");
             attack.UIInput_UserNameSearch.label = attack.UIInput_UserNameSearch.label ?? Child<UILabel>(attack.UIInput_UserNameSearch.gameObject, "Label");
-
-            GamePlayViewController play = UnityEngine.Object.FindObjectOfType<GamePlayViewController>();
-            play.ConsoleMessage.label = play.ConsoleMessage.label ?? Child<UILabel>(play.ConsoleMessage.gameObject, "Label");
         }
 
         private static void RegisterBattle()
@@ -203,8 +199,7 @@ namespace Start
             Loaded("Prefab/GUI/Battle/AttackerHeroItem", null, typeof(HeroController));
             Loaded("Prefab/GUI/Battle/AttackerHeroItem2", null, typeof(HeroController));
             Loaded("Prefab/GUI/Battle/DefenderHeroItem", null, typeof(HeroController));
-            // The terrain: the map's grid (the Pathfinder's 80 x 80 tiles) and the ground a touch hits.
-            Loaded("Prefab/Stage/Stage01", root => Field(root.GetComponent<TileLayerHelper>()), typeof(TileLayerHelper));
+            Loaded("Prefab/Stage/Stage01", Field, typeof(TileLayerHelper));
             // Art the battle shows: blank.
             foreach (string art in new[] { "Prefab/Effect/New/E_Target_round_Magenta", "Prefab/Effect/New/E_Target_round_Blue" })
                 PlayerLoopHost.RegisterPrefab(art, root => { });

@@ -36,8 +36,11 @@ namespace Start
             DefaultBuilding building = root.GetComponent<DefaultBuilding>();
             TBL.WD_Building.BuildingResource.Values resource = building == null ? null : TBL.WD_Building.BuildingResource.list.FirstOrDefault(r =>
                 path == "Prefab/Building/" + r.Prefab_Type + "/" + (r.Prefab_ContentsType == "-" ? "" : r.Prefab_ContentsType + "/") + r.Prefab_Name);
-            if (resource != null)
-                building.Type = (WD_Define.BUILDING_TYPE)System.Enum.Parse(typeof(WD_Define.BUILDING_TYPE), TableManager.GetBuildingBaseByTableIndex(resource.BuildingIndex).BuildingType);
+            if (resource == null)
+                return;
+            TBL.WD_Building.BuildingBase.Values kind = TableManager.GetBuildingBaseByTableIndex(resource.BuildingIndex);
+            building.Type = (WD_Define.BUILDING_TYPE)System.Enum.Parse(typeof(WD_Define.BUILDING_TYPE), kind.BuildingType);
+            building.Category = (WD_Define.BUILDING_CATEGORY)System.Enum.Parse(typeof(WD_Define.BUILDING_CATEGORY), kind.BuildingCategory);
         }
 
         // The component a prefab object holds (added, with its references wired, unless the wiring

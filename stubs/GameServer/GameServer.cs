@@ -1,9 +1,9 @@
 // Stands in for the game server (TCP, ReaL frames) the client logs in to. It is not a game server:
 // it reads each request with the project's own ReaL core and message classes and answers it from
 // the data file (account.json: request name, or "<request name> <field>=<value>" for the requests
-// with that value, a field the request lacks being one of the connection's login request, so
-// "m_szPID=<id>" answers one account, → the messages sent back, with their field values; "<that key>
-// #<n>" answers the n-th request so matched),
+// with that value (or of the account whose login had it), optionally "... after <request name>"
+// once that request came, → the messages sent back, with their field values; "<that key> #<n>"
+// answers the n-th request so matched),
 // echoes pings, and answers every other request with its ACK at default values. Replies carry the
 // request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
@@ -134,7 +134,7 @@ namespace GameServer
             Log.WriteLine("[GameServer] client connected from " + kClient.Client.RemoteEndPoint);
             NetworkStream kStream = kClient.GetStream();
             PacketBuffer kBuffer = new PacketBuffer();
-            Protocol kLogin = null;
+            Protocol kLogin = null; // the account logged in on this connection
             byte[] kRead = new byte[8192];
             try
             {
@@ -185,13 +185,19 @@ namespace GameServer
 
             Place(kRequest);
 
-            // "<request> <field>=<value>" answers only the requests with that field value (e.g. another account's login).
+            // "<request> <field>=<value>" answers only the requests with that field value (e.g. another account's login), or,
+            // for a field of the login and not of the request, the requests of the account logged in with it;
+            // "<request> <field>=<value> after <other request>" answers them when the other request came since the last
+            // request of this name (the state it left, e.g. a withdrawal before the next login). The last key that matches answers.
             foreach (string szKey in mReplies.Keys)
             {
-                string[] kMatch = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ') + 1).Split('=') : null;
-                Protocol kHolder = kMatch == null || kRequest.GetType().GetField(kMatch[0]) != null ? kRequest : kLogin;
-                FieldInfo kField = kMatch == null || kHolder == null ? null : kHolder.GetType().GetField(kMatch[0]);
-                if (kField != null && Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1])
+                string szCondition = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ') + 1) : null;
+                int nAfter = szCondition == null ? -1 : szCondition.IndexOf(" after ", StringComparison.Ordinal);
+                string[] kMatch = szCondition == null ? null : (nAfter < 0 ? szCondition : szCondition.Substring(0, nAfter)).Split('=');
+                object kHolder = kMatch == null ? null : kRequest.GetType().GetField(kMatch[0]) != null ? kRequest : kLogin;
+                FieldInfo kField = kHolder == null ? null : kHolder.GetType().GetField(kMatch[0]);
+                if (kField != null && Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1]
+                    && (nAfter < 0 || CameSince(szCondition.Substring(nAfter + 7), kRequest.repository_id())))
                     szName = szKey;
             }
             // A request the client sends again with the same fields (a queue's second completion) is
@@ -258,6 +264,18 @@ namespace GameServer
             if (kJson.IsObject)
                 foreach (string szKey in kJson.Keys)
                     Place(kJson[szKey], nBuildingDBKey, kPos);
+        }
+
+        // Whether a request named szOther came since the previous request named szName.
+        private bool CameSince(string szOther, string szName)
+        {
+            lock (Received)
+                for (int i = Received.Count - 2; i >= 0; i--)
+                    if (Received[i].repository_id() == szOther)
+                        return true;
+                    else if (Received[i].repository_id() == szName)
+                        return false;
+            return false;
         }
 
         private static bool IsReply(string szMessage)
