@@ -155,6 +155,27 @@ namespace Start
             Has(setting.Draggable_SoldierList.gameObject, typeof(Camera), typeof(UICamera));
         }
 
+        // The town scene's battle views: the battle log (the message box: each tab's window holds
+        // its list in a draggable panel, and the row a battle makes, whose buttons
+        // send their messages to the view) and the named target attack's window (its typed name).
+        private static void BattleTown()
+        {
+            MessageBoxViewController box = UnityEngine.Object.FindObjectOfType<MessageBoxViewController>();
+            foreach (UIGrid grid in new[] { box.BattleMsgListGrid, box.BattleMsg_Defence_ListGrid })
+            {
+                UIDraggablePanel panel = Child<UIDraggablePanel>(grid == box.BattleMsgListGrid ? box.BattleMsgWindow : box.BattleMsg_Defence_Window, "Panel");
+                grid.transform.parent = panel.transform;
+            }
+            BattleMsgListItemView row = Holding<BattleMsgListItemView>(box.BattleMsgListItemPrefab);
+            foreach (UIImageButton button in new[] { row.LogBtn, row.ReplayBtn, row.RevengeBtn, row.VisitTownBtn })
+                button.GetComponent<UIButtonMessage>().functionName = button == row.LogBtn ? "LookLog"
+                    : button == row.ReplayBtn ? "LookReplay" : button == row.RevengeBtn ? "RequestRevenge" : "RequestVisitTown";
+
+            TargetAttackViewController target = UnityEngine.Object.FindObjectOfType<TargetAttackViewController>();
+            TargetAttackView attack = Child<TargetAttackView>(target.TopParent, "TargetAttackView");
+            attack.UIInput_UserNameSearch.label = attack.UIInput_UserNameSearch.label ?? Child<UILabel>(attack.UIInput_UserNameSearch.gameObject, "Label");
+        }
+
         private static void RegisterBattle()
         {
             // The account's hero and soldier (WD_Hero HeroResource, WD_Soldier SoldierResource: Prefab/<path>/<name>).

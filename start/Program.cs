@@ -118,8 +118,12 @@ namespace Start
 
             Server = new GameServer.GameServer(Path.Combine(AppContext.BaseDirectory, "account.json"));
             Server.Start(FreePort((int)settings["GameServerPort"]));
+            // The raids the relay records are served as replays beside the tables; the recorded raids
+            // it reads are those and the patch server content's (PatchServer/Replay).
+            Server.Battles.Replays = new[] { Path.Combine(built, "Replay"), Path.Combine(content, "Replay") };
             Patch = new GameServer.PatchServer(built, content) { GamePort = Server.Port };
             Patch.Start(FreePort((int)settings["PatchServerPort"]));
+            Server.Put("$patch", Patch.Url);
             sComponents["PatchManager"]["PatchURL"] = Patch.Url;
             sComponents["AsyncSocketBase"]["mServerPort"] = Server.Port;
 
@@ -473,6 +477,11 @@ namespace Start
             "TownMaster.List_HeroTeamBuff*3", "TownMaster.List_HeroTeamCheckBox*3", "TownMaster.List_TeamEmptyLabel*3",
             // The settings' three tab labels (game options, user support, policy and terms).
             "SettingViewController.TabLabels*3",
+            // The battle log's attack and defence tabs; the guild war camp map's camps (the
+            // sheet's two stages), each a button with its destroy rate, rank and battle mark.
+            "MessageBoxViewController.TapList*2",
+            "Guild_EnemyCampView.Btn_Camps*2", "Guild_EnemyCampView.Label_CampDestroyRates*2", "Guild_EnemyCampView.Label_CampRanks*2",
+            "Guild_EnemyCampView.Obj_CampBattleIngs*2",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -659,7 +668,8 @@ namespace Start
                 // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
                 // (ViewType.Build), the shops, the packages, the quests, the guild, the friends, the presents, the rankings, the missions and the challenges (the item shop's is its building menu's),
                 // the enter buttons of the building menus of the storehouse (its items, its upgrade), the guardian, the item production
-                // building and the hero buildings (sacrifice, altar, keeper, library, hall of heroes, gem mixing and setting), and the views' way back to the town menu: the view they open, sent to InvokeOpenView as the menu's buttons do.
+                // building and the hero buildings (sacrifice, altar, keeper, library, hall of heroes, gem mixing and setting), the battle log,
+                // the named target attack, and the views' way back to the town menu: the view they open, sent to InvokeOpenView as the menu's buttons do.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
                     TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend,
@@ -669,7 +679,7 @@ namespace Start
                     TownMainViewController.ViewType.TownMenu,
                     TownMainViewController.ViewType.BT_HeroDecomposition, TownMainViewController.ViewType.BT_ALTAR, TownMainViewController.ViewType.BT_Keeper,
                     TownMainViewController.ViewType.BT_LIBRARY, TownMainViewController.ViewType.BT_HALLOFHERO, TownMainViewController.ViewType.BT_GemMix,
-                    TownMainViewController.ViewType.BT_GemSetting })
+                    TownMainViewController.ViewType.BT_GemSetting, TownMainViewController.ViewType.BT_MessageBox, TownMainViewController.ViewType.TargetAttack })
                     MenuButton("Btn_" + view, view);
                 TownScene();
                 ShopTown();
@@ -677,13 +687,15 @@ namespace Start
                 ResourcesTown();
                 HeroTown();
                 AccountTown();
+                BattleTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController),
                 typeof(BuilderShopViewController), typeof(CrystalTempleViewController), typeof(StrongholdViewController), typeof(StoreHouseViewController),
                 typeof(WarehouseUpgradeViewController), typeof(ProductItemViewController), typeof(StageKeyController),
                 typeof(HeroDecompositionViewController), typeof(KeeperViewController), typeof(MemoryBookViewController), typeof(HallOfHeroViewController),
-                typeof(GemMixBoardView), typeof(GemSettingViewController)));
+                typeof(GemMixBoardView), typeof(GemSettingViewController), typeof(MessageBoxViewController), typeof(TargetAttackViewController),
+                typeof(DefenceBattleViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, delegate { BattleScene(); TutorialBattle(); }, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
