@@ -33,11 +33,8 @@ namespace Game.Tests
                 Assert.Equal(new[] { 10101, 11001 }, EntityMaster.Instance.UpdateBuildings.ToArray().Select(b => b.TableIndex).OrderBy(i => i));
 
                 s.Command("101 OnClick");
-                System.Console.WriteLine("sel " + NewBattleUI_BattleSetting.Instance.SelectedUnitIndex + " tlh " + (TileLayerHelper.Instance == ObjectManager.Instance.mTerrainManager.mPvPTerrain) + " alert " + NewBattleUI_Base.Instance.Label_Alert.text);
                 s.Command("tap 640 150");
                 s.Frames(3);
-                Vector3 kp = Vector3.zero;
-                System.Console.WriteLine("ray " + TileLayerHelper.Instance.ScreenPointToRay((LayerMask)(1 << LayerMask.NameToLayer("Field")), new Vector3(640,150,0), ref kp) + " " + kp + " alert " + NewBattleUI_Base.Instance.Label_Alert.text + " state " + NewBattleMaster.Instance.GetBattleState()+ " cnt "+ EntityMaster.Instance.GetTeamUnitCount(TeamType.Attacker));
                 s.Command("tap 600 150");
                 s.Frames(3);
                 s.Command("LeaderItem OnClick");
@@ -147,7 +144,7 @@ namespace Game.Tests
                 int[] turns = TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Select(t => t.m_TurnData.m_nTurnSeq).ToArray();
                 Assert.Equal(Enumerable.Range(1, end), turns);
                 byte[] auto = TownSession.Received<CBS_PVP_USER_CONTROL_REQ>().Single().m_TurnUserData.m_kTurnInfo.elementVector.ToArray();
-                Assert.Single(TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Where(t => t.m_TurnData.BattleTurnDataList.elementVector.Any(e => e.m_kTurnInfo.elementVector.SequenceEqual(auto))));
+                Assert.Single(TownSession.Sent<SBC_PVP_TURN_DATA_NTF>(), t => t.m_TurnData.BattleTurnDataList.elementVector.Any(e => e.m_kTurnInfo.elementVector.SequenceEqual(auto)));
 
                 s.Command("NewBattleUI_Result OnClickGoToTown");
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
@@ -248,7 +245,8 @@ namespace Game.Tests
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 10000));
             }
         }
-            // A defence stage from the battle menu (warden's town: a city hall and an arrow tower):
+
+        // A defence stage from the battle menu (warden's town: a city hall and an arrow tower):
         // the floors of the sheet, the second locked until the first is cleared; the join spends a
         // ticket; the stage's raider comes at the town, the tower brings it down, and the result
         // request reports the kills; back to town.
@@ -284,7 +282,8 @@ namespace Game.Tests
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
             }
         }
-            // Guild war from the battle menu (guilder): the war's state, the enemy guild and its camps
+
+        // Guild war from the battle menu (guilder): the war's state, the enemy guild and its camps
         // from the server; the camp under another member's attack cannot be attacked, the other is:
         // the join, the hero placed, the start, the camp's buildings with the server's HP, the
         // battle to the camp's fall, the result's gold and honour, and back to town.
