@@ -55,9 +55,12 @@ public class HallOfHeroViewController : GameViewController
         OffBaseMenu(true);
     }
 
+    // The town's refresh rebuilds the list while the hall shows (opening it rebuilds it): leaving
+    // the town lets the buildings go that the altar marks are read from.
     public override void UpdateViewList()
     {
-        UpdateHeroList();
+        if (IsViewing)
+            UpdateHeroList();
     }
 
     public void UpdateHeroList()

@@ -327,12 +327,13 @@ public sealed class QuestManager
 	}
 	//---------------------------------------------------------------
 	/// <summary>
-	/// Re-checks the state conditions and the quests that may have opened. While the list is
-	/// not loaded yet, or a tutorial runs, the check waits for Update2.
+	/// Re-checks the state conditions and the quests that may have opened. While the list or the
+	/// buildings (let go on leaving the town) are not loaded, or a tutorial runs, the check waits
+	/// for Update2.
 	/// </summary>
 	public void CheckQuest()
 	{
-		if (IsLoadedMyQuestList == false || GlobalData.Instance.IsTutorialPlaying)
+		if (IsLoadedMyQuestList == false || GlobalData.Instance.IsTutorialPlaying || UserDataManager.Instance.MyBuildingList == null)
 		{
 			IsCheckReserved = true;
 			return;

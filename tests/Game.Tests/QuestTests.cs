@@ -18,6 +18,7 @@ namespace Game.Tests
         const int QUEST_COIN = 40020;       // raise the lucky coin score by 100
         const int QUEST_LEVEL = 40030;      // reach user level 10
         const int QUEST_NEXT = 40040;       // opens once 40010 is rewarded
+        const int QUEST_BUILDINGS = 40050;  // three buildings of any level
         const int CHALLENGE = 50010;        // a challenge: get any hero once
 
         GameServer.GameServer mServer;
@@ -123,6 +124,25 @@ namespace Game.Tests
             UserDataManager.Instance.SetLevel(10);
             Assert.Equal(QUEST_STATE.eQUESTSTATE_COMPLETED, StateOf(QUEST_LEVEL));
             Assert.Equal(new List<int> { QUEST_HERO, QUEST_COIN, QUEST_LEVEL }, kCompleted);
+        }
+
+        // Leaving the town lets the buildings go until the next town's list: the state conditions
+        // wait for it (the level quest too) and are counted once it is back.
+        [Fact]
+        public void StateConditionsWaitForTheBuildingsLetGoOnLeavingTheTown()
+        {
+            AddQuest(QUEST_BUILDINGS, "eQUEST_NORMAL", 0, "QT_ALLBUILDINGLEVEL", 0, 3);
+            LoadQuestList();
+            Quests.AddQuest(Doing(QUEST_BUILDINGS), false);
+            GlobalData.Instance.IsTutorialPlaying = false;
+            UserDataManager.Instance.MyBuildingList = null;
+            Quests.CheckQuest();
+            Quests.Update2();
+            Assert.Equal(0, Quests.MyQuestList[QUEST_LEVEL].mQuestInfo.m_ValueCount);
+
+            UserDataManager.Instance.MyBuildingList = new UserBuildingList();
+            Quests.Update2();
+            Assert.Equal(8, Quests.MyQuestList[QUEST_LEVEL].mQuestInfo.m_ValueCount);
         }
 
         void StartServer(string szReplies)
