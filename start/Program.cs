@@ -217,7 +217,7 @@ namespace Start
             target.SendMessage(words[1], arg, SendMessageOptions.RequireReceiver);
         }
 
-        private static string PathOf(Transform t)
+        public static string PathOf(Transform t)
         {
             return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
         }

@@ -68,11 +68,6 @@ namespace Game.Tests
             }
         }
 
-        static string PathOf(Transform t)
-        {
-            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
-        }
-
         // The raid's battle scene has loaded and waits for the attacker (the relay's first state).
         static void InRaid(TownSession s, string defender)
         {
@@ -172,7 +167,7 @@ namespace Game.Tests
                 s.Command("Btn_BT_MessageBox OnClick");
                 s.Frames(2);
                 BattleMsgListItemView raid = MessageBoxViewController.Instance.BattleMsg_Defence_ListGrid.GetComponentsInChildren<BattleMsgListItemView>().Single();
-                s.Command(PathOf(raid.RevengeBtn.transform) + " OnClick");
+                s.Command(Start.Program.PathOf(raid.RevengeBtn.transform) + " OnClick");
                 InRaid(s, "Raider1");
                 WD_ProtocolTown.CSR_BATTLE_REVENGE_REQ revenge = TownSession.Received<WD_ProtocolTown.CSR_BATTLE_REVENGE_REQ>().Single();
                 Assert.Equal(2L, revenge.m_nBattleNumber);
@@ -237,7 +232,7 @@ namespace Game.Tests
                 BattleMsgListItemView attacked = box.BattleMsgListGrid.GetComponentsInChildren<BattleMsgListItemView>().Single();
                 Assert.Equal("Defender1", attacked.UserName.text);
                 Assert.True(attacked.ReplayBtn.gameObject.activeInHierarchy);
-                s.Command(PathOf(attacked.ReplayBtn.transform) + " OnClick");
+                s.Command(Start.Program.PathOf(attacked.ReplayBtn.transform) + " OnClick");
                 Assert.True(s.Until(() => NewBattleMaster.Instance != null && NetBattleData.Instance.IsReplayMode && EntityMaster.Instance.GetMaxServerFrame() > 0
                     && EntityMaster.Instance.CurrentFrame == EntityMaster.Instance.GetMaxServerFrame() && BattleReplayUIViewController.Instance.Btn_ReplayAgain.activeSelf, 30000));
                 Assert.Equal("Defender1", NetBattleData.Instance.m_DefenderInfo.m_szUserNick);

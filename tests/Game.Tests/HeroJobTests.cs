@@ -18,11 +18,6 @@ namespace Game.Tests
         }
 
         // The console path of a list row's button.
-        static string PathOf(Transform t)
-        {
-            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
-        }
-
         static HallOfHeroListItemView Row(System.Collections.Generic.IEnumerable<HallOfHeroListItemView> list, long dbKey)
         {
             return list.Single(v => v != null && v.HeroInfo.m_nUnitDBKey == dbKey);
@@ -32,7 +27,7 @@ namespace Game.Tests
         static void SelectHero(TownSession s, long dbKey)
         {
             s.Command("_HeroManageViewController OpenMyHeroListDefault");
-            s.Command("_HeroManageViewController SelectHero " + PathOf(Row(TownMaster.Instance._HeroManageViewController.List_HallOfHeroView, dbKey).Msg_SelectHero.transform));
+            s.Command("_HeroManageViewController SelectHero " + Start.Program.PathOf(Row(TownMaster.Instance._HeroManageViewController.List_HallOfHeroView, dbKey).Msg_SelectHero.transform));
         }
 
         static MenuHeroManageView HeroMenu()
@@ -116,7 +111,7 @@ namespace Game.Tests
                     s.Command("_HeroManageGradeUpView OpenFoodHeroList");
                     Assert.Equal(free--, view.List_HallOfHeroView.Count);
                     Assert.DoesNotContain(view.List_HallOfHeroView, v => v.HeroInfo.m_nUnitDBKey == 2001 || v.HeroInfo.m_nUnitDBKey == 2010 || v.HeroInfo.m_nUnitDBKey == 2003);
-                    s.Command("_HeroManageGradeUpView SelectHero " + PathOf(Row(view.List_HallOfHeroView, food).Msg_SelectHero.transform));
+                    s.Command("_HeroManageGradeUpView SelectHero " + Start.Program.PathOf(Row(view.List_HallOfHeroView, food).Msg_SelectHero.transform));
                     s.Command("_HeroManageGradeUpView DoGradeUp");
                     Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(food) == null, 3000));
                     WD_ProtocolHero.CGS_HERO_STRENGTH_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_STRENGTH_REQ>().Last();
@@ -145,12 +140,12 @@ namespace Game.Tests
                 Assert.DoesNotContain(rows, v => v.HeroInfo.m_nUnitDBKey == 2001 || v.HeroInfo.m_nUnitDBKey == 2010);
                 long[] heroes = { 2003, 2005, 2006, 2007, 2008 };
                 foreach (long hero in heroes.Take(3))
-                    s.Command("_HeroMixView SelectHero " + PathOf(Row(rows, hero).Msg_SelectHero.transform));
+                    s.Command("_HeroMixView SelectHero " + Start.Program.PathOf(Row(rows, hero).Msg_SelectHero.transform));
                 s.Command("_HeroMixView DoMix");
                 Assert.Equal("Choose five heroes of one class to mix.", Notice());
 
                 foreach (long hero in heroes.Skip(3))
-                    s.Command("_HeroMixView SelectHero " + PathOf(Row(rows, hero).Msg_SelectHero.transform));
+                    s.Command("_HeroMixView SelectHero " + Start.Program.PathOf(Row(rows, hero).Msg_SelectHero.transform));
                 s.Command("_HeroMixView DoMix");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2011) != null, 3000));
                 WD_ProtocolHero.CGS_HERO_COMPOSE_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_COMPOSE_REQ>().Single();
@@ -201,9 +196,9 @@ namespace Game.Tests
                 long[] copies = { 2007, 2008 };
                 for (int slot = 0; slot < copies.Length; slot++)
                 {
-                    s.Command("_HeroManageLimitBreakView OpenFoodHeroList " + PathOf(view.List_SelectFoodHeroList[slot].GetComponentInChildren<UIButtonMessage>().transform));
+                    s.Command("_HeroManageLimitBreakView OpenFoodHeroList " + Start.Program.PathOf(view.List_SelectFoodHeroList[slot].GetComponentInChildren<UIButtonMessage>().transform));
                     Assert.Equal(copies.Skip(slot), view.List_HallOfHeroView.Select(v => v.HeroInfo.m_nUnitDBKey).OrderBy(k => k));
-                    s.Command("_HeroManageLimitBreakView SelectHero " + PathOf(Row(view.List_HallOfHeroView, copies[slot]).Msg_SelectHero.transform));
+                    s.Command("_HeroManageLimitBreakView SelectHero " + Start.Program.PathOf(Row(view.List_HallOfHeroView, copies[slot]).Msg_SelectHero.transform));
                 }
                 s.Command("_HeroManageLimitBreakView DoLimitBreak");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2006).m_byTranscendenceLevel == 1, 3000));
@@ -229,7 +224,7 @@ namespace Game.Tests
 
                 HeroDecompositionViewController view = Object.FindObjectOfType<HeroDecompositionViewController>();
                 foreach (long hero in new long[] { 2013, 2014 })
-                    s.Command("HeroDecompositionViewController SelectHero " + PathOf(Row(view.GetComponentsInChildren<HallOfHeroListItemView>(), hero).Msg_SelectHero.transform));
+                    s.Command("HeroDecompositionViewController SelectHero " + Start.Program.PathOf(Row(view.GetComponentsInChildren<HallOfHeroListItemView>(), hero).Msg_SelectHero.transform));
                 MenuHeroDecomposition menu = view.GetComponentInChildren<MenuHeroDecomposition>();
                 Assert.Equal("50", menu.Label_Reward.text);
                 Assert.Equal("250", menu.Label_NeedMana.text);
@@ -276,7 +271,7 @@ namespace Game.Tests
 
                 AltarHeroListItemView row = menu.Grid_HeroList.GetComponentsInChildren<AltarHeroListItemView>().Single(v => v.HeroInfo.m_nUnitDBKey == 2003);
                 Assert.Equal("Place", row.Label_BtnText.text);
-                s.Command(PathOf(row.transform) + " OnClickPlacement");
+                s.Command(Start.Program.PathOf(row.transform) + " OnClickPlacement");
                 Assert.True(s.Until(() => altar.m_nAltarHeroIdentity == 2003, 3000));
                 WD_ProtocolHero.CGS_REGISTER_ALTAR_HERO_REQ place = TownSession.Received<WD_ProtocolHero.CGS_REGISTER_ALTAR_HERO_REQ>().Single();
                 Assert.Equal(3014, place.m_nBuildingIdentity);
@@ -318,7 +313,7 @@ namespace Game.Tests
 
                 s.Command("HeroLobby SelectRobbyTeam2");
                 Tap(s, 640, 360);
-                s.Command("_HeroManageViewController SelectHero " + PathOf(Row(TownMaster.Instance._HeroManageViewController.List_HallOfHeroView, 2009).Msg_SelectHero.transform));
+                s.Command("_HeroManageViewController SelectHero " + Start.Program.PathOf(Row(TownMaster.Instance._HeroManageViewController.List_HallOfHeroView, 2009).Msg_SelectHero.transform));
                 Assert.True(s.Until(() => UserDataManager.Instance.FindHeroTeam(2009) == 2, 3000));
                 Assert.True(HeroTiredController.Instance.IsTiredHero(2009));
                 Tap(s, 640, 173);
@@ -378,7 +373,7 @@ namespace Game.Tests
                 Assert.True(book.List_HeroView[1].Obj_NotGot.activeSelf);
                 Assert.False(book.List_HeroView[2].Obj_NotGot.activeSelf);
 
-                s.Command("_MemoryBookHeroMenuView SelectHero " + PathOf(book.List_HeroView[2].Msg_Select.transform));
+                s.Command("_MemoryBookHeroMenuView SelectHero " + Start.Program.PathOf(book.List_HeroView[2].Msg_Select.transform));
                 Assert.True(book._MemoryBookHeroSelectView.gameObject.activeSelf);
                 Assert.Equal("Melee, Female", book._MemoryBookHeroSelectView.Label_Type.text);
             }
@@ -393,7 +388,7 @@ namespace Game.Tests
                 s.Command("Btn_BT_HALLOFHERO OnClick");
                 HallOfHeroViewController hall = Object.FindObjectOfType<HallOfHeroViewController>();
                 Assert.Equal(UserDataManager.Instance.MyHeroList.elementVector.Count, hall.List_HallOfHeroView.Count);
-                s.Command("HallOfHeroViewController SelectHero " + PathOf(Row(hall.List_HallOfHeroView, 2006).Msg_SelectHero.transform));
+                s.Command("HallOfHeroViewController SelectHero " + Start.Program.PathOf(Row(hall.List_HallOfHeroView, 2006).Msg_SelectHero.transform));
                 Assert.Equal(2006, hall.BaseHeroView.HeroInfo.m_nUnitDBKey);
                 Assert.Equal("Sage", hall._HeroManageWindowView.Label_Name.text);
                 Assert.Equal("1", hall._HeroManageWindowView.Label_LV.text);
@@ -412,11 +407,11 @@ namespace Game.Tests
                 s.Command("_HeroManageSelectView OpenHeroGemSettingWindow");
                 HeroManageGemSettingView view = HeroMenu()._HeroManageSelectView._HeroManageGemSettingView;
                 Assert.Equal("*7", view.Label_GemHaveCount.text);
-                string slots = PathOf(view._HeroManageGemSlotView.transform) + "/";
+                string slots = Start.Program.PathOf(view._HeroManageGemSlotView.transform) + "/";
                 s.Command("_HeroManageGemSettingView OpenSettingGemNotice " + slots + "Btn_Slot2_GemSetting");
                 Assert.Equal("장착할 보석을 선택해 주세요.", Notice());
 
-                s.Command("_HeroManageGemSettingView SelectGem " + PathOf(view.GemViewList.Single(v => v.GemInfo.m_nIndex == 400003).Msg_SelectGem.transform));
+                s.Command("_HeroManageGemSettingView SelectGem " + Start.Program.PathOf(view.GemViewList.Single(v => v.GemInfo.m_nIndex == 400003).Msg_SelectGem.transform));
                 s.Command("_HeroManageGemSettingView OpenSettingGemNotice " + slots + "Btn_Slot2_GemSetting");
                 Assert.True(view.Window_SettingGemNotice.activeSelf);
                 s.Command("_HeroManageGemSettingView DoSettingGem");
@@ -455,13 +450,13 @@ namespace Game.Tests
                 s.Command("TownMaster SelectBuildingMaster GemWorkshop");
                 s.Command("Btn_BT_GemSetting OnClick");
                 GemBuildingSettingPanelView panel = Object.FindObjectOfType<GemSettingViewController>()._GemBuildingSettingPanelView;
-                string slots = PathOf(panel._GemSettingSlotView.transform) + "/";
+                string slots = Start.Program.PathOf(panel._GemSettingSlotView.transform) + "/";
                 s.Command("_GemBuildingSettingPanelView OpenSettingGemNotice " + slots + "Btn_Slot1_GemSetting");
                 Assert.Equal("Choose a gem to set.", Notice());
 
                 GemSettingListItemView ruby = panel.Grid_MyGemList.GetComponentsInChildren<GemSettingListItemView>().First();
                 Assert.Equal(400001, ruby.ItemIndex);
-                s.Command("_GemBuildingSettingPanelView SelectSettingGem " + PathOf(ruby.Msg_SelectGem.transform));
+                s.Command("_GemBuildingSettingPanelView SelectSettingGem " + Start.Program.PathOf(ruby.Msg_SelectGem.transform));
                 s.Command("_GemBuildingSettingPanelView OpenSettingGemNotice " + slots + "Btn_Slot1_GemSetting");
                 s.Command("_GemBuildingSettingPanelView DoSettingGem");
                 WD_Struct.BuildingInfo workshop = UserDataManager.Instance.GetBuildingInfoByDBKey(3015);
@@ -489,7 +484,7 @@ namespace Game.Tests
             {
                 s.Command("Btn_BT_GemMix OnClick");
                 GemMixBoardView board = Object.FindObjectOfType<GemMixBoardView>();
-                string ruby = PathOf(board.Grid_GemList.GetComponentsInChildren<StoreItemViewController>().First(v => v.ItemInfo.m_nIndex == 400001).Msg_SelectItem.transform);
+                string ruby = Start.Program.PathOf(board.Grid_GemList.GetComponentsInChildren<StoreItemViewController>().First(v => v.ItemInfo.m_nIndex == 400001).Msg_SelectItem.transform);
                 s.Command("GemMixBoardView OnClickGem " + ruby);
                 Assert.Equal("Available from building level 1", Notice());
                 s.Command("GemMixBoardView OnClickMix");
