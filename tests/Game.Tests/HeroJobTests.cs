@@ -184,7 +184,8 @@ namespace Game.Tests
         }
 
         // The limit break's slots take the same hero's copies that are free (not the altar's 2010);
-        // both go to the server with the hero, and the ACK's level and totals land.
+        // its button stays off until the level's count of copies is chosen; both go to the server
+        // with the hero, and the ACK's level and totals land.
         [Fact]
         public void LimitBreakSpendsTheChosenCopiesAndRaisesTheLevel()
         {
@@ -199,6 +200,7 @@ namespace Game.Tests
                     s.Command("_HeroManageLimitBreakView OpenFoodHeroList " + Start.Program.PathOf(view.List_SelectFoodHeroList[slot].GetComponentInChildren<UIButtonMessage>().transform));
                     Assert.Equal(copies.Skip(slot), view.List_HallOfHeroView.Select(v => v.HeroInfo.m_nUnitDBKey).OrderBy(k => k));
                     s.Command("_HeroManageLimitBreakView SelectHero " + Start.Program.PathOf(Row(view.List_HallOfHeroView, copies[slot]).Msg_SelectHero.transform));
+                    Assert.Equal(slot == copies.Length - 1, view.Btn_LimitBreak.isEnabled);
                 }
                 s.Command("_HeroManageLimitBreakView DoLimitBreak");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2006).m_byTranscendenceLevel == 1, 3000));

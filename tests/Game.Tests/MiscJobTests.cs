@@ -185,7 +185,7 @@ namespace Game.Tests
                 Assert.Equal("50", fishing.Label_RewardCount.text);
                 Assert.Equal(5000, UserDataManager.Instance.GetGold());
                 Assert.Equal(3200, UserDataManager.Instance.GetManaStone());
-                Assert.Equal(50, UserDataManager.Instance.GetSoul());
+                Assert.Equal(550, UserDataManager.Instance.GetSoul());
             }
         }
 

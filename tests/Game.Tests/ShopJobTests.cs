@@ -188,7 +188,7 @@ namespace Game.Tests
             }
         }
 
-        // Each Booboo purchase answers with the player's totals (the soul kept) and counts; at the
+        // Each Booboo purchase answers with the player's totals (500 gold less each, the soul kept) and counts; at the
         // day's fifth the row is covered, and tapping the cover tells the player no purchase is left.
         [Fact]
         public void BoobooShopSellsFiveTimesAndThenRefuses()
@@ -205,7 +205,7 @@ namespace Game.Tests
                 }
                 Assert.Equal("Purchases: 5/5", Label(Booboo + "Label_BuyCount"));
                 Assert.Equal(500, UserDataManager.Instance.GetSoul());
-                Assert.Equal(4500, UserDataManager.Instance.GetGold());
+                Assert.Equal(2500, UserDataManager.Instance.GetGold());
 
                 s.Command(Booboo + "Grid_BoobooShopList/01/Obj_NoRemainCount OnClick");
                 Assert.Equal("No purchases left today.", Warning());
