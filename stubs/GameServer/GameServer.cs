@@ -17,6 +17,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using LitJson;
 using ReaL;
@@ -186,17 +187,15 @@ namespace GameServer
             Place(kRequest);
 
             // "<request> <field>=<value>" answers only the requests with that field value (e.g. another account's login), or,
-            // for a field of the login and not of the request, the requests of the account logged in with it;
-            // "<request> <field>=<value> after <other request>" answers them when the other request came since the last
-            // request of this name (the state it left, e.g. a withdrawal before the next login). The last key that matches answers.
+            // for a field of the login and not of the request, the requests of the account logged in with it; several
+            // "<field>=<value>" (each ends at a space before the next "<field>=") must all hold; "<request> <field>=<value>
+            // after <other request>" answers them when the other request came since the last request of this name (the
+            // state it left, e.g. a withdrawal before the next login). The last key that matches answers.
             foreach (string szKey in mReplies.Keys)
             {
                 string szCondition = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ') + 1) : null;
                 int nAfter = szCondition == null ? -1 : szCondition.IndexOf(" after ", StringComparison.Ordinal);
-                string[] kMatch = szCondition == null ? null : (nAfter < 0 ? szCondition : szCondition.Substring(0, nAfter)).Split('=');
-                object kHolder = kMatch == null ? null : kRequest.GetType().GetField(kMatch[0]) != null ? kRequest : kLogin;
-                FieldInfo kField = kHolder == null ? null : kHolder.GetType().GetField(kMatch[0]);
-                if (kField != null && Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1]
+                if (szCondition != null && Array.TrueForAll(Regex.Split(nAfter < 0 ? szCondition : szCondition.Substring(0, nAfter), @" (?=\w+=)"), c => Holds(c, kRequest, kLogin))
                     && (nAfter < 0 || CameSince(szCondition.Substring(nAfter + 7), kRequest.repository_id())))
                     szName = szKey;
             }
@@ -267,6 +266,15 @@ namespace GameServer
         }
 
         // Whether a request named szOther came since the previous request named szName.
+        // "<field>=<value>": the request's field, or the login's where the request has no such field, has the value.
+        private static bool Holds(string szCondition, Protocol kRequest, Protocol kLogin)
+        {
+            string[] kMatch = szCondition.Split('=');
+            object kHolder = kMatch.Length != 2 ? null : kRequest.GetType().GetField(kMatch[0]) != null ? kRequest : kLogin;
+            FieldInfo kField = kHolder == null ? null : kHolder.GetType().GetField(kMatch[0]);
+            return kField != null && Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1];
+        }
+
         private bool CameSince(string szOther, string szName)
         {
             lock (Received)
