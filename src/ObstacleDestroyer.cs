@@ -91,9 +91,7 @@ public class ObstacleDestroyer : MonoBehaviour
 
         if (_DefaultBuilding != null && _BuildController != null)
         {
-            long lDBKey = _DefaultBuilding.DBKey;
-            _BuildController.RemoveMyBuildingList(lDBKey);
-            UserDataManager.Instance.MyBuildingList.elementVector.RemoveAll(kInfo => kInfo.m_nBuildingDBKey == lDBKey);
+            _BuildController.RemoveMyBuildingList(_DefaultBuilding.DBKey);
             BuildingManager.Instance.UnloadBuilding(_DefaultBuilding.gameObject);
             TileLayerHelper.Instance.Recheck(null, _DefaultBuilding.GetPosition(), _DefaultBuilding.Size);
             _DefaultBuilding = null;

@@ -131,7 +131,7 @@ namespace Start
             PlayerLoopHost.LoadScene(0);
             Step();
             if (stageMake != null)
-                OpenStageMake(stageMake, Path.Combine(content, "Sheets"));
+                OpenStageMake(stageMake, tables, content);
             else
                 Application.LoadLevel("NewLogin");
         }
@@ -183,12 +183,12 @@ namespace Start
                 PlayerLoopHost.Stop();
                 return;
             }
-            string[] point = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] all = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             float x, y;
-            if ((words[0] == "tap" && point.Length == 3 || words[0] == "drag" && point.Length == 5) && float.TryParse(point[1], out x) && float.TryParse(point[2], out y))
+            if ((words[0] == "tap" && all.Length == 3 || words[0] == "drag" && all.Length == 5) && float.TryParse(all[1], out x) && float.TryParse(all[2], out y))
             {
                 sTouches.Enqueue(new Vector3(x, y, 0f));
-                if (point.Length == 5 && float.TryParse(point[3], out x) && float.TryParse(point[4], out y))
+                if (all.Length == 5 && float.TryParse(all[3], out x) && float.TryParse(all[4], out y))
                     sTouches.Enqueue(new Vector3(x, y, 0f));
                 return;
             }
@@ -200,7 +200,6 @@ namespace Start
             }
             GameObject target = GameObject.Find(words[0]);
             // A name that holds spaces (the scene's "Build Button"): the longest run of first words that names a live object.
-            string[] all = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             for (int n = all.Length - 1; target == null && n > 1; n--)
                 if ((target = GameObject.Find(string.Join(" ", all, 0, n))) != null)
                     words = new[] { "" }.Concat(string.Join(" ", all, n, all.Length - n).Split(new[] { ' ' }, 2)).ToArray();

@@ -5,7 +5,6 @@
 // camera, the stage file and the save button (a drag moves a building: "drag X1 Y1 X2 Y2"); the
 // editor runs on the tables a patch left in the player's data folder and writes its stages to
 // Application.dataPath/Resources/Stage, the resources folder the player reads first (Boot).
-using System;
 using System.Collections;
 using System.IO;
 using UnityEngine;
@@ -49,13 +48,17 @@ namespace Start
             }
         }
 
-        // Opens the editor on the stage of that name (a new stage when there is none).
-        private static void OpenStageMake(string name, string sheets)
+        // Opens the editor on the stage of that name (a new stage when there is none), with the
+        // exported tables where a patch leaves them.
+        private static void OpenStageMake(string name, string tables, string content)
         {
-            TableExport.Export(sheets, Path.Combine(PlayerLoopHost.PersistentDataPath, "Table"));
+            string patched = Path.Combine(PlayerLoopHost.PersistentDataPath, "Table");
+            Directory.CreateDirectory(patched);
+            foreach (string table in Directory.GetFiles(tables))
+                File.Copy(table, Path.Combine(patched, Path.GetFileName(table)), true);
             TableManager.isUseWebTable = true;
             Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "Stage"));
-            string file = Path.Combine(AppContext.BaseDirectory, "PatchServer", "Resources", "Stage", name + ".xml");
+            string file = Path.Combine(content, "Resources", "Stage", name + ".xml");
             sStageFile = File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = name } : null;
             Application.LoadLevel("StageMake");
         }

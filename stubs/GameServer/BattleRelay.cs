@@ -196,9 +196,15 @@ namespace GameServer
                 if (kDefended != null)
                     kDefended.kBattleResultInfo.m_nTickTime = (short)kRaid.End;
                 FieldInfo kTick = kReply.GetType().GetField("m_nTickTime");
-                if (kTick != null && kReply.GetType().Name.StartsWith("SBC_PVP_STATE_"))
+                if (kTick != null && IsState(kReply))
                     kTick.SetValue(kReply, Stamp(kRaid));
             }
+        }
+
+        // A state notification (SBC_PVP_STATE_WAIT_NTF, _ARRANGE_NTF, _START_EFFECT_NTF, _BATTLE_NTF).
+        private static bool IsState(Protocol kMessage)
+        {
+            return kMessage.GetType().Name.StartsWith("SBC_PVP_STATE_");
         }
 
         // The turn of a state change: the next one, and one turn per state.
@@ -282,7 +288,7 @@ namespace GameServer
                 Send(null, kRaid.Defender, kMessage);
             else if (kMessage is SBC_PVP_BATTLE_RESULT_ACK)
                 Send(kRaid, kRaid.Attacker, kMessage);
-            else if (kMessage.GetType().Name.StartsWith("SBC_PVP_STATE_"))
+            else if (IsState(kMessage))
             {
                 Notify(kRaid, kMessage);
                 int nState = Array.IndexOf(new[] { typeof(SBC_PVP_STATE_WAIT_NTF), typeof(SBC_PVP_STATE_ARRANGE_NTF), typeof(SBC_PVP_STATE_BATTLE_NTF) }, kMessage.GetType());
@@ -314,7 +320,7 @@ namespace GameServer
             {
                 // The client has gone; Leave ends its raid.
             }
-            if (kRaid == null || !(kMessage is SBC_INVASION_NTF || kMessage is SBC_PVP_TURN_DATA_NTF || kMessage is SBC_PVP_BATTLE_RESULT_ACK || kMessage.GetType().Name.StartsWith("SBC_PVP_STATE_")))
+            if (kRaid == null || !(kMessage is SBC_INVASION_NTF || kMessage is SBC_PVP_TURN_DATA_NTF || kMessage is SBC_PVP_BATTLE_RESULT_ACK || IsState(kMessage)))
                 return;
             Packet kPacket = new Packet();
             kMessage.WritePacket(kPacket);

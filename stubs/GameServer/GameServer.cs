@@ -265,7 +265,6 @@ namespace GameServer
                     Place(kJson[szKey], nBuildingDBKey, kPos);
         }
 
-        // Whether a request named szOther came since the previous request named szName.
         // "<field>=<value>": the request's field, or the login's where the request has no such field, has the value.
         private static bool Holds(string szCondition, Protocol kRequest, Protocol kLogin)
         {
@@ -275,6 +274,7 @@ namespace GameServer
             return kField != null && Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1];
         }
 
+        // Whether a request named szOther came since the previous request named szName.
         private bool CameSince(string szOther, string szName)
         {
             lock (Received)

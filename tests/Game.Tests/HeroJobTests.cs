@@ -12,11 +12,6 @@ namespace Game.Tests
     {
         const string HeroList = "TownMaster/_HeroManageViewController/menuRootObject/TopParent/Grid_HeroList/";
 
-        static string Notice()
-        {
-            return TownMaster.Instance.WarnningMessage.text;
-        }
-
         // The console path of a list row's button.
         static HallOfHeroListItemView Row(System.Collections.Generic.IEnumerable<HallOfHeroListItemView> list, long dbKey)
         {
@@ -77,7 +72,7 @@ namespace Game.Tests
                 s.Command("_HeroManageViewController CallDoTeamOut");
                 Assert.True(s.Until(() => UserDataManager.Instance.FindHeroTeam(2003) == 0, 3000));
                 Assert.Equal(2003, TownSession.Received<WD_ProtocolHero.CGS_CLEAR_TEAM_SLOT_REQ>().Single().m_nHeroIdentity);
-                Assert.Equal("The hero has left the team.", Notice());
+                Assert.Equal("The hero has left the team.", TownSession.Warning());
                 Assert.False(manage.menuHeroManageView.Obj_TeamOutNoticeWindow.activeSelf);
                 Assert.Equal("", lobby.Label_LeaderName.text);
 
@@ -85,7 +80,7 @@ namespace Game.Tests
                 Tap(s, 640, 360);
                 s.Command("_HeroManageViewController CallDoAllOut");
                 Assert.True(s.Until(() => UserDataManager.Instance.FindHeroTeam(2001) == 0, 3000));
-                Assert.Equal("The hero is released from its team and posts.", Notice());
+                Assert.Equal("The hero is released from its team and posts.", TownSession.Warning());
             }
         }
 
@@ -142,7 +137,7 @@ namespace Game.Tests
                 foreach (long hero in heroes.Take(3))
                     s.Command("_HeroMixView SelectHero " + Start.Program.PathOf(Row(rows, hero).Msg_SelectHero.transform));
                 s.Command("_HeroMixView DoMix");
-                Assert.Equal("Choose five heroes of one class to mix.", Notice());
+                Assert.Equal("Choose five heroes of one class to mix.", TownSession.Warning());
 
                 foreach (long hero in heroes.Skip(3))
                     s.Command("_HeroMixView SelectHero " + Start.Program.PathOf(Row(rows, hero).Msg_SelectHero.transform));
@@ -167,7 +162,7 @@ namespace Game.Tests
             {
                 SelectHero(s, 2006);
                 s.Command("_HeroManageSelectView OpenHeroEvolveWindow");
-                Assert.Equal("This hero is already at its highest class.", Notice());
+                Assert.Equal("This hero is already at its highest class.", TownSession.Warning());
 
                 SelectHero(s, 2004);
                 s.Command("_HeroManageSelectView OpenHeroEvolveWindow");
@@ -222,7 +217,7 @@ namespace Game.Tests
             {
                 s.Command("Btn_BT_HeroDecomposition OnClick");
                 s.Command("HeroDecompositionViewController OpenDecompositionAcceptWindow");
-                Assert.Equal("Choose the heroes to sacrifice.", Notice());
+                Assert.Equal("Choose the heroes to sacrifice.", TownSession.Warning());
 
                 HeroDecompositionViewController view = Object.FindObjectOfType<HeroDecompositionViewController>();
                 foreach (long hero in new long[] { 2013, 2014 })
@@ -285,7 +280,7 @@ namespace Game.Tests
                 s.Command("_HeroManageViewController CallDoAllOut");
                 Assert.True(s.Until(() => altar.m_nAltarHeroIdentity == 0, 3000));
                 Assert.Equal(2, TownSession.Received<WD_ProtocolHero.CGS_CANCEL_ALTAR_HERO_REQ>().Count);
-                Assert.Equal("The hero is released from its team and posts.", Notice());
+                Assert.Equal("The hero is released from its team and posts.", TownSession.Warning());
             }
         }
 
@@ -326,7 +321,7 @@ namespace Game.Tests
                 Assert.Equal(4900, UserDataManager.Instance.GetGold());
                 Assert.Equal(500, UserDataManager.Instance.GetSoul());
                 Assert.False(window.gameObject.activeSelf);
-                Assert.Equal("The hero has recovered its stamina.", Notice());
+                Assert.Equal("The hero has recovered its stamina.", TownSession.Warning());
             }
         }
 
@@ -340,7 +335,7 @@ namespace Game.Tests
                 const string Shop = "CashShopViewController/menuRootObject/MenuCashShop/";
                 s.Command("Btn_Shop OnClick");
                 s.Command("CashShopViewController BuyHero " + Shop + "Category_Hero/ShopHero_2/Buttons/Msg");
-                Assert.Equal("Not enough resources.", Notice());
+                Assert.Equal("Not enough resources.", TownSession.Warning());
 
                 s.Command("CashShopViewController BuyHero " + Shop + "Category_Hero/ShopHero_1/Buttons/Msg");
                 s.Command("CashShopViewController BuyHeroAccept");
@@ -411,7 +406,7 @@ namespace Game.Tests
                 Assert.Equal("*7", view.Label_GemHaveCount.text);
                 string slots = Start.Program.PathOf(view._HeroManageGemSlotView.transform) + "/";
                 s.Command("_HeroManageGemSettingView OpenSettingGemNotice " + slots + "Btn_Slot2_GemSetting");
-                Assert.Equal("장착할 보석을 선택해 주세요.", Notice());
+                Assert.Equal("장착할 보석을 선택해 주세요.", TownSession.Warning());
 
                 s.Command("_HeroManageGemSettingView SelectGem " + Start.Program.PathOf(view.GemViewList.Single(v => v.GemInfo.m_nIndex == 400003).Msg_SelectGem.transform));
                 s.Command("_HeroManageGemSettingView OpenSettingGemNotice " + slots + "Btn_Slot2_GemSetting");
@@ -429,7 +424,7 @@ namespace Game.Tests
                 s.Command("_HeroManageGemSettingView DoReleaseGenSlot");
                 Assert.True(s.Until(() => hero.m_kGemSlotList.elementVector[2].m_byOpened == 1, 3000));
                 Assert.Equal(2, TownSession.Received<WD_ProtocolTown.CGS_HERO_UNLOCK_GEM_REQ>().Single().m_bySlotIndex);
-                Assert.Equal("The gem slot is open.", Notice());
+                Assert.Equal("The gem slot is open.", TownSession.Warning());
 
                 s.Command("_HeroManageGemSlotView OnClickSlot1");
                 s.Command("_HeroManageGemSlotView OnClickUnEquip");
@@ -454,7 +449,7 @@ namespace Game.Tests
                 GemBuildingSettingPanelView panel = Object.FindObjectOfType<GemSettingViewController>()._GemBuildingSettingPanelView;
                 string slots = Start.Program.PathOf(panel._GemSettingSlotView.transform) + "/";
                 s.Command("_GemBuildingSettingPanelView OpenSettingGemNotice " + slots + "Btn_Slot1_GemSetting");
-                Assert.Equal("Choose a gem to set.", Notice());
+                Assert.Equal("Choose a gem to set.", TownSession.Warning());
 
                 GemSettingListItemView ruby = panel.Grid_MyGemList.GetComponentsInChildren<GemSettingListItemView>().First();
                 Assert.Equal(400001, ruby.ItemIndex);
@@ -467,7 +462,7 @@ namespace Game.Tests
                 Assert.Equal(3015, equip.m_nBDIdentity);
                 Assert.Equal(0, equip.m_bySlotIndex);
                 Assert.Equal(4, UserDataManager.Instance.GetItemCountByCode(400001));
-                Assert.Equal("The gem is set.", Notice());
+                Assert.Equal("The gem is set.", TownSession.Warning());
 
                 s.Command("_GemBuildingSettingPanelView CallUnLockSlot " + slots + "Btn_Slot2_GemSetting");
                 s.Command("_GemBuildingSettingPanelView DoReleaseGenSlot");
@@ -488,7 +483,7 @@ namespace Game.Tests
                 GemMixBoardView board = Object.FindObjectOfType<GemMixBoardView>();
                 string ruby = Start.Program.PathOf(board.Grid_GemList.GetComponentsInChildren<StoreItemViewController>().First(v => v.ItemInfo.m_nIndex == 400001).Msg_SelectItem.transform);
                 s.Command("GemMixBoardView OnClickGem " + ruby);
-                Assert.Equal("Available from building level 1", Notice());
+                Assert.Equal("Available from building level 1", TownSession.Warning());
                 s.Command("GemMixBoardView OnClickMix");
 
                 s.Command("TownMaster SelectBuildingMaster GemWorkshop");

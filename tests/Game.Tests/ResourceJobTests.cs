@@ -11,14 +11,7 @@ namespace Game.Tests
     /// account's key timer is up at login).
     public class ResourceJobTests
     {
-        static T Building<T>(long dbKey) where T : DefaultBuilding
-        {
-            return (T)TownMaster.Instance._BuildController.MyDefaultBuildingScripts.First(b => b.DBKey == dbKey);
-        }
-
         static int Gold { get { return UserDataManager.Instance.GetGold(); } }
-
-        static string Notice { get { return TownMaster.Instance.WarnningMessage.text; } }
 
         // The mine is full at town start (the server's resource list holds 1000, its limit); the
         // collect button sends the harvest for it once while the reply is out, the reply's totals are
@@ -28,7 +21,7 @@ namespace Game.Tests
         {
             using (TownSession s = TownSession.InTown())
             {
-                CollectBuilding mine = Building<CollectBuilding>(3002);
+                CollectBuilding mine = TownSession.Building<CollectBuilding>(3002);
                 Assert.True(s.Until(() => mine.HaveResourceGold == 1000, 3000));
                 Assert.Same(mine, mine.ProductBehavior._resourceIconInst.GetComponent<ResourceIconViewController>().OwnerBuilding);
                 for (int i = 0; i < 2; i++)
@@ -54,7 +47,7 @@ namespace Game.Tests
         {
             using (TownSession s = TownSession.InTown())
             {
-                CrystalTempleBuilding temple = Building<CrystalTempleBuilding>(3008);
+                CrystalTempleBuilding temple = TownSession.Building<CrystalTempleBuilding>(3008);
                 s.Command("TownMaster SelectBuildingMaster CrystalTemple");
                 s.Command("TownMainViewController InvokeOpenView TownMaster/BuildingIcons/TempleNotice(Clone)/Msg_Link");
                 Assert.Equal("Available from building level 2", GameObject.Find(TempleTabs + "0/02_102").GetComponent<BuffProductListItemView>().Label_LockDec.text);
@@ -95,7 +88,7 @@ namespace Game.Tests
 
                 s.Command("Btn_Shop OnClick");
                 s.Command(KeyPacks + "0102/Buttons/Msg OnClick");
-                Assert.Equal("You cannot hold that many stage keys.", Notice);
+                Assert.Equal("You cannot hold that many stage keys.", TownSession.Warning());
                 s.Command(KeyPacks + "0101/Buttons/Msg OnClick");
                 s.Command("CashShopViewController BuyStageKeyAccept");
 
@@ -166,7 +159,7 @@ namespace Game.Tests
             using (TownSession s = TownSession.InTown("keyholder"))
             {
                 s.Command("TownMainViewController GoToBarrack");
-                Assert.Equal("Build barracks first to recruit soldiers.", Notice);
+                Assert.Equal("Build barracks first to recruit soldiers.", TownSession.Warning());
                 Assert.False(Object.FindObjectOfType<ProductSoldierViewController>().IsViewing);
             }
         }
@@ -202,7 +195,7 @@ namespace Game.Tests
                 s.Command("BlackSmithViewController OpenSoldierSkillUpWindow " + Skills + "1101/Msg_OpenSkillUpWindow");
                 s.Command("BlackSmithViewController DoSkillUpgrade");
 
-                Assert.True(s.Until(() => Notice == "The skill has been upgraded.", 3000));
+                Assert.True(s.Until(() => TownSession.Warning() == "The skill has been upgraded.", 3000));
                 WD_ProtocolTown.CGS_SOLDIER_UPGRADE_SKILL_REQ skill = TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_UPGRADE_SKILL_REQ>().Single();
                 Assert.Equal(101, skill.m_nSoldierIndex);
                 Assert.Equal(1101, skill.m_nSkillIndex);
@@ -242,7 +235,7 @@ namespace Game.Tests
                 Assert.True(s.Until(() => view.GuildSoldierSpace.text == "1", 3000));
                 s.Command("StrongholdViewController AddGuildList " + Stronghold + "Grid_GuildHaveSoldierList/02/Msg_BtnMsg");
                 s.Frames(30);
-                Assert.Equal("No free slot for another kind of soldier.", Notice);
+                Assert.Equal("No free slot for another kind of soldier.", TownSession.Warning());
                 Assert.Equal(new[] { REGISTER_GUARDIAN_TYPE.RGT_NORMAL, REGISTER_GUARDIAN_TYPE.RGT_GUILD },
                     TownSession.Received<WD_ProtocolTown.CGS_REGISTER_GUARDIAN_REQ>().Select(r => r.eType));
             }

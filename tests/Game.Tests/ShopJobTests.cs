@@ -29,11 +29,6 @@ namespace Game.Tests
             return GameObject.Find(path).GetComponent<UILabel>().text;
         }
 
-        static string Warning()
-        {
-            return TownMaster.Instance.WarnningMessage.text;
-        }
-
         // The crystals come only with the server's verify reply: the store stand-in answers unpaid,
         // and when a test makes it pay, the stand-in server refuses the receipt.
         [Fact]
@@ -146,7 +141,7 @@ namespace Game.Tests
 
                 s.Command(Builders + "2/Msg_SelectItem OnClick");
                 s.Command("_BuilderShopView BuyBuilder");
-                Assert.True(s.Until(() => Warning() == "The purchase was cancelled.", 3000));
+                Assert.True(s.Until(() => TownSession.Warning() == "The purchase was cancelled.", 3000));
                 Assert.Equal("builder_1", TownSession.Received<CGS_BUY_CASHITEM_REQ>().Single().kInfo.m_szProductID);
                 Assert.False(BuilderController.Instance.GetAlreadyBuy("BUILDER_1"));
 
@@ -183,7 +178,7 @@ namespace Game.Tests
 
                 s.Command("MenuEventMenu(Clone) BuyNormalSurprise");
                 s.Frames(30);
-                Assert.Equal("Not enough resources.", Warning());
+                Assert.Equal("Not enough resources.", TownSession.Warning());
                 Assert.Single(TownSession.Received<CGS_BUY_PACKAGEITEM_REQ>());
             }
         }
@@ -208,7 +203,7 @@ namespace Game.Tests
                 Assert.Equal(2500, UserDataManager.Instance.GetGold());
 
                 s.Command(Booboo + "Grid_BoobooShopList/01/Obj_NoRemainCount OnClick");
-                Assert.Equal("No purchases left today.", Warning());
+                Assert.Equal("No purchases left today.", TownSession.Warning());
                 Assert.Equal(5, TownSession.Received<CGS_NPC_BUY_ITEM_REQ>().Count);
             }
         }

@@ -221,11 +221,6 @@ namespace Game.Tests
             }
         }
 
-        static DefaultBuilding Building(long key)
-        {
-            return TownMaster.Instance._BuildController.MyDefaultBuildingScripts.FirstOrDefault(b => b.DBKey == key);
-        }
-
         const string BuildShop = "BuildController/_BuildViewController/menuRootObject/MenuBuild(Clone)/";
 
         // The build shop's row of the production tab (named by its order) placed and its bar's OK pressed.
@@ -241,7 +236,7 @@ namespace Game.Tests
         {
             Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 3000));
             s.Command("BuildController UpgradingCompleteAccept Btn_UpgradeAccept");
-            Assert.True(s.Until(() => Building(key) != null && Building(key).BuildingState == BUILDING_STATE.BS_IDLE, 3000));
+            Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(key) != null && TownSession.Building<DefaultBuilding>(key).BuildingState == BUILDING_STATE.BS_IDLE, 3000));
         }
 
         static BuildingLevelUpWindowView Windows()
@@ -279,11 +274,11 @@ namespace Game.Tests
                 Assert.Empty(TownSession.Received<WD_ProtocolTown.CGS_CREATE_BUILDING_REQ>());
                 Assert.Equal("(Gold 40)", TownMaster.Instance.TownMainView.Label_ConvertCashUseNeedResourceMsg.text);
                 s.Command("TownMainViewController CallBuildBuilding");
-                Assert.True(s.Until(() => Building(3303) != null, 3000));
+                Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3303) != null, 3000));
                 AcceptWhenDone(s, 3303);
 
                 PlaceFromTheBuildShop(s, "003");
-                Assert.True(s.Until(() => Building(3302) != null, 3000));
+                Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3302) != null, 3000));
                 AcceptWhenDone(s, 3302);
 
                 var requests = TownSession.Received<WD_ProtocolTown.CGS_CREATE_BUILDING_REQ>();
@@ -291,7 +286,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { 1, 0 }, requests.Select(r => r.m_nNeedCashPoint));
                 Assert.Equal(140, UserDataManager.Instance.GetGold());
                 Assert.Equal(99, UserDataManager.Instance.GetCash());
-                Assert.Equal(BUILDING_TYPE.BT_BARRACKS, Building(3302).Type);
+                Assert.Equal(BUILDING_TYPE.BT_BARRACKS, TownSession.Building<DefaultBuilding>(3302).Type);
                 Assert.Equal(new long[] { 3303, 3302 }, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_STATE_CHANGE_REQ>().Select(r => r.m_nBuildingDBKey));
 
             }
@@ -307,7 +302,7 @@ namespace Game.Tests
             {
                 UpgradeAndAccept(s, "BlackSmith", 3006, Windows()._UpgradeUI_BlackSmith, 4800, 200);
                 Assert.Equal(10502, UserDataManager.Instance.GetBuildingInfoByDBKey(3006).m_nBuildingIndex);
-                Assert.Equal(10502, Building(3006).TableIndex);
+                Assert.Equal(10502, TownSession.Building<DefaultBuilding>(3006).TableIndex);
 
                 s.Command("TownMaster SelectBuildingMaster StoreHouse");
                 s.Command("TownMainViewController InvokeOpenBuildUpgradeWindow");
@@ -315,7 +310,7 @@ namespace Game.Tests
                 s.Frames(30);
                 Assert.Equal(new long[] { 3006 }, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_UPGRADE_REQ>().Select(r => r.m_nBuildingDBKey));
                 Assert.Equal("(Gold 100)", TownMaster.Instance.TownMainView.Label_ConvertCashUseNeedResourceMsg.text);
-                Assert.Equal(10401, Building(3004).TableIndex);
+                Assert.Equal(10401, TownSession.Building<DefaultBuilding>(3004).TableIndex);
             }
         }
 
@@ -366,7 +361,7 @@ namespace Game.Tests
         {
             using (TownSession s = TownSession.InTown())
             {
-                Assert.Equal(BUILDING_STATE.BS_DESTROY, Building(3013).BuildingState);
+                Assert.Equal(BUILDING_STATE.BS_DESTROY, TownSession.Building<DefaultBuilding>(3013).BuildingState);
                 s.Command("TownMaster SelectBuildingMaster Tree");
                 s.Command("RebuildUIViewController OnClick_RemoveElimination");
                 s.Frames(30);
@@ -374,7 +369,7 @@ namespace Game.Tests
                 Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3011) == null, 3000));
                 Assert.Equal(3011, TownSession.Received<WD_ProtocolTown.CGS_DESTROY_BUILDING_REQ>().Single().m_nBuildingDBKey);
                 Assert.Equal(102, UserDataManager.Instance.GetCash());
-                Assert.Null(Building(3011));
+                Assert.Null(TownSession.Building<DefaultBuilding>(3011));
 
                 s.Command("TownMaster SelectBuildingMaster Rock");
                 s.Command("RebuildUIViewController OnClick_RemoveElimination");
@@ -384,7 +379,7 @@ namespace Game.Tests
 
                 s.Command("TownMaster SelectBuildingMaster Totem");
                 s.Command("TownMainViewController RestoreBuilding");
-                Assert.True(s.Until(() => Building(3013).BuildingState == BUILDING_STATE.BS_IDLE, 3000));
+                Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3013).BuildingState == BUILDING_STATE.BS_IDLE, 3000));
                 Assert.Equal(3013, TownSession.Received<WD_ProtocolTown.CGS_REPAIR_GIMMICK_REQ>().Single().m_nBuildingIdentity);
                 Assert.Equal(4800, UserDataManager.Instance.GetGold());
             }
@@ -405,7 +400,7 @@ namespace Game.Tests
                 UpgradeAndAccept(s, "CityHall", 3001, Windows()._UpgradeUI_CityHall, 1000, 4000);
                 Assert.True(s.Until(() => UserDataManager.Instance.GetLevel() == 2, 3000));
                 Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_USER_LEVEL_UPGRADE_REQ>());
-                Assert.Equal(10102, Building(3001).TableIndex);
+                Assert.Equal(10102, TownSession.Building<DefaultBuilding>(3001).TableIndex);
                 Assert.Equal(4500, UserDataManager.Instance.GetGold());
 
                 Assert.False(ObjectManager.Instance.Obj_SpecialTeam1.activeSelf);

@@ -106,6 +106,18 @@ namespace Game.Tests
                 return Start.Program.Server.Sent.OfType<T>().ToList();
         }
 
+        /// The town's warning line (TownMaster.OnWarnningMessage).
+        public static string Warning()
+        {
+            return TownMaster.Instance.WarnningMessage.text;
+        }
+
+        /// The town's building of that key, if it stands.
+        public static T Building<T>(long key) where T : DefaultBuilding
+        {
+            return (T)TownMaster.Instance._BuildController.MyDefaultBuildingScripts.FirstOrDefault(b => b.DBKey == key);
+        }
+
         public void Dispose()
         {
             Start.Program.Shutdown();
