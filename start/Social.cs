@@ -1,6 +1,7 @@
 // The start's part for the guild, friends and chat jobs: what the guild panel and the town's chat
 // wire for them (the member menu's grade buttons, the notice and introduction fields, the shared
-// confirm popup, the troop request and send-soldier rows, the chat channel list's receiver).
+// confirm popup, the troop request and send-soldier rows, the emblem parts, the chat channel
+// list's receiver).
 using UnityEngine;
 
 namespace Start
@@ -38,6 +39,10 @@ namespace Start
             Guild_SendSoldierView send = guild._Guild_SendSoldierView;
             Holding<Guild_SendSoldierListItemView>(send.Prefab_HaveSoldierItem).Msg_Button.functionName = "SendSoldier";
             Holding<Guild_SendSoldierListItemView>(send.Prefab_SendSoldierItem).Msg_Button.functionName = "CancelSendSoldier";
+            // An emblem part to pick, in the guild making's and the emblem change's lists: its image
+            // sends SelectEmblemBtn (the view reads the part from the image's parent).
+            foreach (GameObject part in new[] { guild._Guild_MakeMenuView.Emblem_Prefab, guild._Guild_EmblemEditView.Emblem_Prefab })
+                Holding<Guild_EmblemListItemView>(part).Msg_SelectImg.functionName = "SelectEmblemBtn";
         }
 
         // The chat's channel list tells the chat controller of the channel picked.

@@ -163,6 +163,33 @@ namespace Game.Tests
             }
         }
 
+        // The guild master changes the emblem: the editor offers the emblem sheets' parts, and the
+        // background and mark picked go in the request; the guild's emblem and gold follow the reply.
+        [Fact]
+        public void GuildEmblemChangeSendsThePickedParts()
+        {
+            using (TownSession s = TownSession.InTown("guilder"))
+            {
+                const string Edit = GuildMenu + "_Guild_EmblemEditView/";
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                s.Command("_Guild_MyMenuView GuildEmblemEdit");
+                s.Command("_Guild_MyMenuView OpenEditGuildEmblemWindow");
+                Assert.Equal(3, GameObject.Find(Edit + "Grid_Emblem_BG").transform.childCount);
+                s.Command(Edit + "Grid_Emblem_BG/0002/Msg_SelectImg OnClick");
+                s.Command(Edit + "Grid_Emblem_Mark/0003/Msg_SelectImg OnClick");
+                s.Command("_Guild_EmblemEditView EditEmblemClear");
+                s.Command("_Guild_EmblemEditView DoEditEmblem");
+
+                Assert.True(s.Until(() => GuildManager.Instance.MyGuildDetailInfo.m_nEmblem != 16843008, 3000));
+                int emblem = TownSession.Received<WD_ProtocolGuild.CGS_CHANGE_GUILD_EMBLEM_REQ>().Single().m_nEmblem;
+                EmblemData sent = GuildFunctions.IntToEmblemData(emblem);
+                Assert.Equal(new byte[] { 2, 3, 1, 0 }, new[] { sent.byBGIndex, sent.byLogoIndex, sent.byOutlineIndex, sent.byNationIndex });
+                Assert.Equal(emblem, GuildManager.Instance.MyGuildDetailInfo.m_nEmblem);
+                Assert.Equal(4000, UserDataManager.Instance.GetGold(false));
+                Assert.Equal("Guild_BG02", TownMaster.Instance._GuildViewController._Guild_MyMenuView._Guild_InfoDataView.Spr_EmblemBG.spriteName);
+            }
+        }
+
         // The guild ranking lists the guilds of the reply, the top-guild reward brings its gifts
         // once, and the honor shop sells for honor: a row dearer than the player's honor is
         // refused, gold past the storage is bought only when confirmed, an item goes to the storehouse.
