@@ -146,8 +146,12 @@ namespace Start
                 tap.functionName = "OnClickHero";
             }
             Has(inBattle.SelectedSprite, typeof(UISprite));
-            // The rented hero's cell is a button.
+            // The rented hero's cell is a button, unchecked until a tap checks it and summons the hero.
             Has(inBattle.Check_RentHeroInfo.gameObject, typeof(RentHeroListItem), typeof(UIButton), typeof(UIButtonOffset), typeof(UIButtonSound), typeof(UIButtonMessage));
+            inBattle.Check_RentHeroInfo.startsChecked = false;
+            UIButtonMessage rent = inBattle.Check_RentHeroInfo.GetComponent<UIButtonMessage>();
+            rent.target = inBattle.gameObject;
+            rent.functionName = "OnClickRentHero";
             // The result's stage key popup and the hero death pop-up start closed.
             UnityEngine.Object.FindObjectOfType<NewBattleUI_Result>()._StageKeyBuyView.gameObject.SetActive(false);
             inBattle.Ctrl_HeroDeathEffect.gameObject.SetActive(false);
