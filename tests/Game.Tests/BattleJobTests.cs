@@ -244,7 +244,7 @@ namespace Game.Tests
         // A defence stage from the battle menu (warden's town: a city hall and an arrow tower):
         // the floors of the sheet, the second locked until the first is cleared; the join spends a
         // ticket; the stage's raider comes at the town, the tower brings it down, and the result
-        // request reports the kills; back to town.
+        // request reports the kills; back to warden's own town.
         [Fact]
         public void DefenceStageFromTheBattleMenuIsHeldToItsResult()
         {
@@ -275,6 +275,8 @@ namespace Game.Tests
                 if (NewBattleUI_Result.Instance != null)
                     s.Command("NewBattleUI_Result OnClickGoToTown");
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
+                Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3702) != null, 3000));
+                Assert.Equal(new long[] { 3701, 3702 }, UserDataManager.Instance.MyBuildingList.elementVector.Select(b => b.m_nBuildingDBKey));
             }
         }
 
