@@ -481,6 +481,8 @@ namespace Start
             "MessageBoxViewController.TapList*2",
             "Guild_EnemyCampView.Btn_Camps*2", "Guild_EnemyCampView.Label_CampDestroyRates*2", "Guild_EnemyCampView.Label_CampRanks*2",
             "Guild_EnemyCampView.Obj_CampBattleIngs*2",
+            // The builders' voices (a blank clip each), one of which a builder bought speaks.
+            "BuilderController.AudioClips_Dodo*1", "BuilderController.AudioClips_Rere*1", "BuilderController.AudioClips_Mimi*1", "BuilderController.AudioClips_Fafa*1",
         };
 
         private static bool Slots(FieldInfo f, object target, Component owner)
@@ -488,14 +490,19 @@ namespace Start
             string slots = FixedSlots.FirstOrDefault(x => x.StartsWith(f.DeclaringType.Name + "." + f.Name + "*"));
             if (slots == null)
                 return false;
-            // A list or an array; a slot of GameObjects is the object, else its component, with the
-            // components the code gets from the slots.
+            // A list or an array; a slot of GameObjects is the object, of assets (clips) a blank
+            // asset, else its component, with the components the code gets from the slots.
             Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
             System.Collections.IList items = (System.Collections.IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(element));
             foreach (object item in (System.Collections.IEnumerable)f.GetValue(target) ?? new object[0])
                 items.Add(item);
             for (int i = items.Count; i < int.Parse(slots.Split('*')[1]); i++)
             {
+                if (!typeof(Component).IsAssignableFrom(element) && element != typeof(GameObject))
+                {
+                    items.Add(Activator.CreateInstance(element));
+                    continue;
+                }
                 GameObject slot = new GameObject(f.Name + i);
                 slot.transform.parent = owner.transform;
                 items.Add(element == typeof(GameObject) ? (object)slot : slot.AddComponent(element));

@@ -14,6 +14,7 @@ namespace Game.Tests
     {
         const string CrystalRow = "CashShopViewController/menuRootObject/MenuCashShop/Category_Zen/01/Buttons/Msg";
         const string ItemRow = "ItemShopViewController/menuRootObject/MenuWholeSaleShop(Clone)/ItemShopListGrid/200001/Buttons/MessageBtn";
+        const string LanternRow = "ItemShopViewController/menuRootObject/MenuWholeSaleShop(Clone)/ItemShopListGrid/300001/Buttons/MessageBtn";
 
         const string Shop = "CashShopViewController/menuRootObject/MenuCashShop/";
         const string Booboo = "TownMaster/_BoobooShopController/menuRootObject/MenuBoobooShop(Clone)/";
@@ -71,7 +72,8 @@ namespace Game.Tests
         }
 
         // The item shop sends the chosen row and count; the ACK's totals and the count bought land
-        // in the player's gold and storehouse.
+        // in the player's gold and storehouse. The lantern's row is paid in mana stone: one takes
+        // 2,000 of the 3,000, and a second, which the rest cannot pay, is refused without a request.
         [Fact]
         public void ItemPurchaseSendsTheRowAndCountAndTheAckFillsTheStorehouse()
         {
@@ -87,7 +89,18 @@ namespace Game.Tests
                 Assert.Equal(1, kReq.m_nShopIndex);
                 Assert.Equal(2, kReq.m_nCount);
                 Assert.Equal(2, UserDataManager.Instance.GetItemCountByCode(200001));
-                Assert.Equal(TownSession.Sent<GSC_BUY_ITEM_ACK>().Single().m_kUserPoint.m_nTotalGold, UserDataManager.Instance.GetGold());
+                Assert.Equal(4800, UserDataManager.Instance.GetGold());
+
+                s.Command(LanternRow + " OnClick");
+                s.Command("ItemShopViewController BuyItemAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(300001) == 4, 3000));
+                Assert.Equal(1000, UserDataManager.Instance.GetManaStone());
+                s.Command(LanternRow + " OnClick");
+                s.Command("ItemShopViewController BuyItemAccept");
+                s.Frames(30);
+                Assert.Equal("Not enough resources or storage for this item.", TownSession.Warning());
+                Assert.Equal(new[] { 1, 2 }, TownSession.Received<CGS_BUY_ITEM_REQ>().Select(r => (int)r.m_nShopIndex));
+                Assert.Equal(4, UserDataManager.Instance.GetItemCountByCode(300001));
             }
         }
 
@@ -121,12 +134,26 @@ namespace Game.Tests
                 s.Frames(30);
                 Assert.True(GameObject.Find("CashShopViewController").GetComponent<CashShopViewController>().Obj_GoCashShop.activeSelf);
                 Assert.Single(TownSession.Received<CGS_BUY_GEM_ITEM_REQ>());
+
+                // The mana stone row trades a tenth of the storehouse's 10,000 for 14 crystals, the
+                // soul row a hundredth for 35; each reply raises that total.
+                Assert.Equal("Get 1,000", Label(Shop + "Category_Resource/02/ItemGetResourceCount"));
+                s.Command(Shop + "Category_Resource/02/Buttons/Msg OnClick");
+                s.Command("CashShopViewController BuyResourceAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetManaStone() == 4000, 3000));
+                Assert.Equal(86, Cash);
+                Assert.Equal("Get 100", Label(Shop + "Category_Resource/03/ItemGetResourceCount"));
+                s.Command(Shop + "Category_Resource/03/Buttons/Msg OnClick");
+                s.Command("CashShopViewController BuyResourceAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoul() == 600, 3000));
+                Assert.Equal(65, Cash);
+                Assert.Equal(new[] { 5, 14, 35 }, TownSession.Received<CGS_BUY_TRADE_RESOURCE_REQ>().Select(r => r.m_nNeedCashPoint));
             }
         }
 
         // The default build opens the build view; a build that sells builders opens their shop. A
         // store-priced builder goes to the store, which does not pay; one priced above the
-        // player's crystals sends the player to the crystal shop.
+        // player's crystals sends the player to the crystal shop, and is bought by one who has them.
         [Fact]
         public void BuilderShopSellsBuildersThroughTheStoreUnpaidAndRefusesTooFewCrystals()
         {
@@ -150,6 +177,20 @@ namespace Game.Tests
                 s.Frames(30);
                 Assert.Equal("Not enough crystals", TownMaster.Instance.TownMainView.UseCashView_GoCashShop.Label_Title.text);
                 Assert.Empty(TownSession.Received<CGS_BUY_BUILDER_REQ>());
+            }
+
+            // The patron has 600 crystals: the 500-crystal builder is bought from the server, whose
+            // reply leaves 100.
+            using (TownSession s = TownSession.InTown("patron"))
+            {
+                GlobalData.Instance.mBuildType = BuildType.Quavovo;
+                s.Command("TownMainViewController LinkBuilderShop");
+                s.Command(Builders + "3/Msg_SelectItem OnClick");
+                s.Command("_BuilderShopView BuyBuilder");
+                Assert.True(s.Until(() => BuilderController.Instance.GetAlreadyBuy("BUILDER_2"), 3000));
+                Assert.Equal(3, TownSession.Received<CGS_BUY_BUILDER_REQ>().Single().m_nIndex);
+                Assert.Equal(100, Cash);
+                Assert.Equal("The builder is hired.", TownSession.Warning());
             }
         }
 
