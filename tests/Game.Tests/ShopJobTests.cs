@@ -250,7 +250,8 @@ namespace Game.Tests
         }
 
         // The login's attendance opens the board of the normal roll book: a row per day with its
-        // mailbox reward, today's (the count's) row marked, the days left counted from it.
+        // mailbox reward, today's (the count's) row marked, the days left counted from it; the
+        // login's attendance type picks another book.
         [Fact]
         public void AttendanceBoardListsTheRollBookWithTodaysRewardMarked()
         {
@@ -264,6 +265,17 @@ namespace Game.Tests
                 Assert.NotNull(GameObject.Find(Board + "Grid_AttendanceList/01/Spr_CheckMarkBG"));
                 Assert.Null(GameObject.Find(Board + "Grid_AttendanceList/02/Spr_CheckMarkBG"));
                 Assert.Equal("27 days left", Label(Board + "Label_RegularlyRemain"));
+            }
+
+            // A returning player's login opens the return book instead, its second day today.
+            using (TownSession s = TownSession.InTown("returner"))
+            {
+                const string Board = "TownMaster/_AttendanceViewController/menuRootObject/MenuAttendance(Clone)/";
+                Assert.Equal(3, GameObject.Find(Board + "Grid_AttendanceList").transform.childCount);
+                Assert.Equal("2,000", Label(Board + "Grid_AttendanceList/01/Label_RewardMsg"));
+                Assert.Equal("100", Label(Board + "Grid_AttendanceList/02/Label_RewardMsg"));
+                Assert.NotNull(GameObject.Find(Board + "Grid_AttendanceList/02/Spr_CheckMarkBG"));
+                Assert.Null(GameObject.Find(Board + "Grid_AttendanceList/03/Spr_CheckMarkBG"));
             }
         }
 
