@@ -157,7 +157,7 @@ namespace Start
 
         // The town scene's battle views: the battle log (the message box: each tab's window holds
         // its list in a draggable panel, and the row a battle makes, whose buttons
-        // send their messages to the view) and the named target attack's window (its typed name).
+        // send their messages to the view, and its detail window's lists) and the named target attack's window (its typed name).
         private static void BattleTown()
         {
             MessageBoxViewController box = UnityEngine.Object.FindObjectOfType<MessageBoxViewController>();
@@ -170,6 +170,12 @@ namespace Start
             foreach (UIImageButton button in new[] { row.LogBtn, row.ReplayBtn, row.RevengeBtn, row.VisitTownBtn })
                 button.GetComponent<UIButtonMessage>().functionName = button == row.LogBtn ? "LookLog"
                     : button == row.ReplayBtn ? "LookReplay" : button == row.RevengeBtn ? "RequestRevenge" : "RequestVisitTown";
+            // The detail window's lists (LookLog): the items it instantiates for the battle's soldiers, heroes, rented hero and items.
+            BattleDetailLogWindowView detail = box._BattleDetailLogWindowView;
+            Holding<BattleDetailSoldierListItemView>(detail.EnterSoldierPrefab);
+            Holding<BattleDetailHeroListItemView>(detail.EnterHeroListPrefab);
+            Holding<BattleDetailHeroListItemView>(detail.RentEnterHeroListPrefab);
+            Holding<BattleDetailItemListItemView>(detail.EnterItemListPrefab);
 
             TargetAttackViewController target = UnityEngine.Object.FindObjectOfType<TargetAttackViewController>();
             TargetAttackView attack = Child<TargetAttackView>(target.TopParent, "TargetAttackView");

@@ -213,7 +213,7 @@ namespace Game.Tests
         }
 
         // The battle log from the town's button: the login's battles in their tabs (the defence
-        // row has no replay but a revenge, the attack row a replay); the replay of the raid the relay
+        // row has no replay but a revenge, the attack row a replay), each row's detail; the replay of the raid the relay
         // recorded, fetched from the patch server and played to its end, back to town.
         [Fact]
         public void BattleLogListsTheLoginsBattlesAndPlaysTheRecordedReplay()
@@ -227,10 +227,24 @@ namespace Game.Tests
                 Assert.Equal("Raider1", defended.UserName.text);
                 Assert.False(defended.ReplayBtn.gameObject.activeSelf);
                 Assert.True(defended.RevengeBtn.gameObject.activeSelf);
+                // A row's detail: the opponent, the result and the units the battle took (a slot for each kind, blanks up to the slots' number).
+                BattleDetailLogWindowView detail = box._BattleDetailLogWindowView;
+                s.Command(Start.Program.PathOf(defended.LogBtn.transform) + " OnClick");
+                Assert.Equal("Raider1", detail.UserNameLabel.text);
+                Assert.Equal("Defended", detail.WinOrDefeatLabel.text);
+                Assert.Equal("*5", detail.EnterSoldierListGrid.transform.Find("101").GetComponent<BattleDetailSoldierListItemView>().Soldier_Count.text);
+                s.Command("_BattleDetailLogWindowView CloseBattleDetailWindow");
+                s.Frames(1);
 
                 s.Command("MessageBoxViewController OpenBattleMsgUI TapList0");
                 BattleMsgListItemView attacked = box.BattleMsgListGrid.GetComponentsInChildren<BattleMsgListItemView>().Single();
                 Assert.Equal("Defender1", attacked.UserName.text);
+                s.Command(Start.Program.PathOf(attacked.LogBtn.transform) + " OnClick");
+                Assert.Equal("Battle won", detail.Label_Title.text);
+                Assert.Equal("Victory", detail.WinOrDefeatLabel.text);
+                Assert.Equal(8, detail.EnterSoldierListGrid.transform.childCount);
+                Assert.Equal(new[] { "1001", "99999", "99999" }, detail.EnterHeroListGrid.GetComponentsInChildren<BattleDetailHeroListItemView>().Select(h => h.name));
+                Assert.Equal("1", detail.EnterHeroListGrid.transform.Find("1001").GetComponent<BattleDetailHeroListItemView>().Hero_Level.text);
                 Assert.True(attacked.ReplayBtn.gameObject.activeInHierarchy);
                 s.Command(Start.Program.PathOf(attacked.ReplayBtn.transform) + " OnClick");
                 Assert.True(s.Until(() => NewBattleMaster.Instance != null && NetBattleData.Instance.IsReplayMode && EntityMaster.Instance.GetMaxServerFrame() > 0
