@@ -472,6 +472,8 @@ namespace Start
             "MenuCrystalTemple.ProductionLists*3", "MenuCrystalTemple.ProductionList_Grids*3", "MenuCrystalTemple.Production_Taps*3",
             // The challenge view's four tabs (total, hero, battle, town).
             "ChallengeViewController.ScrollViews*4", "ChallengeViewController.Taps*4", "ChallengeViewController.TapControllerViews*4",
+            // The challenge reward window's reward (the code shows the first slot).
+            "ChallengeViewController.Challenge_Reward_Reward_Image*1", "ChallengeViewController.Challenge_Reward_Reward_Count*1",
             // The hero lobby's three teams: each team's buff panel, tab and tab label.
             "TownMaster.List_HeroTeamBuff*3", "TownMaster.List_HeroTeamCheckBox*3", "TownMaster.List_TeamEmptyLabel*3",
             // The settings' three tab labels (game options, user support, policy and terms).
@@ -664,6 +666,9 @@ namespace Start
                 // The friends view's lists: each grid sits in its draggable panel.
                 foreach (FriendListView list in UnityEngine.Object.FindObjectsOfType<FriendListView>())
                     list.FriendListGrid.transform.parent = list.DPanel_FriendList.transform;
+                // The challenge view's grids (total, hero, battle, town), which it empties before it lists again.
+                ChallengeViewController challenges = UnityEngine.Object.FindObjectOfType<ChallengeViewController>();
+                challenges.ListGridList.AddRange(new[] { challenges.TotalListGrid, challenges.HeroListGrid, challenges.BattleListGrid, challenges.TownListGrid });
                 // The town's menu buttons, which the console can press ("Btn_Setting OnClick"): the settings, the mini-game hall, the build shop
                 // (ViewType.Build), the shops, the packages, the quests, the guild, the friends, the presents, the rankings, the missions and the challenges (the item shop's is its building menu's),
                 // the enter buttons of the building menus of the storehouse (its items, its upgrade), the guardian, the item production

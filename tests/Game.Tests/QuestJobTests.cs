@@ -54,9 +54,9 @@ namespace Game.Tests
 
         // The achievements tab lists the completed challenge and the one in progress (which offers no
         // claim), collects the achievement codes of the completed one and of the prerequisite of the
-        // other, and claims the completed one; the town's challenge and mission buttons open their views.
+        // other, and claims the completed one; the town's mission button opens its view.
         [Fact]
-        public void AchievementsTabClaimsTheCompletedChallengeAndTheTownOpensTheChallengeAndMissionViews()
+        public void AchievementsTabClaimsTheCompletedChallengeAndTheTownOpensTheMissionView()
         {
             using (TownSession s = TownSession.InTown())
             {
@@ -76,12 +76,6 @@ namespace Game.Tests
                 Assert.Equal(5100, UserDataManager.Instance.GetGold());
                 Assert.True(TownMaster.Instance._QuestViewController.ChallengeRewardWindow.activeSelf);
 
-                s.Command("Btn_Challenge OnClick");
-                Assert.Equal(TownMainViewController.ViewType.Challenge, TownMaster.Instance.TownMainView.NowViewType);
-                Assert.Equal("Master builder", GameObject.Find("TownMaster/_ChallengeViewController/TotalListGrid/1_09000000").GetComponent<ChallengeListView>().Challenge_Name.text);
-                Assert.Equal("Challenges", TownMaster.Instance._ChallengeViewController._GameViewMenuBaseView.Building_Name.text);
-                Assert.Equal("1/3 challenges done\n", TownMaster.Instance._ChallengeViewController.Label_TotalChallengeState.text);
-
                 s.Command("Btn_Mission OnClick");
                 Assert.Equal(TownMainViewController.ViewType.Mission, TownMaster.Instance.TownMainView.NowViewType);
                 Assert.Equal("Missions", TownMaster.Instance._MissionViewController._GameViewMenuBaseView.Building_Name.text);
@@ -95,6 +89,31 @@ namespace Game.Tests
                 s.Command(button + " OnClick");
                 Assert.True(s.Until(() => QuestManager.Instance.MyQuestList[50010].mQuestInfo.eState == QUEST_STATE.eQUESTSTATE_REWARDED, 3000));
                 Assert.Equal(50010, TownSession.Received<CGS_REWARD_MISSION_REQ>().Single().m_QuestIndex);
+            }
+        }
+
+        // The town's challenge button opens the challenge view; its claim of the completed challenge
+        // opens the reward window with the reward, and the claimed row leaves the list.
+        [Fact]
+        public void ChallengeViewClaimsTheCompletedChallengeAndOpensItsRewardWindow()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_Challenge OnClick");
+                ChallengeViewController challenges = TownMaster.Instance._ChallengeViewController;
+                Assert.Equal(TownMainViewController.ViewType.Challenge, TownMaster.Instance.TownMainView.NowViewType);
+                Assert.Equal("Master builder", GameObject.Find("TownMaster/_ChallengeViewController/TotalListGrid/1_09000000").GetComponent<ChallengeListView>().Challenge_Name.text);
+                Assert.Equal("Challenges", challenges._GameViewMenuBaseView.Building_Name.text);
+                Assert.Equal("1/3 challenges done\n", challenges.Label_TotalChallengeState.text);
+                Assert.False(challenges.ChallengeRewardWindow.activeSelf);
+
+                s.Command("TownMaster/_ChallengeViewController/TotalListGrid/0_08999900/Challenge_Btn_GetReward OnClick");
+                Assert.True(s.Until(() => challenges.ChallengeRewardWindow.activeSelf, 3000));
+                Assert.Equal(60010, TownSession.Received<CGS_REWARD_QUEST_REQ>().Single().m_QuestIndex);
+                Assert.Equal("100", challenges.Challenge_Reward_Reward_Count[0].text);
+                Assert.Equal(5100, UserDataManager.Instance.GetGold());
+                s.Frames(2);
+                Assert.Null(GameObject.Find("TownMaster/_ChallengeViewController/TotalListGrid/0_08999900"));
             }
         }
     }
