@@ -55,6 +55,8 @@ namespace Start
             Row(options.SoundScrollListPrefab, options.SoundScrollListGrid, options.SoundScrollListObj, typeof(OptionCountryListItemView));
             Row(options.NoticeScrollListPrefab, options.NoticeScrollListGrid, options.NoticeScrollListObj, typeof(OptionNoticeListItemView));
             Row(options.BattleControlScrollListPrefab, options.BattleControlScrollListGrid, options.BattleControlScrollListObj, typeof(OptionBattleControlListItemView));
+            // The language change's confirm window stays shut until a language is picked.
+            options.Obj_ChangeLanguageConfirm.SetActive(false);
 
             MiniGameHall();
 

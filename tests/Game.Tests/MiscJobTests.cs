@@ -57,7 +57,10 @@ namespace Game.Tests
                 s.Command("_GameOptionSetting PopupOff");
 
                 s.Command("_SettingViewController ClickLanguage");
+                GameObject confirm = Object.FindObjectOfType<GameOptionSetting>().Obj_ChangeLanguageConfirm;
+                Assert.False(confirm.activeSelf);
                 s.Command("1 OnClick");
+                Assert.True(confirm.activeSelf);
                 s.Command("_GameOptionSetting ChangeLanguageOK");
                 Assert.True(s.Until(() => Application.loadedLevelName == "NewLogin", 300));
                 Assert.Equal(1, TownSession.Received<WD_ProtocolCommunity.CGS_SET_LANGUAGE_TYPE_REQ>().Single().m_byLangType);
