@@ -417,8 +417,9 @@ namespace UnityEngine
             deltaTime = step * timeScale;
             time += deltaTime;
 
+            // A script destroyed before its first frame (e.g. in an Awake of the scene's load) never starts.
             foreach (MonoBehaviour m in behaviours.ToArray())
-                if (!m.started && Running(m))
+                if (!m.started && Running(m) && !m.destroyPending && !m.gameObject.destroyPending)
                 {
                     m.started = true;
                     Messages.Call(m, "Start");

@@ -96,7 +96,8 @@ namespace Game.Tests
 
         // The build shop's gold mine row places a new mine on a free tile; the bar's OK sends
         // CGS_CREATE_BUILDING_REQ with its index and tile; the ACK's building (3005) is built in the
-        // mine's 2 s and its accepted completion leaves it idle in the town and the user data.
+        // mine's 2 s and its accepted completion leaves it idle in the town and the user data; the
+        // residents the town makes again meanwhile are no battle units.
         [Fact]
         public void ConstructingABuildingFromTheBuildShopPlacesItOnAFreeTileAndBuildsIt()
         {
@@ -120,6 +121,9 @@ namespace Game.Tests
                 Assert.True(s.Until(() => built.BuildingState == BUILDING_STATE.BS_IDLE, 3000));
                 Assert.Equal(3005, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_STATE_CHANGE_REQ>().Single().m_nBuildingDBKey);
                 Assert.Equal(BUILDING_STATE.BS_IDLE, UserDataManager.Instance.GetBuildingInfoByDBKey(3005).m_eBuildingState);
+                // The town's heroes walk as residents (the team's hero 2001): none is a battle unit of the entity master.
+                Assert.Contains(TownMaster.Instance.TownMainView.ResidentList, r => r.GetComponent<Resident>().UniqueKey == 2001);
+                Assert.DoesNotContain(EntityMaster.Instance.UpdateEntities.ToArray(), e => e is SoldierUnit);
             }
         }
 
