@@ -5,7 +5,6 @@
 // camera, the stage file and the save button (a drag moves a building: "drag X1 Y1 X2 Y2"); the
 // editor runs on the tables a patch left in the player's data folder and writes its stages to
 // Application.dataPath/Resources/Stage, the resources folder the player reads first (Boot).
-using System.Collections;
 using System.IO;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -31,21 +30,7 @@ namespace Start
                 UIButtonMessage save = new GameObject("Btn_SaveStage").AddComponent<UIButtonMessage>();
                 save.target = editor.gameObject;
                 save.functionName = "SaveToXML";
-                editor.StartCoroutine(Pickable());
             }, typeof(StageMake));
-        }
-
-        // Once the editor has laid out the stage's buildings: a touch picks each by its collider,
-        // tagged and layered "Building" as the building prefabs' are.
-        private static IEnumerator Pickable()
-        {
-            yield return null;
-            foreach (DefaultBuilding building in Object.FindObjectsOfType<DefaultBuilding>())
-            {
-                building.tag = "Building";
-                building.gameObject.layer = LayerMask.NameToLayer("Building");
-                building.gameObject.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
-            }
         }
 
         // Opens the editor on the stage of that name (a new stage when there is none), with the

@@ -16,6 +16,16 @@ namespace Start
                 buildings.BuildingConstructModeBySize.Add(Template(root, "ConstructMode_" + size, typeof(FollowTarget)));
             for (int index = 0; index <= 8; index++)
                 buildings.BuildingDisableAreaRenderers.Add(Template(root, "DisableArea_" + index));
+            // The town's map is the PvP terrain: beside its Field and Water grounds (Field), the grounds
+            // a drag moves a building over, the one being placed (BuildingMovable) and one of the town
+            // (Buildable).
+            Pathfinder grid = root.GetComponentInChildren<Pathfinder>(true);
+            foreach (string layer in new[] { "Buildable", "BuildingMovable" })
+            {
+                GameObject ground = new GameObject(layer) { layer = LayerMask.NameToLayer(layer) };
+                ground.transform.parent = grid.transform;
+                ground.AddComponent<BoxCollider>().size = new Vector3(grid.MapWidth * grid.Tilesize, 0f, grid.MapHeight * grid.Tilesize);
+            }
         }
 
         // An object a list of the prefab names for Instantiate (shut, as an asset is).
@@ -41,6 +51,10 @@ namespace Start
             TBL.WD_Building.BuildingBase.Values kind = TableManager.GetBuildingBaseByTableIndex(resource.BuildingIndex);
             building.Type = (WD_Define.BUILDING_TYPE)System.Enum.Parse(typeof(WD_Define.BUILDING_TYPE), kind.BuildingType);
             building.Category = (WD_Define.BUILDING_CATEGORY)System.Enum.Parse(typeof(WD_Define.BUILDING_CATEGORY), kind.BuildingCategory);
+            // A touch picks a building by its collider, tagged and layered "Building".
+            root.tag = "Building";
+            root.layer = LayerMask.NameToLayer("Building");
+            root.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
         }
 
         // The component a prefab object holds (added, with its references wired, unless the wiring
@@ -55,6 +69,13 @@ namespace Start
         private static void TownScene()
         {
             GamePlayViewController play = Object.FindObjectOfType<GamePlayViewController>();
+            // The town's camera (the land camera) looks down on the middle of the map as the battle
+            // field's does, orthographic at its normal zoom (the town zooms it by its orthographic size).
+            Camera land = play.MainCamera.GetComponent<Camera>();
+            land.orthographic = true;
+            land.orthographicSize = play.MainCamera.NormalZoom;
+            land.transform.rotation = Quaternion.Euler(45f, 0f, 0f);
+            play.StartCoroutine(LookDown(land.transform));
             // The town tooltip's background sprite (a reference to the abstract UIWidget, which the
             // wiring leaves empty): a touch in the town's edit mode reads its alpha.
             NewSkillTooltipController tooltip = Object.FindObjectOfType<TownMainViewController>().Ctrl_Tooltip;
@@ -102,6 +123,14 @@ namespace Start
                     if (item.GetComponent<TweenPosition>() == null)
                         item.AddComponent<TweenPosition>();
             }
+        }
+
+        // The camera takes its place over the map once the town has started: TownMaster's Awake
+        // resets the land camera before the camera's own Awake has recorded where it stands.
+        private static System.Collections.IEnumerator LookDown(Transform camera)
+        {
+            yield return null;
+            camera.position = new Vector3(0f, 30f, -30f);
         }
 
         // The list item views find their view two levels above the tapped button: the button

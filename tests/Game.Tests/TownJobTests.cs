@@ -352,6 +352,35 @@ namespace Game.Tests
             }
         }
 
+        // A tap on the gold mine selects it; in the edit mode (the layout editor) a tap selects it
+        // there and a drag moves it to the tile under the finger, and the editor's save sends the
+        // layout (CGS_MOVE_BUILDINGLIST_REQ) with the mine's new tile, which the ACK makes its own.
+        [Fact]
+        public void InTheEditModeADragMovesTheBuildingAndTheSaveSendsItsNewTile()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                Camera camera = LandCamera.Instance.TargetCamera;
+                Vector3 mine = camera.WorldToScreenPoint(Mine().GetPosition()), tile = camera.WorldToScreenPoint(new Vector3(12.5f, 0f, 20.5f));
+                s.Command("tap " + mine.x + " " + mine.y);
+                s.Frames(30);
+                Assert.Same(Mine(), RebuildUIViewController.Instance.SelectedBuilding);
+                s.Command("TownMainViewController InvokeBuildEditModeOn");
+                s.Command("tap " + mine.x + " " + mine.y);
+                s.Frames(30);
+                s.Command("drag " + mine.x + " " + mine.y + " " + tile.x + " " + tile.y);
+                s.Frames(30);
+                Assert.Equal(new[] { 12.5f, 20.5f }, new[] { Mine().GetPosition().x, Mine().GetPosition().z });
+
+                s.Command("RebuildUIViewController OnClick_Save");
+                Assert.True(s.Until(() => TownMaster.Instance.GetMode() == TownMaster.TOWN_MODE.VIEW, 3000));
+                WD_Struct.BuildingMoveData moved = TownSession.Received<WD_ProtocolTown.CGS_MOVE_BUILDINGLIST_REQ>().Single().m_kList.elementVector.Single();
+                Assert.Equal(3002, moved.m_nBDIdentity);
+                Assert.Equal(new[] { 12.5f, 20.5f }, new[] { moved.m_kPos.m_fPosX, moved.m_kPos.m_fPosY });
+                Assert.Equal(12.5f, UserDataManager.Instance.GetBuildingInfoByDBKey(3002).m_stPos.m_fPosX);
+            }
+        }
+
         // The tree's removal takes its 2 s and then asks the server (CGS_DESTROY_BUILDING_REQ):
         // the ACK's zen found is the player's and the tree is gone; the boulder's 6000 gold are
         // more than the player has (no request); the damaged totem's repair is paid and it stands
