@@ -402,7 +402,7 @@ public class GlobalData : MonoBehaviour
 
 	public float BoobooInitStartRemainTime;
 
-	public float BoobooRemainTime;
+	public float BoobooRemainTime { get { return UserDataManager.Instance.m_nRemainEventShopTime; } }
 
 	public bool isBoobooUpdate;
 

@@ -26,6 +26,12 @@ namespace Start
                 ground.transform.parent = grid.transform;
                 ground.AddComponent<BoxCollider>().size = new Vector3(grid.MapWidth * grid.Tilesize, 0f, grid.MapHeight * grid.Tilesize);
             }
+            // The Booboo travelling shop's NPC on its field, left of the town (shown while the
+            // configure file has the shop on): a tap on it opens the shop.
+            GameObject booboo = new GameObject("Booboo") { tag = "Booboo", layer = LayerMask.NameToLayer("NPC") };
+            booboo.transform.parent = root.GetComponent<ObjectManager>().Obj_BoobooField.transform;
+            booboo.transform.position = new Vector3(-12f, 0f, 12f);
+            booboo.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
         }
 
         // An object a list of the prefab names for Instantiate (shut, as an asset is).

@@ -183,15 +183,21 @@ namespace Game.Tests
             }
         }
 
-        // Each Booboo purchase answers with the player's totals (500 gold less each, the soul kept) and counts; at the
-        // day's fifth the row is covered, and tapping the cover tells the player no purchase is left.
+        // A tap on the Booboo NPC in the town opens the shop, which shows the time left until the open reply's
+        // closing time. Each Booboo purchase answers with the player's totals (500 gold less each, the soul kept) and
+        // counts; at the day's fifth the row is covered, and tapping the cover tells the player no purchase is left.
         [Fact]
-        public void BoobooShopSellsFiveTimesAndThenRefuses()
+        public void BoobooShopOpensFromItsNpcSellsFiveTimesAndThenRefuses()
         {
             using (TownSession s = TownSession.InTown())
             {
-                s.Command("TownMaster GoToBoobooShop");
+                s.Command("Btn_TownMenu OnClick");
+                Vector3 npc = LandCamera.Instance.TargetCamera.WorldToScreenPoint(GameObject.Find("ObjectManager/Obj_BoobooField/Booboo").transform.position);
+                s.Command("tap " + npc.x + " " + npc.y);
                 Assert.True(s.Until(() => GameObject.Find(Booboo + "Grid_BoobooShopList/01/Buttons/Btn_Buy") != null, 3000));
+                int left = UserDataManager.Instance.m_nRemainEventShopTime;
+                Assert.InRange((new System.DateTime(2030, 12, 31, 23, 59, 59) - GlobalData.Instance.GetNowTime()).TotalSeconds - left, 0, 10);
+                Assert.Equal("Booboo stays for " + TownMaster.Instance.SecondToViewTime(left), Label(Booboo + "Label_ActiveTime"));
                 for (int i = 1; i <= 5; i++)
                 {
                     s.Command(Booboo + "Grid_BoobooShopList/01/Buttons/Btn_Buy OnClick");
