@@ -57,13 +57,13 @@ namespace Game.Tests
                 Assert.Equal(9, manage.List_HallOfHeroView.Count);
                 Assert.DoesNotContain(manage.List_HallOfHeroView, v => v.HeroInfo.m_nUnitDBKey == 2001);
 
-                s.Command("_HeroManageViewController SelectHero " + HeroList + "9_998_998_999_1002/Frame/Msg_SelectHero");
+                s.Command("_HeroManageViewController SelectHero " + HeroList + "9_998_998_999_Warrior/Frame/Msg_SelectHero");
                 Assert.True(s.Until(() => UserDataManager.Instance.FindHeroTeam(2003) == 2, 3000));
                 WD_ProtocolHero.CGS_REGISTER_TEAM_SLOT_REQ enter = TownSession.Received<WD_ProtocolHero.CGS_REGISTER_TEAM_SLOT_REQ>().Single();
                 Assert.Equal(2003, enter.m_nHeroIdentity);
                 Assert.Equal(2, enter.m_byTeamIndex);
                 Assert.Equal(TEAM_SLOT_TYPE.TST_LEADER, enter.m_eSlotType);
-                Assert.Equal("1002", lobby.Label_LeaderName.text);
+                Assert.Equal("Warrior", lobby.Label_LeaderName.text);
                 Assert.False(manage.IsHeroListView);
 
                 Tap(s, 640, 360);

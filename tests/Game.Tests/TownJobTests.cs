@@ -128,9 +128,9 @@ namespace Game.Tests
         static void SelectHeroInTheList(TownSession s, int unitIndex)
         {
             s.Command("_HeroManageViewController OpenMyHeroListDefault");
-            // The item's name starts with the hero's team, 9 for none (the account's hero 2001 is in team 1).
+            // The item's name starts with the hero's team, 9 for none (the account's hero 2001 is in team 1), and ends with its name.
             int team = UserDataManager.Instance.FindHeroTeam(UserDataManager.Instance.MyHeroList.elementVector.First(h => h.m_nUnitIndex == unitIndex).m_nUnitDBKey);
-            s.Command("_HeroManageViewController SelectHero " + HeroList + (team == 0 ? 9 : team) + "_998_998_999_" + unitIndex + "/Frame/Msg_SelectHero");
+            s.Command("_HeroManageViewController SelectHero " + HeroList + (team == 0 ? 9 : team) + "_998_998_999_" + TableManager.GetHeroName(unitIndex) + "/Frame/Msg_SelectHero");
         }
 
         // The level-up window puts in all the soul the player has (500) at most; 500 soul takes a
