@@ -155,7 +155,11 @@ namespace GameServer
                 Run(kRaid);
             }
             else if (szName.StartsWith("WD_ProtocolBattle.CBS_PVP_STATE_"))
+            {
+                // Its state, not the server's NAK for a request with no ACK.
+                kReplies.Clear();
                 kReplies.Add(Copy(kRequest, mServer.FindReply(szName, "_REQ", "_NTF").getProtocol()));
+            }
             else if (kRequest is CBS_PVP_USER_CONTROL_REQ)
                 kRaid.Events.Add(((CBS_PVP_USER_CONTROL_REQ)kRequest).m_TurnUserData);
             else if (kRequest is CBS_PVP_TURN_DATA_REQ)

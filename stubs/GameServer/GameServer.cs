@@ -3,8 +3,12 @@
 // the data file (account.json: request name, or "<request name> <field>=<value>" for the requests
 // with that value (or of the account whose login had it), optionally "... after <request name>"
 // once that request came, → the messages sent back, with their field values; "<that key> #<n>"
-// answers the n-th request so matched),
-// echoes pings, and answers every other request with its ACK at default values. Replies carry the
+// answers the n-th request so matched; a value "$<request field>" is the request's value of that field,
+// and "+<n>" or "-<n>" (n a whole number or "$<request field>") changes the field's value by n),
+// echoes pings, and answers every other request with its ACK at default values (its NAK where the
+// request has no ACK). The player's totals a reply carries and the data file does not name (gold,
+// mana, zen, soul, mini-game and honor points: m_nTotal..., m_nTot..., also in its user-point
+// struct) are the last the connection was told, its login's user data at first. Replies carry the
 // request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
 // this same listener: it relays a client's chat or guild event to the room (see Relay). The raids'
@@ -136,6 +140,7 @@ namespace GameServer
             NetworkStream kStream = kClient.GetStream();
             PacketBuffer kBuffer = new PacketBuffer();
             Protocol kLogin = null; // the account logged in on this connection
+            WD_Struct.UserDataInfo kUser = new WD_Struct.UserDataInfo(); // its totals, as it was last told them
             byte[] kRead = new byte[8192];
             try
             {
@@ -157,7 +162,7 @@ namespace GameServer
                             Received.Add(kRequest);
                         if (kRequest.repository_id() == "WD_ProtocolAuth.CGS_USER_LOGIN_REQ")
                             kLogin = kRequest;
-                        Battles.Answer(kStream, kRequest, Answer(kRequest, kLogin));
+                        Battles.Answer(kStream, kRequest, Answer(kRequest, kLogin, kUser));
                         Relay(kStream, kRequest);
                     }
                 }
@@ -174,7 +179,7 @@ namespace GameServer
             kClient.Close();
         }
 
-        internal List<Protocol> Answer(Protocol kRequest, Protocol kLogin)
+        internal List<Protocol> Answer(Protocol kRequest, Protocol kLogin, WD_Struct.UserDataInfo kUser = null)
         {
             List<Protocol> kReplies = new List<Protocol>();
             string szName = kRequest.repository_id();
@@ -212,29 +217,38 @@ namespace GameServer
                 {
                     string szMessage = (string)kEntry["message"];
                     Protocol kReply = mFactories[szMessage].getProtocol();
-                    Fill(kReply, kEntry);
-                    kReply.m_nTag = IsReply(szMessage) ? kRequest.m_nTag : 0;
+                    bool bReply = IsReply(szMessage);
+                    Total(kReply, bReply ? kUser : null, false);
+                    Fill(kReply, kEntry, kRequest);
+                    Total(kReply, bReply ? kUser : null, true);
+                    kReply.m_nTag = bReply ? kRequest.m_nTag : 0;
+                    WD_ProtocolTown.GCS_CREATE_BUILDING_ACK kBuilt = kReply as WD_ProtocolTown.GCS_CREATE_BUILDING_ACK;
+                    if (kBuilt != null)
+                        lock (mReplies)
+                            Place(mReplies, kBuilt.m_kBuildingInfo.m_nBuildingDBKey, kBuilt.m_kBuildingInfo.m_stPos);
                     kReplies.Add(kReply);
                 }
                 return kReplies;
             }
 
-            ProtocolFactory kAck = FindReply(szName, "_REQ", "_ACK");
+            ProtocolFactory kAck = FindReply(szName, "_REQ", "_ACK") ?? FindReply(szName, "_REQ", "_NAK");
             if (kAck == null)
             {
                 if (szName.EndsWith("_REQ"))
-                    Log.WriteLine("[GameServer] no ACK class for " + szName);
+                    Log.WriteLine("[GameServer] no ACK or NAK class for " + szName);
                 return kReplies;
             }
             Protocol kDefault = kAck.getProtocol();
+            Total(kDefault, kUser, false);
             kDefault.m_nTag = kRequest.m_nTag;
             kReplies.Add(kDefault);
             return kReplies;
         }
 
-        // A layout the client saves (one building moved, or the town's layout) is the one the data
-        // file's buildings hold from then on, as the game server keeps it: the building list a
-        // later CGS_BUILDING_LIST_REQ gets holds the saved positions.
+        // A layout the client saves (one building moved, or the town's layout), and where a new
+        // building stands, is the one the data file's buildings of its key hold from then on, as the
+        // game server keeps it: the building list a later CGS_BUILDING_LIST_REQ gets holds the saved
+        // positions, and a completion's building info the new building's.
         private void Place(Protocol kRequest)
         {
             WD_ProtocolTown.CGS_BUILDING_MOVE_REQ kMove = kRequest as WD_ProtocolTown.CGS_BUILDING_MOVE_REQ;
@@ -251,9 +265,11 @@ namespace GameServer
 
         private static void Place(JsonData kJson, long nBuildingDBKey, WD_Struct.NetFloatPos kPos)
         {
-            if (kJson.IsObject && kJson.Keys.Contains("m_nBuildingDBKey") && kJson.Keys.Contains("m_stPos")
-                && kJson["m_nBuildingDBKey"].ToString() == nBuildingDBKey.ToString(CultureInfo.InvariantCulture))
+            if (kJson.IsObject && kJson.Keys.Contains("m_nBuildingDBKey") && kJson.Keys.Contains("m_nBuildingIndex")
+                && kJson["m_nBuildingDBKey"].ToString() == nBuildingDBKey.ToString(CultureInfo.InvariantCulture)
+                && !(kJson.Keys.Contains("m_stPos") && kJson["m_stPos"].IsString))
             {
+                kJson["m_stPos"] = new JsonData();
                 kJson["m_stPos"]["m_fPosX"] = (double)kPos.m_fPosX;
                 kJson["m_stPos"]["m_fPosY"] = (double)kPos.m_fPosY;
             }
@@ -263,6 +279,40 @@ namespace GameServer
             if (kJson.IsObject)
                 foreach (string szKey in kJson.Keys)
                     Place(kJson[szKey], nBuildingDBKey, kPos);
+        }
+
+        // The user data's field of each total a reply names (m_nTotalGold, m_nTotMiniGamePoint ...).
+        private static readonly Dictionary<string, string> Totals = new Dictionary<string, string>
+        {
+            { "Gold", "m_nGold" }, { "Mana", "m_nCrystal" }, { "ManaStone", "m_nCrystal" }, { "CashPoint", "m_nZen" },
+            { "Soul", "m_nHeroAcquireExp" }, { "MiniGamePoint", "m_nMiniGamePoint" }, { "HonorPoint", "m_nHonorPoint" }
+        };
+
+        // A reply's totals (in its structs too, not in an added amount's) take the user's (bKeep false),
+        // or the user's take the reply's (bKeep true: what the connection is told now); a login's
+        // user data becomes the user's.
+        private static void Total(object kReply, WD_Struct.UserDataInfo kUser, bool bKeep)
+        {
+            if (kUser == null)
+                return;
+            foreach (FieldInfo kField in kReply.GetType().GetFields())
+            {
+                Match kTotal = Regex.Match(kField.Name, "^m_nTot(?:al)?(\\w+)$");
+                string szUser;
+                object kValue = kField.GetValue(kReply);
+                if (kTotal.Success && Totals.TryGetValue(kTotal.Groups[1].Value, out szUser))
+                {
+                    FieldInfo kUserField = typeof(WD_Struct.UserDataInfo).GetField(szUser);
+                    if (bKeep)
+                        kUserField.SetValue(kUser, Convert.ChangeType(kValue, kUserField.FieldType, CultureInfo.InvariantCulture));
+                    else
+                        kField.SetValue(kReply, Convert.ChangeType(kUserField.GetValue(kUser), kField.FieldType, CultureInfo.InvariantCulture));
+                }
+                else if (kValue is WD_Struct.UserDataInfo && bKeep)
+                    kUser.CopyFrom((WD_Struct.UserDataInfo)kValue);
+                else if (kValue is Protocol && !kField.Name.Contains("Add"))
+                    Total(kValue, kUser, bKeep);
+            }
         }
 
         // "<field>=<value>": the request's field, or the login's where the request has no such field, has the value.
@@ -373,7 +423,7 @@ namespace GameServer
         }
 
         // Sets the fields the JSON object names (nested objects and lists too); the others keep their defaults.
-        public static void Fill(object kTarget, JsonData kJson)
+        public static void Fill(object kTarget, JsonData kJson, Protocol kRequest = null)
         {
             foreach (string szKey in kJson.Keys)
             {
@@ -382,12 +432,23 @@ namespace GameServer
                 FieldInfo kField = kTarget.GetType().GetField(szKey, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (kField == null)
                     throw new InvalidDataException(kTarget.GetType().FullName + " has no field " + szKey);
-                kField.SetValue(kTarget, Value(kField.FieldType, kField.GetValue(kTarget), kJson[szKey]));
+                kField.SetValue(kTarget, Value(kField.FieldType, kField.GetValue(kTarget), kJson[szKey], kRequest));
             }
         }
 
-        private static object Value(Type kType, object kCurrent, JsonData kJson)
+        private static object Value(Type kType, object kCurrent, JsonData kJson, Protocol kRequest)
         {
+            string szValue = kJson.IsString && kRequest != null ? (string)kJson : "";
+            if (szValue.StartsWith("$m_"))
+            {
+                object kValue = kRequest.GetType().GetField(szValue.Substring(1)).GetValue(kRequest);
+                return kType.IsInstanceOfType(kValue) ? kValue : Convert.ChangeType(kValue, kType, CultureInfo.InvariantCulture);
+            }
+            if (kType.IsPrimitive && (szValue.StartsWith("+") || szValue.StartsWith("-")))
+            {
+                long nChange = Convert.ToInt64(Value(typeof(long), null, new JsonData(szValue.Substring(1)), kRequest), CultureInfo.InvariantCulture);
+                return Convert.ChangeType(Convert.ToInt64(kCurrent, CultureInfo.InvariantCulture) + (szValue[0] == '-' ? -nChange : nChange), kType, CultureInfo.InvariantCulture);
+            }
             if (kType == typeof(string))
                 return (string)kJson;
             if (kType.IsEnum)
@@ -399,11 +460,11 @@ namespace GameServer
                 IList kList = (IList)(kCurrent ?? Activator.CreateInstance(kType));
                 kList.Clear();
                 foreach (JsonData kItem in kJson)
-                    kList.Add(Value(kType.GetGenericArguments()[0], null, kItem));
+                    kList.Add(Value(kType.GetGenericArguments()[0], null, kItem, kRequest));
                 return kList;
             }
             object kObject = kCurrent ?? Activator.CreateInstance(kType);
-            Fill(kObject, kJson);
+            Fill(kObject, kJson, kRequest);
             return kObject;
         }
     }
