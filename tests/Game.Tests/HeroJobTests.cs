@@ -394,7 +394,8 @@ namespace Game.Tests
 
         // The hero gem window of 2003 (a ruby in slot 0, slot 1 open, slot 2 locked) lists the
         // storehouse's gems; without a gem chosen a slot asks for one. The sapphire goes into
-        // slot 1 for its gold, slot 2 is unlocked, and the ruby comes out of slot 0 for crystals.
+        // slot 1 for its gold, slot 2 is unlocked, the ruby comes out of slot 0 for crystals, and
+        // another ruby goes into slot 2 for its gold, slot 0 left empty.
         [Fact]
         public void HeroGemsAreSetUnlockedAndRemoved()
         {
@@ -434,6 +435,16 @@ namespace Game.Tests
                 Assert.Equal(0, TownSession.Received<WD_ProtocolTown.CGS_HERO_UNEQUIP_GEM_REQ>().Single().m_bySlotIndex);
                 Assert.Equal(-1, hero.m_kGemSlotList.elementVector[0].m_nGemIndex);
                 Assert.Equal(6, UserDataManager.Instance.GetItemCountByCode(400001));
+
+                s.Command("_HeroManageGemSettingView SelectGem " + Start.Program.PathOf(view.GemViewList.Single(v => v.GemInfo.m_nIndex == 400001).Msg_SelectGem.transform));
+                s.Command("_HeroManageGemSettingView OpenSettingGemNotice " + slots + "Btn_Slot3_GemSetting");
+                s.Command("_HeroManageGemSettingView DoSettingGem");
+                Assert.True(s.Until(() => hero.m_kGemSlotList.elementVector[2].m_nItemIndex == 400001, 3000));
+                Assert.Equal(2, TownSession.Received<WD_ProtocolTown.CGS_HERO_EQUIP_GEM_REQ>().Last().m_bySlotIndex);
+                Assert.Equal(1, hero.m_kGemSlotList.elementVector[2].m_nGemIndex);
+                Assert.Equal(-1, hero.m_kGemSlotList.elementVector[0].m_nGemIndex);
+                Assert.Equal(4800, UserDataManager.Instance.GetGold());
+                Assert.Equal(5, UserDataManager.Instance.GetItemCountByCode(400001));
             }
         }
 

@@ -80,6 +80,7 @@ namespace Game.Tests
                 HammerHunt.GameManager.HammerHuntController hunt = Object.FindObjectOfType<HammerHunt.GameManager.HammerHuntController>();
                 Assert.True(s.Until(() => hunt.GameStatus == HammerHunt.GameManager.HammerGame_STATUS.PLAYING && TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_START_THIEF_REQ>().Count == 1, 300));
                 Assert.Equal(0, TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_START_THIEF_REQ>().Single().m_byUseType);
+                Assert.Equal(5, UserDataManager.Instance.GetMiniGamePoint());
 
                 int score = 0;
                 Assert.True(s.Until(() => TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_END_THIEF_REQ>().Count == 1, 2000, delegate

@@ -95,8 +95,9 @@ namespace Game.Tests
         }
 
         // The build shop's gold mine row places a new mine on a free tile; the bar's OK sends
-        // CGS_CREATE_BUILDING_REQ with its index and tile; the ACK's building (3005) is built in the
-        // mine's 2 s and its accepted completion leaves it idle in the town and the user data.
+        // CGS_CREATE_BUILDING_REQ with its index and tile; the ACK's building (3005) is built on that
+        // tile in the mine's 2 s and its accepted completion leaves it idle there in the town and the
+        // user data.
         [Fact]
         public void ConstructingABuildingFromTheBuildShopPlacesItOnAFreeTileAndBuildsIt()
         {
@@ -114,12 +115,14 @@ namespace Game.Tests
                 Assert.DoesNotContain(TownMaster.Instance._BuildController.MyDefaultBuildingScripts, b => b != built && b.GetPosition() == built.GetPosition());
                 Assert.Equal(BUILDING_STATE.BS_BUILD, built.BuildingState);
                 Assert.Equal(4950, UserDataManager.Instance.GetGold());
+                Assert.True(request.m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(3005).m_stPos));
 
                 Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 3000));
                 s.Command("BuildController UpgradingCompleteAccept Btn_UpgradeAccept");
                 Assert.True(s.Until(() => built.BuildingState == BUILDING_STATE.BS_IDLE, 3000));
                 Assert.Equal(3005, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_STATE_CHANGE_REQ>().Single().m_nBuildingDBKey);
                 Assert.Equal(BUILDING_STATE.BS_IDLE, UserDataManager.Instance.GetBuildingInfoByDBKey(3005).m_eBuildingState);
+                Assert.True(request.m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(3005).m_stPos));
             }
         }
 
@@ -135,24 +138,36 @@ namespace Game.Tests
 
         // The level-up window puts in all the soul the player has (500) at most; 500 soul takes a
         // level 1 hero of class 1 to level 3 (HeroLevel_Base limits 100 and 300, 600 for level 4).
-        // The ACK's level and soul land in the hero list and the user data.
+        // The ACK's level and soul land in the hero list and the user data, the gold stays; the
+        // leader then has no soul to put in, and its level-up sends nothing.
         [Fact]
         public void HeroLevelUpPutsInTheSoulThePlayerHasAndTheAckSetsTheLevel()
         {
             using (TownSession s = TownSession.InTown())
             {
-                SelectHeroInTheList(s, 1001);
+                SelectHeroInTheList(s, 1002);
                 s.Command("_HeroManageSelectView OpenHeroLevelUpWindow");
                 s.Command("_HeroManageLevelUpView MaxInputSoul");
                 HeroManageLevelUpView view = Object.FindObjectOfType<HeroManageLevelUpView>();
                 Assert.Equal("3", view.Label_NextLevel.text);
                 s.Command("_HeroManageLevelUpView DoLevelUp");
 
-                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2001).m_byLevel == 3, 3000));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2003).m_byLevel == 3, 3000));
                 WD_ProtocolHero.CGS_HERO_LEVEUP_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_LEVEUP_REQ>().Single();
-                Assert.Equal(2001, request.m_nHeroIdentity);
+                Assert.Equal(2003, request.m_nHeroIdentity);
                 Assert.Equal(500, request.m_nReqSoul);
+                Assert.Equal(500, UserDataManager.Instance.GetHeroInfoByDBKey(2003).m_nHeroSoul);
                 Assert.Equal(0, UserDataManager.Instance.GetHeroExp());
+                Assert.Equal(5000, UserDataManager.Instance.GetGold());
+
+                SelectHeroInTheList(s, 1001);
+                s.Command("_HeroManageSelectView OpenHeroLevelUpWindow");
+                s.Command("_HeroManageLevelUpView MaxInputSoul");
+                Assert.False(view.Btn_LevelUp.isEnabled);
+                s.Command("_HeroManageLevelUpView DoLevelUp");
+                s.Frames(30);
+                Assert.Single(TownSession.Received<WD_ProtocolHero.CGS_HERO_LEVEUP_REQ>());
+                Assert.Equal(1, UserDataManager.Instance.GetHeroInfoByDBKey(2001).m_byLevel);
             }
         }
 
