@@ -763,7 +763,12 @@ namespace Start
             }, typeof(MenuGuild));
             Prefab("Prefab/Panel/MenuHeroDecomposition", typeof(MenuHeroDecomposition));
             Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
-            Prefab("Prefab/Panel/MenuMisson", typeof(MenuMission));
+            // The mission view's grids (day, week, month), which it empties before it lists again.
+            Prefab("Prefab/Panel/MenuMisson", root =>
+            {
+                MenuMission missions = root.GetComponent<MenuMission>();
+                missions.ListGridList.AddRange(new[] { missions.DayListGrid, missions.WeekListGrid, missions.MonthListGrid });
+            }, typeof(MenuMission));
             Prefab("Prefab/Panel/MenuRanking", typeof(RankingView));
             Prefab("Prefab/Panel/MenuWholeSaleShop", typeof(MenuWholeSaleShop));
             Prefab("Prefab/Panel/NewBattleResult", typeof(NewBattleUI_Result));

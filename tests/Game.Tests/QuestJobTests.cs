@@ -54,7 +54,8 @@ namespace Game.Tests
 
         // The achievements tab lists the completed challenge and the one in progress (which offers no
         // claim), collects the achievement codes of the completed one and of the prerequisite of the
-        // other, and claims the completed one; the town's mission button opens its view.
+        // other, and claims the completed one; the town's mission button opens its view, which lists its
+        // missions once each time it opens.
         [Fact]
         public void AchievementsTabClaimsTheCompletedChallengeAndTheTownOpensTheMissionView()
         {
@@ -89,6 +90,12 @@ namespace Game.Tests
                 s.Command(button + " OnClick");
                 Assert.True(s.Until(() => QuestManager.Instance.MyQuestList[50010].mQuestInfo.eState == QUEST_STATE.eQUESTSTATE_REWARDED, 3000));
                 Assert.Equal(50010, TownSession.Received<CGS_REWARD_MISSION_REQ>().Single().m_QuestIndex);
+
+                // Shut and opened again, the view lists the mission once (it empties its grids first).
+                s.Command("Btn_TownMenu OnClick");
+                s.Command("Btn_Mission OnClick");
+                s.Frames(30);
+                Assert.Equal(1, missions.DayListGrid.transform.childCount);
             }
         }
 
