@@ -68,6 +68,41 @@ namespace Game.Tests
             }
         }
 
+        // In a PvE stage fought without the leader, the first tap on the rent-hero cell summons the
+        // stage's first system helper (WD_HeroFriend): the summon request names it and its hero joins
+        // the attackers; the helper is then rented and the cell's tap summons no second one.
+        [Fact]
+        public void RentHeroCellsFirstTapSummonsTheSystemHelper()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("BtnMessage_SearchBtn OnClick");
+                s.Command("battleNoticeView GoSearch");
+                s.Command("_SearchViewController InvokeCallPVEMenu");
+                s.Command("Chapter_1 OnClick");
+                s.Command("Stage_1_2 OnClicEnterStage");
+                s.Command("Popup_Enter OnClick_EnterStage");
+                Assert.True(s.Until(() => NewBattleMaster.Instance != null && NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Arrange, 3000));
+                s.Command("101 OnClick");
+                s.Command("tap 640 150");
+                s.Frames(3);
+                s.Command("NewBattleUI_BattleSetting OnClickBattleStart");
+                s.Command("NewBattleUI_SoldierWarnningMsg OnClickBtnOK");
+                Assert.True(s.Until(() => NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Battle, 300));
+                Assert.Null(Entity<HeroUnit>());
+
+                s.Command("Check_RentHeroInfo OnClick");
+                Assert.True(s.Until(() => Entity<HeroUnit>() != null, 300));
+                Assert.Equal(1, TownSession.Received<CBS_SUMMON_SYSTEM_HERO_REQ>().Single().m_byIndex);
+                Assert.Equal(TeamType.Attacker, Entity<HeroUnit>().Team);
+                Assert.Equal(1001, NetBattleData.Instance.RentedHeroIndex);
+                Assert.Equal(1, UserDataManager.Instance.MyCommunityInfo.m_byHeroRent_1);
+                s.Command("Check_RentHeroInfo OnClick");
+                s.Frames(30);
+                Assert.Single(TownSession.Received<CBS_SUMMON_SYSTEM_HERO_REQ>());
+            }
+        }
+
         // The raid's battle scene has loaded and waits for the attacker (the relay's first state).
         static void InRaid(TownSession s, string defender)
         {
