@@ -97,11 +97,17 @@ namespace Start
             map.Width = grid.MapWidth;
             map.Height = grid.MapHeight;
             map.TileSize = grid.Tilesize;
-            foreach (string layer in new[] { "Field", "Water" })
+            Grounds(root.transform, grid, "Field", "Water");
+        }
+
+        // A ground over the whole map on each layer, under the parent.
+        private static void Grounds(Transform parent, Pathfinder grid, params string[] layers)
+        {
+            foreach (string layer in layers)
             {
                 GameObject ground = new GameObject(layer) { layer = LayerMask.NameToLayer(layer) };
-                ground.transform.parent = root.transform;
-                ground.AddComponent<BoxCollider>().size = new Vector3(map.Width * map.TileSize, 0f, map.Height * map.TileSize);
+                ground.transform.parent = parent;
+                ground.AddComponent<BoxCollider>().size = new Vector3(grid.MapWidth * grid.Tilesize, 0f, grid.MapHeight * grid.Tilesize);
             }
         }
 

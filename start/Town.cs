@@ -20,12 +20,7 @@ namespace Start
             // a drag moves a building over, the one being placed (BuildingMovable) and one of the town
             // (Buildable).
             Pathfinder grid = root.GetComponentInChildren<Pathfinder>(true);
-            foreach (string layer in new[] { "Buildable", "BuildingMovable" })
-            {
-                GameObject ground = new GameObject(layer) { layer = LayerMask.NameToLayer(layer) };
-                ground.transform.parent = grid.transform;
-                ground.AddComponent<BoxCollider>().size = new Vector3(grid.MapWidth * grid.Tilesize, 0f, grid.MapHeight * grid.Tilesize);
-            }
+            Grounds(grid.transform, grid, "Buildable", "BuildingMovable");
             // The Booboo travelling shop's NPC on its field, left of the town (shown while the
             // configure file has the shop on): a tap on it opens the shop.
             GameObject booboo = new GameObject("Booboo") { tag = "Booboo", layer = LayerMask.NameToLayer("NPC") };

@@ -13,6 +13,19 @@ namespace Game.Tests
             return EntityMaster.Instance.UpdateEntities.ToArray().OfType<T>().FirstOrDefault(e => e.GetType() == typeof(T));
         }
 
+        // From the town, as a player would: the town's battle button, the world map, chapter 1, stage
+        // 1-2, enter; the stage's battle waits for the placement.
+        static void EnterStage1_2(TownSession s)
+        {
+            s.Command("BtnMessage_SearchBtn OnClick");
+            s.Command("battleNoticeView GoSearch");
+            s.Command("_SearchViewController InvokeCallPVEMenu");
+            s.Command("Chapter_1 OnClick");
+            s.Command("Stage_1_2 OnClicEnterStage");
+            s.Command("Popup_Enter OnClick_EnterStage");
+            Assert.True(s.Until(() => NewBattleMaster.Instance != null && NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Arrange, 3000));
+        }
+
         // A PvE stage battle started from the town as a player would: the town's battle button,
         // the world map, chapter 1, stage 1-2, enter; soldiers and the team's hero placed by taps on
         // the field; the battle simulated until the stage's buildings (an arrow tower and the city
@@ -22,13 +35,7 @@ namespace Game.Tests
         {
             using (TownSession s = TownSession.InTown())
             {
-                s.Command("BtnMessage_SearchBtn OnClick");
-                s.Command("battleNoticeView GoSearch");
-                s.Command("_SearchViewController InvokeCallPVEMenu");
-                s.Command("Chapter_1 OnClick");
-                s.Command("Stage_1_2 OnClicEnterStage");
-                s.Command("Popup_Enter OnClick_EnterStage");
-                Assert.True(s.Until(() => NewBattleMaster.Instance != null && NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Arrange, 3000));
+                EnterStage1_2(s);
                 Assert.Equal(2, TownSession.Received<CBS_STAGE_JOIN_REQ>().Single().m_nStageIndex);
                 Assert.Equal(new[] { 10101, 11001 }, EntityMaster.Instance.UpdateBuildings.ToArray().Select(b => b.TableIndex).OrderBy(i => i));
 
@@ -76,13 +83,7 @@ namespace Game.Tests
         {
             using (TownSession s = TownSession.InTown())
             {
-                s.Command("BtnMessage_SearchBtn OnClick");
-                s.Command("battleNoticeView GoSearch");
-                s.Command("_SearchViewController InvokeCallPVEMenu");
-                s.Command("Chapter_1 OnClick");
-                s.Command("Stage_1_2 OnClicEnterStage");
-                s.Command("Popup_Enter OnClick_EnterStage");
-                Assert.True(s.Until(() => NewBattleMaster.Instance != null && NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Arrange, 3000));
+                EnterStage1_2(s);
                 s.Command("101 OnClick");
                 s.Command("tap 640 150");
                 s.Frames(3);

@@ -17,6 +17,7 @@ namespace Game.Tests
         const string LanternRow = "ItemShopViewController/menuRootObject/MenuWholeSaleShop(Clone)/ItemShopListGrid/300001/Buttons/MessageBtn";
 
         const string Shop = "CashShopViewController/menuRootObject/MenuCashShop/";
+        const string Board = "TownMaster/_AttendanceViewController/menuRootObject/MenuAttendance(Clone)/";
         const string Booboo = "TownMaster/_BoobooShopController/menuRootObject/MenuBoobooShop(Clone)/";
         const string Builders = "TownMaster/_BuilderShopView/Grid_BuilderShopList/";
         const string Events = "TownMaster/_EventMenuViewController/menuRootObject/MenuEventMenu(Clone)/Grid_EventList/Obj_EventListItem(Clone)";
@@ -263,7 +264,6 @@ namespace Game.Tests
         {
             using (TownSession s = TownSession.InTown())
             {
-                const string Board = "TownMaster/_AttendanceViewController/menuRootObject/MenuAttendance(Clone)/";
                 Assert.Equal(TownMainViewController.ViewType.BT_Attendance, TownMaster.Instance.TownMainView.NowViewType);
                 Assert.Equal(4, GameObject.Find(Board + "Grid_AttendanceList").transform.childCount);
                 Assert.Equal("1,000", Label(Board + "Grid_AttendanceList/01/Label_RewardMsg"));
@@ -276,7 +276,6 @@ namespace Game.Tests
             // A returning player's login opens the return book instead, its second day today.
             using (TownSession s = TownSession.InTown("returner"))
             {
-                const string Board = "TownMaster/_AttendanceViewController/menuRootObject/MenuAttendance(Clone)/";
                 Assert.Equal(3, GameObject.Find(Board + "Grid_AttendanceList").transform.childCount);
                 Assert.Equal("2,000", Label(Board + "Grid_AttendanceList/01/Label_RewardMsg"));
                 Assert.Equal("100", Label(Board + "Grid_AttendanceList/02/Label_RewardMsg"));
