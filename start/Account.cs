@@ -1,6 +1,6 @@
 // The start's part for the account jobs: the login scene's withdrawal windows, the town's console line (GamePlayViewController's
 // console window, which F9 opens on Windows; the console's "<object> <method>" lines call its
-// send methods here) and the settings' account list.
+// send methods here), the settings' account list and the linked account's window.
 using System.Linq;
 using UnityEngine;
 
@@ -52,6 +52,15 @@ namespace Start
             // The settings' account list (its rows on a phone: Google, Facebook) holds its grid.
             UserSurportSetting support = Object.FindObjectOfType<SettingViewController>()._UserSurportSetting;
             support.AccountManageScrollListGrid.transform.parent = support.AccountManageScrollListObj.transform;
+            // The linked account's window's buttons (disconnect, new game, close) send their handlers there.
+            GameObject[] buttons = { support._AlreadyAccountPopup.Btn_Disconnect, support._AlreadyAccountPopup.Btn_NewGame, support._AlreadyAccountPopup.Btn_Close };
+            string[] handlers = { "ClickAlreadyAccountPopupDisconnectBtn", "ClickAlreadyAccountPopupNewGameStartBtn", "ClickAlreadyAccountPopupCloseBtn" };
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                UIButtonMessage message = buttons[i].AddComponent<UIButtonMessage>();
+                message.target = support.gameObject;
+                message.functionName = handlers[i];
+            }
 
             // The world camera is a main camera of the scene as well (the tutorial's indicators over
             // buildings project through the main camera while the view cameras are off).

@@ -7,11 +7,12 @@
 // This desktop player has no SDK account, store, social channel or push service, so: sign-in
 // completes as a guest, who gets a player id ("guest1" for the device's first guest, kept in the
 // device's storage until the session is reset, when the next sign-in makes the next guest), no token
-// and no linked channel; linking a channel is refused (the accounts permission, the phone's, is
-// granted); the store is open but answers every purchase as not paid, and
-// lists no products and no unfinished transactions; coupons list none; web views close at once;
-// dialogs return their cancel choice; push does nothing; the network counts as usable. Like the
-// SDK's UnitySendMessage, each reply reaches the controller on the next frame.
+// and the channels linked to that player; connecting a channel links it to the player (a channel id
+// of its own, kept in the device's storage), so the player is no longer a guest, and disconnecting
+// it unlinks it (the accounts permission, the phone's, is granted); the store is open but answers
+// every purchase as not paid, and lists no products and no unfinished transactions; coupons list
+// none; web views close at once; dialogs return their cancel choice; push does nothing; the network
+// counts as usable. Like the SDK's UnitySendMessage, each reply reaches the controller on the next frame.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -34,6 +35,8 @@ public class SolriTroUnityPlayerActivity
 	// The signed-in guest's player id and the number of guests made on this device.
 	const string GuestKey = "SolriTroGuestPlayerID";
 	const string GuestCountKey = "SolriTroGuestCount";
+	// A linked channel's id: the key, with the channel's number and the player id after it.
+	const string ChannelKey = "SolriTroChannel";
 
 	public const string ClassName = "com.solritro.unitysdk.SolriTroUnityPlayerActivity";
 
@@ -53,7 +56,7 @@ public class SolriTroUnityPlayerActivity
 					PlayerPrefs.SetInt(GuestCountKey, nGuests);
 					PlayerPrefs.SetString(GuestKey, "guest" + nGuests);
 				}
-				Reply("solritro_login_session_callback", a[0], SolriTroResult.SUCCESS, 0);
+				LoginReply(a[0]);
 				break;
 			case "solritro_session_resetSession":
 				PlayerPrefs.DeleteKey(GuestKey);
@@ -62,14 +65,17 @@ public class SolriTroUnityPlayerActivity
 				return PlayerPrefs.GetString(GuestKey, string.Empty);
 			case "solritro_session_getGameToken":
 				return string.Empty;
+			case "solritro_session_getChannelID":
+				return ChannelID((int)a[0]);
 			case "solritro_channel_connectChannel":
-				Reply("solritro_connect_channel_callback", a[0], SolriTroResult.USER_CANCELED, 0);
+				PlayerPrefs.SetString(LinkKey((int)a[1]), ((SolriTroChannel)(int)a[1]).ToString().ToLowerInvariant() + "-" + PlayerPrefs.GetString(GuestKey, string.Empty));
+				Reply("solritro_connect_channel_callback", a[0], SolriTroResult.SUCCESS, 0);
 				break;
 			case "solritro_channel_selectChannel":
 				Reply("solritro_select_channel_callback", a[0], SolriTroResult.API_NOT_CONNECTED_CHANNEL, a[1], a[2], a[3], a[4]);
 				break;
 			case "solritro_channel_disconnectChannel":
-				Reply("solritro_disconnect_channel_callback", a[0], SolriTroResult.API_NOT_CONNECTED_CHANNEL, a[1], 0, "", "");
+				Disconnect(a[0], (int)a[1]);
 				break;
 			case "solritro_permission_account":
 				Reply("solritro_permission_account_callback", a[0], true);
@@ -166,6 +172,42 @@ public class SolriTroUnityPlayerActivity
 				return 0;
 		}
 		return null;
+	}
+
+	/// Where the signed-in player's link to the channel is kept.
+	static string LinkKey(int nChannel)
+	{
+		return ChannelKey + nChannel + PlayerPrefs.GetString(GuestKey, string.Empty);
+	}
+
+	/// The signed-in player's id on a channel, null when the channel is not linked to the player.
+	static string ChannelID(int nChannel)
+	{
+		return PlayerPrefs.HasKey(LinkKey(nChannel)) ? PlayerPrefs.GetString(LinkKey(nChannel)) : null;
+	}
+
+	/// The sign-in's reply: the channels linked to the player, each its number and id.
+	static void LoginReply(object nHandler)
+	{
+		List<object> fields = new List<object> { nHandler, SolriTroResult.SUCCESS, 0 };
+		foreach (SolriTroChannel eChannel in Enum.GetValues(typeof(SolriTroChannel)))
+			if (ChannelID((int)eChannel) != null)
+				fields.AddRange(new object[] { (int)eChannel, ChannelID((int)eChannel) });
+		fields[2] = (fields.Count - 3) / 2;
+		Reply("solritro_login_session_callback", fields.ToArray());
+	}
+
+	/// Unlinks the channel from the player; a channel not linked is refused.
+	static void Disconnect(object nHandler, int nChannel)
+	{
+		string szChannelID = ChannelID(nChannel);
+		if (szChannelID == null)
+		{
+			Reply("solritro_disconnect_channel_callback", nHandler, SolriTroResult.API_NOT_CONNECTED_CHANNEL, nChannel, 0, "", "");
+			return;
+		}
+		PlayerPrefs.DeleteKey(LinkKey(nChannel));
+		Reply("solritro_disconnect_channel_callback", nHandler, SolriTroResult.SUCCESS, nChannel, 0, szChannelID, PlayerPrefs.GetString(GuestKey, string.Empty));
 	}
 
 	/// A purchase: not paid, unless a test has set StorePaysPurchases.

@@ -188,12 +188,12 @@ namespace UnityEngine.Advertisements
         public Action<ShowResult> resultCallback;
     }
 
-    // Unity Ads: no ad is ever ready, and a shown ad reports Failed. Only a test's own call to
-    // SetShowResult may make Show report another result.
+    // Unity Ads: an ad is always ready, and a shown ad plays to its end (Finished). Only a test's own
+    // call to SetShowResult may make it not ready or Show report another result.
     public static class Advertisement
     {
-        private static ShowResult result = ShowResult.Failed;
-        private static bool ready;
+        private static ShowResult result = ShowResult.Finished;
+        private static bool ready = true;
 
         public static bool isInitialized { get; private set; }
 

@@ -113,28 +113,49 @@ namespace Game.Tests
         }
 
         // On a phone: the account list's Google row asks for the phone's accounts permission,
-        // which is given, and the SDK's channel connect; its answer (not linked) closes the
-        // list's spinner. A new game resets the session: the device's next guest logs in.
+        // which is given, and the SDK's channel connect, which links the channel: the linked
+        // account's window opens with its ID (its buttons are not there before), and the Account
+        // button opens it again; its disconnect unlinks the channel (the guest's list again). The
+        // Facebook row links that one; the window's new game resets the session: the device's next
+        // guest logs in, a guest (the links were guest1's).
         [Fact]
-        public void GoogleLinkReachesTheChannelConnectAndANewGameLogsInTheNextGuest()
+        public void ConnectedChannelOpensTheLinkedWindowItsDisconnectUnlinksAndANewGameLogsInTheNextGuest()
         {
             using (TownSession s = AtLogin(true))
             {
                 UserSurportSetting support = GuestToAccounts(s);
                 Assert.Equal(new[] { AccountManageKind.AccountGoogle, AccountManageKind.AccountFacebook }, support.AccountManageScrollListGrid.GetComponentsInChildren<OptionAccountManageListItemView>().Select(r => r.accountManageKind));
                 Assert.All(support.AccountManageScrollListGrid.GetComponentsInChildren<OptionAccountManageListItemView>(), r => Assert.Equal("Tap to connect the account", r.AccountManageDescriptionLabel.text));
+                Assert.Null(GameObject.Find("Btn_Disconnect"));
                 s.Command("0 OnClick");
                 Assert.True(support.AccountManageProcessingObj.activeSelf);
-                Assert.True(s.Until(() => !support.AccountManageProcessingObj.activeSelf, 100));
+                Assert.True(s.Until(() => support._AlreadyAccountPopup.gameObject.activeSelf, 100));
+                Assert.False(support.AccountManageProcessingObj.activeSelf);
                 Assert.False(support.AccountManageScrollListObj.activeSelf);
-                Assert.True(NFreeSDKManager.Instance.IsGuestMode());
+                Assert.False(NFreeSDKManager.Instance.IsGuestMode());
+                Assert.Equal("googleplus-guest1", support._AlreadyAccountPopup.Label_ChannelID.text);
+                s.Command("_UserSurportSetting ClickAlreadyAccountPopupCloseBtn");
+                Assert.False(support._AlreadyAccountPopup.gameObject.activeSelf);
+                s.Command("_SettingViewController ClickAccountManage");
+                Assert.True(support._AlreadyAccountPopup.gameObject.activeSelf);
 
+                s.Command("Btn_Disconnect OnClick");
+                s.Command("_UserSurportSetting ClickDisconnectWarningPopupDisconnectBtn");
+                Assert.True(s.Until(() => support.AccountManageScrollListObj.activeSelf, 100));
+                Assert.True(NFreeSDKManager.Instance.IsGuestMode());
+                Assert.Null(GameObject.Find("Btn_NewGame"));
+                s.Command("2 OnClick");
+                Assert.True(s.Until(() => support._AlreadyAccountPopup.gameObject.activeSelf, 100));
+                Assert.Equal("facebook-guest1", support._AlreadyAccountPopup.Label_ChannelID.text);
+
+                s.Command("Btn_NewGame OnClick");
                 s.Command("_UserSurportSetting ClickNewGameWarningPopupNewGameStartBtn");
                 Assert.True(s.Until(() => GameObject.Find("_SelectAccountWindow") != null, 3000));
                 GuestToTown(s);
                 Assert.Equal(new[] { "guest1", "guest2" }, TownSession.Received<WD_ProtocolAuth.CGS_USER_LOGIN_REQ>().Select(r => r.m_szPID));
                 Assert.Equal("guest2", TownSession.Received<WD_ProtocolAuth.CGS_USER_REGISTER_REQ>().Single().m_szPID);
                 Assert.Equal(WD_Define.ACCOUNT_TYPE.AT_GUEST, TownSession.Received<WD_ProtocolAuth.CGS_USER_REGISTER_REQ>().Single().eAccountType);
+                Assert.True(NFreeSDKManager.Instance.IsGuestMode());
             }
         }
 

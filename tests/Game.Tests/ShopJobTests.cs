@@ -152,6 +152,42 @@ namespace Game.Tests
             }
         }
 
+        // The free box plays its ad: one the test has the player skip sends nothing; one played to
+        // its end sends the free box's gacha request, whose reward (gold) is added and shown, and
+        // the box then waits for its next ad.
+        [Fact]
+        public void FreeBoxPlaysItsAdToTheEndAndItsGachaRewardIsAdded()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                const string FreeBox = Shop + "Category_StageKey/00_02/Buttons/Msg";
+                int gold = UserDataManager.Instance.GetGold();
+                s.Command("Btn_Shop OnClick");
+                s.Command(FreeBox + " OnClick");
+                UnityEngine.Advertisements.Advertisement.SetShowResult(true, UnityEngine.Advertisements.ShowResult.Skipped);
+                try
+                {
+                    s.Command("CashShopViewController BuyFreeGachaBoxAccept");
+                    s.Frames(30);
+                }
+                finally
+                {
+                    UnityEngine.Advertisements.Advertisement.SetShowResult(true, UnityEngine.Advertisements.ShowResult.Finished);
+                }
+                Assert.Empty(TownSession.Received<CGS_BUY_GACHAITEM_REQ>());
+
+                s.Command("CashShopViewController BuyFreeGachaBoxAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetGold() == gold + 300, 3000));
+                Assert.Equal(2, TownSession.Received<CGS_BUY_GACHAITEM_REQ>().Single().m_nIndex);
+                GetItemResultView result = Object.FindObjectOfType<MenuCashShop>()._GetItemResultView;
+                Assert.Equal(new[] { "Gold", "*300" }, new[] { result.Label_ItemName.text, result.Label_ItemCount.text });
+                s.Command(FreeBox + " OnClick");
+                s.Frames(30);
+                Assert.Equal("The free gacha is not ready yet.", TownSession.Warning());
+                Assert.Single(TownSession.Received<CGS_BUY_GACHAITEM_REQ>());
+            }
+        }
+
         // The default build opens the build view; a build that sells builders opens their shop. A
         // store-priced builder goes to the store, which does not pay; one priced above the
         // player's crystals sends the player to the crystal shop, and is bought by one who has them.
