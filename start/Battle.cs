@@ -122,8 +122,8 @@ namespace Start
         }
 
         // The battle scene's objects that its arrays index (a skill-area mark and a skill indicator
-        // per hero slot) and the soldier button its soldier list is made of (a tap selects the
-        // soldier to place).
+        // per hero slot), the soldier button its soldier list is made of (a tap selects the
+        // soldier to place) and the replay's replay-again button.
         private static void BattleScene()
         {
             // The scene's camera is the battle field's camera, looking down on the middle of the map.
@@ -163,6 +163,11 @@ namespace Start
             inBattle.Ctrl_HeroDeathEffect.gameObject.SetActive(false);
             // The soldier list scrolls with its own camera.
             Has(setting.Draggable_SoldierList.gameObject, typeof(Camera), typeof(UICamera));
+            // The replay's replay-again button, which its end shows, sends its click to the replay view.
+            BattleReplayUIViewController replay = UnityEngine.Object.FindObjectOfType<NewBattleMaster>().Inst_Replay;
+            UIButtonMessage again = replay.Btn_ReplayAgain.AddComponent<UIButtonMessage>();
+            again.target = replay.gameObject;
+            again.functionName = "OnClickReplayAgain";
         }
 
         // The town scene's battle views: the battle log (the message box: each tab's window holds

@@ -163,6 +163,11 @@ namespace Start
                 chests.ItemUIList.Add(new ChestGame.ChestGameItemUI { gameObj = prize, icon_sprite = Child<UISprite>(prize, "Icon"), amount_label = Child<UILabel>(prize, "Amount") });
             }
             GoldmineClips(chests.RewardChest.Animation);
+            // The reward view's tween, which the result's showing plays (the game's Reset plays the
+            // tweens of its open views), starts the result's countdown and close when it ends.
+            TweenScale shown = chests.view_obj_reward.AddComponent<TweenScale>();
+            shown.eventReceiver = chests.gameObject;
+            shown.callWhenFinished = "StartAutoClose";
             chests.view_obj_game.SetActive(false);
             chests.view_obj_reward.SetActive(false);
         }

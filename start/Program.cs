@@ -680,7 +680,7 @@ namespace Start
                 // (ViewType.Build), the shops, the packages, the quests, the guild, the friends, the presents, the rankings, the missions and the challenges (the item shop's is its building menu's),
                 // the enter buttons of the building menus of the storehouse (its items, its upgrade), the guardian, the item production
                 // building and the hero buildings (sacrifice, altar, keeper, library, hall of heroes, gem mixing and setting), the battle log,
-                // the named target attack, and the views' way back to the town menu: the view they open, sent to InvokeOpenView as the menu's buttons do.
+                // the named target attack, the player's profile, and the views' way back to the town menu: the view they open, sent to InvokeOpenView as the menu's buttons do.
                 foreach (TownMainViewController.ViewType view in new[] { TownMainViewController.ViewType.Setting, TownMainViewController.ViewType.MiniGame,
                     TownMainViewController.ViewType.Build, TownMainViewController.ViewType.Shop, TownMainViewController.ViewType.BT_WHOLESALE_SHOP, TownMainViewController.ViewType.EventMenu,
                     TownMainViewController.ViewType.Quest, TownMainViewController.ViewType.BT_Guild, TownMainViewController.ViewType.BT_Friend,
@@ -690,7 +690,8 @@ namespace Start
                     TownMainViewController.ViewType.TownMenu,
                     TownMainViewController.ViewType.BT_HeroDecomposition, TownMainViewController.ViewType.BT_ALTAR, TownMainViewController.ViewType.BT_Keeper,
                     TownMainViewController.ViewType.BT_LIBRARY, TownMainViewController.ViewType.BT_HALLOFHERO, TownMainViewController.ViewType.BT_GemMix,
-                    TownMainViewController.ViewType.BT_GemSetting, TownMainViewController.ViewType.BT_MessageBox, TownMainViewController.ViewType.TargetAttack })
+                    TownMainViewController.ViewType.BT_GemSetting, TownMainViewController.ViewType.BT_MessageBox, TownMainViewController.ViewType.TargetAttack,
+                    TownMainViewController.ViewType.UserMenu })
                     MenuButton("Btn_" + view, view);
                 TownScene();
                 ShopTown();
@@ -699,6 +700,7 @@ namespace Start
                 HeroTown();
                 AccountTown();
                 BattleTown();
+                ProfileTown();
             }, With(common, typeof(TownMaster), typeof(NoticeController), typeof(TownMainViewController), typeof(TownMenuViewController), typeof(GamePlayViewController),
                 typeof(SceneChangeMaster), typeof(RebuildUIViewController), typeof(BuildController), typeof(ChatController),
                 typeof(CashShopViewController), typeof(ItemShopViewController), typeof(FriendsViewController), typeof(ProductSoldierViewController), typeof(BlackSmithViewController),
@@ -706,7 +708,7 @@ namespace Start
                 typeof(WarehouseUpgradeViewController), typeof(ProductItemViewController), typeof(StageKeyController),
                 typeof(HeroDecompositionViewController), typeof(KeeperViewController), typeof(MemoryBookViewController), typeof(HallOfHeroViewController),
                 typeof(GemMixBoardView), typeof(GemSettingViewController), typeof(MessageBoxViewController), typeof(TargetAttackViewController),
-                typeof(DefenceBattleViewController)));
+                typeof(DefenceBattleViewController), typeof(UserMenuViewController)));
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, delegate { BattleScene(); TutorialBattle(); }, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),

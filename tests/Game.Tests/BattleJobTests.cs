@@ -250,7 +250,8 @@ namespace Game.Tests
 
         // The battle log from the town's button: the login's battles in their tabs (the defence
         // row has no replay but a revenge, the attack row a replay), each row's detail; the replay of the raid the relay
-        // recorded, fetched from the patch server and played to its end, back to town.
+        // recorded, fetched from the patch server and played to its end, played again from its
+        // replay-again button, back to town.
         [Fact]
         public void BattleLogListsTheLoginsBattlesAndPlaysTheRecordedReplay()
         {
@@ -283,9 +284,17 @@ namespace Game.Tests
                 Assert.Equal("1", detail.EnterHeroListGrid.transform.Find("1001").GetComponent<BattleDetailHeroListItemView>().Hero_Level.text);
                 Assert.True(attacked.ReplayBtn.gameObject.activeInHierarchy);
                 s.Command(Start.Program.PathOf(attacked.ReplayBtn.transform) + " OnClick");
-                Assert.True(s.Until(() => NewBattleMaster.Instance != null && NetBattleData.Instance.IsReplayMode && EntityMaster.Instance.GetMaxServerFrame() > 0
-                    && EntityMaster.Instance.CurrentFrame == EntityMaster.Instance.GetMaxServerFrame() && BattleReplayUIViewController.Instance.Btn_ReplayAgain.activeSelf, 30000));
+                System.Func<bool> ended = () => NewBattleMaster.Instance != null && NetBattleData.Instance.IsReplayMode && EntityMaster.Instance.GetMaxServerFrame() > 0
+                    && EntityMaster.Instance.CurrentFrame == EntityMaster.Instance.GetMaxServerFrame() && BattleReplayUIViewController.Instance.Btn_ReplayAgain.activeSelf;
+                Assert.True(s.Until(ended, 30000));
                 Assert.Equal("Defender1", NetBattleData.Instance.m_DefenderInfo.m_szUserNick);
+                Assert.DoesNotContain(EntityMaster.Instance.UpdateBuildings.ToArray(), b => b.IsAlive());
+                // Replay again: the replay starts over (its button hidden until its end) and plays to its end once more.
+                s.Command("Btn_ReplayAgain OnClick");
+                Assert.True(s.Until(() => s.Scenes.Count(n => n == "NewBattle") == 2 && NewBattleMaster.Instance != null
+                    && EntityMaster.Instance.CurrentFrame > 0 && EntityMaster.Instance.CurrentFrame < EntityMaster.Instance.GetMaxServerFrame(), 3000));
+                Assert.False(BattleReplayUIViewController.Instance.Btn_ReplayAgain.activeSelf);
+                Assert.True(s.Until(ended, 30000));
                 Assert.DoesNotContain(EntityMaster.Instance.UpdateBuildings.ToArray(), b => b.IsAlive());
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 10000));
             }

@@ -105,8 +105,9 @@ namespace Game.Tests
         }
             // The mine, from the mini-game hall: the free play's request goes out as the chest game
         // opens; the reply's reward fills a prize slot and the reward view and restarts the free
-        // timer; the chests close over their prizes and the tapped one rises to the reward. With the
-        // timer running and fewer points than the gauge, a second play opens only the no-points window.
+        // timer; the chests close over their prizes and the tapped one rises to the reward, whose
+        // countdown closes the game after 10 s. With the timer running and fewer points than the
+        // gauge, a second play opens only the no-points window.
         [Fact]
         public void MineGameSendsTheFreePlayAndThePickedChestShowsTheReward()
         {
@@ -129,8 +130,11 @@ namespace Game.Tests
                 Assert.True(s.Until(() => chests.view_obj_reward.activeSelf, 300));
                 Assert.False(chests.view_obj_game.activeSelf);
                 Assert.Equal(ChestGame.ChestAnimation.RISE, chests.Chests[2].CurrentAnimation);
+                Assert.True(s.Until(() => chests.ResultTimeoutLabel.text == "Closes in 10 s", 100));
+                Assert.True(s.Until(() => chests.ResultTimeoutLabel.text == "Closes in 1 s", 400));
+                Assert.True(chests.gameObject.activeSelf);
+                Assert.True(s.Until(() => !chests.gameObject.activeSelf, 60));
 
-                s.Command("View_ChestGame Panel_GameClose");
                 s.Command("MiniGameView StartGetCard");
                 MiniGameView hall = Object.FindObjectOfType<MiniGameView>();
                 Assert.True(hall.Obj_NoMinigamePointWindow.activeSelf);

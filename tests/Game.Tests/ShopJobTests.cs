@@ -7,8 +7,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Shops, packages, attendance, presents and rankings, from the start: the town's buttons,
-    /// the list rows the views build from the sheets, and the stand-in servers.
+    /// Shops, packages, attendance, presents, rankings and the profile, from the start: the town's
+    /// buttons, the list rows the views build from the sheets, and the stand-in servers.
     /// </summary>
     public class ShopJobTests
     {
@@ -333,6 +333,36 @@ namespace Game.Tests
                 Assert.Equal("25", Label(Ranking + "Label_MyRankTotal"));
                 Assert.Equal("Guild2", Label(Ranking + "Grid_TopUserList/01/Label_GuildName"));
                 Assert.Single(TownSession.Received<CGS_RANKING_REWARD_REQ>());
+            }
+        }
+
+        // The profile from the town's button (the login's attendance board closed) shows the
+        // player's own ranking the server answers; in its leader list the leader is refused and
+        // another hero becomes the leader; its close button goes back to the town menu.
+        [Fact]
+        public void ProfileShowsThePlayersRankingAndChangesTheLeader()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_TownMenu OnClick");
+                s.Command("Btn_UserMenu OnClick");
+                UserInfomationView info = Object.FindObjectOfType<UserInfomationView>();
+                Assert.True(s.Until(() => info.Label_WinCount.text == "5", 300));
+                Assert.Single(TownSession.Received<CGS_USER_RANKING_REQ>());
+                Assert.Equal("25", info.Label_Rank.text);
+                Assert.Equal("2", info.Label_DefenceWinCount.text);
+
+                s.Command("_UserInfomationView ClickLeaderHeroView");
+                UserMenuLeaderHeroView leaders = info._UserMenuLeaderHeroView;
+                foreach (long dbKey in new long[] { 2001, 2003 })
+                    s.Command(Start.Program.PathOf(leaders.List_HallOfHeroView.Single(v => v.HeroInfo.m_nUnitDBKey == dbKey).Msg_SelectHero.transform) + " OnClick");
+                Assert.Equal("This hero is already the leader.", TownSession.Warning());
+                s.Command("_UserMenuLeaderHeroView CallChangeLeader");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetLeaderHeroDBKey() == 2003, 300));
+                Assert.Equal(2003, TownSession.Received<WD_ProtocolHero.CGS_CHANGE_LEADER_REQ>().Single().m_nHeroIdentity);
+
+                s.Command("UserMenuViewController/CloseButton OnClick");
+                Assert.Equal(TownMainViewController.ViewType.TownMenu, TownMaster.Instance.TownMainView.NowViewType);
             }
         }
     }
