@@ -402,7 +402,7 @@ public class GlobalData : MonoBehaviour
 
 	public float BoobooInitStartRemainTime;
 
-	public float BoobooRemainTime { get { return UserDataManager.Instance.m_nRemainEventShopTime; } }
+	public float BoobooRemainTime { get { return UserDataManager.Instance.m_nRemainEventShopTime - (Time.realtimeSinceStartup - BoobooStarTime); } }
 
 	public bool isBoobooUpdate;
 

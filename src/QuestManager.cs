@@ -200,7 +200,7 @@ public sealed class QuestManager
 			{
 				if (kBuilding.m_eBuildingState == BUILDING_STATE.BS_BUILD)
 					continue;
-				if (eCondition == QUEST_CONDITION.QT_BUILDING_LEVEL_AMOUNT && IsSameBuilding(kRow.BuildingIndex, kBuilding.m_nBuildingIndex) == false)
+				if (eCondition == QUEST_CONDITION.QT_BUILDING_LEVEL_AMOUNT && IsMatchedTarget(eCondition, kRow, kBuilding.m_nBuildingIndex) == false)
 					continue;
 				var kTable = TableManager.GetBuildingInfo(kBuilding.m_nBuildingIndex);
 				if (kTable == null || kTable.BuildingLevel < kRow.Level)
@@ -587,8 +587,8 @@ public sealed class QuestManager
 	}
 	//---------------------------------------------------------------
 	/// <summary>
-	/// Asks the reward of a completed quest or challenge. On success the quest leaves its list
-	/// and the new totals are taken over.
+	/// Asks the reward of a completed quest or challenge. On success a quest leaves its list (a
+	/// challenge stays, rewarded) and the new totals are taken over.
 	/// </summary>
 	public void ReqRewardQuest(QuestInfo kQuest)
 	{
@@ -735,7 +735,7 @@ public sealed class QuestManager
 		AsyncSocket.Instance.AsyncProcess(send_proc, recv_proc, error_proc);
 	}
 	//---------------------------------------------------------------
-	// A rewarded quest leaves the normal and challenge lists; missions stay, shown as rewarded.
+	// A rewarded quest leaves the normal list; missions and challenges stay, shown as rewarded.
 	private void OnRewarded(int iQuestIndex)
 	{
 		RewardedQuests.Add(iQuestIndex);
@@ -745,12 +745,11 @@ public sealed class QuestManager
 			return;
 
 		kInfo.mQuestInfo.eState = QUEST_STATE.eQUESTSTATE_REWARDED;
-		if (kInfo.bIsMissionQuest)
+		if (kInfo.bIsMissionQuest || MyQuestList_Challenge.Contains(kInfo))
 			return;
 
 		MyQuestList.Remove(iQuestIndex);
 		MyQuestList_Normal.Remove(kInfo);
-		MyQuestList_Challenge.Remove(kInfo);
 	}
 
 	// The item of the reward row goes to the storehouse; the resources come with the totals.

@@ -108,7 +108,8 @@ namespace Start
             // login tables the code reads from Resources come from the same folder. The player's
             // other text resources, which the battle reads, are PatchServer/Resources: the stage files
             // (TerrainManager.LoadStage, "Stage/<name>") and the battle data (BattleDataManager,
-            // "GameData/<name>"); no path is in both folders. The stages the stage editor writes
+            // "GameData/<name>"), and the nicknames' slang list of the build (GlobalData.LoadSlangCSV,
+            // "GameData/Thailand/SlangList"); no path is in both folders. The stages the stage editor writes
             // (Application.dataPath/Resources) come first.
             string content = Path.Combine(AppContext.BaseDirectory, "PatchServer");
             string built = sBuilt = Directory.CreateTempSubdirectory("game-patch").FullName;

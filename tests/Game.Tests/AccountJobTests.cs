@@ -138,8 +138,9 @@ namespace Game.Tests
             }
         }
 
-        // A new account plays the main tutorial through to its battle: the nickname; an arrow
-        // tower from the build shop; a soldier from the barracks; the altar and gem chapters end at
+        // A new account plays the main tutorial through to its battle: the nickname (one holding a
+        // word of the slang list is refused and not sent); an arrow tower from the build shop; a
+        // soldier from the barracks; the altar and gem chapters end at
         // once (no altar, no hero in a team); a soldier trained at the blacksmith; the first battle
         // and the defence chapters end at once (no stage key, no defence key); the attack tutorial:
         // ten soldiers placed, three barracks down, the balloon's soldiers dropped, the result and
@@ -157,8 +158,12 @@ namespace Game.Tests
                 };
                 s.Command("TalkBoxManager OnClickNextStep");
                 s.Command("Input_MakeNick OnSelect true");
-                s.Command("Input_MakeNick OnInput Newbie1");
+                s.Command("Input_MakeNick OnInput NewbieIdiot");
+                s.Command("MainTutorial OnClickMakeNick");
+                Assert.Equal("A nickname may hold only letters and digits, and no offensive words.", MainTutorial.Instance.Label_ErrorForMakeNick.text);
+                s.Command("Input_MakeNick OnInput " + new string('\b', 5) + "1");
                 chapter("MainTutorial OnClickMakeNick", 1);
+                Assert.Equal("Newbie1", TownSession.Received<WD_ProtocolAuth.CGS_CREATE_USERNICK_REQ>().Single().m_szCreateNick);
 
                 s.Command("TalkBoxManager OnClickNextStep");
                 s.Command("Build Button OnClick");

@@ -52,10 +52,10 @@ namespace Game.Tests
             }
         }
 
-        // The achievements tab lists the completed challenge and the one in progress (which offers no
-        // claim), collects the achievement codes of the completed one and of the prerequisite of the
-        // other, and claims the completed one; the town's mission button opens its view, which lists its
-        // missions once each time it opens.
+        // The achievements tab lists the completed challenges: Hero hunter and Master builder, whose
+        // three buildings of any kind player1's town has (the rewarded first step is not listed);
+        // it collects their achievement codes and claims the first, whose row then shows it cleared;
+        // the town's mission button opens its view, which lists its missions once each time it opens.
         [Fact]
         public void AchievementsTabClaimsTheCompletedChallengeAndTheTownOpensTheMissionView()
         {
@@ -63,19 +63,22 @@ namespace Game.Tests
             {
                 s.Command("Btn_Quest OnClick");
                 s.Command("_QuestViewController SelectTap_Achievements");
-                ChallengeListView done = GameObject.Find(Achievements + "0_08999900").GetComponent<ChallengeListView>();
-                ChallengeListView doing = GameObject.Find(Achievements + "1_09000000").GetComponent<ChallengeListView>();
-                Assert.Equal("Hero hunter", done.Challenge_Name.text);
-                Assert.Equal("Upgrade your buildings.", doing.Challenge_Desc.text);
-                Assert.False(doing.Challenge_Btn_GetReward.gameObject.activeSelf);
-                Assert.Equal("[ffffff](0/[55C307]3[ffffff])", doing.ProgressLabel.text);
-                Assert.Equal(new[] { "achievement_60010", "achievement_60110" }, QuestManager.Instance.MyAchievementList.Distinct());
+                Transform grid = GameObject.Find(Achievements.TrimEnd('/')).transform;
+                Assert.Equal(new[] { "0_08999900:Hero hunter", "0_08999900:Master builder" },
+                    Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i).name + ":" + grid.GetChild(i).GetComponent<ChallengeListView>().Challenge_Name.text));
+                Assert.Equal(3, QuestManager.Instance.MyQuestList[60120].mQuestInfo.m_ValueCount);
+                Assert.Equal(new[] { "achievement_60010", "achievement_60110", "achievement_60120" }, QuestManager.Instance.MyAchievementList.Distinct());
 
                 s.Command(Achievements + "0_08999900/Challenge_Btn_GetReward OnClick");
                 Assert.True(s.Until(() => QuestManager.Instance.IsRewardQuest(60010), 3000));
                 Assert.Equal(60010, TownSession.Received<CGS_REWARD_QUEST_REQ>().Single().m_QuestIndex);
                 Assert.Equal(5100, UserDataManager.Instance.GetGold());
                 Assert.True(TownMaster.Instance._QuestViewController.ChallengeRewardWindow.activeSelf);
+                s.Frames(2);
+                ChallengeListView cleared = GameObject.Find(Achievements + "1_08999900").GetComponent<ChallengeListView>();
+                Assert.Equal("Hero hunter", cleared.Challenge_Name.text);
+                Assert.True(cleared.Challenge_ClearLabel.gameObject.activeSelf);
+                Assert.False(cleared.Challenge_Btn_GetReward.gameObject.activeSelf);
 
                 s.Command("Btn_Mission OnClick");
                 Assert.Equal(TownMainViewController.ViewType.Mission, TownMaster.Instance.TownMainView.NowViewType);
@@ -99,28 +102,46 @@ namespace Game.Tests
             }
         }
 
-        // The town's challenge button opens the challenge view; its claim of the completed challenge
-        // opens the reward window with the reward, and the claimed row leaves the list.
+        // The town's challenge button opens the challenge view; its claim of a completed challenge
+        // opens the reward window with the reward, counts it done and shows its row cleared (a second
+        // tap claims nothing); the other completed one, claimed next, adds its own reward.
         [Fact]
         public void ChallengeViewClaimsTheCompletedChallengeAndOpensItsRewardWindow()
         {
             using (TownSession s = TownSession.InTown())
             {
+                const string Grid = "TownMaster/_ChallengeViewController/TotalListGrid/";
                 s.Command("Btn_Challenge OnClick");
                 ChallengeViewController challenges = TownMaster.Instance._ChallengeViewController;
                 Assert.Equal(TownMainViewController.ViewType.Challenge, TownMaster.Instance.TownMainView.NowViewType);
-                Assert.Equal("Master builder", GameObject.Find("TownMaster/_ChallengeViewController/TotalListGrid/1_09000000").GetComponent<ChallengeListView>().Challenge_Name.text);
                 Assert.Equal("Challenges", challenges._GameViewMenuBaseView.Building_Name.text);
                 Assert.Equal("1/3 challenges done\n", challenges.Label_TotalChallengeState.text);
                 Assert.False(challenges.ChallengeRewardWindow.activeSelf);
 
-                s.Command("TownMaster/_ChallengeViewController/TotalListGrid/0_08999900/Challenge_Btn_GetReward OnClick");
+                s.Command(Grid + "0_08999900/Challenge_Btn_GetReward OnClick");
                 Assert.True(s.Until(() => challenges.ChallengeRewardWindow.activeSelf, 3000));
                 Assert.Equal(60010, TownSession.Received<CGS_REWARD_QUEST_REQ>().Single().m_QuestIndex);
                 Assert.Equal("100", challenges.Challenge_Reward_Reward_Count[0].text);
                 Assert.Equal(5100, UserDataManager.Instance.GetGold());
+                Assert.Equal("2/3 challenges done\n", challenges.Label_TotalChallengeState.text);
                 s.Frames(2);
-                Assert.Null(GameObject.Find("TownMaster/_ChallengeViewController/TotalListGrid/0_08999900"));
+                ChallengeListView cleared = GameObject.Find(Grid + "1_08999900").GetComponent<ChallengeListView>();
+                Assert.Equal("Hero hunter", cleared.Challenge_Name.text);
+                Assert.True(cleared.Challenge_ClearLabel.gameObject.activeSelf);
+                Assert.False(cleared.Challenge_Btn_GetReward.gameObject.activeSelf);
+                // A claimed challenge is not claimed again: a tap on its row's button asks nothing.
+                s.Command(Grid + "1_08999900/Challenge_Btn_GetReward OnClick");
+                s.Frames(30);
+                Assert.Single(TownSession.Received<CGS_REWARD_QUEST_REQ>());
+
+                Assert.Equal("Master builder", GameObject.Find(Grid + "0_08999900").GetComponent<ChallengeListView>().Challenge_Name.text);
+                s.Command(Grid + "0_08999900/Challenge_Btn_GetReward OnClick");
+                Assert.True(s.Until(() => QuestManager.Instance.IsRewardQuest(60120), 3000));
+                Assert.Equal(new[] { 60010, 60120 }, TownSession.Received<CGS_REWARD_QUEST_REQ>().Select(r => r.m_QuestIndex));
+                Assert.Equal(5200, UserDataManager.Instance.GetGold());
+                Assert.Equal("3/3 challenges done\n", challenges.Label_TotalChallengeState.text);
+                s.Frames(2);
+                Assert.Null(GameObject.Find(Grid + "0_08999900"));
             }
         }
     }

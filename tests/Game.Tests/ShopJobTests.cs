@@ -226,7 +226,7 @@ namespace Game.Tests
         }
 
         // A tap on the Booboo NPC in the town opens the shop, which shows the time left until the open reply's
-        // closing time. Each Booboo purchase answers with the player's totals (500 gold less each, the soul kept) and
+        // closing time, counting down. Each Booboo purchase answers with the player's totals (500 gold less each, the soul kept) and
         // counts; at the day's fifth the row is covered, and tapping the cover tells the player no purchase is left.
         [Fact]
         public void BoobooShopOpensFromItsNpcSellsFiveTimesAndThenRefuses()
@@ -240,6 +240,10 @@ namespace Game.Tests
                 int left = UserDataManager.Instance.m_nRemainEventShopTime;
                 Assert.InRange((new System.DateTime(2030, 12, 31, 23, 59, 59) - GlobalData.Instance.GetNowTime()).TotalSeconds - left, 0, 10);
                 Assert.Equal("Booboo stays for " + TownMaster.Instance.SecondToViewTime(left), Label(Booboo + "Label_ActiveTime"));
+                // The time left counts down from the reply's: 10 s of frames take 10 s off (a float this large keeps steps of 4-8 s).
+                float before = GlobalData.Instance.BoobooRemainTime;
+                s.Frames(300);
+                Assert.InRange(before - GlobalData.Instance.BoobooRemainTime, 4f, 20f);
                 for (int i = 1; i <= 5; i++)
                 {
                     s.Command(Booboo + "Grid_BoobooShopList/01/Buttons/Btn_Buy OnClick");
