@@ -8,8 +8,10 @@
 // echoes pings, and answers every other request with its ACK at default values (its NAK where the
 // request has no ACK). The player's totals a reply carries and the data file does not name (gold,
 // mana, zen, soul, mini-game and honor points: m_nTotal..., m_nTot..., also in its user-point
-// struct) are the last the connection was told, its login's user data at first. Replies carry the
-// request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
+// struct) are the last the connection was told, its login's user data at first. A condition
+// "<field>~<regex>" holds for the requests whose field matches the expression. What an account
+// built, cleared and recruited is kept for its later building lists and recruit replies (see Keep).
+// Replies carry the request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
 // this same listener: it relays a client's chat or guild event to the room (see Relay). The raids'
 // battle relay is BattleRelay.
@@ -162,7 +164,7 @@ namespace GameServer
                             Received.Add(kRequest);
                         if (kRequest.repository_id() == "WD_ProtocolAuth.CGS_USER_LOGIN_REQ")
                             kLogin = kRequest;
-                        Battles.Answer(kStream, kRequest, Answer(kRequest, kLogin, kUser));
+                        Battles.Answer(kStream, kRequest, Keep(kRequest, kLogin, Answer(kRequest, kLogin, kUser)));
                         Relay(kStream, kRequest);
                     }
                 }
@@ -195,12 +197,13 @@ namespace GameServer
             // for a field of the login and not of the request, the requests of the account logged in with it; several
             // "<field>=<value>" (each ends at a space before the next "<field>=") must all hold; "<request> <field>=<value>
             // after <other request>" answers them when the other request came since the last request of this name (the
-            // state it left, e.g. a withdrawal before the next login). The last key that matches answers.
+            // state it left, e.g. a withdrawal before the next login). The last key that matches answers. A condition
+            // "<field>~<regex>" holds where the request's field matches the expression (a name out of its length).
             foreach (string szKey in mReplies.Keys)
             {
                 string szCondition = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ') + 1) : null;
                 int nAfter = szCondition == null ? -1 : szCondition.IndexOf(" after ", StringComparison.Ordinal);
-                if (szCondition != null && Array.TrueForAll(Regex.Split(nAfter < 0 ? szCondition : szCondition.Substring(0, nAfter), @" (?=\w+=)"), c => Holds(c, kRequest, kLogin))
+                if (szCondition != null && Array.TrueForAll(Regex.Split(nAfter < 0 ? szCondition : szCondition.Substring(0, nAfter), @" (?=\w+[=~])"), c => Holds(c, kRequest, kLogin))
                     && (nAfter < 0 || CameSince(szCondition.Substring(nAfter + 7), kRequest.repository_id())))
                     szName = szKey;
             }
@@ -318,10 +321,20 @@ namespace GameServer
         // "<field>=<value>": the request's field, or the login's where the request has no such field, has the value.
         private static bool Holds(string szCondition, Protocol kRequest, Protocol kLogin)
         {
+            if (Regex.IsMatch(szCondition, @"^\w+~"))
+                return Like(szCondition, kRequest);
             string[] kMatch = szCondition.Split('=');
             object kHolder = kMatch.Length != 2 ? null : kRequest.GetType().GetField(kMatch[0]) != null ? kRequest : kLogin;
             FieldInfo kField = kHolder == null ? null : kHolder.GetType().GetField(kMatch[0]);
             return kField != null && Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1];
+        }
+
+        // "<field>~<regex>": the request's field (a text) matches the regular expression (e.g. a name out of its length).
+        private static bool Like(string szCondition, Protocol kRequest)
+        {
+            int nTilde = szCondition.IndexOf('~');
+            FieldInfo kField = kRequest.GetType().GetField(szCondition.Substring(0, nTilde));
+            return kField != null && Regex.IsMatch(Convert.ToString(kField.GetValue(kRequest), CultureInfo.InvariantCulture), szCondition.Substring(nTilde + 1));
         }
 
         // Whether a request named szOther came since the previous request named szName.
@@ -467,5 +480,175 @@ namespace GameServer
             Fill(kObject, kJson, kRequest);
             return kObject;
         }
+
+        #region What an account's requests changed
+        // What each account (its login's ID) built, cleared and recruited, kept as a game server keeps
+        // it, since the data file answers every account alike. A building the account built (a create
+        // ACK's building info) is in its later building lists (UserBuildingList: the login's, a
+        // CGS_BUILDING_LIST_REQ's) as the last reply about it told it, where its moves put it; an obstacle
+        // it cleared (CGS_DESTROY_BUILDING_REQ answered with an ACK) is in none. Its soldiers are the soldier
+        // list it was last told, at the levels its level-ups reached; a recruit's ACK queues at the request's
+        // building what the data's list holds (each soldier taking its m_nCompleteSec), a completion makes
+        // the queue's first soldier, a zen finish all of them, a cancel takes its count out, and these
+        // replies and the recruit list carry the soldiers and the queue as they are then.
+        private class Account
+        {
+            public readonly Dictionary<long, WD_Struct.BuildingInfo> mBuilt = new Dictionary<long, WD_Struct.BuildingInfo>(); // null: cleared
+            public readonly List<WD_Struct.SoldierInfo> mSoldiers = new List<WD_Struct.SoldierInfo>();
+            public readonly Dictionary<long, List<WD_Struct.RecruitInfo>> mQueues = new Dictionary<long, List<WD_Struct.RecruitInfo>>();
+        }
+
+        private readonly Dictionary<string, Account> mAccounts = new Dictionary<string, Account>();
+
+        private List<Protocol> Keep(Protocol kRequest, Protocol kLogin, List<Protocol> kReplies)
+        {
+            WD_ProtocolAuth.CGS_USER_LOGIN_REQ kUser = kLogin as WD_ProtocolAuth.CGS_USER_LOGIN_REQ;
+            if (kUser == null)
+                return kReplies;
+            Account kAccount;
+            lock (mAccounts)
+                if (!mAccounts.TryGetValue(kUser.m_szPID, out kAccount))
+                    mAccounts[kUser.m_szPID] = kAccount = new Account();
+            lock (kAccount)
+            {
+                Move(kAccount, kRequest);
+                foreach (Protocol kReply in kReplies)
+                {
+                    Build(kAccount, kRequest, kReply);
+                    Recruit(kAccount, kRequest, kReply);
+                }
+            }
+            return kReplies;
+        }
+
+        private static void Move(Account kAccount, Protocol kRequest)
+        {
+            WD_ProtocolTown.CGS_BUILDING_MOVE_REQ kMove = kRequest as WD_ProtocolTown.CGS_BUILDING_MOVE_REQ;
+            WD_ProtocolTown.CGS_MOVE_BUILDINGLIST_REQ kLayout = kRequest as WD_ProtocolTown.CGS_MOVE_BUILDINGLIST_REQ;
+            WD_Struct.BuildingInfo kBuilt;
+            if (kMove != null && kAccount.mBuilt.TryGetValue(kMove.m_nBuildingDBKey, out kBuilt) && kBuilt != null)
+                kBuilt.m_stPos.CopyFrom(kMove.m_kPos);
+            if (kLayout != null)
+                foreach (WD_Struct.BuildingMoveData kData in kLayout.m_kList.elementVector)
+                    if (kAccount.mBuilt.TryGetValue(kData.m_nBDIdentity, out kBuilt) && kBuilt != null)
+                        kBuilt.m_stPos.CopyFrom(kData.m_kPos);
+        }
+
+        private static void Build(Account kAccount, Protocol kRequest, Protocol kReply)
+        {
+            FieldInfo kField = kReply.GetType().GetField("m_kBuildingInfo");
+            WD_Struct.BuildingInfo kTold = kField == null ? null : kField.GetValue(kReply) as WD_Struct.BuildingInfo;
+            if (kTold != null && (kReply is WD_ProtocolTown.GCS_CREATE_BUILDING_ACK || kAccount.mBuilt.ContainsKey(kTold.m_nBuildingDBKey)))
+            {
+                WD_Struct.BuildingInfo kBuilt = new WD_Struct.BuildingInfo();
+                kBuilt.CopyFrom(kTold);
+                kAccount.mBuilt[kBuilt.m_nBuildingDBKey] = kBuilt;
+            }
+            WD_ProtocolTown.CGS_DESTROY_BUILDING_REQ kClear = kRequest as WD_ProtocolTown.CGS_DESTROY_BUILDING_REQ;
+            if (kClear != null && kReply.repository_id().EndsWith("_ACK"))
+                kAccount.mBuilt[kClear.m_nBuildingDBKey] = null;
+            kField = kReply.GetType().GetField("m_UserBuildingList");
+            if (kField == null)
+                return;
+            List<WD_Struct.BuildingInfo> kList = ((WD_Struct.UserBuildingList)kField.GetValue(kReply)).elementVector;
+            kList.RemoveAll(b => kAccount.mBuilt.ContainsKey(b.m_nBuildingDBKey));
+            foreach (WD_Struct.BuildingInfo kBuilt in kAccount.mBuilt.Values)
+                if (kBuilt != null)
+                {
+                    kList.Add(new WD_Struct.BuildingInfo());
+                    kList[kList.Count - 1].CopyFrom(kBuilt);
+                }
+        }
+
+        private static void Recruit(Account kAccount, Protocol kRequest, Protocol kReply)
+        {
+            FieldInfo kKey = kRequest.GetType().GetField("m_nBuildingDBKey");
+            long nKey = kKey == null ? 0 : Convert.ToInt64(kKey.GetValue(kRequest), CultureInfo.InvariantCulture);
+            List<WD_Struct.RecruitInfo> kQueue;
+            if (!kAccount.mQueues.TryGetValue(nKey, out kQueue))
+                kAccount.mQueues[nKey] = kQueue = new List<WD_Struct.RecruitInfo>();
+
+            WD_Struct.SoldierInfoList kSoldiers = null; // the soldiers the reply carries
+            WD_Struct.RecruitInfoList kRecruits = null; // the queue it carries
+            if (kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_NTF kSoldierNtf)
+                Copy(kSoldierNtf.m_kSoldierList.elementVector, kAccount.mSoldiers);
+            else if (kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_ACK kSoldierAck)
+                Copy(kSoldierAck.m_kSoldierList.elementVector, kAccount.mSoldiers);
+            else if (kReply is WD_ProtocolTown.GSC_SOLDIER_LEVELUP_COMPLETE_ACK kLevel)
+                kAccount.mSoldiers.FindAll(s => s.m_nUnitIndex == kLevel.m_nSoldierIndex).ForEach(s => s.m_byLevel = (byte)kLevel.m_nSoldierLevel);
+            else if (kReply is WD_ProtocolShop.GSC_SOLDIER_LEVELUP_USE_ZEN_ACK kZenLevel)
+                kAccount.mSoldiers.FindAll(s => s.m_nUnitIndex == kZenLevel.m_nSoldierIndex).ForEach(s => s.m_byLevel = (byte)kZenLevel.m_nSoldierLevel);
+            else if (kReply is WD_ProtocolTown.CGS_RECRUIT_UNIT_ACK kRecruit)
+            {
+                foreach (WD_Struct.RecruitInfo kInfo in kRecruit.m_kList.elementVector)
+                    Queue(kQueue, kInfo.m_nIndex, kInfo.m_wCount, kInfo.m_nCompleteSec);
+                kRecruits = kRecruit.m_kList;
+            }
+            else if (kReply is WD_ProtocolTown.GSC_RECRUIT_LIST_ACK kList)
+                kRecruits = kList.m_kList;
+            else if (kReply is WD_ProtocolTown.GSC_RECRUIT_COMPLETE_ACK kComplete)
+            {
+                if (kQueue.Count > 0)
+                {
+                    Make(kAccount, kQueue[0].m_nIndex, 1);
+                    Queue(kQueue, kQueue[0].m_nIndex, -1, 0);
+                }
+                kSoldiers = kComplete.m_UnitList;
+                kRecruits = kComplete.m_RemainList;
+            }
+            else if (kReply is WD_ProtocolShop.GSC_RECRUIT_USE_ZEN_ACK kZen)
+            {
+                foreach (WD_Struct.RecruitInfo kInfo in kQueue.ToArray())
+                {
+                    Make(kAccount, kInfo.m_nIndex, kInfo.m_wCount);
+                    Queue(kQueue, kInfo.m_nIndex, -kInfo.m_wCount, 0);
+                }
+                kSoldiers = kZen.m_SList;
+                kRecruits = kZen.m_RList;
+            }
+            else if (kReply is WD_ProtocolTown.CGS_CANCEL_UNIT_ACK kCancel)
+            {
+                WD_ProtocolTown.CGS_CANCEL_UNIT_REQ kCancelled = (WD_ProtocolTown.CGS_CANCEL_UNIT_REQ)kRequest;
+                Queue(kQueue, kCancelled.m_nUnitIndex, -kCancelled.m_nUnitCount, 0);
+                kRecruits = kCancel.m_List;
+            }
+            if (kRecruits != null)
+                Copy(kQueue, kRecruits.elementVector);
+            if (kSoldiers != null)
+                Copy(kAccount.mSoldiers, kSoldiers.elementVector);
+        }
+
+        // nCount soldiers of the kind into the queue (out of it when negative), each taking the kind's seconds.
+        private static void Queue(List<WD_Struct.RecruitInfo> kQueue, int nIndex, int nCount, short nSec)
+        {
+            WD_Struct.RecruitInfo kInfo = kQueue.Find(r => r.m_nIndex == nIndex);
+            if (kInfo == null)
+                kQueue.Add(kInfo = new WD_Struct.RecruitInfo { m_nIndex = nIndex, m_nCompleteSec = nSec });
+            kInfo.m_wCount = (short)Math.Max(0, kInfo.m_wCount + nCount);
+            kInfo.m_nElapsedSec = kInfo.m_wCount * kInfo.m_nCompleteSec;
+            if (kInfo.m_wCount == 0)
+                kQueue.Remove(kInfo);
+        }
+
+        private static void Make(Account kAccount, int nIndex, int nCount)
+        {
+            WD_Struct.SoldierInfo kSoldier = kAccount.mSoldiers.Find(s => s.m_nUnitIndex == nIndex);
+            if (kSoldier == null)
+                kAccount.mSoldiers.Add(kSoldier = new WD_Struct.SoldierInfo { m_nUnitIndex = nIndex, m_byLevel = 1 });
+            kSoldier.m_nCount = (short)(kSoldier.m_nCount + nCount);
+        }
+
+        // The list becomes copies of the items.
+        private static void Copy<T>(List<T> kFrom, List<T> kTo) where T : Protocol, new()
+        {
+            kTo.Clear();
+            foreach (T kItem in kFrom)
+            {
+                T kCopy = new T();
+                typeof(T).GetMethod("CopyFrom", new[] { typeof(T) }).Invoke(kCopy, new object[] { kItem });
+                kTo.Add(kCopy);
+            }
+        }
+        #endregion
     }
 }

@@ -59,6 +59,7 @@ namespace Game.Tests
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 20000));
                 Assert.Equal(6, TownSession.Sent<WD_ProtocolAuth.GSC_USER_LOGIN_NAK>().Single().m_wErrorCode);
                 Assert.Equal("newcomer", TownSession.Received<WD_ProtocolAuth.CGS_USER_REGISTER_REQ>().Single().m_szPID);
+                Assert.Equal("newcomer", UserDataManager.Instance.MyBaseInfo.m_szUserID);
                 Assert.Contains("VideoScene", s.Scenes);
                 Assert.Equal(1801, UserDataManager.Instance.GetUserDBKey());
                 Assert.Equal(5000, UserDataManager.Instance.GetUserData().m_nGold);
@@ -134,6 +135,7 @@ namespace Game.Tests
                 GuestToTown(s);
                 Assert.Equal(new[] { "guest1", "guest2" }, TownSession.Received<WD_ProtocolAuth.CGS_USER_LOGIN_REQ>().Select(r => r.m_szPID));
                 Assert.Equal("guest2", TownSession.Received<WD_ProtocolAuth.CGS_USER_REGISTER_REQ>().Single().m_szPID);
+                Assert.Equal("guest2", UserDataManager.Instance.MyBaseInfo.m_szUserID);
                 Assert.Equal(WD_Define.ACCOUNT_TYPE.AT_GUEST, TownSession.Received<WD_ProtocolAuth.CGS_USER_REGISTER_REQ>().Single().eAccountType);
             }
         }

@@ -15,7 +15,7 @@ namespace Game.Tests
 
         // From the town, as a player would: the town's battle button, the world map, chapter 1, stage
         // 1-2, enter; the stage's battle waits for the placement.
-        static void EnterStage1_2(TownSession s)
+        internal static void EnterStage1_2(TownSession s)
         {
             s.Command("BtnMessage_SearchBtn OnClick");
             s.Command("battleNoticeView GoSearch");

@@ -8,7 +8,8 @@ namespace Game.Tests
     public class MiscJobTests
     {
         // A new account (tutorial step 0, no nickname) sees the intro movie, then the town's first
-        // tutorial: its talk, then the nickname; the nickname and the finished chapter reach the server.
+        // tutorial: its talk, then the nickname (a taken one and one too long refused with their
+        // texts); the nickname and the finished chapter reach the server.
         [Fact]
         public void NewAccountPlaysTheFirstTutorialChapterAndItsStepIsSaved()
         {
@@ -21,11 +22,17 @@ namespace Game.Tests
                 s.Command("TalkBoxManager OnClickNextStep");
                 Assert.True(s.Until(() => MainTutorial.Instance.Obj_MakeNick.activeSelf, 100));
                 s.Command("Input_MakeNick OnSelect true");
-                s.Command("Input_MakeNick OnInput Newbie1");
+                s.Command("Input_MakeNick OnInput Player1");
+                s.Command("MainTutorial OnClickMakeNick");
+                Assert.True(s.Until(() => MainTutorial.Instance.Label_ErrorForMakeNick.text == "This nickname is already taken.", 300));
+                s.Command("Input_MakeNick OnInput " + new string('\b', 7) + "Newbie1234567");
+                s.Command("MainTutorial OnClickMakeNick");
+                Assert.True(s.Until(() => MainTutorial.Instance.Label_ErrorForMakeNick.text == "The nickname is too short or too long.", 300));
+                s.Command("Input_MakeNick OnInput " + new string('\b', 6));
                 s.Command("MainTutorial OnClickMakeNick");
 
                 Assert.True(s.Until(() => TownSession.Received<WD_ProtocolTown.CGS_TUTORIAL_COMPLETE_REQ>().Count == 1, 300));
-                Assert.Equal("Newbie1", TownSession.Received<WD_ProtocolAuth.CGS_CREATE_USERNICK_REQ>().Single().m_szCreateNick);
+                Assert.Equal(new[] { "Player1", "Newbie1234567", "Newbie1" }, TownSession.Received<WD_ProtocolAuth.CGS_CREATE_USERNICK_REQ>().Select(r => r.m_szCreateNick));
                 Assert.Equal(1, TownSession.Received<WD_ProtocolTown.CGS_TUTORIAL_COMPLETE_REQ>().Single().m_byStep);
                 Assert.True(s.Until(() => UserDataManager.Instance.GetUserData().m_byTutorialStep == 1, 100));
                 Assert.Equal("Newbie1", UserDataManager.Instance.GetMyNick());

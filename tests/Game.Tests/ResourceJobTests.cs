@@ -131,7 +131,8 @@ namespace Game.Tests
         const string SoldierRows = "ProductSoldierViewController/ProductionItemList/";
 
         // Two kinds recruited one after the other: a second tap before the reply sends nothing; the
-        // second kind's reply charges its price and its completion adds it beside the first.
+        // second kind's reply charges its price and its completion adds it beside the first. Two
+        // spearmen queued and finished with zen come back spearmen, for the zen sent.
         [Fact]
         public void RecruitingTwoKindsInTurnAddsBothToTheSoldiers()
         {
@@ -149,6 +150,19 @@ namespace Game.Tests
                 Assert.Equal(4970, Gold);
                 Assert.Equal(11, UserDataManager.Instance.GetSoldierInfo(101).m_nCount);
                 Assert.Equal(2, TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_COMPLETE_REQ>().Count);
+
+                for (int n = 3; n <= 4; n++)
+                {
+                    s.Command("ProductSoldierViewController MakeProductItem " + SoldierRows + "02/Frame/_UIButtonMessage");
+                    Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolTown.CGS_RECRUIT_UNIT_ACK>().Count == n, 3000));
+                    s.Frames(5);
+                }
+                s.Command("ProductSoldierViewController OpenUseCashWindow");
+                s.Command("ProductSoldierViewController UseCash");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(102).m_nCount == 3, 3000));
+                Assert.Equal(11, UserDataManager.Instance.GetSoldierInfo(101).m_nCount);
+                Assert.Equal(100 - TownSession.Received<WD_ProtocolShop.CGS_RECRUIT_USE_ZEN_REQ>().Single().m_nUseCashPoint, UserDataManager.Instance.GetCash());
+                Assert.Equal(4930, Gold);
             }
         }
 

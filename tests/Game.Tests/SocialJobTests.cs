@@ -62,17 +62,23 @@ namespace Game.Tests
             }
         }
 
-        // Making a guild in the guild view puts the player in it and registers the player, with
-        // the guild, on the guild-event server the reply names.
+        // Making a guild in the guild view puts the player in it, with the name typed, the emblem
+        // picked and the first class, and registers the player, with the guild, on the guild-event
+        // server the reply names.
         [Fact]
         public void MadeGuildBecomesThePlayersGuildAndRegistersOnTheGuildEventServer()
         {
             using (TownSession s = TownSession.InTown())
             {
-                MakeGuild(s);
+                MakeGuild(s, "Ironwolves", "Grid_Emblem_BG/0002");
 
                 Assert.True(s.Until(() => TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ>().Count == 1, 3000));
-                Assert.Equal("Guild1", TownSession.Received<WD_ProtocolGuild.CGS_MAKE_GUILD_REQ>().Single().m_szGuildName);
+                WD_ProtocolGuild.CGS_MAKE_GUILD_REQ made = TownSession.Received<WD_ProtocolGuild.CGS_MAKE_GUILD_REQ>().Single();
+                Assert.Equal("Ironwolves", made.m_szGuildName);
+                Assert.Equal(2, GuildFunctions.IntToEmblemData(made.m_nEmblem).byBGIndex);
+                Assert.Equal("Ironwolves", GuildManager.Instance.GetMyGuildDetailInfo().m_szName);
+                Assert.Equal(made.m_nEmblem, GuildManager.Instance.GetMyGuildDetailInfo().m_nEmblem);
+                Assert.Equal(1, GuildManager.Instance.GetMyGuildDetailInfo().m_nCurrentGrade);
                 Assert.Equal(WD_Define.GUILD_JOIN_STATE.GJS_JOINED, GuildManager.Instance.GetMyGuildJoinState());
                 Assert.Equal(501, GuildManager.Instance.GetMyGuildDetailInfo().m_nIdentity);
                 Assert.Equal(501, TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ>().Single().m_nGuildIdentity);
@@ -327,17 +333,20 @@ namespace Game.Tests
         }
 
         // The guild view's steps that make the guild "Guild1".
-        static void MakeGuild(TownSession s)
+        // The guild made with the name typed and, where given, an emblem part picked.
+        static void MakeGuild(TownSession s, string name = "Guild1", string part = null)
         {
             s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
             s.Command("_Guild_NoGuildMenuView OpenMakeGuild");
             s.Command("_GuildViewController OpenMakeGuildMenu");
             s.Command("InputGuildName OnSelect true");
-            s.Command("InputGuildName OnInput Guild1");
+            s.Command("InputGuildName OnInput " + name);
             s.Command("_Guild_MakeMenuView SearchGuildName");
             Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_CHECK_GUILD_NAME_ACK>().Count == 1, 3000));
             s.Frames(10);
             s.Command("_Guild_MakeMenuView OpenSettingEmblem");
+            if (part != null)
+                s.Command(GuildMenu + "_Guild_MakeMenuView/" + part + "/Msg_SelectImg OnClick");
             s.Command("_Guild_MakeMenuView OpenMakeOKPopup");
             s.Command("_Guild_MakeMenuView MakeGuildComplete");
         }

@@ -97,7 +97,8 @@ namespace Game.Tests
         // The build shop's gold mine row places a new mine on a free tile; the bar's OK sends
         // CGS_CREATE_BUILDING_REQ with its index and tile; the ACK's building (3005) is built on that
         // tile in the mine's 2 s and its accepted completion leaves it idle there in the town and the
-        // user data; the residents the town makes again meanwhile are no battle units.
+        // user data; the residents the town makes again meanwhile are no battle units. Back from a
+        // battle, the town the building list makes again has the mine, idle on its tile.
         [Fact]
         public void ConstructingABuildingFromTheBuildShopPlacesItOnAFreeTileAndBuildsIt()
         {
@@ -126,6 +127,13 @@ namespace Game.Tests
                 // The town's heroes walk as residents (the team's hero 2001): none is a battle unit of the entity master.
                 Assert.Contains(TownMaster.Instance.TownMainView.ResidentList, r => r.GetComponent<Resident>().UniqueKey == 2001);
                 Assert.DoesNotContain(EntityMaster.Instance.UpdateEntities.ToArray(), e => e is SoldierUnit);
+
+                BattleJobTests.EnterStage1_2(s);
+                s.Command("NewBattleUI_Base OnClickBtnExit");
+                s.Command("CommonPopupView OnClickOKButton");
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownSession.Building<DefaultBuilding>(3005) != null, 3000));
+                Assert.Equal(BUILDING_STATE.BS_IDLE, TownSession.Building<DefaultBuilding>(3005).BuildingState);
+                Assert.True(request.m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(3005).m_stPos));
             }
         }
 
@@ -217,7 +225,8 @@ namespace Game.Tests
         }
         // The blacksmith's view opens on the first soldier; its level-up asks the server for the
         // next level at the blacksmith (CGS_SOLDIER_LEVELUP_REQ); the ACK starts the blacksmith's
-        // work, and when its time is up the completion ACK gives the soldier its new level.
+        // work; cancelled, it gives the price back and the blacksmith is idle; started again, when
+        // its time is up the completion ACK gives the soldier its new level.
         [Fact]
         public void SoldierLevelUpAtTheBlacksmithRunsItsTimeAndRaisesTheSoldiersLevel()
         {
@@ -230,6 +239,15 @@ namespace Game.Tests
                 Assert.Equal(3006, request.m_nBuildingDBKey);
                 Assert.Equal(101, request.m_nSoldierIndex);
                 Assert.Equal(2, request.m_nSoldierLevel);
+                Assert.Equal(4900, UserDataManager.Instance.GetGold());
+
+                s.Command("BlackSmithViewController CancelUpgrade");
+                s.Command("BlackSmithViewController DoCancel");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3006).m_eBuildingState == BUILDING_STATE.BS_IDLE, 3000));
+                Assert.Equal(101, TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_LEVELUP_CANCEL_REQ>().Single().m_nSoldierIndex);
+                Assert.Equal(5000, UserDataManager.Instance.GetGold());
+                s.Command("BlackSmithViewController DoLevelUp");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3006).m_eBuildingState == BUILDING_STATE.BS_DEVELOP, 3000));
                 Assert.Equal(4900, UserDataManager.Instance.GetGold());
                 Assert.Equal(1, UserDataManager.Instance.GetSoldierInfo(101).m_byLevel);
 
@@ -400,9 +418,9 @@ namespace Game.Tests
         }
 
         // The tree's removal takes its 2 s and then asks the server (CGS_DESTROY_BUILDING_REQ):
-        // the ACK's zen found is the player's and the tree is gone; the boulder's 6000 gold are
-        // more than the player has (no request); the damaged totem's repair is paid and it stands
-        // again.
+        // the ACK's zen found is the player's and the tree is gone, also from the next building
+        // list; the boulder's 6000 gold are more than the player has (no request); the damaged
+        // totem's repair is paid and it stands again.
         [Fact]
         public void ObstaclesAreClearedForTheirPriceAndTheDamagedGimmickIsRepaired()
         {
@@ -416,6 +434,11 @@ namespace Game.Tests
                 Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3011) == null, 3000));
                 Assert.Equal(3011, TownSession.Received<WD_ProtocolTown.CGS_DESTROY_BUILDING_REQ>().Single().m_nBuildingDBKey);
                 Assert.Equal(102, UserDataManager.Instance.GetCash());
+                Assert.Null(TownSession.Building<DefaultBuilding>(3011));
+                TownMaster.Instance._BuildController.ReqBuildingList(UserDataManager.Instance.GetUserDBKey(), false);
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolTown.GSC_BUILDING_LIST_ACK>().Count == 1, 3000));
+                s.Frames(30);
+                Assert.Null(UserDataManager.Instance.GetBuildingInfoByDBKey(3011));
                 Assert.Null(TownSession.Building<DefaultBuilding>(3011));
 
                 s.Command("TownMaster SelectBuildingMaster Rock");
