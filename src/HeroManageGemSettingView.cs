@@ -1215,9 +1215,10 @@ public class HeroManageGemSettingView : MonoBehaviour
                 SetNowSortType();
 
                 // Replacement slot info marking the slot empty with gem index -1. Its other fields
-                // keep their defaults.
+                // keep their defaults, but the slot stays opened.
                 GemSlotInfo _GemSlotInfo = new GemSlotInfo();
                 _GemSlotInfo.m_nSlotIndex = SlotIndex;
+                _GemSlotInfo.m_byOpened = 1;
                 _GemSlotInfo.m_nGemIndex = -1;
 
                 HeroInfo _Hero = UserDataManager.Instance.GetHeroInfoByDBKey(HeroDBKey);

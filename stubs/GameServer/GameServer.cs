@@ -8,7 +8,12 @@
 // echoes pings, and answers every other request with its ACK at default values (its NAK where the
 // request has no ACK). The player's totals a reply carries and the data file does not name (gold,
 // mana, zen, soul, mini-game and honor points: m_nTotal..., m_nTot..., also in its user-point
-// struct) are the last the connection was told, its login's user data at first. Replies carry the
+// struct) are the last the connection was told, its login's user data at first. What it told of each
+// identity (a hero's or building's DB key, and their gem slots) is kept (see Tell): a "+<n>"/"-<n>"
+// of a reply to a request naming it changes that, "<request field>.<field>=<value>" (or ">=<n>") tests
+// it, and "$new" is a DB key of its own; a number field's value {"<field>": {"<n>": <value>, ...}} is
+// the value of the greatest <n> not above the reply's <field> (a level from the soul), and
+// "<list field>=<value>" holds when the request's list holds the value. Replies carry the
 // request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
 // this same listener: it relays a client's chat or guild event to the room (see Relay). The raids'
@@ -200,7 +205,7 @@ namespace GameServer
             {
                 string szCondition = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ') + 1) : null;
                 int nAfter = szCondition == null ? -1 : szCondition.IndexOf(" after ", StringComparison.Ordinal);
-                if (szCondition != null && Array.TrueForAll(Regex.Split(nAfter < 0 ? szCondition : szCondition.Substring(0, nAfter), @" (?=\w+=)"), c => Holds(c, kRequest, kLogin))
+                if (szCondition != null && Array.TrueForAll(Regex.Split(nAfter < 0 ? szCondition : szCondition.Substring(0, nAfter), @" (?=[\w.]+>?=)"), c => Holds(c, kRequest, kLogin))
                     && (nAfter < 0 || CameSince(szCondition.Substring(nAfter + 7), kRequest.repository_id())))
                     szName = szKey;
             }
@@ -219,8 +224,9 @@ namespace GameServer
                     Protocol kReply = mFactories[szMessage].getProtocol();
                     bool bReply = IsReply(szMessage);
                     Total(kReply, bReply ? kUser : null, false);
-                    Fill(kReply, kEntry, kRequest);
+                    Fill(kReply, Recall(kReply, kEntry, kRequest), kRequest);
                     Total(kReply, bReply ? kUser : null, true);
+                    Tell(kReply, Identity(kRequest, null));
                     kReply.m_nTag = bReply ? kRequest.m_nTag : 0;
                     WD_ProtocolTown.GCS_CREATE_BUILDING_ACK kBuilt = kReply as WD_ProtocolTown.GCS_CREATE_BUILDING_ACK;
                     if (kBuilt != null)
@@ -315,13 +321,16 @@ namespace GameServer
             }
         }
 
-        // "<field>=<value>": the request's field, or the login's where the request has no such field, has the value.
-        private static bool Holds(string szCondition, Protocol kRequest, Protocol kLogin)
+        // "<field>=<value>": the request's field, or the login's where the request has no such field, has the value
+        // (a list field: holds it); "<request field>.<field>=<value>" (or ">=<number>"): see Told.
+        private bool Holds(string szCondition, Protocol kRequest, Protocol kLogin)
         {
             string[] kMatch = szCondition.Split('=');
+            if (kMatch.Length == 2 && kMatch[0].Contains("."))
+                return Told(kRequest, kMatch[0].TrimEnd('>'), kMatch[1], kMatch[0].EndsWith(">"));
             object kHolder = kMatch.Length != 2 ? null : kRequest.GetType().GetField(kMatch[0]) != null ? kRequest : kLogin;
             FieldInfo kField = kHolder == null ? null : kHolder.GetType().GetField(kMatch[0]);
-            return kField != null && Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1];
+            return kField != null && (Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1] || Holds(kField.GetValue(kHolder), kMatch[1]));
         }
 
         // Whether a request named szOther came since the previous request named szName.
@@ -334,6 +343,137 @@ namespace GameServer
                     else if (Received[i].repository_id() == szName)
                         return false;
             return false;
+        }
+
+        // What was told of each identity (a DB key; "<key>/<slot>" for its gem slots): the
+        // fields of the structs that carry the key (the login's heroes, a reply's new hero) and of the
+        // replies to a request that names it (its first m_n...Identity field, with its m_bySlotIndex where
+        // it has one), totals aside; fields are known by their name without its type prefix (m_nGrade is
+        // m_byGrade). A reply's "+<n>"/"-<n>" changes what was told of its request's identity, and a value
+        // "$new" is one above the largest value of its field told so far (a new hero's own DB key).
+        private readonly Dictionary<string, Dictionary<string, object>> mTold = new Dictionary<string, Dictionary<string, object>>();
+
+        private static string Identity(Protocol kRequest, string szField)
+        {
+            FieldInfo kField = szField != null ? kRequest.GetType().GetField(szField) : Array.Find(kRequest.GetType().GetFields(), f => f.Name.StartsWith("m_n") && f.Name.EndsWith("Identity"));
+            FieldInfo kSlot = kRequest.GetType().GetField("m_bySlotIndex");
+            return kField == null ? null : Convert.ToString(kField.GetValue(kRequest), CultureInfo.InvariantCulture) + (kSlot == null ? "" : "/" + kSlot.GetValue(kRequest));
+        }
+
+        private static string Bare(string szField)
+        {
+            return Regex.Replace(szField, "^m_[a-z]+", "");
+        }
+
+        private void Tell(object kObject, string szIdentity)
+        {
+            FieldInfo[] kFields = kObject.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public);
+            FieldInfo kKey = Array.Find(kFields, f => f.Name.EndsWith("DBKey") && f.FieldType.IsPrimitive);
+            FieldInfo kSlot = kObject.GetType().GetField("m_nSlotIndex");
+            if (kKey != null)
+                szIdentity = Convert.ToString(kKey.GetValue(kObject), CultureInfo.InvariantCulture);
+            else if (kSlot != null && szIdentity != null)
+                szIdentity = szIdentity.Split('/')[0] + "/" + kSlot.GetValue(kObject);
+            foreach (FieldInfo kField in kFields)
+            {
+                object kValue = kField.GetValue(kObject);
+                if (kField.DeclaringType == typeof(Protocol) || kValue == null)
+                    continue;
+                if (kValue is IList)
+                {
+                    foreach (object kItem in (IList)kValue)
+                        if (kItem != null && kItem.GetType().Assembly == typeof(Protocol).Assembly && kItem.GetType().IsClass)
+                            Tell(kItem, szIdentity);
+                }
+                else if (kValue.GetType().Assembly == typeof(Protocol).Assembly && kValue.GetType().IsClass)
+                    Tell(kValue, szIdentity);
+                else if (szIdentity != null && kField.FieldType.IsPrimitive && !kField.Name.StartsWith("m_nTot"))
+                    lock (mTold)
+                    {
+                        if (!mTold.ContainsKey(szIdentity))
+                            mTold[szIdentity] = new Dictionary<string, object>();
+                        mTold[szIdentity][Bare(kField.Name)] = kValue;
+                    }
+            }
+        }
+
+        private JsonData Recall(Protocol kReply, JsonData kEntry, Protocol kRequest)
+        {
+            lock (mTold)
+            {
+                Dictionary<string, object> kTold;
+                object kValue;
+                if (mTold.TryGetValue(Identity(kRequest, null) ?? "", out kTold))
+                    foreach (string szKey in kEntry.Keys)
+                    {
+                        FieldInfo kField = kReply.GetType().GetField(szKey);
+                        if (kField != null && kEntry[szKey].IsString && Regex.IsMatch((string)kEntry[szKey], "^[+-]") && kTold.TryGetValue(Bare(szKey), out kValue))
+                            kField.SetValue(kReply, Convert.ChangeType(kValue, kField.FieldType, CultureInfo.InvariantCulture));
+                    }
+                string szJson = kEntry.ToJson();
+                if (!szJson.Contains("\"$new\""))
+                    return kEntry;
+                return JsonMapper.ToObject(Regex.Replace(szJson, "\"(\\w+)\":\"\\$new\"", m => "\"" + m.Groups[1].Value + "\":" + (Largest(Bare(m.Groups[1].Value)) + 1)));
+            }
+        }
+
+        private long Largest(string szField)
+        {
+            long nLargest = 0;
+            object kValue;
+            foreach (Dictionary<string, object> kTold in mTold.Values)
+                if (kTold.TryGetValue(szField, out kValue))
+                    nLargest = Math.Max(nLargest, Convert.ToInt64(kValue, CultureInfo.InvariantCulture));
+            return nLargest;
+        }
+
+        // "<request field>.<field>=<value>": what was last told of the identity the request field names
+        // has that value (0 if nothing was told), or, with ">=", at least that number.
+        private bool Told(Protocol kRequest, string szPath, string szValue, bool bAtLeast)
+        {
+            string[] kPath = szPath.Split('.');
+            Dictionary<string, object> kTold;
+            object kValue = null;
+            lock (mTold)
+                if (mTold.TryGetValue(Identity(kRequest, kPath[0]) ?? "", out kTold))
+                    kTold.TryGetValue(Bare(kPath[1]), out kValue);
+            kValue = kValue ?? 0;
+            return bAtLeast ? Convert.ToInt64(kValue, CultureInfo.InvariantCulture) >= long.Parse(szValue, CultureInfo.InvariantCulture)
+                : Convert.ToString(kValue, CultureInfo.InvariantCulture) == szValue;
+        }
+
+        // Whether a list (a struct's elementVector) holds the value.
+        private static bool Holds(object kList, string szValue)
+        {
+            FieldInfo kElements = kList == null ? null : kList.GetType().GetField("elementVector");
+            IList kItems = kElements == null ? null : kElements.GetValue(kList) as IList;
+            if (kItems != null)
+                foreach (object kItem in kItems)
+                    if (Convert.ToString(kItem, CultureInfo.InvariantCulture) == szValue)
+                        return true;
+            return false;
+        }
+
+        // A number field's value {"<field>": {"<n>": <value>, ...}} is the value of the greatest <n> not
+        // above the message's <field> once its other values are set (e.g. the level its soul reaches).
+        private static void Lookup(object kTarget, JsonData kJson, Protocol kRequest)
+        {
+            foreach (string szKey in kJson.Keys)
+            {
+                FieldInfo kField = kTarget.GetType().GetField(szKey, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (kField == null || !kField.FieldType.IsPrimitive || !kJson[szKey].IsObject)
+                    continue;
+                foreach (string szBy in kJson[szKey].Keys)
+                {
+                    long nBy = Convert.ToInt64(kTarget.GetType().GetField(szBy).GetValue(kTarget), CultureInfo.InvariantCulture);
+                    string szStep = null;
+                    foreach (string szAt in kJson[szKey][szBy].Keys)
+                        if (long.Parse(szAt, CultureInfo.InvariantCulture) <= nBy && (szStep == null || long.Parse(szAt, CultureInfo.InvariantCulture) > long.Parse(szStep, CultureInfo.InvariantCulture)))
+                            szStep = szAt;
+                    if (szStep != null)
+                        kField.SetValue(kTarget, Value(kField.FieldType, kField.GetValue(kTarget), kJson[szKey][szBy][szStep], kRequest));
+                }
+            }
         }
 
         private static bool IsReply(string szMessage)
@@ -432,8 +572,11 @@ namespace GameServer
                 FieldInfo kField = kTarget.GetType().GetField(szKey, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (kField == null)
                     throw new InvalidDataException(kTarget.GetType().FullName + " has no field " + szKey);
+                if (kField.FieldType.IsPrimitive && kJson[szKey].IsObject)
+                    continue;
                 kField.SetValue(kTarget, Value(kField.FieldType, kField.GetValue(kTarget), kJson[szKey], kRequest));
             }
+            Lookup(kTarget, kJson, kRequest);
         }
 
         private static object Value(Type kType, object kCurrent, JsonData kJson, Protocol kRequest)

@@ -87,7 +87,8 @@ namespace Game.Tests
         // A recovering hero is not strengthened. The strengthening window lists the heroes free to
         // be eaten (not the leader 2001, not the altar's 2010); each chosen one goes to the server
         // with the hero; the ACK's points, grade and mana land in the hero and the player, the
-        // eaten hero leaves, and the third fills the bar: grade 2.
+        // eaten hero leaves: the sage gives 40 points, the captain (class 2) 60, which fill the bar
+        // (grade 2, its price 300 from then on), the guard 40 again.
         [Fact]
         public void StrengtheningEatsTheChosenHeroesAndTheFullBarRaisesTheGrade()
         {
@@ -100,9 +101,12 @@ namespace Game.Tests
                 SelectHero(s, 2003);
                 s.Command("_HeroManageSelectView OpenHeroGradeUpWindow");
                 HeroManageGradeUpView view = HeroMenu()._HeroManageSelectView._HeroManageGradeUpView;
-                int mana = 2800, free = 8;
-                foreach (long food in new long[] { 2009, 2007, 2008 })
+                int free = 8;
+                long[] foods = { 2006, 2013, 2009 };
+                int[] points = { 40, 0, 40 }, manas = { 2800, 2600, 2300 };
+                for (int i = 0; i < foods.Length; i++)
                 {
+                    long food = foods[i];
                     s.Command("_HeroManageGradeUpView OpenFoodHeroList");
                     Assert.Equal(free--, view.List_HallOfHeroView.Count);
                     Assert.DoesNotContain(view.List_HallOfHeroView, v => v.HeroInfo.m_nUnitDBKey == 2001 || v.HeroInfo.m_nUnitDBKey == 2010 || v.HeroInfo.m_nUnitDBKey == 2003);
@@ -112,18 +116,17 @@ namespace Game.Tests
                     WD_ProtocolHero.CGS_HERO_STRENGTH_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_STRENGTH_REQ>().Last();
                     Assert.Equal(2003, request.m_nBaseHeroIdentity);
                     Assert.Equal(food, request.m_nMaterialIdentity);
-                    Assert.Equal(mana, UserDataManager.Instance.GetManaStone());
-                    mana -= 200;
+                    Assert.Equal(manas[i], UserDataManager.Instance.GetManaStone());
+                    Assert.Equal(points[i], UserDataManager.Instance.GetHeroInfoByDBKey(2003).m_bAddStrengthValue);
+                    Assert.Equal(i == 0 ? 1 : 2, UserDataManager.Instance.GetHeroInfoByDBKey(2003).m_byGrade);
                 }
-                WD_Struct.HeroInfo hero = UserDataManager.Instance.GetHeroInfoByDBKey(2003);
-                Assert.Equal(2, hero.m_byGrade);
-                Assert.Equal(0, hero.m_bAddStrengthValue);
                 Assert.Equal("+2 Strengthened", HeroMenu()._GetActionResultView.Label_Desc.text);
             }
         }
 
         // The mix takes five free heroes of one class: with three it is refused; with five their
-        // keys go to the server, which answers with the new hero and the totals left.
+        // keys go to the server, which answers with the new hero (a key of its own) and takes the
+        // class's gold and mana.
         [Fact]
         public void MixingFiveHeroesOfAClassGivesTheNewHeroAndFewerAreRefused()
         {
@@ -142,14 +145,14 @@ namespace Game.Tests
                 foreach (long hero in heroes.Skip(3))
                     s.Command("_HeroMixView SelectHero " + Start.Program.PathOf(Row(rows, hero).Msg_SelectHero.transform));
                 s.Command("_HeroMixView DoMix");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2011) != null, 3000));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2015) != null, 3000));
                 WD_ProtocolHero.CGS_HERO_COMPOSE_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_COMPOSE_REQ>().Single();
                 Assert.Equal(heroes, request.m_kHeros.elementVector);
                 Assert.Equal(1, request.m_byClass);
                 Assert.All(heroes, hero => Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(hero)));
                 Assert.Equal(4500, UserDataManager.Instance.GetGold());
                 Assert.Equal(2500, UserDataManager.Instance.GetManaStone());
-                Assert.Contains(mix.GetComponentsInChildren<HallOfHeroListItemView>(), v => v.HeroInfo.m_nUnitDBKey == 2011);
+                Assert.Contains(mix.GetComponentsInChildren<HallOfHeroListItemView>(), v => v.HeroInfo.m_nUnitDBKey == 2015);
             }
         }
 
@@ -168,10 +171,10 @@ namespace Game.Tests
                 s.Command("_HeroManageSelectView OpenHeroEvolveWindow");
                 Assert.Equal("Captain", HeroMenu()._HeroManageSelectView._HeroManageEvolveView.Label_HeroName.text);
                 s.Command("_HeroManageEvolveView DoEvolve");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2012) != null, 3000));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2015) != null, 3000));
                 Assert.Equal(2004, TownSession.Received<WD_ProtocolHero.CGS_HERO_EVOLUTION_REQ>().Single().m_nBaseHeroIdentity);
                 Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(2004));
-                Assert.Equal(1004, UserDataManager.Instance.GetHeroInfoByDBKey(2012).m_nUnitIndex);
+                Assert.Equal(1004, UserDataManager.Instance.GetHeroInfoByDBKey(2015).m_nUnitIndex);
                 Assert.Equal(2000, UserDataManager.Instance.GetManaStone());
                 Assert.Equal(1, UserDataManager.Instance.GetItemCountByCode(701002));
                 Assert.Equal("Evolved", HeroMenu()._GetActionResultView.Label_Desc.text);
@@ -180,36 +183,46 @@ namespace Game.Tests
 
         // The limit break's slots take the same hero's copies that are free (not the altar's 2010);
         // its button stays off until the level's count of copies is chosen; both go to the server
-        // with the hero, and the ACK's level and totals land.
+        // with the hero, and the ACK's level and totals land: the sage, then captain 2014 (another
+        // kind, with its own stat rows) with captain 2013 and the captain guard 2004 evolves into.
         [Fact]
         public void LimitBreakSpendsTheChosenCopiesAndRaisesTheLevel()
         {
             using (TownSession s = TownSession.InTown())
             {
-                SelectHero(s, 2006);
-                s.Command("_HeroManageSelectView OpenHeroLimitBreakWindow");
+                SelectHero(s, 2004);
+                s.Command("_HeroManageSelectView OpenHeroEvolveWindow");
+                s.Command("_HeroManageEvolveView DoEvolve");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2015) != null, 3000));
                 HeroManageLimitBreakView view = HeroMenu()._HeroManageSelectView._HeroManageLimitBreakView;
-                long[] copies = { 2007, 2008 };
-                for (int slot = 0; slot < copies.Length; slot++)
+                foreach (long[] heroes in new[] { new long[] { 2006, 2007, 2008 }, new long[] { 2014, 2013, 2015 } })
                 {
-                    s.Command("_HeroManageLimitBreakView OpenFoodHeroList " + Start.Program.PathOf(view.List_SelectFoodHeroList[slot].GetComponentInChildren<UIButtonMessage>().transform));
-                    Assert.Equal(copies.Skip(slot), view.List_HallOfHeroView.Select(v => v.HeroInfo.m_nUnitDBKey).OrderBy(k => k));
-                    s.Command("_HeroManageLimitBreakView SelectHero " + Start.Program.PathOf(Row(view.List_HallOfHeroView, copies[slot]).Msg_SelectHero.transform));
-                    Assert.Equal(slot == copies.Length - 1, view.Btn_LimitBreak.isEnabled);
+                    SelectHero(s, heroes[0]);
+                    s.Command("_HeroManageSelectView OpenHeroLimitBreakWindow");
+                    long[] copies = heroes.Skip(1).ToArray();
+                    for (int slot = 0; slot < copies.Length; slot++)
+                    {
+                        s.Command("_HeroManageLimitBreakView OpenFoodHeroList " + Start.Program.PathOf(view.List_SelectFoodHeroList[slot].GetComponentInChildren<UIButtonMessage>().transform));
+                        Assert.Equal(copies.Skip(slot), view.List_HallOfHeroView.Select(v => v.HeroInfo.m_nUnitDBKey).OrderBy(k => k));
+                        s.Command("_HeroManageLimitBreakView SelectHero " + Start.Program.PathOf(Row(view.List_HallOfHeroView, copies[slot]).Msg_SelectHero.transform));
+                        Assert.Equal(slot == copies.Length - 1, view.Btn_LimitBreak.isEnabled);
+                    }
+                    s.Command("_HeroManageLimitBreakView DoLimitBreak");
+                    Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(heroes[0]).m_byTranscendenceLevel == 1, 3000));
+                    WD_ProtocolHero.CGS_HERO_TRANSCENDENCE_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_TRANSCENDENCE_REQ>().Last();
+                    Assert.Equal(heroes[0], request.m_nBaseHeroIdentity);
+                    Assert.Equal(copies, request.m_kMaterialHeros.elementVector);
+                    Assert.All(copies, hero => Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(hero)));
                 }
-                s.Command("_HeroManageLimitBreakView DoLimitBreak");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2006).m_byTranscendenceLevel == 1, 3000));
-                WD_ProtocolHero.CGS_HERO_TRANSCENDENCE_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_TRANSCENDENCE_REQ>().Single();
-                Assert.Equal(2006, request.m_nBaseHeroIdentity);
-                Assert.Equal(copies, request.m_kMaterialHeros.elementVector);
-                Assert.All(copies, hero => Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(hero)));
-                Assert.Equal(4000, UserDataManager.Instance.GetGold());
-                Assert.Equal(2500, UserDataManager.Instance.GetManaStone());
+                Assert.Equal("(+150)", view.Label_HeroHP_Plus.text);
+                Assert.Equal(3000, UserDataManager.Instance.GetGold());
+                Assert.Equal(1000, UserDataManager.Instance.GetManaStone());
             }
         }
 
-        // The sacrifice altar refuses an empty choice; the chosen captains' soul (20 + 30 by the
-        // level table) is shown, their keys go to the server, and the ACK's totals land.
+        // The sacrifice altar refuses an empty choice; the chosen heroes' soul and price (by the
+        // level table: captain 2013 20 and 100, captain 2014 30 and 150, a level-1 sage nothing)
+        // are shown, their keys go to the server, and the ACK adds the soul and takes the mana.
         [Fact]
         public void SacrificeTurnsTheChosenHeroesIntoSoul()
         {
@@ -220,17 +233,24 @@ namespace Game.Tests
                 Assert.Equal("Choose the heroes to sacrifice.", TownSession.Warning());
 
                 HeroDecompositionViewController view = Object.FindObjectOfType<HeroDecompositionViewController>();
-                foreach (long hero in new long[] { 2013, 2014 })
-                    s.Command("HeroDecompositionViewController SelectHero " + Start.Program.PathOf(Row(view.GetComponentsInChildren<HallOfHeroListItemView>(), hero).Msg_SelectHero.transform));
                 MenuHeroDecomposition menu = view.GetComponentInChildren<MenuHeroDecomposition>();
-                Assert.Equal("50", menu.Label_Reward.text);
-                Assert.Equal("250", menu.Label_NeedMana.text);
-                s.Command("HeroDecompositionViewController OpenDecompositionAcceptWindow");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2013) == null, 3000));
-                Assert.Equal(new long[] { 2013, 2014 }, TownSession.Received<WD_ProtocolHero.CGS_HERO_DECOMPOSITION_REQ>().Single().m_kHeros.elementVector);
-                Assert.Null(UserDataManager.Instance.GetHeroInfoByDBKey(2014));
-                Assert.Equal(550, UserDataManager.Instance.GetSoul());
-                Assert.Equal(2750, UserDataManager.Instance.GetManaStone());
+                long[][] choices = { new long[] { 2013 }, new long[] { 2014, 2006 } };
+                string[] rewards = { "20", "30" }, prices = { "100", "150" };
+                int[] souls = { 520, 550 }, manas = { 2900, 2750 };
+                for (int i = 0; i < choices.Length; i++)
+                {
+                    foreach (long hero in choices[i])
+                        s.Command("HeroDecompositionViewController SelectHero " + Start.Program.PathOf(Row(view.GetComponentsInChildren<HallOfHeroListItemView>(), hero).Msg_SelectHero.transform));
+                    Assert.Equal(rewards[i], menu.Label_Reward.text);
+                    Assert.Equal(prices[i], menu.Label_NeedMana.text);
+                    s.Command("HeroDecompositionViewController OpenDecompositionAcceptWindow");
+                    long[] chosen = choices[i];
+                    Assert.True(s.Until(() => chosen.All(hero => UserDataManager.Instance.GetHeroInfoByDBKey(hero) == null), 3000));
+                    Assert.Equal(chosen, TownSession.Received<WD_ProtocolHero.CGS_HERO_DECOMPOSITION_REQ>().Last().m_kHeros.elementVector);
+                    Assert.Equal(souls[i], UserDataManager.Instance.GetSoul());
+                    Assert.Equal(manas[i], UserDataManager.Instance.GetManaStone());
+                    Assert.True(s.Until(() => menu.Label_Reward.text == "0", 3000));
+                }
             }
         }
 
@@ -287,8 +307,8 @@ namespace Game.Tests
         // The hero menu's recovery of the tired guard costs its time left in gold (60 a second):
         // more than the player has, so the gold shop opens instead. A rested leader has no
         // recover button in the lobby; the guard, put in team 2, has: its tap opens the stamina
-        // window, whose recovery asks the server for the hero; the ACK's totals land and the hero
-        // is rested.
+        // window, priced in crystals (1 for the one point it lacks), whose recovery asks the server
+        // for the hero; the ACK takes the crystal and the hero is rested.
         [Fact]
         public void ATiredHeroInTheLobbyRecoversThroughItsStaminaButton()
         {
@@ -315,10 +335,12 @@ namespace Game.Tests
                 Assert.True(HeroTiredController.Instance.IsTiredHero(2009));
                 Tap(s, 640, 173);
                 Assert.True(window.gameObject.activeSelf);
+                Assert.Equal("1", window.Label_Price.text);
                 s.Command("_StaminaRecoverWindowView RecoverStamina");
                 Assert.True(s.Until(() => !HeroTiredController.Instance.IsTiredHero(2009), 3000));
                 Assert.Equal(2009, TownSession.Received<WD_ProtocolHero.CGS_HERO_RECOVERY_REQ>().Single().m_nHeroIdentity);
-                Assert.Equal(4900, UserDataManager.Instance.GetGold());
+                Assert.Equal(99, UserDataManager.Instance.GetCash());
+                Assert.Equal(5000, UserDataManager.Instance.GetGold());
                 Assert.Equal(500, UserDataManager.Instance.GetSoul());
                 Assert.False(window.gameObject.activeSelf);
                 Assert.Equal("The hero has recovered its stamina.", TownSession.Warning());
@@ -326,7 +348,8 @@ namespace Game.Tests
         }
 
         // The hero shop refuses the row the player can't pay (5000 mana); the gold row goes to the
-        // server and its hero joins the list; the gacha box's reward comes with the totals.
+        // server and its hero joins the list for its 1000 gold, and again, another hero with a key
+        // of its own; the gacha box's reward comes with the totals.
         [Fact]
         public void BuyingAHeroAndAGachaBoxFromTheShop()
         {
@@ -337,11 +360,15 @@ namespace Game.Tests
                 s.Command("CashShopViewController BuyHero " + Shop + "Category_Hero/ShopHero_2/Buttons/Msg");
                 Assert.Equal("Not enough resources.", TownSession.Warning());
 
-                s.Command("CashShopViewController BuyHero " + Shop + "Category_Hero/ShopHero_1/Buttons/Msg");
-                s.Command("CashShopViewController BuyHeroAccept");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2002) != null, 3000));
-                Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_HERO_REQ>().Single().m_nShopIndex);
-                Assert.Equal(4000, UserDataManager.Instance.GetGold());
+                foreach (long hero in new long[] { 2015, 2016 })
+                {
+                    s.Command("CashShopViewController OpenBuyHeroContents");
+                    s.Command("CashShopViewController BuyHero " + Shop + "Category_Hero/ShopHero_1/Buttons/Msg");
+                    s.Command("CashShopViewController BuyHeroAccept");
+                    Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(hero) != null, 3000));
+                    Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_HERO_REQ>().Last().m_nShopIndex);
+                    Assert.Equal(hero == 2015 ? 4000 : 3000, UserDataManager.Instance.GetGold());
+                }
                 Assert.Equal(500, UserDataManager.Instance.GetSoul());
 
                 s.Command("CashShopViewController BuyGachaBox " + Shop + "Category_StageKey/00_01/Buttons/Msg");
@@ -394,8 +421,9 @@ namespace Game.Tests
 
         // The hero gem window of 2003 (a ruby in slot 0, slot 1 open, slot 2 locked) lists the
         // storehouse's gems; without a gem chosen a slot asks for one. The sapphire goes into
-        // slot 1 for its gold, slot 2 is unlocked, the ruby comes out of slot 0 for crystals, and
-        // another ruby goes into slot 2 for its gold, slot 0 left empty.
+        // slot 1 for its gold, slot 2 is unlocked, the ruby comes out of slot 0 and the sapphire
+        // out of slot 1 for their crystals (both slots stay open), and another ruby goes into
+        // slot 2 for its gold, slot 0 left empty.
         [Fact]
         public void HeroGemsAreSetUnlockedAndRemoved()
         {
@@ -427,14 +455,21 @@ namespace Game.Tests
                 Assert.Equal(2, TownSession.Received<WD_ProtocolTown.CGS_HERO_UNLOCK_GEM_REQ>().Single().m_bySlotIndex);
                 Assert.Equal("The gem slot is open.", TownSession.Warning());
 
-                s.Command("_HeroManageGemSlotView OnClickSlot1");
-                s.Command("_HeroManageGemSlotView OnClickUnEquip");
-                Assert.Equal("[Ruby]", view.Label_GemUnEquip_GemName.text);
-                s.Command("_HeroManageGemSettingView DoGemUnEquip");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetCash() == 95, 3000));
-                Assert.Equal(0, TownSession.Received<WD_ProtocolTown.CGS_HERO_UNEQUIP_GEM_REQ>().Single().m_bySlotIndex);
-                Assert.Equal(-1, hero.m_kGemSlotList.elementVector[0].m_nGemIndex);
+                string[] gems = { "[Ruby]", "[Sapphire]" };
+                for (int slot = 0; slot < gems.Length; slot++)
+                {
+                    s.Command("_HeroManageGemSlotView OnClickSlot" + (slot + 1));
+                    s.Command("_HeroManageGemSlotView OnClickUnEquip");
+                    Assert.Equal(gems[slot], view.Label_GemUnEquip_GemName.text);
+                    s.Command("_HeroManageGemSettingView DoGemUnEquip");
+                    int cash = 95 - 5 * slot;
+                    Assert.True(s.Until(() => UserDataManager.Instance.GetCash() == cash, 3000));
+                    Assert.Equal(slot, TownSession.Received<WD_ProtocolTown.CGS_HERO_UNEQUIP_GEM_REQ>().Last().m_bySlotIndex);
+                    Assert.Equal(-1, hero.m_kGemSlotList.elementVector[slot].m_nGemIndex);
+                    Assert.Equal(1, hero.m_kGemSlotList.elementVector[slot].m_byOpened);
+                }
                 Assert.Equal(6, UserDataManager.Instance.GetItemCountByCode(400001));
+                Assert.Equal(2, UserDataManager.Instance.GetItemCountByCode(400003));
 
                 s.Command("_HeroManageGemSettingView SelectGem " + Start.Program.PathOf(view.GemViewList.Single(v => v.GemInfo.m_nIndex == 400001).Msg_SelectGem.transform));
                 s.Command("_HeroManageGemSettingView OpenSettingGemNotice " + slots + "Btn_Slot3_GemSetting");
@@ -449,7 +484,7 @@ namespace Game.Tests
         }
 
         // The gem workshop (3015) in the building gem screen: a slot refuses without a gem; the
-        // chosen ruby goes into slot 0, and the locked slot 1 is unlocked.
+        // chosen ruby goes into slot 0, and the locked slot 1 is unlocked and takes another ruby.
         [Fact]
         public void BuildingGemsAreSetAndUnlocked()
         {
@@ -479,6 +514,15 @@ namespace Game.Tests
                 s.Command("_GemBuildingSettingPanelView DoReleaseGenSlot");
                 Assert.True(s.Until(() => workshop.m_kGemSlotList.elementVector[1].m_byOpened == 1, 3000));
                 Assert.Equal(1, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_UNLOCK_GEM_REQ>().Single().m_bySlotIndex);
+
+                ruby = panel.Grid_MyGemList.GetComponentsInChildren<GemSettingListItemView>().First();
+                s.Command("_GemBuildingSettingPanelView SelectSettingGem " + Start.Program.PathOf(ruby.Msg_SelectGem.transform));
+                s.Command("_GemBuildingSettingPanelView OpenSettingGemNotice " + slots + "Btn_Slot2_GemSetting");
+                s.Command("_GemBuildingSettingPanelView DoSettingGem");
+                Assert.True(s.Until(() => workshop.m_kGemSlotList.elementVector[1].m_nItemIndex == 400001, 3000));
+                Assert.Equal(1, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_EQUIP_GEM_REQ>().Last().m_bySlotIndex);
+                Assert.Equal(400001, workshop.m_kGemSlotList.elementVector[0].m_nItemIndex);
+                Assert.Equal(3, UserDataManager.Instance.GetItemCountByCode(400001));
             }
         }
 

@@ -139,27 +139,53 @@ namespace Game.Tests
             s.Command("_HeroManageViewController SelectHero " + HeroList + (team == 0 ? 9 : team) + "_998_998_999_" + TableManager.GetHeroName(unitIndex) + "/Frame/Msg_SelectHero");
         }
 
-        // The level-up window puts in all the soul the player has (500) at most; 500 soul takes a
-        // level 1 hero of class 1 to level 3 (HeroLevel_Base limits 100 and 300, 600 for level 4).
-        // The ACK's level and soul land in the hero list and the user data, the gold stays; the
+        // Guard 2004 at its top level (5, with the 1000 soul that level holds) takes no soul. The
+        // level-up window's plus button puts in 10 soul a tap: 150 take a level 1 sage to level
+        // 2 (HeroLevel_Base limits 100 and 300, 600 for level 4), 50 more leave it there with 200.
+        // The max puts in all the soul the player has left (300), which takes the warrior to level
+        // 3. The ACK's level and soul land in the hero list and the user data, the gold stays; the
         // leader then has no soul to put in, and its level-up sends nothing.
         [Fact]
         public void HeroLevelUpPutsInTheSoulThePlayerHasAndTheAckSetsTheLevel()
         {
             using (TownSession s = TownSession.InTown())
             {
-                SelectHeroInTheList(s, 1002);
+                s.Command("_HeroManageViewController OpenMyHeroListDefault");
+                s.Command("_HeroManageViewController SelectHero " + HeroList + "9_998_994_999_Guard/Frame/Msg_SelectHero");
                 s.Command("_HeroManageSelectView OpenHeroLevelUpWindow");
                 s.Command("_HeroManageLevelUpView MaxInputSoul");
                 HeroManageLevelUpView view = Object.FindObjectOfType<HeroManageLevelUpView>();
+                Assert.Equal(2004, view.BaseHeroInfo.m_nUnitDBKey);
+                Assert.False(view.Btn_LevelUp.isEnabled);
+
+                SelectHeroInTheList(s, 1005);
+                s.Command("_HeroManageSelectView OpenHeroLevelUpWindow");
+                int heroSoul = 0;
+                foreach (int put in new[] { 150, 50 })
+                {
+                    for (int i = 0; i < put / 10; i++)
+                    {
+                        s.Command("_HeroManageLevelUpView PressPlusSoul");
+                        s.Command("_HeroManageLevelUpView ReleaseInputSoul");
+                    }
+                    s.Command("_HeroManageLevelUpView DoLevelUp");
+                    heroSoul += put;
+                    Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2006).m_nHeroSoul == heroSoul, 3000));
+                    Assert.Equal(2, UserDataManager.Instance.GetHeroInfoByDBKey(2006).m_byLevel);
+                }
+                Assert.Equal(50, TownSession.Received<WD_ProtocolHero.CGS_HERO_LEVEUP_REQ>().Last().m_nReqSoul);
+
+                SelectHeroInTheList(s, 1002);
+                s.Command("_HeroManageSelectView OpenHeroLevelUpWindow");
+                s.Command("_HeroManageLevelUpView MaxInputSoul");
                 Assert.Equal("3", view.Label_NextLevel.text);
                 s.Command("_HeroManageLevelUpView DoLevelUp");
 
                 Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2003).m_byLevel == 3, 3000));
-                WD_ProtocolHero.CGS_HERO_LEVEUP_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_LEVEUP_REQ>().Single();
+                WD_ProtocolHero.CGS_HERO_LEVEUP_REQ request = TownSession.Received<WD_ProtocolHero.CGS_HERO_LEVEUP_REQ>().Last();
                 Assert.Equal(2003, request.m_nHeroIdentity);
-                Assert.Equal(500, request.m_nReqSoul);
-                Assert.Equal(500, UserDataManager.Instance.GetHeroInfoByDBKey(2003).m_nHeroSoul);
+                Assert.Equal(300, request.m_nReqSoul);
+                Assert.Equal(300, UserDataManager.Instance.GetHeroInfoByDBKey(2003).m_nHeroSoul);
                 Assert.Equal(0, UserDataManager.Instance.GetHeroExp());
                 Assert.Equal(5000, UserDataManager.Instance.GetGold());
 
@@ -169,7 +195,7 @@ namespace Game.Tests
                 Assert.False(view.Btn_LevelUp.isEnabled);
                 s.Command("_HeroManageLevelUpView DoLevelUp");
                 s.Frames(30);
-                Assert.Single(TownSession.Received<WD_ProtocolHero.CGS_HERO_LEVEUP_REQ>());
+                Assert.Equal(3, TownSession.Received<WD_ProtocolHero.CGS_HERO_LEVEUP_REQ>().Count);
                 Assert.Equal(1, UserDataManager.Instance.GetHeroInfoByDBKey(2001).m_byLevel);
             }
         }
