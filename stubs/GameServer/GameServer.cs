@@ -2,14 +2,17 @@
 // it reads each request with the project's own ReaL core and message classes and answers it from
 // the data file (account.json: request name, or "<request name> <field>=<value>" for the requests
 // with that value (or of the account whose login had it), optionally "... after <request name>"
-// once that request came, → the messages sent back, with their field values; "<that key> #<n>"
-// answers the n-th request so matched; a value "$<request field>" is the request's value of that field,
-// and "+<n>" or "-<n>" (n a whole number or "$<request field>") changes the field's value by n),
-// echoes pings, and answers every other request with its ACK at default values (its NAK where the
-// request has no ACK). The player's totals a reply carries and the data file does not name (gold,
-// mana, zen, soul, mini-game and honor points: m_nTotal..., m_nTot..., also in its user-point
-// struct) are the last the connection was told, its login's user data at first. Replies carry the
-// request's tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
+// once that request came (with a "<field>=<value>" of its own), → the messages sent back, with their
+// field values; "<that key> #<n>" answers the n-th request so matched; a value "$<request field>" is the
+// request's value of that field ("$<field>.<field>" a field of it, summed over a list), and "+<n>" or
+// "-<n>" (n a whole number or "$<request field>") changes the field's value by n, "<m>+<n>" changes m,
+// "<m>*<n>" is m times n), echoes pings, and answers every other request with its ACK at default values
+// (its NAK where the request has no ACK). The player's totals a reply carries and the data file does
+// not name (gold, mana, zen, soul, mini-game, honor and battle points, wins, defeats, stage and
+// defence-stage keys, level and experience: m_nTotal..., m_nTot..., the key counts, also in its
+// user-point and user-level structs) are the last the connection was told (by a push too), its login's
+// at first, so a reply states what a step changes. Replies carry the request's tag; pushes (NTF)
+// carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
 // this same listener: it relays a client's chat or guild event to the room (see Relay). The raids'
 // battle relay is BattleRelay.
@@ -141,6 +144,9 @@ namespace GameServer
             PacketBuffer kBuffer = new PacketBuffer();
             Protocol kLogin = null; // the account logged in on this connection
             WD_Struct.UserDataInfo kUser = new WD_Struct.UserDataInfo(); // its totals, as it was last told them
+            WD_Struct.UserCommunityInfo kCommunity = new WD_Struct.UserCommunityInfo(); // its key counts, as it was last told them
+            lock (mUsers)
+                mUsers[kStream] = kUser;
             byte[] kRead = new byte[8192];
             try
             {
@@ -162,7 +168,7 @@ namespace GameServer
                             Received.Add(kRequest);
                         if (kRequest.repository_id() == "WD_ProtocolAuth.CGS_USER_LOGIN_REQ")
                             kLogin = kRequest;
-                        Battles.Answer(kStream, kRequest, Answer(kRequest, kLogin, kUser));
+                        Battles.Answer(kStream, kRequest, Answer(kRequest, kLogin, kUser, kCommunity));
                         Relay(kStream, kRequest);
                     }
                 }
@@ -174,12 +180,14 @@ namespace GameServer
             Battles.Leave(kStream);
             lock (mMembers)
                 mMembers.Remove(kStream);
+            lock (mUsers)
+                mUsers.Remove(kStream);
             lock (mClients)
                 mClients.Remove(kClient);
             kClient.Close();
         }
 
-        internal List<Protocol> Answer(Protocol kRequest, Protocol kLogin, WD_Struct.UserDataInfo kUser = null)
+        internal List<Protocol> Answer(Protocol kRequest, Protocol kLogin, WD_Struct.UserDataInfo kUser = null, WD_Struct.UserCommunityInfo kCommunity = null)
         {
             List<Protocol> kReplies = new List<Protocol>();
             string szName = kRequest.repository_id();
@@ -193,14 +201,14 @@ namespace GameServer
 
             // "<request> <field>=<value>" answers only the requests with that field value (e.g. another account's login), or,
             // for a field of the login and not of the request, the requests of the account logged in with it; several
-            // "<field>=<value>" (each ends at a space before the next "<field>=") must all hold; "<request> <field>=<value>
-            // after <other request>" answers them when the other request came since the last request of this name (the
-            // state it left, e.g. a withdrawal before the next login). The last key that matches answers.
+            // "<field>=<value>" (each ends at a space before the next "<field>=") must all hold; "<request> [<field>=<value>]
+            // after <other request> [<field>=<value>]" answers them when the other request (with that value) came since the
+            // last request of this name (the state it left, e.g. a withdrawal before the next login). The last key that matches answers.
             foreach (string szKey in mReplies.Keys)
             {
-                string szCondition = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ') + 1) : null;
+                string szCondition = szKey.StartsWith(kRequest.repository_id() + " ") ? szKey.Substring(szKey.IndexOf(' ')) : null;
                 int nAfter = szCondition == null ? -1 : szCondition.IndexOf(" after ", StringComparison.Ordinal);
-                if (szCondition != null && Array.TrueForAll(Regex.Split(nAfter < 0 ? szCondition : szCondition.Substring(0, nAfter), @" (?=\w+=)"), c => Holds(c, kRequest, kLogin))
+                if (szCondition != null && Array.TrueForAll(Regex.Split(nAfter < 0 ? szCondition : szCondition.Substring(0, nAfter), @" (?=\w+=)"), c => c == "" || Holds(c, kRequest, kLogin))
                     && (nAfter < 0 || CameSince(szCondition.Substring(nAfter + 7), kRequest.repository_id())))
                     szName = szKey;
             }
@@ -218,9 +226,9 @@ namespace GameServer
                     string szMessage = (string)kEntry["message"];
                     Protocol kReply = mFactories[szMessage].getProtocol();
                     bool bReply = IsReply(szMessage);
-                    Total(kReply, bReply ? kUser : null, false);
+                    Total(kReply, bReply ? kUser : null, kCommunity, false);
                     Fill(kReply, kEntry, kRequest);
-                    Total(kReply, bReply ? kUser : null, true);
+                    Total(kReply, bReply ? kUser : null, kCommunity, true);
                     kReply.m_nTag = bReply ? kRequest.m_nTag : 0;
                     WD_ProtocolTown.GCS_CREATE_BUILDING_ACK kBuilt = kReply as WD_ProtocolTown.GCS_CREATE_BUILDING_ACK;
                     if (kBuilt != null)
@@ -239,7 +247,7 @@ namespace GameServer
                 return kReplies;
             }
             Protocol kDefault = kAck.getProtocol();
-            Total(kDefault, kUser, false);
+            Total(kDefault, kUser, kCommunity, false);
             kDefault.m_nTag = kRequest.m_nTag;
             kReplies.Add(kDefault);
             return kReplies;
@@ -281,17 +289,23 @@ namespace GameServer
                     Place(kJson[szKey], nBuildingDBKey, kPos);
         }
 
-        // The user data's field of each total a reply names (m_nTotalGold, m_nTotMiniGamePoint ...).
+        // The user data's field of each total a reply names (m_nTotalGold, m_nTotMiniGamePoint ...),
+        // or its community's (the stage and defence-stage keys); the key counts and the level some
+        // replies name by a field of their own.
         private static readonly Dictionary<string, string> Totals = new Dictionary<string, string>
         {
             { "Gold", "m_nGold" }, { "Mana", "m_nCrystal" }, { "ManaStone", "m_nCrystal" }, { "CashPoint", "m_nZen" },
-            { "Soul", "m_nHeroAcquireExp" }, { "MiniGamePoint", "m_nMiniGamePoint" }, { "HonorPoint", "m_nHonorPoint" }
+            { "Soul", "m_nHeroAcquireExp" }, { "MiniGamePoint", "m_nMiniGamePoint" }, { "HonorPoint", "m_nHonorPoint" },
+            { "BattlePoint", "m_nBattlePoint" }, { "WinCount", "m_nWinCount" }, { "DefeatCount", "m_nDefeatCount" },
+            { "StageKey", "m_nStageKeyCount" }, { "StageKeyCount", "m_nStageKeyCount" }, { "m_nKeyCount", "m_nStageKeyCount" },
+            { "DefenceStageKey", "m_nDefenceStageKeyCount" }, { "m_nKeyTotCount", "m_nDefenceStageKeyCount" }, { "m_nUpgradeLevel", "m_wLevel" },
+            { "m_nResultGold", "m_nGold" }
         };
 
         // A reply's totals (in its structs too, not in an added amount's) take the user's (bKeep false),
         // or the user's take the reply's (bKeep true: what the connection is told now); a login's
-        // user data becomes the user's.
-        private static void Total(object kReply, WD_Struct.UserDataInfo kUser, bool bKeep)
+        // user data and community become the user's; a user level struct's level and experience are the user's.
+        private static void Total(object kReply, WD_Struct.UserDataInfo kUser, WD_Struct.UserCommunityInfo kCommunity, bool bKeep)
         {
             if (kUser == null)
                 return;
@@ -300,19 +314,29 @@ namespace GameServer
                 Match kTotal = Regex.Match(kField.Name, "^m_nTot(?:al)?(\\w+)$");
                 string szUser;
                 object kValue = kField.GetValue(kReply);
-                if (kTotal.Success && Totals.TryGetValue(kTotal.Groups[1].Value, out szUser))
-                {
-                    FieldInfo kUserField = typeof(WD_Struct.UserDataInfo).GetField(szUser);
-                    if (bKeep)
-                        kUserField.SetValue(kUser, Convert.ChangeType(kValue, kUserField.FieldType, CultureInfo.InvariantCulture));
-                    else
-                        kField.SetValue(kReply, Convert.ChangeType(kUserField.GetValue(kUser), kField.FieldType, CultureInfo.InvariantCulture));
-                }
+                if ((kTotal.Success && Totals.TryGetValue(kTotal.Groups[1].Value, out szUser)) || Totals.TryGetValue(kField.Name, out szUser))
+                    Keep(kReply, kField, typeof(WD_Struct.UserDataInfo).GetField(szUser) != null ? (object)kUser : kCommunity, szUser, bKeep);
+                else if (kReply is WD_Struct.UserLevelInfo)
+                    Keep(kReply, kField, kUser, kField.Name, bKeep);
                 else if (kValue is WD_Struct.UserDataInfo && bKeep)
                     kUser.CopyFrom((WD_Struct.UserDataInfo)kValue);
+                else if (kValue is WD_Struct.UserCommunityInfo && bKeep)
+                    kCommunity.CopyFrom((WD_Struct.UserCommunityInfo)kValue);
                 else if (kValue is Protocol && !kField.Name.Contains("Add"))
-                    Total(kValue, kUser, bKeep);
+                    Total(kValue, kUser, kCommunity, bKeep);
             }
+        }
+
+        // The reply's field takes the holder's field of that name (the user data's or its community's), or gives it (bKeep).
+        private static void Keep(object kReply, FieldInfo kField, object kHolder, string szField, bool bKeep)
+        {
+            FieldInfo kUserField = kHolder == null ? null : kHolder.GetType().GetField(szField);
+            if (kUserField == null || kField.DeclaringType == typeof(Protocol))
+                return;
+            if (bKeep)
+                kUserField.SetValue(kHolder, Convert.ChangeType(kField.GetValue(kReply), kUserField.FieldType, CultureInfo.InvariantCulture));
+            else
+                kField.SetValue(kReply, Convert.ChangeType(kUserField.GetValue(kHolder), kField.FieldType, CultureInfo.InvariantCulture));
         }
 
         // "<field>=<value>": the request's field, or the login's where the request has no such field, has the value.
@@ -324,13 +348,15 @@ namespace GameServer
             return kField != null && Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1];
         }
 
-        // Whether a request named szOther came since the previous request named szName.
+        // Whether a request named szOther came since the previous request named szName ("<other> <field>=<value>":
+        // the last such request had the value, e.g. the buff whose production a cancel ends).
         private bool CameSince(string szOther, string szName)
         {
+            string[] kOther = szOther.Split(' ');
             lock (Received)
                 for (int i = Received.Count - 2; i >= 0; i--)
-                    if (Received[i].repository_id() == szOther)
-                        return true;
+                    if (Received[i].repository_id() == kOther[0])
+                        return Array.TrueForAll(kOther, c => c == kOther[0] || Holds(c, Received[i], null));
                     else if (Received[i].repository_id() == szName)
                         return false;
             return false;
@@ -410,8 +436,16 @@ namespace GameServer
             return nBar < 0 ? szName : szName.Substring(0, nDot + 1) + szName.Substring(nBar + 1);
         }
 
+        // Each connection's totals (Serve's): a push's (a raid's result to its defender) are the connection's too.
+        private readonly Dictionary<NetworkStream, WD_Struct.UserDataInfo> mUsers = new Dictionary<NetworkStream, WD_Struct.UserDataInfo>();
+
         internal void Send(NetworkStream kStream, Protocol kReply)
         {
+            WD_Struct.UserDataInfo kUser;
+            lock (mUsers)
+                mUsers.TryGetValue(kStream, out kUser);
+            if (!IsReply(kReply.repository_id()))
+                Total(kReply, kUser, null, true);
             Packet kPacket = new Packet();
             kReply.WritePacket(kPacket);
             kPacket.setValidPacket(true);
@@ -436,13 +470,38 @@ namespace GameServer
             }
         }
 
+        // "<field>.<field>...": the request's field, or a field of its field; through a list, the sum of its items'.
+        private static object Field(object kObject, string szPath)
+        {
+            int nDot = szPath.IndexOf('.');
+            object kValue = kObject.GetType().GetField(nDot < 0 ? szPath : szPath.Substring(0, nDot)).GetValue(kObject);
+            if (nDot < 0)
+                return kValue;
+            if (!(kValue is IList))
+                return Field(kValue, szPath.Substring(nDot + 1));
+            long nSum = 0;
+            foreach (object kItem in (IList)kValue)
+                nSum += Convert.ToInt64(Field(kItem, szPath.Substring(nDot + 1)), CultureInfo.InvariantCulture);
+            return nSum;
+        }
+
         private static object Value(Type kType, object kCurrent, JsonData kJson, Protocol kRequest)
         {
             string szValue = kJson.IsString && kRequest != null ? (string)kJson : "";
             if (szValue.StartsWith("$m_"))
             {
-                object kValue = kRequest.GetType().GetField(szValue.Substring(1)).GetValue(kRequest);
+                object kValue = Field(kRequest, szValue.Substring(1));
                 return kType.IsInstanceOfType(kValue) ? kValue : Convert.ChangeType(kValue, kType, CultureInfo.InvariantCulture);
+            }
+            // "<n>+<change>" (or "-"): the change from n; "<n>*<value>": n times the value (a price times the count asked).
+            Match kBase = Regex.Match(szValue, "^(\\d+)([-+*])(.+)$");
+            if (kType.IsPrimitive && kBase.Success)
+            {
+                long nBase = long.Parse(kBase.Groups[1].Value, CultureInfo.InvariantCulture);
+                if (kBase.Groups[2].Value != "*")
+                    return Value(kType, nBase, new JsonData(kBase.Groups[2].Value + kBase.Groups[3].Value), kRequest);
+                long nTimes = Convert.ToInt64(Value(typeof(long), null, new JsonData(kBase.Groups[3].Value), kRequest), CultureInfo.InvariantCulture);
+                return Convert.ChangeType(nBase * nTimes, kType, CultureInfo.InvariantCulture);
             }
             if (kType.IsPrimitive && (szValue.StartsWith("+") || szValue.StartsWith("-")))
             {

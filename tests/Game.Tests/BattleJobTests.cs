@@ -217,7 +217,8 @@ namespace Game.Tests
         // The defender of a raid: the relay raids defender1's town with the raid it recorded (the
         // one on Defender1 that the replay holds) when the game checks for a battle at login; the
         // board tells the state; joining is refused while another view is open, then from the town
-        // the battle loads, catches up with the raid's turns and ends with the defender's result.
+        // the battle loads, catches up with the raid's turns and ends with the defender's result,
+        // the gold left in the storehouse.
         [Fact]
         public void DefenderJoinsTheRaidOnTheTownAndSeesItsResult()
         {
@@ -240,6 +241,7 @@ namespace Game.Tests
 
                 Assert.True(s.Until(() => NewBattleUI_Result.Instance.IsBattleEnded && UserDataManager.Instance.Existed == 0, 100000));
                 SBC_PVP_BATTLE_RESULT_NTF result = TownSession.Sent<SBC_PVP_BATTLE_RESULT_NTF>().Single();
+                Assert.Equal(1600, UserDataManager.Instance.GetGold());
                 Assert.True(s.Until(() => TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Last().m_TurnData.m_nTurnSeq == result.kBattleResultInfo.m_nTickTime, 100));
                 Assert.Equal(result.kBattleResultInfo.m_nTickTime, EntityMaster.Instance.GetMaxServerFrame());
                 Assert.Contains(UserDataManager.Instance.MyBattleHistoryList.elementVector, h => h.m_nBattleNumber == 1 && h.m_szAttackerNick == "Player1");
@@ -291,7 +293,7 @@ namespace Game.Tests
             }
         }
 
-        // A defence stage from the battle menu (warden's town: a city hall and an arrow tower):
+        // A defence stage from the battle menu (warden's town: a city hall, an arrow tower and a storehouse):
         // the floors of the sheet, the second locked until the first is cleared; the join spends a
         // ticket; the stage's raider comes at the town, the tower brings it down, and the result
         // request reports the kills; back to warden's own town.
@@ -326,7 +328,7 @@ namespace Game.Tests
                     s.Command("NewBattleUI_Result OnClickGoToTown");
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
                 Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3702) != null, 3000));
-                Assert.Equal(new long[] { 3701, 3702 }, UserDataManager.Instance.MyBuildingList.elementVector.Select(b => b.m_nBuildingDBKey));
+                Assert.Equal(new long[] { 3701, 3702, 3703 }, UserDataManager.Instance.MyBuildingList.elementVector.Select(b => b.m_nBuildingDBKey));
             }
         }
 

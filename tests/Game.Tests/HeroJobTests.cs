@@ -326,7 +326,7 @@ namespace Game.Tests
         }
 
         // The hero shop refuses the row the player can't pay (5000 mana); the gold row goes to the
-        // server and its hero joins the list; the gacha box's reward comes with the totals.
+        // server and its hero joins the list; the gacha box takes its 10 crystals and adds its 500 gold.
         [Fact]
         public void BuyingAHeroAndAGachaBoxFromTheShop()
         {
@@ -348,7 +348,7 @@ namespace Game.Tests
                 s.Command("CashShopViewController BuyGachaBoxAccept");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetCash() == 90, 3000));
                 Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_GACHAITEM_REQ>().Single().m_nIndex);
-                Assert.Equal(5500, UserDataManager.Instance.GetGold());
+                Assert.Equal(4500, UserDataManager.Instance.GetGold());
                 Assert.Equal("*500", Object.FindObjectOfType<MenuCashShop>()._GetItemResultView.Label_ItemCount.text);
             }
         }

@@ -40,8 +40,9 @@ namespace Game.Tests
         const string TempleTabs = "CrystalTempleViewController/menuRootObject/MenuCrystalTemple(Clone)/ProductionList_Grids";
 
         // The temple's icon opens its view: the town tab's second buff waits for temple level 2 and
-        // its button sends nothing; the battle buff is bought and cancelled (the totals come back);
-        // the town buff is made in its 3 s and then cuts build times by its 10%.
+        // its button sends nothing; the town buff is made in its 3 s for 100 gold and then cuts build
+        // times by its 10%; the battle buff is bought (100 gold, 50 mana stone) and cancelled, which
+        // gives back what it took.
         [Fact]
         public void TempleBuffIsBoughtCancelledOrMadeAndTheMadeBuffCutsBuildTime()
         {
@@ -53,30 +54,29 @@ namespace Game.Tests
                 Assert.Equal("Available from building level 2", GameObject.Find(TempleTabs + "0/02_102").GetComponent<BuffProductListItemView>().Label_LockDec.text);
                 s.Command(TempleTabs + "0/02_102/BtnMsg OnClick");
 
+                s.Command(TempleTabs + "0/01_101/BtnMsg OnClick");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyBuffList.elementVector.Count == 1, 6000));
+                Assert.Equal(4900, Gold);
+                Assert.Equal(90f, TownBuffManager.GetBuildTime(100));
+
                 s.Command("CrystalTempleViewController OnClickTab2");
                 s.Command(TempleTabs + "1/01_111/BtnMsg OnClick");
                 Assert.True(s.Until(() => temple.BuildingState == BUILDING_STATE.BS_DEVELOP, 3000));
-                Assert.Equal(2950, UserDataManager.Instance.GetManaStone());
+                Assert.Equal((4800, 2950), (Gold, UserDataManager.Instance.GetManaStone()));
                 Assert.Equal("Buff111", GameObject.Find("CrystalTempleViewController/menuRootObject/MenuCrystalTemple(Clone)/ProducingSlot0").GetComponent<UISprite>().spriteName);
                 s.Command("CrystalTempleViewController OnClickCancelBuff");
-                Assert.True(s.Until(() => temple.BuildingState == BUILDING_STATE.BS_IDLE && Gold == 5000, 3000));
-
-                s.Command("CrystalTempleViewController OnClickTab1");
-                s.Command(TempleTabs + "0/01_101/BtnMsg OnClick");
-                Assert.True(s.Until(() => UserDataManager.Instance.MyBuffList.elementVector.Count == 1, 6000));
-                Assert.Equal(new[] { 111, 101 }, TownSession.Received<WD_ProtocolTown.CGS_REGISTER_BUFF_REQ>().Select(r => r.m_nBuffIndex));
+                Assert.True(s.Until(() => temple.BuildingState == BUILDING_STATE.BS_IDLE, 3000));
+                Assert.Equal((4900, 3000), (Gold, UserDataManager.Instance.GetManaStone()));
+                Assert.Equal(new[] { 101, 111 }, TownSession.Received<WD_ProtocolTown.CGS_REGISTER_BUFF_REQ>().Select(r => r.m_nBuffIndex));
                 Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_CANCEL_BUFF_REQ>());
-                Assert.Equal(4900, Gold);
-                Assert.Equal(BUILDING_STATE.BS_IDLE, temple.BuildingState);
-                Assert.Equal(90f, TownBuffManager.GetBuildTime(100));
             }
         }
 
         const string KeyPacks = "CashShopViewController/menuRootObject/MenuCashShop/Category_StageKey/";
 
         // The keyholder's next key is due at login: one request brings it (the next is 600 s away).
-        // The 30-key pack would pass the cap of 30 and is refused; the 3-key pack's reply sets the
-        // keys and the zen.
+        // The 30-key pack would pass the cap of 30 and is refused; each 3-key pack's reply adds its
+        // keys and takes its 10 zen.
         [Fact]
         public void StageKeyComesWhenItsTimeIsUpAndPacksAreBoughtUpToTheCap()
         {
@@ -95,6 +95,10 @@ namespace Game.Tests
                 Assert.True(s.Until(() => UserDataManager.Instance.GetStageKey() == 8, 3000));
                 Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_STAGEKEY_REQ>().Single().m_nShopIndex);
                 Assert.Equal(90, UserDataManager.Instance.GetCash());
+                s.Command(KeyPacks + "0101/Buttons/Msg OnClick");
+                s.Command("CashShopViewController BuyStageKeyAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetStageKey() == 11, 3000));
+                Assert.Equal(80, UserDataManager.Instance.GetCash());
             }
         }
 
@@ -166,7 +170,7 @@ namespace Game.Tests
 
         const string Skills = "BlackSmithViewController/_SoldierSkillUpMenuView/Grid_SkillList/";
 
-        // Zen finishes the running level-up (the reply's cash and level); once idle, zen sends
+        // Zen finishes the running level-up (the zen sent is taken, the reply's level); once idle, zen sends
         // nothing. The soldier's skill list locks the skill the player cannot pay for, and the other's
         // upgrade reaches the server and its reply is shown.
         [Fact]
@@ -183,7 +187,7 @@ namespace Game.Tests
                 WD_ProtocolShop.CGS_SOLDIER_LEVELUP_USE_ZEN_REQ zen = TownSession.Received<WD_ProtocolShop.CGS_SOLDIER_LEVELUP_USE_ZEN_REQ>().Single();
                 Assert.Equal(101, zen.m_nSoldierIndex);
                 Assert.True(zen.m_nUseCashPoint > 0);
-                Assert.Equal(97, UserDataManager.Instance.GetCash());
+                Assert.Equal(100 - zen.m_nUseCashPoint, UserDataManager.Instance.GetCash());
                 s.Command("BlackSmithViewController UseCash");
                 s.Frames(30);
                 Assert.Single(TownSession.Received<WD_ProtocolShop.CGS_SOLDIER_LEVELUP_USE_ZEN_REQ>());

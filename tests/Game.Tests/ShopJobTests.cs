@@ -74,40 +74,43 @@ namespace Game.Tests
 
         // The item shop sends the chosen row and count; the ACK's totals and the count bought land
         // in the player's gold and storehouse. The lantern's row is paid in mana stone: one takes
-        // 2,000 of the 3,000, and a second, which the rest cannot pay, is refused without a request.
+        // 2,000 of the 3,000; the iron ore bought after it (100 gold each) leaves the mana stone as
+        // it is, and a second lantern, which the rest cannot pay, is refused without a request.
         [Fact]
         public void ItemPurchaseSendsTheRowAndCountAndTheAckFillsTheStorehouse()
         {
             using (TownSession s = TownSession.InTown())
             {
                 s.Command("Btn_BT_WHOLESALE_SHOP OnClick");
-                s.Command(ItemRow + " OnClick");
-                s.Command("ItemShopViewController PlusBuyItem");
-                s.Command("ItemShopViewController BuyItemAccept");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(200001) > 0, 3000));
-
-                CGS_BUY_ITEM_REQ kReq = TownSession.Received<CGS_BUY_ITEM_REQ>().Single();
-                Assert.Equal(1, kReq.m_nShopIndex);
-                Assert.Equal(2, kReq.m_nCount);
-                Assert.Equal(2, UserDataManager.Instance.GetItemCountByCode(200001));
-                Assert.Equal(4800, UserDataManager.Instance.GetGold());
-
                 s.Command(LanternRow + " OnClick");
                 s.Command("ItemShopViewController BuyItemAccept");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(300001) == 4, 3000));
                 Assert.Equal(1000, UserDataManager.Instance.GetManaStone());
+
+                s.Command(ItemRow + " OnClick");
+                s.Command("ItemShopViewController PlusBuyItem");
+                s.Command("ItemShopViewController BuyItemAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(200001) > 0, 3000));
+                CGS_BUY_ITEM_REQ kReq = TownSession.Received<CGS_BUY_ITEM_REQ>().Last();
+                Assert.Equal(1, kReq.m_nShopIndex);
+                Assert.Equal(2, kReq.m_nCount);
+                Assert.Equal(2, UserDataManager.Instance.GetItemCountByCode(200001));
+                Assert.Equal(4800, UserDataManager.Instance.GetGold());
+                Assert.Equal(1000, UserDataManager.Instance.GetManaStone());
+
                 s.Command(LanternRow + " OnClick");
                 s.Command("ItemShopViewController BuyItemAccept");
                 s.Frames(30);
                 Assert.Equal("Not enough resources or storage for this item.", TownSession.Warning());
-                Assert.Equal(new[] { 1, 2 }, TownSession.Received<CGS_BUY_ITEM_REQ>().Select(r => (int)r.m_nShopIndex));
+                Assert.Equal(new[] { 2, 1 }, TownSession.Received<CGS_BUY_ITEM_REQ>().Select(r => (int)r.m_nShopIndex));
                 Assert.Equal(4, UserDataManager.Instance.GetItemCountByCode(300001));
             }
         }
 
-        // The resource trade and the gacha answer with the player's totals, the soul among them;
-        // the gem box's gems land in the storehouse and its result view; a box dearer than the
-        // player's crystals goes to the crystal shop instead of the server.
+        // The resource trade and the gacha answer with what each step changes, the soul kept: the
+        // trade's 5 crystals and 1,000 gold, the box's 10 crystals and its 500 gold; the gem box's
+        // gems land in the storehouse and its result view; a box dearer than the player's crystals
+        // goes to the crystal shop instead of the server.
         [Fact]
         public void CashShopTradeAndGachaKeepTheSoulAndTheGemBoxFillsTheStorehouse()
         {
@@ -119,7 +122,8 @@ namespace Game.Tests
                 Assert.True(s.Until(() => UserDataManager.Instance.GetGold() == 6000, 3000));
                 s.Command(Shop + "Category_StageKey/00_01/Buttons/Msg OnClick");
                 s.Command("CashShopViewController BuyGachaBoxAccept");
-                Assert.True(s.Until(() => Cash == 90, 3000));
+                Assert.True(s.Until(() => Cash == 85, 3000));
+                Assert.Equal(6500, UserDataManager.Instance.GetGold());
                 Assert.Equal(500, UserDataManager.Instance.GetSoul());
 
                 Assert.Equal("Three gems of class 1 to 3", Label(Shop + "Category_Jewel/1/ItemNameGetCount"));
@@ -128,7 +132,7 @@ namespace Game.Tests
                 Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(301501) == 2, 3000));
                 Assert.Equal(1, TownSession.Received<CGS_BUY_GEM_ITEM_REQ>().Single().m_nShopIndex);
                 Assert.Equal(1, UserDataManager.Instance.GetItemCountByCode(301502));
-                Assert.Equal(4000, UserDataManager.Instance.GetGold());
+                Assert.Equal(5500, UserDataManager.Instance.GetGold());
                 Assert.Equal("Sapphire", Label(Shop + "_GetGemResultView_Normal3/List_Label_ItemName1"));
 
                 s.Command(Shop + "Category_Jewel/2/Buttons/Msg OnClick");
@@ -142,12 +146,12 @@ namespace Game.Tests
                 s.Command(Shop + "Category_Resource/02/Buttons/Msg OnClick");
                 s.Command("CashShopViewController BuyResourceAccept");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetManaStone() == 4000, 3000));
-                Assert.Equal(86, Cash);
+                Assert.Equal(71, Cash);
                 Assert.Equal("Get 100", Label(Shop + "Category_Resource/03/ItemGetResourceCount"));
                 s.Command(Shop + "Category_Resource/03/Buttons/Msg OnClick");
                 s.Command("CashShopViewController BuyResourceAccept");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetSoul() == 600, 3000));
-                Assert.Equal(65, Cash);
+                Assert.Equal(36, Cash);
                 Assert.Equal(new[] { 5, 14, 35 }, TownSession.Received<CGS_BUY_TRADE_RESOURCE_REQ>().Select(r => r.m_nNeedCashPoint));
             }
         }
@@ -285,7 +289,8 @@ namespace Game.Tests
         }
 
         // The present box lists the login's gifts and the season reward; receiving one sends its
-        // key and type, takes it out of the box and gives the player the reply's totals.
+        // key and type, takes it out of the box and gives the player what it holds, the totals
+        // another gift gave kept.
         [Fact]
         public void PresentBoxListsTheGiftsAndAReceivedGiftPaysAndLeaves()
         {
@@ -296,17 +301,17 @@ namespace Game.Tests
                 Assert.Equal("Attendance reward: 1,000 gold", Label(Presents + "5001/Label_GiftDesc"));
                 Assert.Equal("Event reward: 50 crystals", Label(Presents + "5002/Label_GiftDesc"));
 
+                s.Command(Presents + "5002/Msg_ReceiveBtn OnClick");
+                Assert.True(s.Until(() => Cash == 150, 3000));
+                Assert.Equal("2", Label("TownMaster/_PresentBoxViewController/Label_PresentCount"));
+
                 s.Command(Presents + "5001/Msg_ReceiveBtn OnClick");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetGold() == 6000, 3000));
-                CGS_RECV_GIFT_REQ kReq = TownSession.Received<CGS_RECV_GIFT_REQ>().Single();
+                CGS_RECV_GIFT_REQ kReq = TownSession.Received<CGS_RECV_GIFT_REQ>().Last();
                 Assert.Equal(5001, kReq.m_llGiftIdentity);
                 Assert.Equal(WD_Define.GIFT_TYPE.GIFT_ROLLBOOK, kReq.m_eGiftType);
                 Assert.Null(GameObject.Find(Presents + "5001"));
-                Assert.Equal("2", Label("TownMaster/_PresentBoxViewController/Label_PresentCount"));
-
-                s.Command(Presents + "5002/Msg_ReceiveBtn OnClick");
-                Assert.True(s.Until(() => Cash == 150, 3000));
-                Assert.Equal(6000, UserDataManager.Instance.GetGold());
+                Assert.Equal(150, Cash);
                 Assert.Equal(500, UserDataManager.Instance.GetSoul());
             }
         }

@@ -192,7 +192,8 @@ namespace Game.Tests
 
         // The guild ranking lists the guilds of the reply, the top-guild reward brings its gifts
         // once, and the honor shop sells for honor: a row dearer than the player's honor is
-        // refused, gold past the storage is bought only when confirmed, an item goes to the storehouse.
+        // refused, an item goes to the storehouse, gold past the storage is bought only when
+        // confirmed; each purchase takes its own price.
         [Fact]
         public void GuildRankingRewardAndHonorShopPurchases()
         {
@@ -220,17 +221,17 @@ namespace Game.Tests
                 Assert.Equal("Not enough resources.", TownMaster.Instance.WarnningMessage.text);
                 Assert.False(shop.Obj_BuyAcceptWindow.activeSelf);
 
+                s.Command("_Guild_HonorShopView OpenBuyAcceptWindow " + Shop + "02/Msg_BuyBtn");
+                s.Command("_Guild_HonorShopView BuyAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 700, 3000));
+                Assert.Equal(1, UserDataManager.Instance.MyStoreHouseItemList.elementVector.Single(i => i.m_nIndex == 701002).m_nCount);
                 s.Command("_Guild_HonorShopView OpenBuyAcceptWindow " + Shop + "01/Msg_BuyBtn");
                 s.Command("_Guild_HonorShopView BuyAccept");
                 Assert.True(shop.Obj_WarnningWindow.activeSelf);
                 s.Command("_Guild_HonorShopView ForceBuyAccept");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 900, 3000));
-                Assert.Equal(10000, UserDataManager.Instance.GetGold());
-                s.Command("_Guild_HonorShopView OpenBuyAcceptWindow " + Shop + "02/Msg_BuyBtn");
-                s.Command("_Guild_HonorShopView BuyAccept");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 600, 3000));
-                Assert.Equal(new[] { 1, 2 }, TownSession.Received<WD_ProtocolShop.CGS_HONOR_SHOP_REQ>().Select(r => r.m_nIndex));
-                Assert.Equal(1, UserDataManager.Instance.MyStoreHouseItemList.elementVector.Single(i => i.m_nIndex == 701002).m_nCount);
+                Assert.Equal(10000, UserDataManager.Instance.GetGold());
+                Assert.Equal(new[] { 2, 1 }, TownSession.Received<WD_ProtocolShop.CGS_HONOR_SHOP_REQ>().Select(r => r.m_nIndex));
                 Assert.Equal(3000, UserDataManager.Instance.GetManaStone());
                 Assert.Equal("600", shop.Label_HaveHonor.text);
             }
@@ -255,19 +256,19 @@ namespace Game.Tests
                 Assert.Single(TownSession.Received<WD_ProtocolGuild.CGS_WRITE_UNIT_BOARD_REQ>());
 
                 s.Command("_Guild_MyMenuView OpenSendSoldierWindow " + GuildMenu + "_Guild_MyMenuView/Grid_SurportList/2147483047/Frame/Msg_Request");
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < 4; i++)
                     s.Command("_Guild_MyMenuView SendSoldier " + Send + "Grid_HaveSoldier/101/Msg_Button");
                 s.Command("_Guild_MyMenuView CancelSendSoldier " + Send + "Grid_SendSoldier/101/Msg_Button");
                 s.Command("_Guild_MyMenuView OpenSendSoldierPopup");
-                Assert.Equal("2", TownMaster.Instance._GuildViewController._Guild_SendSoldierView.Label_SendSoldierHonorPoint.text);
+                Assert.Equal("3", TownMaster.Instance._GuildViewController._Guild_SendSoldierView.Label_SendSoldierHonorPoint.text);
                 s.Command("_Guild_MyMenuView SendSoldierExe");
 
-                Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 1002, 3000));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 1003, 3000));
                 WD_ProtocolGuild.CGS_REPLY_UNIT_BOARD_REQ reply = TownSession.Received<WD_ProtocolGuild.CGS_REPLY_UNIT_BOARD_REQ>().Single();
-                Assert.Equal((7000, 101, 2), (reply.m_nMsgSeq, reply.m_kList.elementVector.Single().m_nUnitIndex, (int)reply.m_kList.elementVector.Single().m_nUnitCount));
-                Assert.Equal(8, UserDataManager.Instance.GetSoldierCount(101));
+                Assert.Equal((7000, 101, 3), (reply.m_nMsgSeq, reply.m_kList.elementVector.Single().m_nUnitIndex, (int)reply.m_kList.elementVector.Single().m_nUnitCount));
+                Assert.Equal(7, UserDataManager.Instance.GetSoldierCount(101));
                 // The other members hear of it from the guild-event server, and so does the player's own list.
-                Assert.True(s.Until(() => GuildManager.Instance.MyGuildMsgList.elementVector.Single(m => m.m_nMsgSeq == 7000).m_nCurrent == 4, 3000));
+                Assert.True(s.Until(() => GuildManager.Instance.MyGuildMsgList.elementVector.Single(m => m.m_nMsgSeq == 7000).m_nCurrent == 5, 3000));
             }
         }
 

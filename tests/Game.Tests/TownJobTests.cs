@@ -52,6 +52,7 @@ namespace Game.Tests
 
         // Finishing now costs one zen per CashPerTime (1 s) of the time left, rounded up: 3 s left
         // cost 3; the ACK ends the timer at once, and the accepted completion keeps the zen paid.
+        // A second building's finish takes what it sends from what is left.
         [Fact]
         public void FinishingAnUpgradeWithZenPaysTheRoundedUpTimeLeftAndEndsTheTimer()
         {
@@ -73,6 +74,20 @@ namespace Game.Tests
                 Assert.True(s.Until(() => Mine().TableIndex == 10202, 3000));
                 Assert.Equal(97, UserDataManager.Instance.GetCash());
                 Assert.Equal(500, UserDataManager.Instance.GetSoul());
+
+                s.Command("TownMaster SelectBuildingMaster StoreHouse");
+                s.Command("TownMainViewController InvokeOpenBuildUpgradeWindow");
+                s.Command("TownMainViewController InvokeUpgradeBuilding");
+                Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3004).BuildingState == BUILDING_STATE.BS_UPGRADE, 3000));
+                s.Frames(40);
+                s.Command("TownMainViewController OpenUseCashWindow_Direct");
+                s.Frames(5);
+                s.Command("TownMainViewController UseCash");
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolShop.CGS_BUILDING_USE_ZEN_REQ>().Count == 2, 3000));
+                zen = TownSession.Received<WD_ProtocolShop.CGS_BUILDING_USE_ZEN_REQ>().Last();
+                Assert.Equal((3004L, 2), (zen.m_nBuildingDBKey, zen.m_nUseCashPoint));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetCash() == 95, 3000));
+                Assert.Equal(4600, UserDataManager.Instance.GetGold());
             }
         }
         // Cancelling the upgrade from its window asks the server for that building; the ACK's
@@ -400,9 +415,9 @@ namespace Game.Tests
         }
 
         // The tree's removal takes its 2 s and then asks the server (CGS_DESTROY_BUILDING_REQ):
-        // the ACK's zen found is the player's and the tree is gone; the boulder's 6000 gold are
-        // more than the player has (no request); the damaged totem's repair is paid and it stands
-        // again.
+        // its 100 gold are paid, the ACK's zen found is the player's and the tree is gone; the
+        // boulder's 6000 gold are more than the player has (no request); the damaged totem's
+        // repair is paid (200 gold, the zen found kept) and it stands again.
         [Fact]
         public void ObstaclesAreClearedForTheirPriceAndTheDamagedGimmickIsRepaired()
         {
@@ -428,7 +443,8 @@ namespace Game.Tests
                 s.Command("TownMainViewController RestoreBuilding");
                 Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3013).BuildingState == BUILDING_STATE.BS_IDLE, 3000));
                 Assert.Equal(3013, TownSession.Received<WD_ProtocolTown.CGS_REPAIR_GIMMICK_REQ>().Single().m_nBuildingIdentity);
-                Assert.Equal(4800, UserDataManager.Instance.GetGold());
+                Assert.Equal(4700, UserDataManager.Instance.GetGold());
+                Assert.Equal(102, UserDataManager.Instance.GetCash());
             }
         }
 
