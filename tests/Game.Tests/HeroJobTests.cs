@@ -349,7 +349,7 @@ namespace Game.Tests
 
         // The hero shop refuses the row the player can't pay (5000 mana); the gold row goes to the
         // server and its hero joins the list for its 1000 gold, and again, another hero with a key
-        // of its own; the gacha box's reward comes with the totals.
+        // of its own; the gacha box takes its 10 crystals and adds its 500 gold.
         [Fact]
         public void BuyingAHeroAndAGachaBoxFromTheShop()
         {
@@ -375,7 +375,7 @@ namespace Game.Tests
                 s.Command("CashShopViewController BuyGachaBoxAccept");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetCash() == 90, 3000));
                 Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_GACHAITEM_REQ>().Single().m_nIndex);
-                Assert.Equal(5500, UserDataManager.Instance.GetGold());
+                Assert.Equal(3500, UserDataManager.Instance.GetGold());
                 Assert.Equal("*500", Object.FindObjectOfType<MenuCashShop>()._GetItemResultView.Label_ItemCount.text);
             }
         }
