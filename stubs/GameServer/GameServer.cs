@@ -12,12 +12,13 @@
 // defence-stage keys, level and experience: m_nTotal..., m_nTot..., the key counts, also in its
 // user-point and user-level structs) are the last the connection was told (by a push too), its login's
 // at first, so a reply states what a step changes. A condition "<field>~<regex>" holds for the
-// requests whose field matches the expression. What an account built, cleared and recruited is kept
-// for its later building lists and recruit replies (see Keep). What it told of each identity (a
+// requests whose field matches the expression. What an account (its login's ID) built, cleared, moved
+// and recruited is kept for its later building lists, building replies and recruit replies, and its
+// storehouse for its gem combinations (see Keep). What it told the account of each identity (a
 // hero's or building's DB key, and their gem slots) is kept (see Tell): a "+<n>"/"-<n>" of a reply to
 // a request naming it changes that, "<request field>.<field>=<value>" (or ">=<n>") tests it, and
-// "$new" is a DB key of its own; a number field's value {"<field>": {"<n>": <value>, ...}} is the
-// value of the greatest <n> not above the reply's <field> (a level from the soul), and
+// "$new" is a DB key of its own in the account; a number field's value {"<field>": {"<n>": <value>,
+// ...}} is the value of the greatest <n> not above the reply's <field> (a level from the soul), and
 // "<list field>=<value>" holds when the request's list holds the value. Replies carry the request's
 // tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
@@ -204,8 +205,6 @@ namespace GameServer
                 return kReplies;
             }
 
-            Place(kRequest);
-
             // "<request> <field>=<value>" answers only the requests with that field value (e.g. another account's login), or,
             // for a field of the login and not of the request, the requests of the account logged in with it; several
             // "<field>=<value>" (each ends at a space before the next "<field>=") must all hold; "<request> [<field>=<value>]
@@ -229,20 +228,17 @@ namespace GameServer
                 szName += " #" + nTimes;
             if (mReplies.Keys.Contains(szName))
             {
+                Account kAccount = Of(kLogin);
                 foreach (JsonData kEntry in mReplies[szName])
                 {
                     string szMessage = (string)kEntry["message"];
                     Protocol kReply = mFactories[szMessage].getProtocol();
                     bool bReply = IsReply(szMessage);
                     Total(kReply, bReply ? kUser : null, kCommunity, false);
-                    Fill(kReply, Recall(kReply, kEntry, kRequest), kRequest);
+                    Fill(kReply, Recall(kAccount, kReply, kEntry, kRequest), kRequest);
                     Total(kReply, bReply ? kUser : null, kCommunity, true);
-                    Tell(kReply, Identity(kRequest, null));
+                    Tell(kAccount, kReply, Identity(kRequest, null));
                     kReply.m_nTag = bReply ? kRequest.m_nTag : 0;
-                    WD_ProtocolTown.GCS_CREATE_BUILDING_ACK kBuilt = kReply as WD_ProtocolTown.GCS_CREATE_BUILDING_ACK;
-                    if (kBuilt != null)
-                        lock (mReplies)
-                            Place(mReplies, kBuilt.m_kBuildingInfo.m_nBuildingDBKey, kBuilt.m_kBuildingInfo.m_stPos);
                     kReplies.Add(kReply);
                 }
                 return kReplies;
@@ -260,42 +256,6 @@ namespace GameServer
             kDefault.m_nTag = kRequest.m_nTag;
             kReplies.Add(kDefault);
             return kReplies;
-        }
-
-        // A layout the client saves (one building moved, or the town's layout), and where a new
-        // building stands, is the one the data file's buildings of its key hold from then on, as the
-        // game server keeps it: the building list a later CGS_BUILDING_LIST_REQ gets holds the saved
-        // positions, and a completion's building info the new building's.
-        private void Place(Protocol kRequest)
-        {
-            WD_ProtocolTown.CGS_BUILDING_MOVE_REQ kMove = kRequest as WD_ProtocolTown.CGS_BUILDING_MOVE_REQ;
-            WD_ProtocolTown.CGS_MOVE_BUILDINGLIST_REQ kLayout = kRequest as WD_ProtocolTown.CGS_MOVE_BUILDINGLIST_REQ;
-            lock (mReplies)
-            {
-                if (kMove != null)
-                    Place(mReplies, kMove.m_nBuildingDBKey, kMove.m_kPos);
-                if (kLayout != null)
-                    foreach (WD_Struct.BuildingMoveData kData in kLayout.m_kList.elementVector)
-                        Place(mReplies, kData.m_nBDIdentity, kData.m_kPos);
-            }
-        }
-
-        private static void Place(JsonData kJson, long nBuildingDBKey, WD_Struct.NetFloatPos kPos)
-        {
-            if (kJson.IsObject && kJson.Keys.Contains("m_nBuildingDBKey") && kJson.Keys.Contains("m_nBuildingIndex")
-                && kJson["m_nBuildingDBKey"].ToString() == nBuildingDBKey.ToString(CultureInfo.InvariantCulture)
-                && !(kJson.Keys.Contains("m_stPos") && kJson["m_stPos"].IsString))
-            {
-                kJson["m_stPos"] = new JsonData();
-                kJson["m_stPos"]["m_fPosX"] = (double)kPos.m_fPosX;
-                kJson["m_stPos"]["m_fPosY"] = (double)kPos.m_fPosY;
-            }
-            if (kJson.IsArray)
-                for (int i = 0; i < kJson.Count; i++)
-                    Place(kJson[i], nBuildingDBKey, kPos);
-            if (kJson.IsObject)
-                foreach (string szKey in kJson.Keys)
-                    Place(kJson[szKey], nBuildingDBKey, kPos);
         }
 
         // The user data's field of each total a reply names (m_nTotalGold, m_nTotMiniGamePoint ...),
@@ -356,7 +316,7 @@ namespace GameServer
                 return Like(szCondition, kRequest);
             string[] kMatch = szCondition.Split('=');
             if (kMatch.Length == 2 && kMatch[0].Contains("."))
-                return Told(kRequest, kMatch[0].TrimEnd('>'), kMatch[1], kMatch[0].EndsWith(">"));
+                return Told(Of(kLogin), kRequest, kMatch[0].TrimEnd('>'), kMatch[1], kMatch[0].EndsWith(">"));
             object kHolder = kMatch.Length != 2 ? null : kRequest.GetType().GetField(kMatch[0]) != null ? kRequest : kLogin;
             FieldInfo kField = kHolder == null ? null : kHolder.GetType().GetField(kMatch[0]);
             return kField != null && (Convert.ToString(kField.GetValue(kHolder), CultureInfo.InvariantCulture) == kMatch[1] || Holds(kField.GetValue(kHolder), kMatch[1]));
@@ -384,17 +344,18 @@ namespace GameServer
             return false;
         }
 
-        // What was told of each identity (a DB key; "<key>/<slot>" for its gem slots): the
-        // fields of the structs that carry the key (the login's heroes, a reply's new hero) and of the
-        // replies to a request that names it (its first m_n...Identity field, with its m_bySlotIndex where
-        // it has one), totals aside; fields are known by their name without its type prefix (m_nGrade is
-        // m_byGrade). A reply's "+<n>"/"-<n>" changes what was told of its request's identity, and a value
-        // "$new" is one above the largest value of its field told so far (a new hero's own DB key).
-        private readonly Dictionary<string, Dictionary<string, object>> mTold = new Dictionary<string, Dictionary<string, object>>();
-
+        // What was told to each account (Account.mTold) of each identity (a DB key; "<key>/<slot>" for its
+        // gem slots): the fields of the structs that carry the key (the login's heroes and buildings, a
+        // reply's new hero or building) and of the replies to a request that names it (its first
+        // m_n...Identity field, else its m_n...DBKey field, with its m_bySlotIndex where it has one), totals
+        // aside; fields are known by their name without its type prefix (m_nGrade is m_byGrade). A reply's
+        // "+<n>"/"-<n>" changes what was told of its request's identity ("+0" is what was told), and a value
+        // "$new" is one above the largest value of its field told to the account so far (a new hero's or
+        // building's own DB key).
         private static string Identity(Protocol kRequest, string szField)
         {
-            FieldInfo kField = szField != null ? kRequest.GetType().GetField(szField) : Array.Find(kRequest.GetType().GetFields(), f => f.Name.StartsWith("m_n") && f.Name.EndsWith("Identity"));
+            FieldInfo[] kFields = kRequest.GetType().GetFields();
+            FieldInfo kField = szField != null ? kRequest.GetType().GetField(szField) : Array.Find(kFields, f => f.Name.StartsWith("m_n") && f.Name.EndsWith("Identity")) ?? Array.Find(kFields, f => f.Name.StartsWith("m_n") && f.Name.EndsWith("DBKey"));
             FieldInfo kSlot = kRequest.GetType().GetField("m_bySlotIndex");
             return kField == null ? null : Convert.ToString(kField.GetValue(kRequest), CultureInfo.InvariantCulture) + (kSlot == null ? "" : "/" + kSlot.GetValue(kRequest));
         }
@@ -404,7 +365,7 @@ namespace GameServer
             return Regex.Replace(szField, "^m_[a-z]+", "");
         }
 
-        private void Tell(object kObject, string szIdentity)
+        private static void Tell(Account kAccount, object kObject, string szIdentity)
         {
             FieldInfo[] kFields = kObject.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public);
             FieldInfo kKey = Array.Find(kFields, f => f.Name.EndsWith("DBKey") && f.FieldType.IsPrimitive);
@@ -422,27 +383,27 @@ namespace GameServer
                 {
                     foreach (object kItem in (IList)kValue)
                         if (kItem != null && kItem.GetType().Assembly == typeof(Protocol).Assembly && kItem.GetType().IsClass)
-                            Tell(kItem, szIdentity);
+                            Tell(kAccount, kItem, szIdentity);
                 }
                 else if (kValue.GetType().Assembly == typeof(Protocol).Assembly && kValue.GetType().IsClass)
-                    Tell(kValue, szIdentity);
-                else if (szIdentity != null && kField.FieldType.IsPrimitive && !kField.Name.StartsWith("m_nTot"))
-                    lock (mTold)
+                    Tell(kAccount, kValue, szIdentity);
+                else if (szIdentity != null && (kField.FieldType.IsPrimitive || kField.FieldType.IsEnum) && !kField.Name.StartsWith("m_nTot"))
+                    lock (kAccount.mTold)
                     {
-                        if (!mTold.ContainsKey(szIdentity))
-                            mTold[szIdentity] = new Dictionary<string, object>();
-                        mTold[szIdentity][Bare(kField.Name)] = kValue;
+                        if (!kAccount.mTold.ContainsKey(szIdentity))
+                            kAccount.mTold[szIdentity] = new Dictionary<string, object>();
+                        kAccount.mTold[szIdentity][Bare(kField.Name)] = kValue;
                     }
             }
         }
 
-        private JsonData Recall(Protocol kReply, JsonData kEntry, Protocol kRequest)
+        private static JsonData Recall(Account kAccount, Protocol kReply, JsonData kEntry, Protocol kRequest)
         {
-            lock (mTold)
+            lock (kAccount.mTold)
             {
                 Dictionary<string, object> kTold;
                 object kValue;
-                if (mTold.TryGetValue(Identity(kRequest, null) ?? "", out kTold))
+                if (kAccount.mTold.TryGetValue(Identity(kRequest, null) ?? "", out kTold))
                     foreach (string szKey in kEntry.Keys)
                     {
                         FieldInfo kField = kReply.GetType().GetField(szKey);
@@ -452,29 +413,29 @@ namespace GameServer
                 string szJson = kEntry.ToJson();
                 if (!szJson.Contains("\"$new\""))
                     return kEntry;
-                return JsonMapper.ToObject(Regex.Replace(szJson, "\"(\\w+)\":\"\\$new\"", m => "\"" + m.Groups[1].Value + "\":" + (Largest(Bare(m.Groups[1].Value)) + 1)));
+                return JsonMapper.ToObject(Regex.Replace(szJson, "\"(\\w+)\":\"\\$new\"", m => "\"" + m.Groups[1].Value + "\":" + (Largest(kAccount, Bare(m.Groups[1].Value)) + 1)));
             }
         }
 
-        private long Largest(string szField)
+        private static long Largest(Account kAccount, string szField)
         {
             long nLargest = 0;
             object kValue;
-            foreach (Dictionary<string, object> kTold in mTold.Values)
+            foreach (Dictionary<string, object> kTold in kAccount.mTold.Values)
                 if (kTold.TryGetValue(szField, out kValue))
                     nLargest = Math.Max(nLargest, Convert.ToInt64(kValue, CultureInfo.InvariantCulture));
             return nLargest;
         }
 
-        // "<request field>.<field>=<value>": what was last told of the identity the request field names
-        // has that value (0 if nothing was told), or, with ">=", at least that number.
-        private bool Told(Protocol kRequest, string szPath, string szValue, bool bAtLeast)
+        // "<request field>.<field>=<value>": what was last told to the account of the identity the request
+        // field names has that value (0 if nothing was told), or, with ">=", at least that number.
+        private static bool Told(Account kAccount, Protocol kRequest, string szPath, string szValue, bool bAtLeast)
         {
             string[] kPath = szPath.Split('.');
             Dictionary<string, object> kTold;
             object kValue = null;
-            lock (mTold)
-                if (mTold.TryGetValue(Identity(kRequest, kPath[0]) ?? "", out kTold))
+            lock (kAccount.mTold)
+                if (kAccount.mTold.TryGetValue(Identity(kRequest, kPath[0]) ?? "", out kTold))
                     kTold.TryGetValue(Bare(kPath[1]), out kValue);
             kValue = kValue ?? 0;
             return bAtLeast ? Convert.ToInt64(kValue, CultureInfo.InvariantCulture) >= long.Parse(szValue, CultureInfo.InvariantCulture)
@@ -684,33 +645,49 @@ namespace GameServer
         }
 
         #region What an account's requests changed
-        // What each account (its login's ID) built, cleared and recruited, kept as a game server keeps
-        // it, since the data file answers every account alike. A building the account built (a create
-        // ACK's building info) is in its later building lists (UserBuildingList: the login's, a
-        // CGS_BUILDING_LIST_REQ's) as the last reply about it told it, where its moves put it; an obstacle
-        // it cleared (CGS_DESTROY_BUILDING_REQ answered with an ACK) is in none. Its soldiers are the soldier
+        // What each account (its login's ID) built, cleared, moved, recruited and was told, kept as a game
+        // server keeps it, since the data file answers every account alike. A building the account built (a
+        // create ACK's building info) is in its later building lists (UserBuildingList: the login's, a
+        // CGS_BUILDING_LIST_REQ's) as the last reply about it told it; an obstacle it cleared
+        // (CGS_DESTROY_BUILDING_REQ answered with an ACK) is in none. A building it moved (CGS_BUILDING_MOVE_REQ,
+        // a saved layout's CGS_MOVE_BUILDINGLIST_REQ) or built stands where that put it in every later
+        // building info and building list it is told. Its soldiers are the soldier
         // list it was last told, at the levels its level-ups reached; a recruit's ACK queues at the request's
         // building what the data's list holds (each soldier taking its m_nCompleteSec), a completion makes
         // the queue's first soldier, a zen finish all of them, a cancel takes its count out, and these
-        // replies and the recruit list carry the soldiers and the queue as they are then.
+        // replies and the recruit list carry the soldiers and the queue as they are then. Its storehouse is
+        // the item list it was last told (GSC_STOREHOUSE_ITEM_LIST_NTF) with the items replies add (their
+        // m_kAdd... items); a gem combination's items are changes of its counts (the gems used, the one
+        // made), and its reply carries the storehouse they leave.
         private class Account
         {
             public readonly Dictionary<long, WD_Struct.BuildingInfo> mBuilt = new Dictionary<long, WD_Struct.BuildingInfo>(); // null: cleared
+            public readonly Dictionary<long, WD_Struct.NetFloatPos> mPlaced = new Dictionary<long, WD_Struct.NetFloatPos>();
             public readonly List<WD_Struct.SoldierInfo> mSoldiers = new List<WD_Struct.SoldierInfo>();
             public readonly Dictionary<long, List<WD_Struct.RecruitInfo>> mQueues = new Dictionary<long, List<WD_Struct.RecruitInfo>>();
+            public readonly List<WD_Struct.ItemInfo> mItems = new List<WD_Struct.ItemInfo>();
+            public readonly Dictionary<string, Dictionary<string, object>> mTold = new Dictionary<string, Dictionary<string, object>>(); // see Tell
         }
 
         private readonly Dictionary<string, Account> mAccounts = new Dictionary<string, Account>();
 
-        private List<Protocol> Keep(Protocol kRequest, Protocol kLogin, List<Protocol> kReplies)
+        // The account of the login's ID (before a login, the one of no ID).
+        private Account Of(Protocol kLogin)
         {
             WD_ProtocolAuth.CGS_USER_LOGIN_REQ kUser = kLogin as WD_ProtocolAuth.CGS_USER_LOGIN_REQ;
-            if (kUser == null)
-                return kReplies;
+            string szID = kUser == null ? "" : kUser.m_szPID;
             Account kAccount;
             lock (mAccounts)
-                if (!mAccounts.TryGetValue(kUser.m_szPID, out kAccount))
-                    mAccounts[kUser.m_szPID] = kAccount = new Account();
+                if (!mAccounts.TryGetValue(szID, out kAccount))
+                    mAccounts[szID] = kAccount = new Account();
+            return kAccount;
+        }
+
+        private List<Protocol> Keep(Protocol kRequest, Protocol kLogin, List<Protocol> kReplies)
+        {
+            if (!(kLogin is WD_ProtocolAuth.CGS_USER_LOGIN_REQ))
+                return kReplies;
+            Account kAccount = Of(kLogin);
             lock (kAccount)
             {
                 Move(kAccount, kRequest);
@@ -718,6 +695,7 @@ namespace GameServer
                 {
                     Build(kAccount, kRequest, kReply);
                     Recruit(kAccount, kRequest, kReply);
+                    Store(kAccount, kReply);
                 }
             }
             return kReplies;
@@ -727,19 +705,36 @@ namespace GameServer
         {
             WD_ProtocolTown.CGS_BUILDING_MOVE_REQ kMove = kRequest as WD_ProtocolTown.CGS_BUILDING_MOVE_REQ;
             WD_ProtocolTown.CGS_MOVE_BUILDINGLIST_REQ kLayout = kRequest as WD_ProtocolTown.CGS_MOVE_BUILDINGLIST_REQ;
-            WD_Struct.BuildingInfo kBuilt;
-            if (kMove != null && kAccount.mBuilt.TryGetValue(kMove.m_nBuildingDBKey, out kBuilt) && kBuilt != null)
-                kBuilt.m_stPos.CopyFrom(kMove.m_kPos);
+            if (kMove != null)
+                Place(kAccount, kMove.m_nBuildingDBKey, kMove.m_kPos);
             if (kLayout != null)
                 foreach (WD_Struct.BuildingMoveData kData in kLayout.m_kList.elementVector)
-                    if (kAccount.mBuilt.TryGetValue(kData.m_nBDIdentity, out kBuilt) && kBuilt != null)
-                        kBuilt.m_stPos.CopyFrom(kData.m_kPos);
+                    Place(kAccount, kData.m_nBDIdentity, kData.m_kPos);
+        }
+
+        private static void Place(Account kAccount, long nBuildingDBKey, WD_Struct.NetFloatPos kPos)
+        {
+            WD_Struct.NetFloatPos kPlaced = new WD_Struct.NetFloatPos();
+            kPlaced.CopyFrom(kPos);
+            kAccount.mPlaced[nBuildingDBKey] = kPlaced;
+        }
+
+        // The building stands where the account's moves (or its building) put it.
+        private static void Stand(Account kAccount, WD_Struct.BuildingInfo kInfo)
+        {
+            WD_Struct.NetFloatPos kPlaced;
+            if (kAccount.mPlaced.TryGetValue(kInfo.m_nBuildingDBKey, out kPlaced))
+                kInfo.m_stPos.CopyFrom(kPlaced);
         }
 
         private static void Build(Account kAccount, Protocol kRequest, Protocol kReply)
         {
             FieldInfo kField = kReply.GetType().GetField("m_kBuildingInfo");
             WD_Struct.BuildingInfo kTold = kField == null ? null : kField.GetValue(kReply) as WD_Struct.BuildingInfo;
+            if (kTold != null && kReply is WD_ProtocolTown.GCS_CREATE_BUILDING_ACK)
+                Place(kAccount, kTold.m_nBuildingDBKey, kTold.m_stPos);
+            if (kTold != null)
+                Stand(kAccount, kTold);
             if (kTold != null && (kReply is WD_ProtocolTown.GCS_CREATE_BUILDING_ACK || kAccount.mBuilt.ContainsKey(kTold.m_nBuildingDBKey)))
             {
                 WD_Struct.BuildingInfo kBuilt = new WD_Struct.BuildingInfo();
@@ -760,6 +755,7 @@ namespace GameServer
                     kList.Add(new WD_Struct.BuildingInfo());
                     kList[kList.Count - 1].CopyFrom(kBuilt);
                 }
+            kList.ForEach(b => Stand(kAccount, b));
         }
 
         private static void Recruit(Account kAccount, Protocol kRequest, Protocol kReply)
@@ -830,6 +826,36 @@ namespace GameServer
             kInfo.m_nElapsedSec = kInfo.m_wCount * kInfo.m_nCompleteSec;
             if (kInfo.m_wCount == 0)
                 kQueue.Remove(kInfo);
+        }
+
+        private static void Store(Account kAccount, Protocol kReply)
+        {
+            if (kReply is WD_ProtocolTown.GSC_STOREHOUSE_ITEM_LIST_NTF kList)
+                Copy(kList.m_kList.elementVector, kAccount.mItems);
+            foreach (FieldInfo kField in kReply.GetType().GetFields())
+            {
+                object kAdd = kField.Name.StartsWith("m_kAdd") ? kField.GetValue(kReply) : null;
+                if (kAdd is WD_Struct.ItemInfo kItem)
+                    Count(kAccount.mItems, kItem.m_nIndex, kItem.m_nCount);
+                else if (kAdd is WD_Struct.ItemInfoList kItems)
+                    kItems.elementVector.ForEach(i => Count(kAccount.mItems, i.m_nIndex, i.m_nCount));
+            }
+            if (kReply is WD_ProtocolTown.GSC_GEM_COMBINATION_ACK kMix)
+            {
+                kMix.m_kList.elementVector.ForEach(i => Count(kAccount.mItems, i.m_nIndex, i.m_nCount));
+                Copy(kAccount.mItems, kMix.m_kList.elementVector);
+            }
+        }
+
+        // nCount of the item into the storehouse (out of it when negative).
+        private static void Count(List<WD_Struct.ItemInfo> kItems, int nIndex, int nCount)
+        {
+            WD_Struct.ItemInfo kItem = kItems.Find(i => i.m_nIndex == nIndex);
+            if (kItem == null)
+                kItems.Add(kItem = new WD_Struct.ItemInfo { m_nIndex = nIndex });
+            kItem.m_nCount = (short)(kItem.m_nCount + nCount);
+            if (kItem.m_nCount <= 0)
+                kItems.Remove(kItem);
         }
 
         private static void Make(Account kAccount, int nIndex, int nCount)

@@ -528,7 +528,8 @@ namespace Game.Tests
 
         // Gems combine only at a workshop of the gem's level: without the workshop chosen the
         // ruby is refused; at the workshop three rubies go to the server, which answers with the
-        // great ruby, the storehouse and the mana left.
+        // great ruby, the storehouse (the other items kept) and the mana left; the two rubies left
+        // are too few for another.
         [Fact]
         public void GemsCombineAtTheWorkshop()
         {
@@ -550,6 +551,11 @@ namespace Game.Tests
                 Assert.Equal(2, UserDataManager.Instance.GetItemCountByCode(400001));
                 Assert.Equal(2700, UserDataManager.Instance.GetManaStone());
                 Assert.Equal("Great Ruby", board.Label_ResultGemName.text);
+                Assert.Equal((3, 2), (UserDataManager.Instance.GetItemCountByCode(300001), UserDataManager.Instance.GetItemCountByCode(400003)));
+                s.Command("GemMixBoardView OnClickGem " + ruby);
+                s.Command("GemMixBoardView OnClickMix");
+                s.Frames(30);
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_GEM_COMBINATION_REQ>());
             }
         }
     }

@@ -110,8 +110,9 @@ namespace Game.Tests
         }
 
         // The build shop's gold mine row places a new mine on a free tile; the bar's OK sends
-        // CGS_CREATE_BUILDING_REQ with its index and tile; the ACK's building (3005) is built on that
-        // tile in the mine's 2 s and its accepted completion leaves it idle there in the town and the
+        // CGS_CREATE_BUILDING_REQ with its index and tile; the ACK's building (a key of its own, 3016,
+        // after the town's 3001-3015) is built on that tile in the mine's 2 s and its accepted
+        // completion leaves it idle there in the town and the
         // user data; the residents the town makes again meanwhile are no battle units. Back from a
         // battle, the town the building list makes again has the mine, idle on its tile.
         [Fact]
@@ -124,21 +125,21 @@ namespace Game.Tests
                 s.Command("TownMainViewController InvokeSelectConstructionBuilding BuildController/_BuildViewController/menuRootObject/MenuBuild(Clone)/BuildScrollView2/Grid/002/Frame/SelectButton");
                 s.Command("TownMainViewController InvokeBuildBarAcceptButton");
 
-                Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3005) != null, 3000));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetBuildingInfoByDBKey(3016) != null, 3000));
                 WD_ProtocolTown.CGS_CREATE_BUILDING_REQ request = TownSession.Received<WD_ProtocolTown.CGS_CREATE_BUILDING_REQ>().Single();
                 Assert.Equal(10201, request.m_nBuildingIndex);
-                DefaultBuilding built = TownMaster.Instance._BuildController.MyDefaultBuildingScripts.Single(b => b.DBKey == 3005);
+                DefaultBuilding built = TownMaster.Instance._BuildController.MyDefaultBuildingScripts.Single(b => b.DBKey == 3016);
                 Assert.DoesNotContain(TownMaster.Instance._BuildController.MyDefaultBuildingScripts, b => b != built && b.GetPosition() == built.GetPosition());
                 Assert.Equal(BUILDING_STATE.BS_BUILD, built.BuildingState);
                 Assert.Equal(4950, UserDataManager.Instance.GetGold());
-                Assert.True(request.m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(3005).m_stPos));
+                Assert.True(request.m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(3016).m_stPos));
 
                 Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 3000));
                 s.Command("BuildController UpgradingCompleteAccept Btn_UpgradeAccept");
                 Assert.True(s.Until(() => built.BuildingState == BUILDING_STATE.BS_IDLE, 3000));
-                Assert.Equal(3005, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_STATE_CHANGE_REQ>().Single().m_nBuildingDBKey);
-                Assert.Equal(BUILDING_STATE.BS_IDLE, UserDataManager.Instance.GetBuildingInfoByDBKey(3005).m_eBuildingState);
-                Assert.True(request.m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(3005).m_stPos));
+                Assert.Equal(3016, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_STATE_CHANGE_REQ>().Single().m_nBuildingDBKey);
+                Assert.Equal(BUILDING_STATE.BS_IDLE, UserDataManager.Instance.GetBuildingInfoByDBKey(3016).m_eBuildingState);
+                Assert.True(request.m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(3016).m_stPos));
                 // The town's heroes walk as residents (the team's hero 2001): none is a battle unit of the entity master.
                 Assert.Contains(TownMaster.Instance.TownMainView.ResidentList, r => r.GetComponent<Resident>().UniqueKey == 2001);
                 Assert.DoesNotContain(EntityMaster.Instance.UpdateEntities.ToArray(), e => e is SoldierUnit);
@@ -146,9 +147,9 @@ namespace Game.Tests
                 BattleJobTests.EnterStage1_2(s);
                 s.Command("NewBattleUI_Base OnClickBtnExit");
                 s.Command("CommonPopupView OnClickOKButton");
-                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownSession.Building<DefaultBuilding>(3005) != null, 3000));
-                Assert.Equal(BUILDING_STATE.BS_IDLE, TownSession.Building<DefaultBuilding>(3005).BuildingState);
-                Assert.True(request.m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(3005).m_stPos));
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownSession.Building<DefaultBuilding>(3016) != null, 3000));
+                Assert.Equal(BUILDING_STATE.BS_IDLE, TownSession.Building<DefaultBuilding>(3016).BuildingState);
+                Assert.True(request.m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(3016).m_stPos));
             }
         }
 
@@ -267,7 +268,8 @@ namespace Game.Tests
         // The blacksmith's view opens on the first soldier; its level-up asks the server for the
         // next level at the blacksmith (CGS_SOLDIER_LEVELUP_REQ); the ACK starts the blacksmith's
         // work; cancelled, it gives the price back and the blacksmith is idle; started again, when
-        // its time is up the completion ACK gives the soldier its new level.
+        // its time is up the completion ACK gives the soldier its new level. The spearman's row then
+        // levels the spearman up for its own price (120 gold).
         [Fact]
         public void SoldierLevelUpAtTheBlacksmithRunsItsTimeAndRaisesTheSoldiersLevel()
         {
@@ -295,6 +297,13 @@ namespace Game.Tests
                 Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(101).m_byLevel == 2, 3000));
                 Assert.Equal(101, TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_LEVELUP_COMPLETE_REQ>().Single().m_nSoldierIndex);
                 Assert.Equal(BUILDING_STATE.BS_IDLE, UserDataManager.Instance.GetBuildingInfoByDBKey(3006).m_eBuildingState);
+
+                s.Command("BlackSmithViewController SelectLevelUpUnit BlackSmithViewController/UpgradeListGrid/02/Msg_Select");
+                s.Command("BlackSmithViewController DoLevelUp");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetGold() == 4780, 3000));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(102) != null && UserDataManager.Instance.GetSoldierInfo(102).m_byLevel == 2, 3000));
+                Assert.Equal((102, 2), (TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_LEVELUP_REQ>().Last().m_nSoldierIndex, TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_LEVELUP_REQ>().Last().m_nSoldierLevel));
+                Assert.Equal(2, UserDataManager.Instance.GetSoldierInfo(101).m_byLevel);
             }
         }
 
@@ -336,7 +345,8 @@ namespace Game.Tests
         // The builder account has a city hall alone: the shop's city hall row is at its limit and
         // locked; a town without a storehouse holds no gold, so the storehouse's 40 gold are paid
         // in zen (the conversion window's OK builds it), and with it the barracks' 60 gold are paid
-        // in gold. Each building is built in its time and accepted.
+        // in gold. Each building is built in its time and accepted, each with a key of its own: two
+        // gold mines (50 gold each) both stand after the next building list, and a third is locked.
         [Fact]
         public void BuildShopBuildsEachKindOfBuildingAndLocksOnesAtTheirLimit()
         {
@@ -351,20 +361,35 @@ namespace Game.Tests
                 Assert.Empty(TownSession.Received<WD_ProtocolTown.CGS_CREATE_BUILDING_REQ>());
                 Assert.Equal("(Gold 40)", TownMaster.Instance.TownMainView.Label_ConvertCashUseNeedResourceMsg.text);
                 s.Command("TownMainViewController CallBuildBuilding");
-                Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3303) != null, 3000));
-                AcceptWhenDone(s, 3303);
-
-                PlaceFromTheBuildShop(s, "003");
                 Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3302) != null, 3000));
                 AcceptWhenDone(s, 3302);
 
+                PlaceFromTheBuildShop(s, "003");
+                Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3303) != null, 3000));
+                AcceptWhenDone(s, 3303);
+
+                PlaceFromTheBuildShop(s, "002");
+                AcceptWhenDone(s, 3304);
+                PlaceFromTheBuildShop(s, "002");
+                AcceptWhenDone(s, 3305);
+                s.Command("Btn_Build OnClick");
+                Assert.True(GameObject.Find(BuildShop + "BuildScrollView2/Grid/002").GetComponent<BuildShopBtnView>().IsLock);
+
                 var requests = TownSession.Received<WD_ProtocolTown.CGS_CREATE_BUILDING_REQ>();
-                Assert.Equal(new[] { 10401, 10301 }, requests.Select(r => r.m_nBuildingIndex));
-                Assert.Equal(new[] { 1, 0 }, requests.Select(r => r.m_nNeedCashPoint));
-                Assert.Equal(140, UserDataManager.Instance.GetGold());
+                Assert.Equal(new[] { 10401, 10301, 10201, 10201 }, requests.Select(r => r.m_nBuildingIndex));
+                Assert.Equal(new[] { 1, 0, 0, 0 }, requests.Select(r => r.m_nNeedCashPoint));
+                Assert.Equal(40, UserDataManager.Instance.GetGold());
                 Assert.Equal(99, UserDataManager.Instance.GetCash());
-                Assert.Equal(BUILDING_TYPE.BT_BARRACKS, TownSession.Building<DefaultBuilding>(3302).Type);
-                Assert.Equal(new long[] { 3303, 3302 }, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_STATE_CHANGE_REQ>().Select(r => r.m_nBuildingDBKey));
+                Assert.Equal(BUILDING_TYPE.BT_BARRACKS, TownSession.Building<DefaultBuilding>(3303).Type);
+                Assert.Equal(new long[] { 3302, 3303, 3304, 3305 }, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_STATE_CHANGE_REQ>().Select(r => r.m_nBuildingDBKey));
+                TownMaster.Instance._BuildController.ReqBuildingList(UserDataManager.Instance.GetUserDBKey(), false);
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolTown.GSC_BUILDING_LIST_ACK>().Count == 1, 3000));
+                s.Frames(30);
+                foreach (long key in new long[] { 3304, 3305 })
+                {
+                    Assert.Equal(BUILDING_STATE.BS_IDLE, TownSession.Building<DefaultBuilding>(key).BuildingState);
+                    Assert.True(requests[(int)(key - 3302)].m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(key).m_stPos));
+                }
 
             }
         }
