@@ -123,7 +123,8 @@ namespace Start
 
         // The battle scene's objects that its arrays index (a skill-area mark and a skill indicator
         // per hero slot), the soldier button its soldier list is made of (a tap selects the
-        // soldier to place) and the replay's replay-again button.
+        // soldier to place) and the buttons of its views (the replay's, the placement's, the battle's,
+        // the soldier warning's and the result's).
         private static void BattleScene()
         {
             // The scene's camera is the battle field's camera, looking down on the middle of the map.
@@ -163,11 +164,28 @@ namespace Start
             inBattle.Ctrl_HeroDeathEffect.gameObject.SetActive(false);
             // The soldier list scrolls with its own camera.
             Has(setting.Draggable_SoldierList.gameObject, typeof(Camera), typeof(UICamera));
-            // The replay's replay-again button, which its end shows, sends its click to the replay view.
+            // The replay's replay-again button, which its end shows, and its stop button, shown while
+            // it plays, send their clicks to the replay view.
             BattleReplayUIViewController replay = UnityEngine.Object.FindObjectOfType<NewBattleMaster>().Inst_Replay;
-            UIButtonMessage again = replay.Btn_ReplayAgain.AddComponent<UIButtonMessage>();
-            again.target = replay.gameObject;
-            again.functionName = "OnClickReplayAgain";
+            ButtonMessage(replay.Btn_ReplayAgain, replay, "OnClickReplayAgain");
+            ButtonMessage(replay.Btn_StopReplay, replay, "OnClickBtnStopReplay");
+            // The placement's start and undo buttons, the battle's exit and speed buttons, the soldier
+            // warning's OK and cancel, and the result's way on (to town, the world map, the stage again,
+            // the enemy's town, the guild war) send their clicks to their views.
+            ButtonMessage(setting.Btn_BattleStart.gameObject, setting, "OnClickBattleStart");
+            ButtonMessage(setting.Btn_UndoPlacement.gameObject, setting, "OnClickUndoPlacement");
+            NewBattleUI_Base battle = UnityEngine.Object.FindObjectOfType<NewBattleUI_Base>();
+            ButtonMessage(battle.Btn_Exit.gameObject, battle, "OnClickBtnExit");
+            ButtonMessage(battle.Btn_Speed.gameObject, battle, "OnClickBtnSpeed");
+            NewBattleUI_SoldierWarnningMsg warning = UnityEngine.Object.FindObjectOfType<NewBattleUI_SoldierWarnningMsg>();
+            ButtonMessage(warning.Btn_OK, warning, "OnClickBtnOK");
+            ButtonMessage(warning.Btn_Cancel, warning, "OnClickBtnCancel");
+            NewBattleUI_Result result = UnityEngine.Object.FindObjectOfType<NewBattleUI_Result>();
+            ButtonMessage(result.Btn_GoToTown, result, "OnClickGoToTown");
+            ButtonMessage(result.Btn_GoToWorldmap, result, "OnClickGoToWorldmap");
+            ButtonMessage(result.Btn_PlayAgain, result, "OnClickPlayAgain");
+            ButtonMessage(result.Btn_VisitEnemy, result, "OnClickVisitEnemy");
+            ButtonMessage(result.Btn_GoToGuildWar, result, "OnClickGoToGuildWar");
         }
 
         // The town scene's battle views: the battle log (the message box: each tab's window holds
@@ -244,6 +262,8 @@ namespace Start
                     message.functionName = "SelectChapter";
                     map.List_StageEnter.Add(button);
                 }
+                // The stage's enter popup: its enter button sends its click to the popup.
+                ButtonMessage(map.Popup_Enter.ImageBtn_EnterStage.gameObject, map.Popup_Enter, "OnClick_EnterStage");
                 foreach (string list in new[] { "List_StageEnterDifficult", "List_StageEnterLock", "List_StageEnterClearStarObject", "List_StageEnterClearStarLabel" })
                     Slots(map, list, 4);
                 Slots(map, "List_SelectDifficult", 3);

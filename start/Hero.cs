@@ -45,6 +45,9 @@ namespace Start
                 for (int i = 0; i < 3; i++)
                     set[i].gameObject.AddComponent<ButtonObjectController>().BtnIndex = i;
             }
+            // The gem combining board's mix button sends its click to the board.
+            GemMixBoardView mix = Object.FindObjectOfType<GemMixBoardView>();
+            ButtonMessage(mix.Btn_Mix.gameObject, mix, "OnClickMix");
 
             // The growth result window shows the hero on the stone the menu holds.
             GetActionResultView result = heroMenu._GetActionResultView;

@@ -635,6 +635,14 @@ namespace Start
             return button;
         }
 
+        // A view's button: its tap sends the view's handler (the button's UIButtonMessage, as the scene wired it).
+        private static void ButtonMessage(GameObject button, Component view, string handler)
+        {
+            UIButtonMessage message = button.GetComponent<UIButtonMessage>() ?? button.AddComponent<UIButtonMessage>();
+            message.target = view.gameObject;
+            message.functionName = handler;
+        }
+
         private static Type[] With(Type[] common, params Type[] types)
         {
             return types.Concat(common).ToArray();

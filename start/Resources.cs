@@ -16,7 +16,8 @@ namespace Start
             Loaded("Prefab/Soldier/Soldier102", Attack, typeof(SoldierUnit));
         }
 
-        // The town scene's views: the slots of the item production queue, the guardian's soldier row.
+        // The town scene's views: the slots of the item production queue, the guardian's soldier row,
+        // the storehouse upgrade's button.
         private static void ResourcesTown()
         {
             ProductItemViewController production = Object.FindObjectOfType<ProductItemViewController>();
@@ -26,6 +27,9 @@ namespace Start
             UIImageButton unit = Object.FindObjectOfType<StrongholdViewController>().UserSoldierListPrefab.GetComponent<StrongholdItemView>().Btn_Unit;
             unit.target = unit.GetComponent<UISprite>();
             unit.target.atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
+            // The storehouse upgrade's button sends its click to the upgrade view.
+            WareHouseUpgradeView upgrade = Object.FindObjectOfType<WarehouseUpgradeViewController>()._WareHouseUpgradeView;
+            ButtonMessage(upgrade.Btn_Upgrade, upgrade, "OnClickUpgrade");
         }
 
         // A collecting building's resource icon (ProductBehavior.ResourceIconPrefab): the icon over

@@ -1,7 +1,7 @@
 // The start's part for the guild, friends and chat jobs: what the guild panel and the town's chat
 // wire for them (the member menu's grade buttons, the notice and introduction fields, the shared
 // confirm popup, the troop request and send-soldier rows, the emblem parts, the chat channel
-// list's receiver).
+// list's receiver, the friends view's search and refresh buttons).
 using UnityEngine;
 
 namespace Start
@@ -45,11 +45,18 @@ namespace Start
                 Holding<Guild_EmblemListItemView>(part).Msg_SelectImg.functionName = "SelectEmblemBtn";
         }
 
-        // The chat's channel list tells the chat controller of the channel picked.
+        // The chat's channel list tells the chat controller of the channel picked. The friends view's
+        // search button and its refresh buttons (the suggestions', the answers' and the requests', which
+        // the view binds again after each refresh's wait) send their handlers to the view.
         private static void ChatTown()
         {
             ChatController chat = Object.FindObjectOfType<ChatController>();
             chat._ChatSystemUI.PopList_Channel.eventReceiver = chat.gameObject;
+            FriendsViewController friends = Object.FindObjectOfType<FriendsViewController>();
+            ButtonMessage(friends.Search_Btn, friends, "SearchFriend");
+            ButtonMessage(friends.Refresh_Btn, friends, "RecommandFriendRefresh");
+            ButtonMessage(friends.AcceptFriendRefresh_Btn, friends, "RefreshAcceptList");
+            ButtonMessage(friends.RequestFriendRefresh_Btn, friends, "RefreshRequestList");
         }
     }
 }

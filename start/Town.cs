@@ -90,7 +90,9 @@ namespace Start
             HeroRow(heroMenu.HeroListItemPrefab);
 
             // The barracks' recruit view: the soldier item (its button sends MakeProductItem), the
-            // queue's slots, and the tab views of the three barracks' tabs (FixedSlots makes the tabs).
+            // queue's slots (a tap on a queued soldier's button sends DeleteProductItem; the first
+            // slot shows the running soldier's time), and the tab views of the three barracks' tabs
+            // (FixedSlots makes the tabs).
             ProductSoldierViewController recruit = Object.FindObjectOfType<ProductSoldierViewController>();
             ProductItemParameter soldierItem = Holding<ProductItemParameter>(recruit.ProductionItemPrefab);
             soldierItem._UIButtonMessage.functionName = "MakeProductItem";
@@ -98,6 +100,10 @@ namespace Start
             for (int i = 0; i < 5; i++)
                 recruit.ProductingItemListViews.Add(Child<ProductItemParameter>(recruit.ProductingItemList, "Slot" + i));
             recruit.ProductingItemListObjects = recruit.ProductingItemListViews.Select(v => v.transform).ToArray();
+            foreach (ProductItemParameter slot in recruit.ProductingItemListViews)
+                slot._UIButtonMessage.functionName = "DeleteProductItem";
+            Object.DestroyImmediate(recruit.FirstProductingItem.gameObject);
+            recruit.FirstProductingItem = recruit.ProductingItemListViews[0];
             recruit.TapControllerViews = recruit.Taps.Select(tap => tap.gameObject.AddComponent<TapObjectView>()).ToArray();
 
             // The blacksmith's view: the soldier rows (their button sends SelectLevelUpUnit), the
@@ -107,6 +113,10 @@ namespace Start
             Holding<SoldierSkillUpSoldierItemView>(smith.UpgradeListPrefab);
             Child<ProductItemParameter>(smith.UpgradingListGrid, "Slot0");
             smith.TapControllerViews = smith.Taps.Select(tap => tap.gameObject.AddComponent<TapObjectView>()).ToArray();
+
+            // The edit view's button that clears the selected obstacle sends its click to the view.
+            RebuildUIViewController rebuild = Object.FindObjectOfType<RebuildUIViewController>();
+            ButtonMessage(rebuild.Obj_BtnRemoveElimination, rebuild, "OnClick_RemoveElimination");
 
             // Each building menu's button row (an empty list gets one button under its panel); each
             // item slides in and out (OnBuildingMenu plays its tween).

@@ -253,7 +253,8 @@ namespace Game.Tests
         // The battle log from the town's button: the login's battles in their tabs (the defence
         // row has no replay but a revenge, the attack row a replay), each row's detail; the replay of the raid the relay
         // recorded, fetched from the patch server and played to its end, played again from its
-        // replay-again button, back to town.
+        // replay-again button and stopped with its stop button (the question's close keeps it
+        // playing, its OK leaves it for the town before its end).
         [Fact]
         public void BattleLogListsTheLoginsBattlesAndPlaysTheRecordedReplay()
         {
@@ -296,9 +297,14 @@ namespace Game.Tests
                 Assert.True(s.Until(() => s.Scenes.Count(n => n == "NewBattle") == 2 && NewBattleMaster.Instance != null
                     && EntityMaster.Instance.CurrentFrame > 0 && EntityMaster.Instance.CurrentFrame < EntityMaster.Instance.GetMaxServerFrame(), 3000));
                 Assert.False(BattleReplayUIViewController.Instance.Btn_ReplayAgain.activeSelf);
-                Assert.True(s.Until(ended, 30000));
-                Assert.DoesNotContain(EntityMaster.Instance.UpdateBuildings.ToArray(), b => b.IsAlive());
-                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 10000));
+                s.Command("Btn_StopReplay OnClick");
+                s.Command("CommonPopupView OnClickCloseButton");
+                int frame = EntityMaster.Instance.CurrentFrame;
+                Assert.True(s.Until(() => EntityMaster.Instance.CurrentFrame > frame, 300));
+                s.Command("Btn_StopReplay OnClick");
+                Assert.True(EntityMaster.Instance.CurrentFrame < EntityMaster.Instance.GetMaxServerFrame());
+                s.Command("CommonPopupView OnClickOKButton");
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 300));
             }
         }
 

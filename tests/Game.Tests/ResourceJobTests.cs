@@ -136,7 +136,8 @@ namespace Game.Tests
 
         // Two kinds recruited one after the other: a second tap before the reply sends nothing; the
         // second kind's reply charges its price and its completion adds it beside the first. Two
-        // spearmen queued and finished with zen come back spearmen, for the zen sent.
+        // spearmen queued, one tapped in the queue and cancelled (its price back), the other
+        // finished with zen comes back a spearman, for the zen sent.
         [Fact]
         public void RecruitingTwoKindsInTurnAddsBothToTheSoldiers()
         {
@@ -161,12 +162,19 @@ namespace Game.Tests
                     Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolTown.CGS_RECRUIT_UNIT_ACK>().Count == n, 3000));
                     s.Frames(5);
                 }
+                ProductItemParameter queued = Object.FindObjectOfType<ProductSoldierViewController>().FirstProductingItem;
+                Assert.Equal("2", queued.CountText.text);
+                s.Command(Start.Program.PathOf(queued._UIButtonMessage.transform) + " OnClick");
+                Assert.True(s.Until(() => Gold == 4950, 3000));
+                WD_ProtocolTown.CGS_CANCEL_UNIT_REQ cancel = TownSession.Received<WD_ProtocolTown.CGS_CANCEL_UNIT_REQ>().Single();
+                Assert.Equal(new[] { 102, 1 }, new[] { cancel.m_nUnitIndex, cancel.m_nUnitCount });
+                Assert.Equal("1", queued.CountText.text);
                 s.Command("ProductSoldierViewController OpenUseCashWindow");
                 s.Command("ProductSoldierViewController UseCash");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(102).m_nCount == 3, 3000));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(102).m_nCount == 2, 3000));
                 Assert.Equal(11, UserDataManager.Instance.GetSoldierInfo(101).m_nCount);
                 Assert.Equal(100 - TownSession.Received<WD_ProtocolShop.CGS_RECRUIT_USE_ZEN_REQ>().Single().m_nUseCashPoint, UserDataManager.Instance.GetCash());
-                Assert.Equal(4930, Gold);
+                Assert.Equal(4950, Gold);
             }
         }
 
