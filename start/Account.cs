@@ -53,14 +53,9 @@ namespace Start
             UserSurportSetting support = Object.FindObjectOfType<SettingViewController>()._UserSurportSetting;
             support.AccountManageScrollListGrid.transform.parent = support.AccountManageScrollListObj.transform;
             // The linked account's window's buttons (disconnect, new game, close) send their handlers there.
-            GameObject[] buttons = { support._AlreadyAccountPopup.Btn_Disconnect, support._AlreadyAccountPopup.Btn_NewGame, support._AlreadyAccountPopup.Btn_Close };
-            string[] handlers = { "ClickAlreadyAccountPopupDisconnectBtn", "ClickAlreadyAccountPopupNewGameStartBtn", "ClickAlreadyAccountPopupCloseBtn" };
-            for (int i = 0; i < buttons.Length; i++)
-            {
-                UIButtonMessage message = buttons[i].AddComponent<UIButtonMessage>();
-                message.target = support.gameObject;
-                message.functionName = handlers[i];
-            }
+            ButtonMessage(support._AlreadyAccountPopup.Btn_Disconnect, support, "ClickAlreadyAccountPopupDisconnectBtn");
+            ButtonMessage(support._AlreadyAccountPopup.Btn_NewGame, support, "ClickAlreadyAccountPopupNewGameStartBtn");
+            ButtonMessage(support._AlreadyAccountPopup.Btn_Close, support, "ClickAlreadyAccountPopupCloseBtn");
 
             // The world camera is a main camera of the scene as well (the tutorial's indicators over
             // buildings project through the main camera while the view cameras are off).
