@@ -244,8 +244,9 @@ namespace Start
                 PlayerLoopHost.RegisterPrefab(art, root => { });
 
             // The battle menu; its PvE menu (shut until opened) is the world map: a chapter per
-            // stage theme with a stage button per stage of the sheet, a road set per chapter, and
-            // the four chapter slots and three difficulty marks its lists index.
+            // stage theme (named by the theme's ETC row) with a stage button per stage of the
+            // sheet, a road set per chapter, and the four chapter slots and three difficulty marks
+            // its lists index.
             Prefab("Prefab/Panel/MenuSearch", root =>
             {
                 MenuSearch menu = root.GetComponent<MenuSearch>();
@@ -273,6 +274,7 @@ namespace Start
                 {
                     WorldUIView world = Child<WorldUIView>(map.WorldMap, "World_" + theme);
                     world.WorldNum = theme;
+                    world.WorldStringIndex = 350000144 + theme;
                     map.List_Worlds.Add(world);
                     map.ObjectsOfWorldDependent[theme - 1] = Child<StageRoadView>(map.WorldMap, "Road_" + theme);
                     foreach (TBL.WD_Stage.Stage_Easy.Values stage in TBL.WD_Stage.Stage_Easy.list.Where(s => s.StageThema == theme))

@@ -29,7 +29,9 @@ namespace Game.Tests
         // A PvE stage battle started from the town as a player would: the town's battle button,
         // the world map, chapter 1, stage 1-2, enter; soldiers and the team's hero placed by taps on
         // the field; the battle simulated until the stage's buildings (an arrow tower and the city
-        // hall) fall; the result request, the result screen and the way back to town.
+        // hall) fall; the result request, the result screen and its way back to the town's world
+        // map, where the next stage is 2-1 (1-2 ends theme 1): 3-1 beyond it stays shut, 2-1 is
+        // marked and entered.
         [Fact]
         public void StageBattleFromTheTownRunsToItsResultAndBackToTown()
         {
@@ -68,10 +70,23 @@ namespace Game.Tests
                 Assert.True(s.Until(() => NewBattleUI_Result.Instance.IsBattleEnded, 1000));
                 Assert.Equal(2, UserDataManager.Instance.GetUserData().m_nEasyStageIndex);
 
-                s.Command("NewBattleUI_Result OnClickGoToTown");
-                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
+                s.Command("NewBattleUI_Result OnClickGoToWorldmap");
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && WorldMapUIViewController.Instance != null && WorldMapUIViewController.Instance.gameObject.activeInHierarchy
+                    && UserDataManager.Instance.MyBuildingList != null, 3000));
                 Assert.Equal(new[] { "Town", "Loading", "NewBattle", "Loading", "Town" }, s.Scenes.Skip(3));
                 Assert.True(UserDataManager.Instance.MyBuildingList.Compare(TownSession.Sent<WD_ProtocolTown.GSC_BUILDING_LIST_NTF>().Single().m_UserBuildingList));
+
+                StageEnterUIViewController popup = WorldMapUIViewController.Instance.Popup_Enter;
+                s.Command("Chapter_3 OnClick");
+                s.Command("Stage_3_1 OnClicEnterStage");
+                Assert.False(popup.ImageBtn_EnterStage.isEnabled);
+                s.Command("Chapter_2 OnClick");
+                Assert.Equal(Color.green, GameObject.Find("Stage_2_1").GetComponent<StageUIView>().Btn_Stage.target.color);
+                s.Command("Stage_2_1 OnClicEnterStage");
+                Assert.True(popup.ImageBtn_EnterStage.isEnabled);
+                s.Command("Popup_Enter OnClick_EnterStage");
+                Assert.True(s.Until(() => NewBattleMaster.Instance != null && NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Arrange, 3000));
+                Assert.Equal(new short[] { 2, 3 }, TownSession.Received<CBS_STAGE_JOIN_REQ>().Select(r => r.m_nStageIndex));
             }
         }
 
