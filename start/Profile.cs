@@ -13,9 +13,7 @@ namespace Start
             // message to the back key).
             UserMenuViewController profile = Object.FindObjectOfType<UserMenuViewController>();
             profile.CloseButton.AddComponent<ChangeViewParameter>().ViewType = TownMainViewController.ViewType.TownMenu;
-            UIButtonMessage close = profile.CloseButton.GetComponent<UIButtonMessage>();
-            close.target = Object.FindObjectOfType<TownMainViewController>().gameObject;
-            close.functionName = "InvokeOpenView";
+            ButtonMessage(profile.CloseButton, Object.FindObjectOfType<TownMainViewController>(), "InvokeOpenView");
             // The leader hero list's row: its button sends SelectHero to the list.
             HeroRow(profile._UserInfomationView._UserMenuLeaderHeroView.Obj_UserMenuHeroListItemPrefab);
         }

@@ -629,9 +629,7 @@ namespace Start
         {
             GameObject button = new GameObject(name);
             button.AddComponent<ChangeViewParameter>().ViewType = view;
-            UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-            message.target = UnityEngine.Object.FindObjectOfType<TownMainViewController>().gameObject;
-            message.functionName = "InvokeOpenView";
+            ButtonMessage(button, UnityEngine.Object.FindObjectOfType<TownMainViewController>(), "InvokeOpenView");
             return button;
         }
 
