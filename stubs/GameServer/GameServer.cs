@@ -731,15 +731,19 @@ namespace GameServer
         {
             FieldInfo kField = kReply.GetType().GetField("m_kBuildingInfo");
             WD_Struct.BuildingInfo kTold = kField == null ? null : kField.GetValue(kReply) as WD_Struct.BuildingInfo;
-            if (kTold != null && kReply is WD_ProtocolTown.GCS_CREATE_BUILDING_ACK)
-                Place(kAccount, kTold.m_nBuildingDBKey, kTold.m_stPos);
+            bool bCreated = kReply is WD_ProtocolTown.GCS_CREATE_BUILDING_ACK;
             if (kTold != null)
-                Stand(kAccount, kTold);
-            if (kTold != null && (kReply is WD_ProtocolTown.GCS_CREATE_BUILDING_ACK || kAccount.mBuilt.ContainsKey(kTold.m_nBuildingDBKey)))
             {
-                WD_Struct.BuildingInfo kBuilt = new WD_Struct.BuildingInfo();
-                kBuilt.CopyFrom(kTold);
-                kAccount.mBuilt[kBuilt.m_nBuildingDBKey] = kBuilt;
+                if (bCreated)
+                    Place(kAccount, kTold.m_nBuildingDBKey, kTold.m_stPos);
+                else
+                    Stand(kAccount, kTold);
+                if (bCreated || kAccount.mBuilt.ContainsKey(kTold.m_nBuildingDBKey))
+                {
+                    WD_Struct.BuildingInfo kBuilt = new WD_Struct.BuildingInfo();
+                    kBuilt.CopyFrom(kTold);
+                    kAccount.mBuilt[kBuilt.m_nBuildingDBKey] = kBuilt;
+                }
             }
             WD_ProtocolTown.CGS_DESTROY_BUILDING_REQ kClear = kRequest as WD_ProtocolTown.CGS_DESTROY_BUILDING_REQ;
             if (kClear != null && kReply.repository_id().EndsWith("_ACK"))
