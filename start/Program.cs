@@ -778,7 +778,7 @@ namespace Start
                 MenuMission missions = root.GetComponent<MenuMission>();
                 missions.ListGridList.AddRange(new[] { missions.DayListGrid, missions.WeekListGrid, missions.MonthListGrid });
             }, typeof(MenuMission));
-            Prefab("Prefab/Panel/MenuRanking", typeof(RankingView));
+            Prefab("Prefab/Panel/MenuRanking", RankingPanel, typeof(RankingView));
             Prefab("Prefab/Panel/MenuWholeSaleShop", typeof(MenuWholeSaleShop));
             Prefab("Prefab/Panel/NewBattleResult", typeof(NewBattleUI_Result));
             Prefab("Prefab/Panel/Panel(HeroGuide)", typeof(HeroGuideViewController));

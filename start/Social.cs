@@ -1,7 +1,8 @@
 // The start's part for the guild, friends and chat jobs: what the guild panel and the town's chat
 // wire for them (the member menu's grade buttons, the notice and introduction fields, the shared
 // confirm popup, the troop request and send-soldier rows, the emblem parts, the chat channel
-// list's receiver, the friends view's search and refresh buttons).
+// list's receiver, the friends view's search and refresh buttons, the ranking rows' visit and friend
+// buttons).
 using UnityEngine;
 
 namespace Start
@@ -57,6 +58,21 @@ namespace Start
             ButtonMessage(friends.Refresh_Btn, friends, "RecommandFriendRefresh");
             ButtonMessage(friends.AcceptFriendRefresh_Btn, friends, "RefreshAcceptList");
             ButtonMessage(friends.RequestFriendRefresh_Btn, friends, "RefreshRequestList");
+        }
+
+        // The ranking's rows (the league's and the top players'): the visit button sends VisitUser to
+        // the row, the friend button AddFriend; the friend popup's OK sends the request, its cancel closes it.
+        private static void RankingPanel(GameObject root)
+        {
+            RankingView ranking = root.GetComponent<RankingView>();
+            foreach (GameObject prefab in new[] { ranking.Obj_MyLeagueListItem, ranking.Obj_TopuserListItem })
+            {
+                RankingMyLeagueListItemView row = Holding<RankingMyLeagueListItemView>(prefab);
+                ButtonMessage(row.Msg_UserVisit.gameObject, row, "VisitUser");
+                ButtonMessage(row.Msg_RequestFriend.gameObject, row, "AddFriend");
+            }
+            ButtonMessage(ranking._RankingPopupView.Btn_OK.gameObject, ranking._RankingPopupView, "RequestAddFriend");
+            ButtonMessage(ranking._RankingPopupView.Btn_Cancel.gameObject, ranking._RankingPopupView, "CloseAddFriendPopup");
         }
     }
 }

@@ -357,7 +357,9 @@ namespace Game.Tests
         }
 
         // The login's season reward request is answered once with its gift; the ranking button asks
-        // for the player's league and the top players and lists both.
+        // for the player's league and the top players and lists both. A top player's friend button
+        // asks that player to be a friend (a friend's row has none), a league row's visit button
+        // visits that player's town.
         [Fact]
         public void RankingListsTheLeagueAndTheTopPlayersAndTheSeasonRewardComesOnce()
         {
@@ -378,6 +380,21 @@ namespace Game.Tests
                 Assert.Equal("25", Label(Ranking + "Label_MyRankTotal"));
                 Assert.Equal("Guild2", Label(Ranking + "Grid_TopUserList/01/Label_GuildName"));
                 Assert.Single(TownSession.Received<CGS_RANKING_REWARD_REQ>());
+
+                s.Command(Ranking + "Grid_TopUserList/01/Msg_RequestFriend OnClick");
+                s.Command(Ranking + "_RankingPopupView/Btn_OK OnClick");
+                Assert.True(s.Until(() => GameObject.Find(Ranking + "Grid_TopUserList/01/Msg_RequestFriend") == null, 3000));
+                Assert.Equal(3001, TownSession.Received<CCS_REGISTER_FRIEND_REQ>().Single().m_nFriendIdentity);
+                Assert.Equal(WD_Define.FRIEND_STATE.FRIEND_REQUESTER, UserDataManager.Instance.GetFriendInfo("Champion").m_eState);
+                Assert.NotNull(GameObject.Find(Ranking + "Grid_TopUserList/02/Msg_RequestFriend"));
+
+                s.Command("_RankingViewController SelectMyLeague");
+                Assert.True(s.Until(() => GameObject.Find(Ranking + "Grid_MyLeagueList/0_1") != null, 3000));
+                Assert.Null(GameObject.Find(Ranking + "Grid_MyLeagueList/0_1/Msg_RequestFriend"));
+                s.Command(Ranking + "Grid_MyLeagueList/0_1/Msg_UserVisit OnClick");
+                Assert.True(s.Until(() => s.Scenes.Contains("FriendTown") && Object.FindObjectOfType<FriendTownView>().FriendName.text == "Friend1", 3000));
+                Assert.Equal(2002, TownSession.Received<CCS_VISIT_USER_REQ>().Single().m_nVisiterIdentity);
+                Assert.Equal("3", Object.FindObjectOfType<FriendTownView>().FriendLevel.text);
             }
         }
 
