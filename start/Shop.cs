@@ -1,6 +1,6 @@
-// The start's part for the shop jobs (builders, the Booboo shop): the builder models the builder
-// shop shows (no art: blank objects), and the Booboo row's sold-out cover, which the player taps
-// once the day's purchases are used up.
+// The start's part for the shop jobs (builders, the Booboo shop, the cash shop): the builder models
+// the builder shop shows (no art: blank objects), the cash shop rows' info buttons, and the Booboo
+// row's sold-out cover, which the player taps once the day's purchases are used up.
 using UnityEngine;
 
 namespace Start
@@ -15,6 +15,17 @@ namespace Start
             builders.Obj_BuilderRere = Template(builders.gameObject, "Builder_Rere");
             builders.Obj_BuilderMimi = Template(builders.gameObject, "Builder_Mimi");
             builders.Obj_BuilderFafa = Template(builders.gameObject, "Builder_Fafa");
+            // The cash shop's info buttons, beside each row's buy button: a shield row's sends
+            // OnItemInfoWindow, a stage key row's OnStageKeyInfoWindow, a gacha box row's OnItemInfoWindow_GachaBox.
+            CashShopViewController shop = Object.FindObjectOfType<CashShopViewController>();
+            string[] infos = { "OnItemInfoWindow", "OnStageKeyInfoWindow", "OnItemInfoWindow_GachaBox" };
+            GameObject[] kinds = { shop.Cash_ShieldListItemPrefab, shop.Cash_StageKeyListItemPrefab, shop.Cash_GachaListItemPrefab };
+            for (int i = 0; i < kinds.Length; i++)
+            {
+                ZenShopBtnView row = kinds[i].GetComponent<ZenShopBtnView>();
+                row.InfoBtnMsg.functionName = infos[i];
+                row.InfoBtnMsg.transform.parent = row.Msg.transform.parent;
+            }
         }
 
         // The Booboo row's cover over its buy button, shown when no purchase is left: tapping it
