@@ -3,9 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// Root of everything the EntityMaster updates: buildings, units, residents, walls and bullets.
-/// Unity's Awake, Start and Update are turned into Awake2, Start2 and Update2 (once per rendered
-/// frame). The deterministic simulation runs in LogicUpdate (once per logic frame) and FastUpdate
-/// (once per fast frame), both called by the EntityMaster on every registered entity.
+/// Unity's Awake and Start are turned into Awake2 and Start2, and Update2 runs once per logic
+/// frame with the real time since the last one (the EntityMaster's onUpdate2). The deterministic
+/// simulation runs in LogicUpdate (once per logic frame) and FastUpdate (once per fast frame),
+/// both called by the EntityMaster on every registered entity.
 /// An entity with AutoRegisterToManager set registers itself with the EntityMaster on its first
 /// Start, unless it was registered already; spawners that register later clear the flag first.
 /// </summary>
@@ -36,6 +37,7 @@ public class EntityBase : MonoBehaviour, IDisposable
     public TeamType Team = TeamType.Attacker;
 
     private bool mDisposed = false;
+    private EntityMaster mMaster;
 
     void Awake()
     {
@@ -51,15 +53,30 @@ public class EntityBase : MonoBehaviour, IDisposable
         {
             EntityMaster.Instance.AddEntity(this);
         }
+
+        mMaster = EntityMaster.Instance;
+        if (mMaster != null)
+        {
+            mMaster.onUpdate2 += OnLogicFrame;
+        }
     }
 
-    void Update()
+    // Update2 runs once per logic frame, where the EntityMaster tells its listeners the real time
+    // since the last one (the time CollectBuilding counts), so each second is counted once.
+    private void OnLogicFrame(float fDeltaTime)
     {
-        Update2(Time.frameCount, Time.deltaTime);
+        if (isActiveAndEnabled)
+        {
+            Update2(mMaster.CurrentFrame, fDeltaTime);
+        }
     }
 
     void OnDestroy()
     {
+        if (mMaster != null)
+        {
+            mMaster.onUpdate2 -= OnLogicFrame;
+        }
         Dispose(true);
     }
 

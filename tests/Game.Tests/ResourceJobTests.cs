@@ -15,7 +15,7 @@ namespace Game.Tests
 
         // The mine is full at town start (the server's resource list holds 1000, its limit); the
         // collect button sends the harvest for it once while the reply is out, the reply's totals are
-        // the player's and the mine starts again from nothing.
+        // the player's and the mine starts again from nothing, counting the seconds that pass.
         [Fact]
         public void CollectingTheFullMineSendsOneHarvestAndTheRepliedTotalsBecomeThePlayers()
         {
@@ -34,6 +34,11 @@ namespace Game.Tests
                 Assert.Equal(3002, TownSession.Received<WD_ProtocolTown.CGS_RESOURCE_HARVEST_REQ>().Single().m_nBuildingIdentity);
                 Assert.True(mine.HaveResourceGold < 1000);
                 Assert.Equal(500, UserDataManager.Instance.GetHeroExp());
+
+                // From then on the mine counts each second once.
+                System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+                s.Until(() => clock.Elapsed.TotalSeconds >= 3, 100000);
+                Assert.InRange(mine.AccumulateTime, clock.Elapsed.TotalSeconds - 0.5, clock.Elapsed.TotalSeconds + 0.5);
             }
         }
 
