@@ -188,6 +188,38 @@ namespace Start
             ButtonMessage(result.Btn_GoToGuildWar, result, "OnClickGoToGuildWar");
         }
 
+        // The battle's emoticon popup (NewBattleMaster instantiates it), shut until opened: its open
+        // buttons (the attacker's, the defender's), its close button, tabs and block checkbox send
+        // their clicks to its view; its grids hold a tab per emoticon row (WD_Emoticon EmoticonBase;
+        // the talk grid the Type_Text rows), each sending its emoticon; both sides' bubbles start hidden.
+        private static void BattleEmoticon(GameObject root)
+        {
+            BattleEmoticonUIViewController emoticon = root.GetComponent<BattleEmoticonUIViewController>();
+            GameObject popup = emoticon.Popup_SelectEmoticon;
+            ButtonMessage(emoticon.Btn_OpenEmoticonAttacker, emoticon, "OnClickOpenEmoticon");
+            ButtonMessage(emoticon.Btn_OpenEmoticonDefender, emoticon, "OnClickOpenEmoticon");
+            foreach (string[] tap in new[] { new[] { "Btn_ClosePopup", "OnClickClosePopup" }, new[] { "Tab_Sprite", "OnChangeEmoticon_Sprite" },
+                new[] { "Tab_Talk", "OnChangeEmoticon_Text" }, new[] { "Check_BlockMessage", "OnClickBtnBlockMessage" } })
+            {
+                GameObject go = new GameObject(tap[0]);
+                go.transform.parent = popup.transform;
+                if (tap[0] == "Check_BlockMessage")
+                    go.AddComponent<UICheckbox>().startsChecked = false;
+                ButtonMessage(go, emoticon, tap[1]);
+            }
+            foreach (TBL.WD_Emoticon.EmoticonBase.Values row in TBL.WD_Emoticon.EmoticonBase.list)
+            {
+                GameObject go = new GameObject("Emoticon_" + row.EmoticonIndex);
+                go.transform.parent = (row.Type == "Type_Text" ? emoticon.Grid_Talk : emoticon.Grid_Sprite).transform;
+                go.AddComponent<EmoticonTabInfo>().EmoticonIndex = row.EmoticonIndex;
+                ButtonMessage(go, emoticon, "OnClickSendEmoticon");
+            }
+            emoticon.Grid_Sprite.transform.parent = emoticon.Grid_Talk.transform.parent = popup.transform;
+            popup.SetActive(false);
+            emoticon.View_Attacker.Hide();
+            emoticon.View_Defender.Hide();
+        }
+
         // The town scene's battle views: the battle log (the message box: each tab's window holds
         // its list in a draggable panel, and the row a battle makes, whose buttons
         // send their messages to the view, and its detail window's lists) and the named target attack's window (its typed name).

@@ -125,7 +125,10 @@ namespace Start
             Patch = new GameServer.PatchServer(built, content) { GamePort = Server.Port };
             Patch.Start(FreePort((int)settings["PatchServerPort"]));
             Server.Put("$patch", Patch.Url);
-            sComponents["PatchManager"]["PatchURL"] = Patch.Url;
+            // A PatchURL in the settings' PatchManager (another start's patch server, e.g. for the
+            // defender of a live raid) joins that start: the client logs in to the server its zone names.
+            if (!sComponents["PatchManager"].Keys.Contains("PatchURL"))
+                sComponents["PatchManager"]["PatchURL"] = Patch.Url;
             sComponents["AsyncSocketBase"]["mServerPort"] = Server.Port;
 
             RegisterScenes();
@@ -719,7 +722,7 @@ namespace Start
             Scene("FriendTown", 5, With(common, typeof(FriendTownMaster), typeof(FriendTownView), typeof(FriendTownScene)));
             Scene("NewBattle", 6, delegate { BattleScene(); TutorialBattle(); }, With(common, typeof(NewBattleMaster), typeof(NewBattleUI_Base), typeof(NewBattleUI_BattleSetting), typeof(NewBattleUI_InBattle),
                 typeof(NewBattleUI_Result), typeof(NewBattleUI_Plunder), typeof(BattleLoadingViewController), typeof(BattleWaitingViewController),
-                typeof(BattleReplayUIViewController), typeof(BattleEmoticonUIViewController), typeof(NewBattleUI_SoldierWarnningMsg)));
+                typeof(BattleReplayUIViewController), typeof(NewBattleUI_SoldierWarnningMsg)));
 
             Prefab("Network/NetworkClient", typeof(AsyncSocket));
             Prefab("Network/ChatSocket", typeof(ChatSocket));
@@ -746,7 +749,7 @@ namespace Start
             Prefab("Prefab/Global/HeroTiredController", typeof(HeroTiredController));
 
             Prefab("Prefab/GUI/Town/PackagePopupView", typeof(PackagePopupView));
-            Prefab("Prefab/GUI/Battle/BattleEmoticon", typeof(BattleEmoticonUIViewController));
+            Prefab("Prefab/GUI/Battle/BattleEmoticon", BattleEmoticon, typeof(BattleEmoticonUIViewController));
             Prefab("Prefab/GUI/ListItem/SearchListItem", typeof(PvPBtnView), typeof(UIButtonMessage));
             Prefab("Prefab/Panel/BattleScene", typeof(BattleScene));
             Prefab("Prefab/Panel/FriendTownScene", typeof(FriendTownScene));
