@@ -4,8 +4,9 @@
 // invasion (SBC_INVASION_NTF), with the connected player of the defender's nick (if any) as its
 // defender. From the attacker's load complete on, the relay sends a turn (SBC_PVP_TURN_DATA_NTF,
 // m_nTurnSeq 1, 2, ...) every m_fBattleTick seconds of the invasion, carrying the user control
-// events (CBS_PVP_USER_CONTROL_REQ) of both sides since the last turn. A state request is answered
-// by its state notification for the next turn, one state a turn: the load complete by
+// events (CBS_PVP_USER_CONTROL_REQ) of both sides since the last turn; a turn a state is stamped
+// with carries none (the clients run it on the state), they go in the next. A state request is
+// answered by its state notification for the next turn, one state a turn: the load complete by
 // SBC_PVP_STATE_WAIT_NTF, a CBS_PVP_STATE_X_REQ by SBC_PVP_STATE_X_NTF with the request's fields of
 // the same name. The result request's answers from the data file are stamped with the next turn
 // too, the attacker's (SBC_PVP_BATTLE_RESULT_ACK) sent as a notification (tag 0), the defender's
@@ -266,9 +267,14 @@ namespace GameServer
                         SBC_PVP_TURN_DATA_NTF kTurn = SBC_PVP_TURN_DATA_NTF.CreateInstance();
                         kTurn.m_TurnData.m_nTurnSeq = ++kRaid.Turn;
                         if (kRaid.Recorded != null && kRaid.Recorded.Count > 0)
-                            kRaid.Events.InsertRange(0, ((SBC_PVP_TURN_DATA_NTF)kRaid.Recorded.Dequeue()).m_TurnData.BattleTurnDataList.elementVector);
-                        kTurn.m_TurnData.BattleTurnDataList.elementVector.AddRange(kRaid.Events);
-                        kRaid.Events.Clear();
+                            kTurn.m_TurnData.BattleTurnDataList.elementVector.AddRange(((SBC_PVP_TURN_DATA_NTF)kRaid.Recorded.Dequeue()).m_TurnData.BattleTurnDataList.elementVector);
+                        // The clients run a state's turn on the state, before the turn comes: the
+                        // user control events wait for the turn after it.
+                        if (kRaid.Turn > kRaid.Stamped)
+                        {
+                            kTurn.m_TurnData.BattleTurnDataList.elementVector.AddRange(kRaid.Events);
+                            kRaid.Events.Clear();
+                        }
                         kRaid.Turns.Add(kTurn.m_TurnData);
                         Notify(kRaid, kTurn);
                         if (kRaid.Turn >= kRaid.End)

@@ -131,9 +131,10 @@ namespace Game.Tests
         // A live raid as the attacker. A named target already in battle is refused first (the
         // console's attack line). Then the match from the battle menu: its fight money, the
         // invasion; the relay's states, each on a turn of its own, as the player starts the arrange
-        // (placing soldiers and the hero where the arrange view lands) and the battle; the hero's
-        // auto mode the player sets comes back in a turn; the turns until the result, and the
-        // result's gold; back to town.
+        // (placing soldiers and the hero where the arrange view lands) and the battle; the emoticons
+        // the player sends from the popup (a sprite, then a talk one: no second one while its open
+        // button waits) show in the attacker's bubble, and they and the hero's auto mode the player
+        // sets come back in a turn; the turns until the result, and the result's gold; back to town.
         [Fact]
         public void RaidFromTheBattleMenuRunsOnTheRelaysTurnsToItsResult()
         {
@@ -174,13 +175,27 @@ namespace Game.Tests
                 Assert.Equal(2, start.m_kSoldierList.elementVector.Count);
                 Assert.Equal(2001L, start.m_kHeroList.elementVector.Single().m_nHeroUniqueKey);
 
+                BattleEmoticonView bubble = BattleEmoticonUIViewController.Instance.View_Attacker;
+                s.Command("Btn_OpenEmoticonAttacker OnClick");
+                s.Command("Emoticon_1 OnClick");
+                Assert.True(s.Until(() => bubble.Sprite_Emoticon.gameObject.activeSelf, 3000));
+                Assert.Equal("Emoticon_Smile", bubble.Sprite_Emoticon.spriteName);
+                s.Command("Btn_OpenEmoticonAttacker OnClick");
+                Assert.False(BattleEmoticonUIViewController.Instance.IsOpen);
+                Assert.True(s.Until(() => BattleEmoticonUIViewController.Instance.Btn_OpenEmoticonAttacker.activeSelf, 3000));
+                s.Command("Btn_OpenEmoticonAttacker OnClick");
+                s.Command("Tab_Talk OnClick");
+                s.Command("Emoticon_3 OnClick");
+                Assert.True(s.Until(() => bubble.Label_Emoticon.text != "", 3000));
+                Assert.Contains(bubble.Label_Emoticon.text, new[] { "Well played!", "Good game!" });
+
                 s.Command("NewBattleUI_InBattle OnClickAttackerAutoMode Check_AttackerAuto");
                 Assert.True(s.Until(() => TownSession.Received<CBS_PVP_BATTLE_RESULT_REQ>().Count > 0, 60000));
                 Assert.Equal(100, TownSession.Received<CBS_PVP_BATTLE_RESULT_REQ>().Single().m_nDestroyRate);
                 Assert.True(s.Until(() => NewBattleUI_Result.Instance.IsBattleEnded && UserDataManager.Instance.GetGold() == 5300, 3000));
 
                 // The states' turns rise one at a time at least, the turns run 1, 2, 3 ... to the
-                // result's, and the auto mode came back in one of them.
+                // result's, and the emoticons and the auto mode came back in one of them each.
                 int[] states = TownSession.Sent<Protocol>().Where(m => m.GetType().Name.StartsWith("SBC_PVP_STATE_"))
                     .Select(m => (int)m.GetType().GetField("m_nTickTime").GetValue(m)).ToArray();
                 Assert.Equal(4, states.Length);
@@ -189,8 +204,9 @@ namespace Game.Tests
                 Assert.True(s.Until(() => TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Last().m_TurnData.m_nTurnSeq == end, 100));
                 int[] turns = TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Select(t => t.m_TurnData.m_nTurnSeq).ToArray();
                 Assert.Equal(Enumerable.Range(1, end), turns);
-                byte[] auto = TownSession.Received<CBS_PVP_USER_CONTROL_REQ>().Single().m_TurnUserData.m_kTurnInfo.elementVector.ToArray();
-                Assert.Single(TownSession.Sent<SBC_PVP_TURN_DATA_NTF>(), t => t.m_TurnData.BattleTurnDataList.elementVector.Any(e => e.m_kTurnInfo.elementVector.SequenceEqual(auto)));
+                Assert.Equal(3, TownSession.Received<CBS_PVP_USER_CONTROL_REQ>().Count);
+                foreach (CBS_PVP_USER_CONTROL_REQ control in TownSession.Received<CBS_PVP_USER_CONTROL_REQ>())
+                    Assert.Single(TownSession.Sent<SBC_PVP_TURN_DATA_NTF>(), t => t.m_TurnData.BattleTurnDataList.elementVector.Any(e => e.m_kTurnInfo.elementVector.SequenceEqual(control.m_TurnUserData.m_kTurnInfo.elementVector)));
 
                 s.Command("NewBattleUI_Result OnClickGoToTown");
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
