@@ -94,6 +94,9 @@ namespace Start
             // slot shows the running soldier's time), and the tab views of the three barracks' tabs
             // (FixedSlots makes the tabs).
             ProductSoldierViewController recruit = Object.FindObjectOfType<ProductSoldierViewController>();
+            // The soldier list's grid, which the view empties before it lists the soldiers again
+            // (its own Start, which would look it up, hides the base view's).
+            recruit.ProductionItemListGrid = recruit.ProductionItemList.GetComponent<UIGrid>();
             ProductItemParameter soldierItem = Holding<ProductItemParameter>(recruit.ProductionItemPrefab);
             soldierItem._UIButtonMessage.functionName = "MakeProductItem";
             InFrame(soldierItem._UIButtonMessage.transform, soldierItem.gameObject);
@@ -186,6 +189,8 @@ namespace Start
             Loaded("Prefab/Building/Elimination/Tree", null, typeof(TownObstacleBuilding));
             Loaded("Prefab/Building/Elimination/Rock", null, typeof(TownObstacleBuilding));
             Loaded("Prefab/Building/Gimmick/Totem", null, typeof(GimmickBuilding));
+            // The house (WD_Building BuildingResource), which raises the population limit.
+            Loaded("Prefab/Building/Normal/House", null, typeof(DefaultBuilding));
 
             // The timer bar over a building being built or upgraded: its view keeps the time left.
             Prefab("Prefab/GUI/Town/BuildProgressBar", root =>
