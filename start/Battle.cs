@@ -269,6 +269,14 @@ namespace Start
                     Slots(map, list, 4);
                 Slots(map, "List_SelectDifficult", 3);
                 Slots(map.ThemeReward, "Label_GuageStars", 3);
+                // The chapter's three reward cards take the gauge's 12-star sections in turn and show
+                // gold and crystals by the items' icons; the reward popup's OK claims the card that
+                // opened it.
+                map.ThemeReward.Reward_2.Index = 1;
+                map.ThemeReward.Reward_3.Index = 2;
+                map.ThemeReward.Spr_RewardSampleGold.spriteName = "IconGold00";
+                map.ThemeReward.Spr_RewardSampleCrystal.spriteName = "IconCrystal00";
+                map._ThemeRewardPopupView.ExeBtnMsg.functionName = "ReqThemeRewardItem";
                 map.ObjectsOfWorldDependent = new StageRoadView[(int)WD_Define.StageTheme.Theme_4];
                 for (int theme = 1; theme <= (int)WD_Define.StageTheme.Theme_4; theme++)
                 {
