@@ -11,15 +11,19 @@
 // not name (gold, mana, zen, soul, mini-game, honor and battle points, wins, defeats, stage and
 // defence-stage keys, level and experience: m_nTotal..., m_nTot..., the key counts, also in its
 // user-point and user-level structs) are the last the connection was told (by a push too), its login's
-// at first, so a reply states what a step changes. A condition "<field>~<regex>" holds for the
-// requests whose field matches the expression. What an account (its login's ID) built, cleared, moved
-// and recruited is kept for its later building lists, building replies and recruit replies, and its
+// at first, so a reply states what a step changes; a reply whose change would take a total below zero
+// is not sent: the request's NAK is, with its group's not-enough code for that total (eFailure_NotEnoughGold
+// ...), and the totals stay (see Refuse). A condition "<field>~<regex>" holds for the
+// requests whose field matches the expression. What an account (its login's ID) built, cleared, moved,
+// repaired and recruited is kept for its later building lists, building replies and recruit replies, and its
 // storehouse for its gem combinations (see Keep). What it told the account of each identity (a
 // hero's or building's DB key, and their gem slots) is kept (see Tell): a "+<n>"/"-<n>" of a reply to
 // a request naming it changes that, "<request field>.<field>=<value>" (or ">=<n>") tests it, and
 // "$new" is a DB key of its own in the account; a number field's value {"<field>": {"<n>": <value>,
-// ...}} is the value of the greatest <n> not above the reply's <field> (a level from the soul), and
-// "<list field>=<value>" holds when the request's list holds the value. Replies carry the request's
+// ...}} is the value of the greatest <n> not above the reply's <field> (a level from the soul),
+// "<list field>=<value>" holds when the request's list holds the value, and a value {"$<list field>":
+// {"<conditions>": <value>, ...}} sums, over the identities the request's list holds, the value of the
+// first conditions ("<field>=<value>" or ">=<n>") what was told of it meets (see Each). Replies carry the request's
 // tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
 // this same listener: it relays a client's chat or guild event to the room (see Relay). The raids'
@@ -236,6 +240,9 @@ namespace GameServer
                     bool bReply = IsReply(szMessage);
                     Total(kReply, bReply ? kUser : null, kCommunity, false);
                     Fill(kReply, Recall(kAccount, kReply, kEntry, kRequest), kRequest);
+                    Protocol kRefusal = bReply ? Refuse(kRequest, kReply) : null;
+                    if (kRefusal != null)
+                        return new List<Protocol> { kRefusal };
                     Total(kReply, bReply ? kUser : null, kCommunity, true);
                     Tell(kAccount, kReply, Identity(kRequest, null));
                     kReply.m_nTag = bReply ? kRequest.m_nTag : 0;
@@ -294,6 +301,40 @@ namespace GameServer
                 else if (kValue is Protocol && !kField.Name.Contains("Add"))
                     Total(kValue, kUser, kCommunity, bKeep);
             }
+        }
+
+        // A reply whose change would take a total below zero is not sent, nor are the totals told: the request's
+        // NAK is, with the code of its group's results (eNetResultGame ...) for that total's shortage
+        // ("..._NotEnoughGold" for m_nTotalGold, "..._NotEnoughManaStone" for m_nTotalMana ...).
+        private Protocol Refuse(Protocol kRequest, object kReply)
+        {
+            string szShort = Short(kReply);
+            ProtocolFactory kNak = szShort == null ? null : FindReply(kRequest.repository_id(), "_REQ", "_NAK");
+            Type kResults = kNak == null ? null : Array.Find(typeof(Protocol).Assembly.GetTypes(), t => t.IsEnum && t.Namespace == kRequest.GetType().Namespace && t.Name.StartsWith("eNetResult"));
+            string szCode = kResults == null ? null : Array.Find(Enum.GetNames(kResults), n => n.Contains("_NotEnough" + szShort));
+            if (szCode == null)
+                return null;
+            Protocol kRefusal = kNak.getProtocol();
+            FieldInfo kError = kRefusal.GetType().GetField("m_wErrorCode");
+            kError.SetValue(kRefusal, Convert.ChangeType(Enum.Parse(kResults, szCode), kError.FieldType, CultureInfo.InvariantCulture));
+            kRefusal.m_nTag = kRequest.m_nTag;
+            return kRefusal;
+        }
+
+        // The total (its Totals name: "Gold" for m_nTotalGold) the reply or a struct of it holds below zero.
+        private static string Short(object kReply)
+        {
+            foreach (FieldInfo kField in kReply.GetType().GetFields())
+            {
+                Match kTotal = Regex.Match(kField.Name, "^m_nTot(?:al)?(\\w+)$");
+                object kValue = kField.GetValue(kReply);
+                string szShort = kValue is Protocol && !kField.Name.Contains("Add") ? Short(kValue) : null;
+                if (kTotal.Success && Totals.ContainsKey(kTotal.Groups[1].Value) && kField.FieldType.IsPrimitive && Convert.ToInt64(kValue, CultureInfo.InvariantCulture) < 0)
+                    return kTotal.Groups[1].Value;
+                if (szShort != null)
+                    return szShort;
+            }
+            return null;
         }
 
         // The reply's field takes the holder's field of that name (the user data's or its community's), or gives it (bKeep).
@@ -411,10 +452,45 @@ namespace GameServer
                             kField.SetValue(kReply, Convert.ChangeType(kValue, kField.FieldType, CultureInfo.InvariantCulture));
                     }
                 string szJson = kEntry.ToJson();
-                if (!szJson.Contains("\"$new\""))
+                if (szJson.Contains("{\"$"))
+                    szJson = Each(kAccount, JsonMapper.ToObject(szJson), kRequest).ToJson();
+                else if (!szJson.Contains("\"$new\""))
                     return kEntry;
                 return JsonMapper.ToObject(Regex.Replace(szJson, "\"(\\w+)\":\"\\$new\"", m => "\"" + m.Groups[1].Value + "\":" + (Largest(kAccount, Bare(m.Groups[1].Value)) + 1)));
             }
+        }
+
+        // A value {"$<request list field>": {"<conditions>": <value>, ...}} is the sum, over the identities the
+        // request's list holds, of the value of the first conditions that what was told of the identity meets
+        // ("<field>=<value>" or "<field>>=<n>", space-separated, see Told; none: nothing); "+<n>"/"-<n>"
+        // values sum to a change (e.g. the soul and mana each sacrificed hero gives by its class and level).
+        private static JsonData Each(Account kAccount, JsonData kJson, Protocol kRequest)
+        {
+            if (kJson.IsArray)
+                for (int i = 0; i < kJson.Count; i++)
+                    kJson[i] = Each(kAccount, kJson[i], kRequest);
+            if (!kJson.IsObject)
+                return kJson;
+            foreach (string szKey in new List<string>(kJson.Keys))
+            {
+                if (!szKey.StartsWith("$"))
+                {
+                    kJson[szKey] = Each(kAccount, kJson[szKey], kRequest);
+                    continue;
+                }
+                JsonData kTable = kJson[szKey];
+                string szSign = Regex.Match(kTable[0].ToString(), "^[+-]").Value;
+                long nSum = 0;
+                foreach (object kItem in (IList)Field(kRequest, szKey.Substring(1) + ".elementVector"))
+                    foreach (string szConditions in kTable.Keys)
+                        if (Array.TrueForAll(szConditions.Split(' '), c => Told(kAccount, Convert.ToString(kItem, CultureInfo.InvariantCulture), c.Split('=')[0].TrimEnd('>'), c.Split('=')[1], c.Contains(">="))))
+                        {
+                            nSum += long.Parse(kTable[szConditions].ToString().TrimStart('+', '-'), CultureInfo.InvariantCulture);
+                            break;
+                        }
+                return szSign == "" ? new JsonData(nSum) : new JsonData(szSign + nSum);
+            }
+            return kJson;
         }
 
         private static long Largest(Account kAccount, string szField)
@@ -432,11 +508,16 @@ namespace GameServer
         private static bool Told(Account kAccount, Protocol kRequest, string szPath, string szValue, bool bAtLeast)
         {
             string[] kPath = szPath.Split('.');
+            return Told(kAccount, Identity(kRequest, kPath[0]) ?? "", kPath[1], szValue, bAtLeast);
+        }
+
+        private static bool Told(Account kAccount, string szIdentity, string szField, string szValue, bool bAtLeast)
+        {
             Dictionary<string, object> kTold;
             object kValue = null;
             lock (kAccount.mTold)
-                if (kAccount.mTold.TryGetValue(Identity(kRequest, kPath[0]) ?? "", out kTold))
-                    kTold.TryGetValue(Bare(kPath[1]), out kValue);
+                if (kAccount.mTold.TryGetValue(szIdentity, out kTold))
+                    kTold.TryGetValue(Bare(szField), out kValue);
             kValue = kValue ?? 0;
             return bAtLeast ? Convert.ToInt64(kValue, CultureInfo.InvariantCulture) >= long.Parse(szValue, CultureInfo.InvariantCulture)
                 : Convert.ToString(kValue, CultureInfo.InvariantCulture) == szValue;
@@ -645,11 +726,12 @@ namespace GameServer
         }
 
         #region What an account's requests changed
-        // What each account (its login's ID) built, cleared, moved, recruited and was told, kept as a game
+        // What each account (its login's ID) built, cleared, moved, repaired, recruited and was told, kept as a game
         // server keeps it, since the data file answers every account alike. A building the account built (a
         // create ACK's building info) is in its later building lists (UserBuildingList: the login's, a
         // CGS_BUILDING_LIST_REQ's) as the last reply about it told it; an obstacle it cleared
-        // (CGS_DESTROY_BUILDING_REQ answered with an ACK) is in none. A building it moved (CGS_BUILDING_MOVE_REQ,
+        // (CGS_DESTROY_BUILDING_REQ answered with an ACK) is in none; a gimmick it repaired stands (see
+        // Repair). A building it moved (CGS_BUILDING_MOVE_REQ,
         // a saved layout's CGS_MOVE_BUILDINGLIST_REQ) or built stands where that put it in every later
         // building info and building list it is told. Its soldiers are the soldier
         // list it was last told, at the levels its level-ups reached; a recruit's ACK queues at the request's
@@ -666,6 +748,7 @@ namespace GameServer
             public readonly List<WD_Struct.SoldierInfo> mSoldiers = new List<WD_Struct.SoldierInfo>();
             public readonly Dictionary<long, List<WD_Struct.RecruitInfo>> mQueues = new Dictionary<long, List<WD_Struct.RecruitInfo>>();
             public readonly List<WD_Struct.ItemInfo> mItems = new List<WD_Struct.ItemInfo>();
+            public readonly HashSet<long> mRepaired = new HashSet<long>(); // see Repair
             public readonly Dictionary<string, Dictionary<string, object>> mTold = new Dictionary<string, Dictionary<string, object>>(); // see Tell
         }
 
@@ -696,6 +779,7 @@ namespace GameServer
                     Build(kAccount, kRequest, kReply);
                     Recruit(kAccount, kRequest, kReply);
                     Store(kAccount, kReply);
+                    Repair(kAccount, kRequest, kReply);
                 }
             }
             return kReplies;
@@ -760,6 +844,24 @@ namespace GameServer
                     kList[kList.Count - 1].CopyFrom(kBuilt);
                 }
             kList.ForEach(b => Stand(kAccount, b));
+        }
+
+        // A gimmick the account repaired (CGS_REPAIR_GIMMICK_REQ answered with an ACK: the one it names, or every
+        // one it was last told destroyed) stands again in its later building lists.
+        private static void Repair(Account kAccount, Protocol kRequest, Protocol kReply)
+        {
+            WD_ProtocolTown.CGS_REPAIR_GIMMICK_REQ kRepair = kRequest as WD_ProtocolTown.CGS_REPAIR_GIMMICK_REQ;
+            if (kRepair != null && kReply.repository_id().EndsWith("_ACK"))
+                lock (kAccount.mTold)
+                    foreach (string szKey in kAccount.mTold.Keys)
+                        if (kRepair.m_bAllRepair != 0 ? Told(kAccount, szKey, "m_eBuildingState", "BS_DESTROY", false)
+                            : szKey == kRepair.m_nBuildingIdentity.ToString(CultureInfo.InvariantCulture))
+                            kAccount.mRepaired.Add(long.Parse(szKey, CultureInfo.InvariantCulture));
+            FieldInfo kField = kReply.GetType().GetField("m_UserBuildingList");
+            if (kField != null)
+                foreach (WD_Struct.BuildingInfo kInfo in ((WD_Struct.UserBuildingList)kField.GetValue(kReply)).elementVector)
+                    if (kAccount.mRepaired.Contains(kInfo.m_nBuildingDBKey) && kInfo.m_eBuildingState == WD_Define.BUILDING_STATE.BS_DESTROY)
+                        kInfo.m_eBuildingState = WD_Define.BUILDING_STATE.BS_IDLE;
         }
 
         private static void Recruit(Account kAccount, Protocol kRequest, Protocol kReply)

@@ -221,22 +221,34 @@ namespace Game.Tests
         }
 
         // The sacrifice altar refuses an empty choice; the chosen heroes' soul and price (by the
-        // level table: captain 2013 20 and 100, captain 2014 30 and 150, a level-1 sage nothing)
-        // are shown, their keys go to the server, and the ACK adds the soul and takes the mana.
+        // level table: a level 2 captain 20 and 100, a level 3 one 30 and 150, a level-1 sage or
+        // warrior nothing) are shown, their keys go to the server, and the ACK adds the soul and
+        // takes the mana: captain 2013 after its level-up to 3 (200 soul) with warrior 2003, then
+        // captain 2014 with sage 2006.
         [Fact]
         public void SacrificeTurnsTheChosenHeroesIntoSoul()
         {
             using (TownSession s = TownSession.InTown())
             {
+                SelectHero(s, 2013);
+                s.Command("_HeroManageSelectView OpenHeroLevelUpWindow");
+                for (int i = 0; i < 20; i++)
+                {
+                    s.Command("_HeroManageLevelUpView PressPlusSoul");
+                    s.Command("_HeroManageLevelUpView ReleaseInputSoul");
+                }
+                s.Command("_HeroManageLevelUpView DoLevelUp");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2013).m_byLevel == 3, 3000));
+
                 s.Command("Btn_BT_HeroDecomposition OnClick");
                 s.Command("HeroDecompositionViewController OpenDecompositionAcceptWindow");
                 Assert.Equal("Choose the heroes to sacrifice.", TownSession.Warning());
 
                 HeroDecompositionViewController view = Object.FindObjectOfType<HeroDecompositionViewController>();
                 MenuHeroDecomposition menu = view.GetComponentInChildren<MenuHeroDecomposition>();
-                long[][] choices = { new long[] { 2013 }, new long[] { 2014, 2006 } };
-                string[] rewards = { "20", "30" }, prices = { "100", "150" };
-                int[] souls = { 520, 550 }, manas = { 2900, 2750 };
+                long[][] choices = { new long[] { 2013, 2003 }, new long[] { 2014, 2006 } };
+                string[] rewards = { "30", "30" }, prices = { "150", "150" };
+                int[] souls = { 330, 360 }, manas = { 2850, 2700 };
                 for (int i = 0; i < choices.Length; i++)
                 {
                     foreach (long hero in choices[i])

@@ -42,7 +42,7 @@ namespace Game.Tests
         // The temple's icon opens its view: the town tab's second buff waits for temple level 2 and
         // its button sends nothing; the town buff is made in its 3 s for 100 gold and then cuts build
         // times by its 10%; the battle buff is bought (100 gold, 50 mana stone) and cancelled, which
-        // gives back what it took.
+        // gives back what it took, and bought again and made: the made buff is the battle buff.
         [Fact]
         public void TempleBuffIsBoughtCancelledOrMadeAndTheMadeBuffCutsBuildTime()
         {
@@ -67,8 +67,12 @@ namespace Game.Tests
                 s.Command("CrystalTempleViewController OnClickCancelBuff");
                 Assert.True(s.Until(() => temple.BuildingState == BUILDING_STATE.BS_IDLE, 3000));
                 Assert.Equal((4900, 3000), (Gold, UserDataManager.Instance.GetManaStone()));
-                Assert.Equal(new[] { 101, 111 }, TownSession.Received<WD_ProtocolTown.CGS_REGISTER_BUFF_REQ>().Select(r => r.m_nBuffIndex));
                 Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_CANCEL_BUFF_REQ>());
+
+                s.Command(TempleTabs + "1/01_111/BtnMsg OnClick");
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolTown.CGS_COMPLETE_BUFF_REQ>().Count == 2, 6000));
+                Assert.True(s.Until(() => UserDataManager.Instance.MyBuffList.elementVector.Single().m_nBuffIndex == 111, 3000));
+                Assert.Equal(new[] { 101, 111, 111 }, TownSession.Received<WD_ProtocolTown.CGS_REGISTER_BUFF_REQ>().Select(r => r.m_nBuffIndex));
             }
         }
 
@@ -104,6 +108,8 @@ namespace Game.Tests
 
         // The storehouse lists the account's items and shows the chosen one; its upgrade raises
         // the store level once (level 2 is the last); the lantern factory's view lists what it makes.
+        // With 200 gold (builder) the upgrade's 500 are refused: the server's error shows, the level
+        // and the gold stay.
         [Fact]
         public void StorehouseShowsItsItemsItsUpgradeRaisesTheLevelOnceAndTheFactoryListsItsProducts()
         {
@@ -130,14 +136,24 @@ namespace Game.Tests
                 s.Command("Btn_BT_ProductItem OnClick");
                 Assert.Equal(new[] { 300001, 300002 }, Object.FindObjectOfType<ProductItemViewController>().ProductBtnViews.Select(v => v.ItemIndex));
             }
+            using (TownSession s = TownSession.InTown("builder"))
+            {
+                s.Command("Btn_BT_STOREHOUSE OnClick");
+                s.Command("Btn_BT_WarehouseUpgrade OnClick");
+                s.Command("_WareHouseUpgradeView OnClickUpgrade");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolTown.GSC_LEVELUP_STORE_NAK>().Count == 1, 3000));
+                s.Frames(5);
+                Assert.Equal("Not enough gold.", TownSession.Warning());
+                Assert.Equal((1, 200), (UserDataManager.Instance.GetUserData().m_byStoreLevel, UserDataManager.Instance.GetUserData().m_nGold));
+            }
         }
 
         const string SoldierRows = "ProductSoldierViewController/ProductionItemList/";
 
         // Two kinds recruited one after the other: a second tap before the reply sends nothing; the
-        // second kind's reply charges its price and its completion adds it beside the first. Two
-        // spearmen queued, one tapped in the queue and cancelled (its price back), the other
-        // finished with zen comes back a spearman, for the zen sent.
+        // second kind's reply charges its price and its completion adds it beside the first. Three
+        // spearmen queued by holding the button (three times its price), one tapped in the queue and
+        // cancelled (its price back), the others finished with zen come back spearmen, for the zen sent.
         [Fact]
         public void RecruitingTwoKindsInTurnAddsBothToTheSoldiers()
         {
@@ -156,25 +172,25 @@ namespace Game.Tests
                 Assert.Equal(11, UserDataManager.Instance.GetSoldierInfo(101).m_nCount);
                 Assert.Equal(2, TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_COMPLETE_REQ>().Count);
 
-                for (int n = 3; n <= 4; n++)
-                {
-                    s.Command("ProductSoldierViewController MakeProductItem " + SoldierRows + "02/Frame/_UIButtonMessage");
-                    Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolTown.CGS_RECRUIT_UNIT_ACK>().Count == n, 3000));
-                    s.Frames(5);
-                }
-                ProductItemParameter queued = Object.FindObjectOfType<ProductSoldierViewController>().FirstProductingItem;
-                Assert.Equal("2", queued.CountText.text);
+                ProductSoldierViewController view = Object.FindObjectOfType<ProductSoldierViewController>();
+                s.Command("ProductSoldierViewController InvokePressProductSoldier " + SoldierRows + "02/Frame/_UIButtonMessage");
+                Assert.True(s.Until(() => view.ProductCount == 3, 300));
+                s.Command("ProductSoldierViewController InvokeEndProductSoldier");
+                Assert.True(s.Until(() => Gold == 4910, 3000));
+                Assert.Equal(3, TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_UNIT_REQ>().Last().m_nUnitCount);
+                ProductItemParameter queued = view.FirstProductingItem;
+                Assert.Equal("3", queued.CountText.text);
                 s.Command(Start.Program.PathOf(queued._UIButtonMessage.transform) + " OnClick");
-                Assert.True(s.Until(() => Gold == 4950, 3000));
+                Assert.True(s.Until(() => Gold == 4930, 3000));
                 WD_ProtocolTown.CGS_CANCEL_UNIT_REQ cancel = TownSession.Received<WD_ProtocolTown.CGS_CANCEL_UNIT_REQ>().Single();
                 Assert.Equal(new[] { 102, 1 }, new[] { cancel.m_nUnitIndex, cancel.m_nUnitCount });
-                Assert.Equal("1", queued.CountText.text);
+                Assert.Equal("2", queued.CountText.text);
                 s.Command("ProductSoldierViewController OpenUseCashWindow");
                 s.Command("ProductSoldierViewController UseCash");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(102).m_nCount == 2, 3000));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(102).m_nCount == 3, 3000));
                 Assert.Equal(11, UserDataManager.Instance.GetSoldierInfo(101).m_nCount);
                 Assert.Equal(100 - TownSession.Received<WD_ProtocolShop.CGS_RECRUIT_USE_ZEN_REQ>().Single().m_nUseCashPoint, UserDataManager.Instance.GetCash());
-                Assert.Equal(4950, Gold);
+                Assert.Equal(4930, Gold);
             }
         }
 

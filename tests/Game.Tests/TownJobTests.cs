@@ -486,7 +486,8 @@ namespace Game.Tests
         // The tree's removal takes its 2 s and then asks the server (CGS_DESTROY_BUILDING_REQ):
         // its 100 gold are paid, the ACK's zen found is the player's and the tree is gone, also from
         // the next building list; the boulder's 6000 gold are more than the player has (no request);
-        // the damaged totem's repair is paid (200 gold, the zen found kept) and it stands again.
+        // the damaged totem's repair is paid (the 201 gold its window states, the zen found kept) and
+        // it stands again, also in the next building list, where the repair-all window finds nothing.
         [Fact]
         public void ObstaclesAreClearedForTheirPriceAndTheDamagedGimmickIsRepaired()
         {
@@ -514,11 +515,19 @@ namespace Game.Tests
                 Assert.Equal("Not enough gold to clear this.", TownMaster.Instance.WarnningMessage.text);
 
                 s.Command("TownMaster SelectBuildingMaster Totem");
+                s.Command("TownMainViewController OpenGimmickOneRestoreWindow");
+                Assert.Equal("201", TownMaster.Instance.TownMainView._GimmickRestoreView.Label_NeedGold.text);
                 s.Command("TownMainViewController RestoreBuilding");
                 Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3013).BuildingState == BUILDING_STATE.BS_IDLE, 3000));
                 Assert.Equal(3013, TownSession.Received<WD_ProtocolTown.CGS_REPAIR_GIMMICK_REQ>().Single().m_nBuildingIdentity);
-                Assert.Equal(4700, UserDataManager.Instance.GetGold());
+                Assert.Equal(4699, UserDataManager.Instance.GetGold());
                 Assert.Equal(102, UserDataManager.Instance.GetCash());
+                TownMaster.Instance._BuildController.ReqBuildingList(UserDataManager.Instance.GetUserDBKey(), false);
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolTown.GSC_BUILDING_LIST_ACK>().Count == 2, 3000));
+                s.Frames(30);
+                Assert.Equal(BUILDING_STATE.BS_IDLE, UserDataManager.Instance.GetBuildingInfoByDBKey(3013).m_eBuildingState);
+                s.Command("TownMainViewController OpenGimmickAllRestoreWindow");
+                Assert.Equal("No building needs restoring.", TownSession.Warning());
             }
         }
 
