@@ -153,6 +153,10 @@ namespace Start
                 tap.functionName = "OnClickHero";
             }
             Has(inBattle.SelectedSprite, typeof(UISprite));
+            // The plunder panel's gold, mana and soul icons pulse with their scale tween at each gain.
+            PvPGainResourceController gain = UnityEngine.Object.FindObjectOfType<NewBattleUI_Plunder>().Ctrl_PvPGain;
+            foreach (GameObject icon in new[] { gain.Obj_GoldEffect, gain.Obj_CrystalEffect, gain.Obj_SoulEffect })
+                Has(icon, typeof(TweenScale));
             // The rented hero's cell is a button, unchecked until a tap checks it and summons the hero.
             Has(inBattle.Check_RentHeroInfo.gameObject, typeof(RentHeroListItem), typeof(UIButton), typeof(UIButtonOffset), typeof(UIButtonSound), typeof(UIButtonMessage));
             inBattle.Check_RentHeroInfo.startsChecked = false;

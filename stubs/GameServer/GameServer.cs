@@ -13,8 +13,10 @@
 // user-point and user-level structs) are the last the connection was told (by a push too), its login's
 // at first, so a reply states what a step changes. A condition "<field>~<regex>" holds for the
 // requests whose field matches the expression. What an account (its login's ID) built, cleared, moved
-// and recruited is kept for its later building lists, building replies and recruit replies, and its
-// storehouse for its gem combinations (see Keep). What it told the account of each identity (a
+// and recruited is kept for its later building lists, building replies and recruit replies, its
+// storehouse for its gem combinations, and its guild's members and its friends, as its accepts,
+// refusals, grade changes, kicks, friend requests and deletes left them, for its later member and
+// friend lists (see Keep, Players). What it told the account of each identity (a
 // hero's or building's DB key, and their gem slots) is kept (see Tell): a "+<n>"/"-<n>" of a reply to
 // a request naming it changes that, "<request field>.<field>=<value>" (or ">=<n>") tests it, and
 // "$new" is a DB key of its own in the account; a number field's value {"<field>": {"<n>": <value>,
@@ -658,7 +660,7 @@ namespace GameServer
         // replies and the recruit list carry the soldiers and the queue as they are then. Its storehouse is
         // the item list it was last told (GSC_STOREHOUSE_ITEM_LIST_NTF) with the items replies add (their
         // m_kAdd... items); a gem combination's items are changes of its counts (the gems used, the one
-        // made), and its reply carries the storehouse they leave.
+        // made), and its reply carries the storehouse they leave. Its guild's members and its friends: see Players.
         private class Account
         {
             public readonly Dictionary<long, WD_Struct.BuildingInfo> mBuilt = new Dictionary<long, WD_Struct.BuildingInfo>(); // null: cleared
@@ -667,6 +669,8 @@ namespace GameServer
             public readonly Dictionary<long, List<WD_Struct.RecruitInfo>> mQueues = new Dictionary<long, List<WD_Struct.RecruitInfo>>();
             public readonly List<WD_Struct.ItemInfo> mItems = new List<WD_Struct.ItemInfo>();
             public readonly Dictionary<string, Dictionary<string, object>> mTold = new Dictionary<string, Dictionary<string, object>>(); // see Tell
+            public readonly Dictionary<string, WD_GuildStruct.GuildUserInfo> mMembers = new Dictionary<string, WD_GuildStruct.GuildUserInfo>(); // by nick, see Players; null: out
+            public readonly Dictionary<int, WD_Struct.FriendInfo> mFriends = new Dictionary<int, WD_Struct.FriendInfo>(); // by identity; null: gone
         }
 
         private readonly Dictionary<string, Account> mAccounts = new Dictionary<string, Account>();
@@ -696,6 +700,7 @@ namespace GameServer
                     Build(kAccount, kRequest, kReply);
                     Recruit(kAccount, kRequest, kReply);
                     Store(kAccount, kReply);
+                    Players(kAccount, kRequest, kReply);
                 }
             }
             return kReplies;
@@ -860,6 +865,68 @@ namespace GameServer
             kItem.m_nCount = (short)(kItem.m_nCount + nCount);
             if (kItem.m_nCount <= 0)
                 kItems.Remove(kItem);
+        }
+
+        // Its guild's members and its friends are those its member lists (GSC_MY_GUILD_DETAIL_INFO_NTF,
+        // GSC_GUILD_USER_LIST_ACK) and friend lists (CSC_FRIEND_LIST_NTF, _ACK) told it, as its answered
+        // requests left them: an accepted joiner is joined, a refused or kicked one out, a grade change
+        // gives the grade (a new master's makes the old one a guilder); a friend asked for
+        // (CSC_REGISTER_FRIEND_ACK's m_FriendInfo) is in, an accepted one made, a refused or deleted one
+        // gone. Its later lists carry them so.
+        private static void Players(Account kAccount, Protocol kRequest, Protocol kReply)
+        {
+            if (kReply is WD_ProtocolGuild.GSC_MY_GUILD_DETAIL_INFO_NTF kGuild)
+                Players(kAccount.mMembers, kGuild.m_kUserList.elementVector, m => m.m_szUserNick);
+            else if (kReply is WD_ProtocolGuild.GSC_GUILD_USER_LIST_ACK kMembers)
+                Players(kAccount.mMembers, kMembers.m_kUserList.elementVector, m => m.m_szUserNick);
+            else if (kReply is WD_ProtocolCommunity.CSC_FRIEND_LIST_NTF kFriendNtf)
+                Players(kAccount.mFriends, kFriendNtf.m_FriendList.elementVector, f => f.m_nIdentity);
+            else if (kReply is WD_ProtocolCommunity.CSC_FRIEND_LIST_ACK kFriendAck)
+                Players(kAccount.mFriends, kFriendAck.m_FriendList.elementVector, f => f.m_nIdentity);
+            else if (kReply is WD_ProtocolCommunity.CSC_REGISTER_FRIEND_ACK kAsked)
+                (kAccount.mFriends[kAsked.m_FriendInfo.m_nIdentity] = new WD_Struct.FriendInfo()).CopyFrom(kAsked.m_FriendInfo);
+
+            WD_GuildStruct.GuildUserInfo kMember;
+            WD_Struct.FriendInfo kFriend;
+            if (kRequest is WD_ProtocolGuild.CGS_ACCEPT_JOIN_GUILD_REQ kAccept && kReply is WD_ProtocolGuild.GSC_ACCEPT_JOIN_GUILD_ACK
+                && kAccount.mMembers.TryGetValue(kAccept.m_szTargetNick, out kMember) && kMember != null)
+            {
+                kMember.m_eJoinState = WD_Define.GUILD_JOIN_STATE.GJS_JOINED;
+                if (kAccept.m_bAccept == 0)
+                    kAccount.mMembers[kAccept.m_szTargetNick] = null;
+            }
+            if (kRequest is WD_ProtocolGuild.CGS_CHANGE_GUILD_USER_CLASS_REQ kGrade && kReply is WD_ProtocolGuild.GSC_CHANGE_GUILD_USER_CLASS_ACK
+                && kAccount.mMembers.TryGetValue(kGrade.m_szTargetNick, out kMember) && kMember != null)
+            {
+                if (kGrade.m_eGuilderGrade == WD_Define.GUILDER_GRADE_TYPE.GGT_MASTER)
+                    foreach (WD_GuildStruct.GuildUserInfo kMaster in kAccount.mMembers.Values)
+                        if (kMaster != null && kMaster.m_eGuilderGrade == WD_Define.GUILDER_GRADE_TYPE.GGT_MASTER)
+                            kMaster.m_eGuilderGrade = WD_Define.GUILDER_GRADE_TYPE.GGT_GUILDER;
+                kMember.m_eGuilderGrade = kGrade.m_eGuilderGrade;
+            }
+            if (kRequest is WD_ProtocolGuild.CGS_KICKOUT_GUILD_USER_REQ kKick && kReply is WD_ProtocolGuild.GSC_KICKOUT_GUILD_USER_ACK)
+                kAccount.mMembers[kKick.m_szTargetNick] = null;
+            if (kRequest is WD_ProtocolCommunity.CCS_ACCEPT_FRIEND_REQ kAnswer && kReply is WD_ProtocolCommunity.CSC_ACCEPT_FRIEND_ACK kAnswered
+                && kAccount.mFriends.TryGetValue(kAnswer.m_nFriendIdentity, out kFriend) && kFriend != null)
+            {
+                kFriend.m_eState = kAnswered.m_eState;
+                if (kAnswered.m_eState != WD_Define.FRIEND_STATE.FRIEND_MADE)
+                    kAccount.mFriends[kAnswer.m_nFriendIdentity] = null;
+            }
+            if (kRequest is WD_ProtocolCommunity.CCS_DELETE_FRIEND_REQ kDelete && kReply is WD_ProtocolCommunity.CSC_DELETE_FRIEND_ACK)
+                kAccount.mFriends[kDelete.m_nDeleteIdentity] = null;
+        }
+
+        // The list's players (by key) become those kept, one not kept before kept as told; the kept
+        // ones it lacks join it.
+        private static void Players<TKey, T>(Dictionary<TKey, T> kKept, List<T> kList, Func<T, TKey> kKey) where T : Protocol, new()
+        {
+            List<T> kTold = new List<T>();
+            Copy(kList, kTold);
+            foreach (T kPlayer in kTold)
+                if (!kKept.ContainsKey(kKey(kPlayer)))
+                    kKept[kKey(kPlayer)] = kPlayer;
+            Copy(new List<T>(kKept.Values).FindAll(p => p != null), kList);
         }
 
         private static void Make(Account kAccount, int nIndex, int nCount)

@@ -35,7 +35,8 @@ namespace Game.Tests
             return UnityEngine.Object.FindObjectOfType<SettingViewController>()._UserSurportSetting;
         }
 
-        // The nickname typed at the login is checked (taken, then free); a login the server refuses
+        // The nickname typed at the login is checked (taken, holding a slang word, then free: the
+        // refusals carry their codes); a login the server refuses
         // with 6 (no character) registers the typed ID, whose registration logs the new player in
         // and on to the tutorial's town.
         [Fact]
@@ -48,10 +49,14 @@ namespace Game.Tests
                 s.Command("Input_UserNick OnInput Player1");
                 s.Command("NewLoginViewController OnClickReqCheckNick");
                 Assert.True(s.Until(() => warning.text == "This nickname is already taken.", 300));
-                s.Command("Input_UserNick OnInput 2");
+                s.Command("Input_UserNick OnInput " + new string('\b', 7) + "Jerk42");
+                s.Command("NewLoginViewController OnClickReqCheckNick");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolAuth.GSC_CHECK_NICK_NAK>().Count == 2, 300));
+                s.Command("Input_UserNick OnInput " + new string('\b', 6) + "Player12");
                 s.Command("NewLoginViewController OnClickReqCheckNick");
                 Assert.True(s.Until(() => warning.text == "This nickname is available.", 300));
-                Assert.Equal(new[] { "Player1", "Player12" }, TownSession.Received<WD_ProtocolAuth.CGS_CHECK_NICK_REQ>().Select(r => r.m_szUserNick));
+                Assert.Equal(new[] { "Player1", "Jerk42", "Player12" }, TownSession.Received<WD_ProtocolAuth.CGS_CHECK_NICK_REQ>().Select(r => r.m_szUserNick));
+                Assert.Equal(new short[] { 18, 19 }, TownSession.Sent<WD_ProtocolAuth.GSC_CHECK_NICK_NAK>().Select(n => n.m_wErrorCode));
 
                 s.Command("Input_UserID OnSelect true");
                 s.Command("Input_UserID OnInput newcomer");

@@ -132,8 +132,8 @@ namespace Game.Tests
         // console's attack line). Then the match from the battle menu: its fight money, the
         // invasion; the relay's states, each on a turn of its own, as the player starts the arrange
         // (placing soldiers and the hero where the arrange view lands) and the battle; the hero's
-        // auto mode the player sets comes back in a turn; the turns until the result, and the
-        // result's gold; back to town.
+        // auto mode the player sets comes back in a turn; the turns until the result, the
+        // storehouse's plunder, and the result's gold; back to town.
         [Fact]
         public void RaidFromTheBattleMenuRunsOnTheRelaysTurnsToItsResult()
         {
@@ -176,7 +176,10 @@ namespace Game.Tests
 
                 s.Command("NewBattleUI_InBattle OnClickAttackerAutoMode Check_AttackerAuto");
                 Assert.True(s.Until(() => TownSession.Received<CBS_PVP_BATTLE_RESULT_REQ>().Count > 0, 60000));
-                Assert.Equal(100, TownSession.Received<CBS_PVP_BATTLE_RESULT_REQ>().Single().m_nDestroyRate);
+                CBS_PVP_BATTLE_RESULT_REQ sent = TownSession.Received<CBS_PVP_BATTLE_RESULT_REQ>().Single();
+                Assert.Equal(100, sent.m_nDestroyRate);
+                Assert.InRange(sent.m_kAttackerInfo.m_nPlunderableGold, 1, 400);
+                Assert.InRange(sent.m_kAttackerInfo.m_nPlunderableManaStone, 1, 200);
                 Assert.True(s.Until(() => NewBattleUI_Result.Instance.IsBattleEnded && UserDataManager.Instance.GetGold() == 5300, 3000));
 
                 // The states' turns rise one at a time at least, the turns run 1, 2, 3 ... to the

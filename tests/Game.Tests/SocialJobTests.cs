@@ -33,8 +33,8 @@ namespace Game.Tests
         }
 
         // Accepting a friend request from the waiting list makes the asker a friend in the
-        // player's list and in the friends view; a found user asked to be a friend joins the list
-        // as asked.
+        // player's list and in the friends view; a name no player has is not found, a found user
+        // asked to be a friend joins the list as asked, and the server's list keeps both.
         [Fact]
         public void AcceptedRequestMakesAFriendAndAskedUserJoinsTheList()
         {
@@ -50,7 +50,11 @@ namespace Game.Tests
                 Assert.Equal(1, TownSession.Received<WD_ProtocolCommunity.CCS_ACCEPT_FRIEND_REQ>().Single().m_nResult);
 
                 s.Command("SearchInput OnSelect true");
-                s.Command("SearchInput OnInput Friend3");
+                s.Command("SearchInput OnInput Nobody9");
+                s.Command("FriendsViewController SearchFriend");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolCommunity.CSC_FIND_FRIEND_NAK>().Count == 1, 3000));
+                Assert.True(s.Until(() => TownMaster.Instance.WarnningMessage.text == "No player has this nickname.", 300));
+                s.Command("SearchInput OnInput " + new string('\b', 7) + "Friend3");
                 s.Command("FriendsViewController SearchFriend");
                 Assert.True(s.Until(() => GameObject.Find("FriendsViewController/_SearchFindListView/DPanel_FriendList/FriendListGrid/Friend3/MyFriend_AddBtnMsg") != null, 3000));
                 s.Command("FriendsViewController AddFriend FriendsViewController/_SearchFindListView/DPanel_FriendList/FriendListGrid/Friend3/MyFriend_AddBtnMsg");
@@ -59,6 +63,12 @@ namespace Game.Tests
                 Assert.True(s.Until(() => UserDataManager.Instance.MyFriendList.elementVector.Any(f => f.m_UserNick == "Friend3"), 3000));
                 Assert.Equal(WD_Define.FRIEND_STATE.FRIEND_REQUESTER, UserDataManager.Instance.MyFriendList.elementVector.Single(f => f.m_UserNick == "Friend3").m_eState);
                 Assert.Equal(2004, TownSession.Received<WD_ProtocolCommunity.CCS_REGISTER_FRIEND_REQ>().Single().m_nFriendIdentity);
+
+                // The server's list holds the friend made and the one asked for.
+                s.Command("FriendsViewController RefreshRequestList");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolCommunity.CSC_FRIEND_LIST_ACK>().Count == 1, 3000));
+                Assert.Equal(WD_Define.FRIEND_STATE.FRIEND_REQUESTER, UserDataManager.Instance.MyFriendList.elementVector.Single(f => f.m_UserNick == "Friend3").m_eState);
+                Assert.Equal(WD_Define.FRIEND_STATE.FRIEND_MADE, UserDataManager.Instance.MyFriendList.elementVector.Single(f => f.m_UserNick == "Friend2").m_eState);
             }
         }
 
@@ -124,8 +134,9 @@ namespace Game.Tests
         }
 
         // The guild master accepts one waiting player and refuses another, makes a member an elder
-        // (one more elder past the limit is refused), refreshes the member list from the server,
-        // and types the notice into the field that showed its placeholder.
+        // (one more elder past the limit is refused), kicks an elder, refreshes the member list from
+        // the server, which holds the guild as these left it, and types the notice into the field
+        // that showed its placeholder.
         [Fact]
         public void GuildMasterAnswersJoinRequestsChangesGradesRefreshesMembersAndWritesTheNotice()
         {
@@ -153,10 +164,17 @@ namespace Game.Tests
                 WD_ProtocolGuild.CGS_CHANGE_GUILD_USER_CLASS_REQ grade = TownSession.Received<WD_ProtocolGuild.CGS_CHANGE_GUILD_USER_CLASS_REQ>().Single();
                 Assert.Equal(("Member1", WD_Define.GUILDER_GRADE_TYPE.GGT_ELDER), (grade.m_szTargetNick, grade.m_eGuilderGrade));
 
+                s.Command("_Guild_MyMenuView OpenMemberMenu " + MyMenu + "Grid_MemberList/1_Elder1/Msg_MemberMenu");
+                s.Command("_Guild_MyMenuView DoKickOut");
+                Assert.True(s.Until(() => Member("Elder1") == null, 3000));
+                Assert.Equal("Elder1", TownSession.Received<WD_ProtocolGuild.CGS_KICKOUT_GUILD_USER_REQ>().Single().m_szTargetNick);
+
+                // The server's list is the guild as these steps left it.
                 s.Command("_Guild_MyMenuView RefreshGuildMemberList");
                 Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_GUILD_USER_LIST_ACK>().Count == 1, 3000));
                 s.Frames(10);
-                Assert.Equal(new[] { "0_Guilder", "1_Elder1", "1_Member1", "2_Joiner1" }, GameObject.Find(MyMenu + "Grid_MemberList").GetComponentsInChildren<Guild_MemberListItemView>().Select(m => m.name).OrderBy(n => n));
+                Assert.Equal(new[] { "0_Guilder", "1_Member1", "2_Joiner1" }, GameObject.Find(MyMenu + "Grid_MemberList").GetComponentsInChildren<Guild_MemberListItemView>().Select(m => m.name).OrderBy(n => n));
+                Assert.Null(Member("Joiner2"));
 
                 Guild_MyMenuView my = TownMaster.Instance._GuildViewController._Guild_MyMenuView;
                 Assert.Equal("Write a notice for your guild", my.Input_GuildNotice.text);
