@@ -11,15 +11,21 @@
 // not name (gold, mana, zen, soul, mini-game, honor and battle points, wins, defeats, stage and
 // defence-stage keys, level and experience: m_nTotal..., m_nTot..., the key counts, also in its
 // user-point and user-level structs) are the last the connection was told (by a push too), its login's
-// at first, so a reply states what a step changes. A condition "<field>~<regex>" holds for the
-// requests whose field matches the expression. What an account (its login's ID) built, cleared, moved
-// and recruited is kept for its later building lists, building replies and recruit replies, and its
-// storehouse for its gem combinations (see Keep). What it told the account of each identity (a
+// at first, so a reply states what a step changes; a reply whose change would take a total below zero
+// is not sent: the request's NAK is, with its group's not-enough code for that total (eFailure_NotEnoughGold
+// ...), and the totals stay (see Refuse). A condition "<field>~<regex>" holds for the
+// requests whose field matches the expression. What an account (its login's ID) built, cleared, moved,
+// repaired and recruited is kept for its later building lists, building replies and recruit replies, its
+// storehouse for its gem combinations, and its guild's members and its friends, as its accepts,
+// refusals, grade changes, kicks, friend requests and deletes left them, for its later member and
+// friend lists (see Keep, Players). What it told the account of each identity (a
 // hero's or building's DB key, and their gem slots) is kept (see Tell): a "+<n>"/"-<n>" of a reply to
 // a request naming it changes that, "<request field>.<field>=<value>" (or ">=<n>") tests it, and
 // "$new" is a DB key of its own in the account; a number field's value {"<field>": {"<n>": <value>,
-// ...}} is the value of the greatest <n> not above the reply's <field> (a level from the soul), and
-// "<list field>=<value>" holds when the request's list holds the value. Replies carry the request's
+// ...}} is the value of the greatest <n> not above the reply's <field> (a level from the soul),
+// "<list field>=<value>" holds when the request's list holds the value, and a value {"$<list field>":
+// {"<conditions>": <value>, ...}} sums, over the identities the request's list holds, the value of the
+// first conditions ("<field>=<value>" or ">=<n>") what was told of it meets (see Each). Replies carry the request's
 // tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
 // The chat server and the guild-event server that the replies name ("$port" in the data file) are
 // this same listener: it relays a client's chat or guild event to the room (see Relay). The raids'
@@ -236,6 +242,9 @@ namespace GameServer
                     bool bReply = IsReply(szMessage);
                     Total(kReply, bReply ? kUser : null, kCommunity, false);
                     Fill(kReply, Recall(kAccount, kReply, kEntry, kRequest), kRequest);
+                    Protocol kRefusal = bReply ? Refuse(kRequest, kReply) : null;
+                    if (kRefusal != null)
+                        return new List<Protocol> { kRefusal };
                     Total(kReply, bReply ? kUser : null, kCommunity, true);
                     Tell(kAccount, kReply, Identity(kRequest, null));
                     kReply.m_nTag = bReply ? kRequest.m_nTag : 0;
@@ -294,6 +303,40 @@ namespace GameServer
                 else if (kValue is Protocol && !kField.Name.Contains("Add"))
                     Total(kValue, kUser, kCommunity, bKeep);
             }
+        }
+
+        // A reply whose change would take a total below zero is not sent, nor are the totals told: the request's
+        // NAK is, with the code of its group's results (eNetResultGame ...) for that total's shortage
+        // ("..._NotEnoughGold" for m_nTotalGold, "..._NotEnoughManaStone" for m_nTotalMana ...).
+        private Protocol Refuse(Protocol kRequest, object kReply)
+        {
+            string szShort = Short(kReply);
+            ProtocolFactory kNak = szShort == null ? null : FindReply(kRequest.repository_id(), "_REQ", "_NAK");
+            Type kResults = kNak == null ? null : Array.Find(typeof(Protocol).Assembly.GetTypes(), t => t.IsEnum && t.Namespace == kRequest.GetType().Namespace && t.Name.StartsWith("eNetResult"));
+            string szCode = kResults == null ? null : Array.Find(Enum.GetNames(kResults), n => n.Contains("_NotEnough" + szShort));
+            if (szCode == null)
+                return null;
+            Protocol kRefusal = kNak.getProtocol();
+            FieldInfo kError = kRefusal.GetType().GetField("m_wErrorCode");
+            kError.SetValue(kRefusal, Convert.ChangeType(Enum.Parse(kResults, szCode), kError.FieldType, CultureInfo.InvariantCulture));
+            kRefusal.m_nTag = kRequest.m_nTag;
+            return kRefusal;
+        }
+
+        // The total (its Totals name: "Gold" for m_nTotalGold) the reply or a struct of it holds below zero.
+        private static string Short(object kReply)
+        {
+            foreach (FieldInfo kField in kReply.GetType().GetFields())
+            {
+                Match kTotal = Regex.Match(kField.Name, "^m_nTot(?:al)?(\\w+)$");
+                object kValue = kField.GetValue(kReply);
+                string szShort = kValue is Protocol && !kField.Name.Contains("Add") ? Short(kValue) : null;
+                if (kTotal.Success && Totals.ContainsKey(kTotal.Groups[1].Value) && kField.FieldType.IsPrimitive && Convert.ToInt64(kValue, CultureInfo.InvariantCulture) < 0)
+                    return kTotal.Groups[1].Value;
+                if (szShort != null)
+                    return szShort;
+            }
+            return null;
         }
 
         // The reply's field takes the holder's field of that name (the user data's or its community's), or gives it (bKeep).
@@ -411,10 +454,45 @@ namespace GameServer
                             kField.SetValue(kReply, Convert.ChangeType(kValue, kField.FieldType, CultureInfo.InvariantCulture));
                     }
                 string szJson = kEntry.ToJson();
-                if (!szJson.Contains("\"$new\""))
+                if (szJson.Contains("{\"$"))
+                    szJson = Each(kAccount, JsonMapper.ToObject(szJson), kRequest).ToJson();
+                else if (!szJson.Contains("\"$new\""))
                     return kEntry;
                 return JsonMapper.ToObject(Regex.Replace(szJson, "\"(\\w+)\":\"\\$new\"", m => "\"" + m.Groups[1].Value + "\":" + (Largest(kAccount, Bare(m.Groups[1].Value)) + 1)));
             }
+        }
+
+        // A value {"$<request list field>": {"<conditions>": <value>, ...}} is the sum, over the identities the
+        // request's list holds, of the value of the first conditions that what was told of the identity meets
+        // ("<field>=<value>" or "<field>>=<n>", space-separated, see Told; none: nothing); "+<n>"/"-<n>"
+        // values sum to a change (e.g. the soul and mana each sacrificed hero gives by its class and level).
+        private static JsonData Each(Account kAccount, JsonData kJson, Protocol kRequest)
+        {
+            if (kJson.IsArray)
+                for (int i = 0; i < kJson.Count; i++)
+                    kJson[i] = Each(kAccount, kJson[i], kRequest);
+            if (!kJson.IsObject)
+                return kJson;
+            foreach (string szKey in new List<string>(kJson.Keys))
+            {
+                if (!szKey.StartsWith("$"))
+                {
+                    kJson[szKey] = Each(kAccount, kJson[szKey], kRequest);
+                    continue;
+                }
+                JsonData kTable = kJson[szKey];
+                string szSign = Regex.Match(kTable[0].ToString(), "^[+-]").Value;
+                long nSum = 0;
+                foreach (object kItem in (IList)Field(kRequest, szKey.Substring(1) + ".elementVector"))
+                    foreach (string szConditions in kTable.Keys)
+                        if (Array.TrueForAll(szConditions.Split(' '), c => Told(kAccount, Convert.ToString(kItem, CultureInfo.InvariantCulture), c.Split('=')[0].TrimEnd('>'), c.Split('=')[1], c.Contains(">="))))
+                        {
+                            nSum += long.Parse(kTable[szConditions].ToString().TrimStart('+', '-'), CultureInfo.InvariantCulture);
+                            break;
+                        }
+                return szSign == "" ? new JsonData(nSum) : new JsonData(szSign + nSum);
+            }
+            return kJson;
         }
 
         private static long Largest(Account kAccount, string szField)
@@ -432,11 +510,16 @@ namespace GameServer
         private static bool Told(Account kAccount, Protocol kRequest, string szPath, string szValue, bool bAtLeast)
         {
             string[] kPath = szPath.Split('.');
+            return Told(kAccount, Identity(kRequest, kPath[0]) ?? "", kPath[1], szValue, bAtLeast);
+        }
+
+        private static bool Told(Account kAccount, string szIdentity, string szField, string szValue, bool bAtLeast)
+        {
             Dictionary<string, object> kTold;
             object kValue = null;
             lock (kAccount.mTold)
-                if (kAccount.mTold.TryGetValue(Identity(kRequest, kPath[0]) ?? "", out kTold))
-                    kTold.TryGetValue(Bare(kPath[1]), out kValue);
+                if (kAccount.mTold.TryGetValue(szIdentity, out kTold))
+                    kTold.TryGetValue(Bare(szField), out kValue);
             kValue = kValue ?? 0;
             return bAtLeast ? Convert.ToInt64(kValue, CultureInfo.InvariantCulture) >= long.Parse(szValue, CultureInfo.InvariantCulture)
                 : Convert.ToString(kValue, CultureInfo.InvariantCulture) == szValue;
@@ -645,11 +728,12 @@ namespace GameServer
         }
 
         #region What an account's requests changed
-        // What each account (its login's ID) built, cleared, moved, recruited and was told, kept as a game
+        // What each account (its login's ID) built, cleared, moved, repaired, recruited and was told, kept as a game
         // server keeps it, since the data file answers every account alike. A building the account built (a
         // create ACK's building info) is in its later building lists (UserBuildingList: the login's, a
         // CGS_BUILDING_LIST_REQ's) as the last reply about it told it; an obstacle it cleared
-        // (CGS_DESTROY_BUILDING_REQ answered with an ACK) is in none. A building it moved (CGS_BUILDING_MOVE_REQ,
+        // (CGS_DESTROY_BUILDING_REQ answered with an ACK) is in none; a gimmick it repaired stands (see
+        // Repair). A building it moved (CGS_BUILDING_MOVE_REQ,
         // a saved layout's CGS_MOVE_BUILDINGLIST_REQ) or built stands where that put it in every later
         // building info and building list it is told. Its soldiers are the soldier
         // list it was last told, at the levels its level-ups reached; a recruit's ACK queues at the request's
@@ -658,7 +742,7 @@ namespace GameServer
         // replies and the recruit list carry the soldiers and the queue as they are then. Its storehouse is
         // the item list it was last told (GSC_STOREHOUSE_ITEM_LIST_NTF) with the items replies add (their
         // m_kAdd... items); a gem combination's items are changes of its counts (the gems used, the one
-        // made), and its reply carries the storehouse they leave.
+        // made), and its reply carries the storehouse they leave. Its guild's members and its friends: see Players.
         private class Account
         {
             public readonly Dictionary<long, WD_Struct.BuildingInfo> mBuilt = new Dictionary<long, WD_Struct.BuildingInfo>(); // null: cleared
@@ -666,7 +750,10 @@ namespace GameServer
             public readonly List<WD_Struct.SoldierInfo> mSoldiers = new List<WD_Struct.SoldierInfo>();
             public readonly Dictionary<long, List<WD_Struct.RecruitInfo>> mQueues = new Dictionary<long, List<WD_Struct.RecruitInfo>>();
             public readonly List<WD_Struct.ItemInfo> mItems = new List<WD_Struct.ItemInfo>();
+            public readonly HashSet<long> mRepaired = new HashSet<long>(); // see Repair
             public readonly Dictionary<string, Dictionary<string, object>> mTold = new Dictionary<string, Dictionary<string, object>>(); // see Tell
+            public readonly Dictionary<string, WD_GuildStruct.GuildUserInfo> mMembers = new Dictionary<string, WD_GuildStruct.GuildUserInfo>(); // by nick, see Players; null: out
+            public readonly Dictionary<int, WD_Struct.FriendInfo> mFriends = new Dictionary<int, WD_Struct.FriendInfo>(); // by identity; null: gone
         }
 
         private readonly Dictionary<string, Account> mAccounts = new Dictionary<string, Account>();
@@ -696,6 +783,8 @@ namespace GameServer
                     Build(kAccount, kRequest, kReply);
                     Recruit(kAccount, kRequest, kReply);
                     Store(kAccount, kReply);
+                    Repair(kAccount, kRequest, kReply);
+                    Players(kAccount, kRequest, kReply);
                 }
             }
             return kReplies;
@@ -760,6 +849,24 @@ namespace GameServer
                     kList[kList.Count - 1].CopyFrom(kBuilt);
                 }
             kList.ForEach(b => Stand(kAccount, b));
+        }
+
+        // A gimmick the account repaired (CGS_REPAIR_GIMMICK_REQ answered with an ACK: the one it names, or every
+        // one it was last told destroyed) stands again in its later building lists.
+        private static void Repair(Account kAccount, Protocol kRequest, Protocol kReply)
+        {
+            WD_ProtocolTown.CGS_REPAIR_GIMMICK_REQ kRepair = kRequest as WD_ProtocolTown.CGS_REPAIR_GIMMICK_REQ;
+            if (kRepair != null && kReply.repository_id().EndsWith("_ACK"))
+                lock (kAccount.mTold)
+                    foreach (string szKey in kAccount.mTold.Keys)
+                        if (kRepair.m_bAllRepair != 0 ? Told(kAccount, szKey, "m_eBuildingState", "BS_DESTROY", false)
+                            : szKey == kRepair.m_nBuildingIdentity.ToString(CultureInfo.InvariantCulture))
+                            kAccount.mRepaired.Add(long.Parse(szKey, CultureInfo.InvariantCulture));
+            FieldInfo kField = kReply.GetType().GetField("m_UserBuildingList");
+            if (kField != null)
+                foreach (WD_Struct.BuildingInfo kInfo in ((WD_Struct.UserBuildingList)kField.GetValue(kReply)).elementVector)
+                    if (kAccount.mRepaired.Contains(kInfo.m_nBuildingDBKey) && kInfo.m_eBuildingState == WD_Define.BUILDING_STATE.BS_DESTROY)
+                        kInfo.m_eBuildingState = WD_Define.BUILDING_STATE.BS_IDLE;
         }
 
         private static void Recruit(Account kAccount, Protocol kRequest, Protocol kReply)
@@ -860,6 +967,68 @@ namespace GameServer
             kItem.m_nCount = (short)(kItem.m_nCount + nCount);
             if (kItem.m_nCount <= 0)
                 kItems.Remove(kItem);
+        }
+
+        // Its guild's members and its friends are those its member lists (GSC_MY_GUILD_DETAIL_INFO_NTF,
+        // GSC_GUILD_USER_LIST_ACK) and friend lists (CSC_FRIEND_LIST_NTF, _ACK) told it, as its answered
+        // requests left them: an accepted joiner is joined, a refused or kicked one out, a grade change
+        // gives the grade (a new master's makes the old one a guilder); a friend asked for
+        // (CSC_REGISTER_FRIEND_ACK's m_FriendInfo) is in, an accepted one made, a refused or deleted one
+        // gone. Its later lists carry them so.
+        private static void Players(Account kAccount, Protocol kRequest, Protocol kReply)
+        {
+            if (kReply is WD_ProtocolGuild.GSC_MY_GUILD_DETAIL_INFO_NTF kGuild)
+                Players(kAccount.mMembers, kGuild.m_kUserList.elementVector, m => m.m_szUserNick);
+            else if (kReply is WD_ProtocolGuild.GSC_GUILD_USER_LIST_ACK kMembers)
+                Players(kAccount.mMembers, kMembers.m_kUserList.elementVector, m => m.m_szUserNick);
+            else if (kReply is WD_ProtocolCommunity.CSC_FRIEND_LIST_NTF kFriendNtf)
+                Players(kAccount.mFriends, kFriendNtf.m_FriendList.elementVector, f => f.m_nIdentity);
+            else if (kReply is WD_ProtocolCommunity.CSC_FRIEND_LIST_ACK kFriendAck)
+                Players(kAccount.mFriends, kFriendAck.m_FriendList.elementVector, f => f.m_nIdentity);
+            else if (kReply is WD_ProtocolCommunity.CSC_REGISTER_FRIEND_ACK kAsked)
+                (kAccount.mFriends[kAsked.m_FriendInfo.m_nIdentity] = new WD_Struct.FriendInfo()).CopyFrom(kAsked.m_FriendInfo);
+
+            WD_GuildStruct.GuildUserInfo kMember;
+            WD_Struct.FriendInfo kFriend;
+            if (kRequest is WD_ProtocolGuild.CGS_ACCEPT_JOIN_GUILD_REQ kAccept && kReply is WD_ProtocolGuild.GSC_ACCEPT_JOIN_GUILD_ACK
+                && kAccount.mMembers.TryGetValue(kAccept.m_szTargetNick, out kMember) && kMember != null)
+            {
+                kMember.m_eJoinState = WD_Define.GUILD_JOIN_STATE.GJS_JOINED;
+                if (kAccept.m_bAccept == 0)
+                    kAccount.mMembers[kAccept.m_szTargetNick] = null;
+            }
+            if (kRequest is WD_ProtocolGuild.CGS_CHANGE_GUILD_USER_CLASS_REQ kGrade && kReply is WD_ProtocolGuild.GSC_CHANGE_GUILD_USER_CLASS_ACK
+                && kAccount.mMembers.TryGetValue(kGrade.m_szTargetNick, out kMember) && kMember != null)
+            {
+                if (kGrade.m_eGuilderGrade == WD_Define.GUILDER_GRADE_TYPE.GGT_MASTER)
+                    foreach (WD_GuildStruct.GuildUserInfo kMaster in kAccount.mMembers.Values)
+                        if (kMaster != null && kMaster.m_eGuilderGrade == WD_Define.GUILDER_GRADE_TYPE.GGT_MASTER)
+                            kMaster.m_eGuilderGrade = WD_Define.GUILDER_GRADE_TYPE.GGT_GUILDER;
+                kMember.m_eGuilderGrade = kGrade.m_eGuilderGrade;
+            }
+            if (kRequest is WD_ProtocolGuild.CGS_KICKOUT_GUILD_USER_REQ kKick && kReply is WD_ProtocolGuild.GSC_KICKOUT_GUILD_USER_ACK)
+                kAccount.mMembers[kKick.m_szTargetNick] = null;
+            if (kRequest is WD_ProtocolCommunity.CCS_ACCEPT_FRIEND_REQ kAnswer && kReply is WD_ProtocolCommunity.CSC_ACCEPT_FRIEND_ACK kAnswered
+                && kAccount.mFriends.TryGetValue(kAnswer.m_nFriendIdentity, out kFriend) && kFriend != null)
+            {
+                kFriend.m_eState = kAnswered.m_eState;
+                if (kAnswered.m_eState != WD_Define.FRIEND_STATE.FRIEND_MADE)
+                    kAccount.mFriends[kAnswer.m_nFriendIdentity] = null;
+            }
+            if (kRequest is WD_ProtocolCommunity.CCS_DELETE_FRIEND_REQ kDelete && kReply is WD_ProtocolCommunity.CSC_DELETE_FRIEND_ACK)
+                kAccount.mFriends[kDelete.m_nDeleteIdentity] = null;
+        }
+
+        // The list's players (by key) become those kept, one not kept before kept as told; the kept
+        // ones it lacks join it.
+        private static void Players<TKey, T>(Dictionary<TKey, T> kKept, List<T> kList, Func<T, TKey> kKey) where T : Protocol, new()
+        {
+            List<T> kTold = new List<T>();
+            Copy(kList, kTold);
+            foreach (T kPlayer in kTold)
+                if (!kKept.ContainsKey(kKey(kPlayer)))
+                    kKept[kKey(kPlayer)] = kPlayer;
+            Copy(new List<T>(kKept.Values).FindAll(p => p != null), kList);
         }
 
         private static void Make(Account kAccount, int nIndex, int nCount)
