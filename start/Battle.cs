@@ -313,6 +313,9 @@ namespace Start
                 map.ThemeReward.Spr_RewardSampleGold.spriteName = "IconGold00";
                 map.ThemeReward.Spr_RewardSampleCrystal.spriteName = "IconCrystal00";
                 map._ThemeRewardPopupView.ExeBtnMsg.functionName = "ReqThemeRewardItem";
+                // The reward popup hides itself on its Start: it stands beside the menu, which is shown
+                // at once, so that its Start runs then and not on its first opening.
+                map._ThemeRewardPopupView.transform.parent = root.transform;
                 map.ObjectsOfWorldDependent = new StageRoadView[(int)WD_Define.StageTheme.Theme_4];
                 for (int theme = 1; theme <= (int)WD_Define.StageTheme.Theme_4; theme++)
                 {
