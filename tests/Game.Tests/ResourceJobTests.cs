@@ -156,8 +156,8 @@ namespace Game.Tests
         const string SoldierRows = "ProductSoldierViewController/ProductionItemList/";
 
         // Two kinds recruited one after the other: a second tap before the reply sends nothing; the
-        // second kind's reply charges its price and its completion adds it beside the first. Three
-        // spearmen queued by holding the button (three times its price), one tapped in the queue and
+        // second kind's reply charges its price and its completion adds it beside the first. Three or
+        // more spearmen queued by holding the button (the count times its price), one tapped in the queue and
         // cancelled (its price back), the others finished with zen come back spearmen, for the zen sent.
         [Fact]
         public void RecruitingTwoKindsInTurnAddsBothToTheSoldiers()
@@ -179,23 +179,26 @@ namespace Game.Tests
 
                 ProductSoldierViewController view = Object.FindObjectOfType<ProductSoldierViewController>();
                 s.Command("ProductSoldierViewController InvokePressProductSoldier " + SoldierRows + "02/Frame/_UIButtonMessage");
-                Assert.True(s.Until(() => view.ProductCount == 3, 300));
+                // A slow frame may add several at once: the count held is the one sent.
+                Assert.True(s.Until(() => view.ProductCount >= 3, 300));
                 s.Command("ProductSoldierViewController InvokeEndProductSoldier");
-                Assert.True(s.Until(() => Gold == 4910, 3000));
-                Assert.Equal(3, TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_UNIT_REQ>().Last().m_nUnitCount);
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_UNIT_REQ>().Count == 3, 3000));
+                int held = TownSession.Received<WD_ProtocolTown.CGS_RECRUIT_UNIT_REQ>().Last().m_nUnitCount;
+                Assert.True(held >= 3);
+                Assert.True(s.Until(() => Gold == 4970 - 20 * held, 3000));
                 ProductItemParameter queued = view.FirstProductingItem;
-                Assert.Equal("3", queued.CountText.text);
+                Assert.Equal(held.ToString(), queued.CountText.text);
                 s.Command(Start.Program.PathOf(queued._UIButtonMessage.transform) + " OnClick");
-                Assert.True(s.Until(() => Gold == 4930, 3000));
+                Assert.True(s.Until(() => Gold == 4990 - 20 * held, 3000));
                 WD_ProtocolTown.CGS_CANCEL_UNIT_REQ cancel = TownSession.Received<WD_ProtocolTown.CGS_CANCEL_UNIT_REQ>().Single();
                 Assert.Equal(new[] { 102, 1 }, new[] { cancel.m_nUnitIndex, cancel.m_nUnitCount });
-                Assert.Equal("2", queued.CountText.text);
+                Assert.Equal((held - 1).ToString(), queued.CountText.text);
                 s.Command("ProductSoldierViewController OpenUseCashWindow");
                 s.Command("ProductSoldierViewController UseCash");
-                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(102).m_nCount == 3, 3000));
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(102).m_nCount == held, 3000));
                 Assert.Equal(11, UserDataManager.Instance.GetSoldierInfo(101).m_nCount);
                 Assert.Equal(100 - TownSession.Received<WD_ProtocolShop.CGS_RECRUIT_USE_ZEN_REQ>().Single().m_nUseCashPoint, UserDataManager.Instance.GetCash());
-                Assert.Equal(4930, Gold);
+                Assert.Equal(4990 - 20 * held, Gold);
             }
         }
 
