@@ -213,10 +213,9 @@ namespace Start
             }
             foreach (TBL.WD_Emoticon.EmoticonBase.Values row in TBL.WD_Emoticon.EmoticonBase.list)
             {
-                GameObject go = new GameObject("Emoticon_" + row.EmoticonIndex);
-                go.transform.parent = (row.Type == "Type_Text" ? emoticon.Grid_Talk : emoticon.Grid_Sprite).transform;
-                go.AddComponent<EmoticonTabInfo>().EmoticonIndex = row.EmoticonIndex;
-                ButtonMessage(go, emoticon, "OnClickSendEmoticon");
+                EmoticonTabInfo tab = Child<EmoticonTabInfo>(row.Type == "Type_Text" ? emoticon.Grid_Talk : emoticon.Grid_Sprite, "Emoticon_" + row.EmoticonIndex);
+                tab.EmoticonIndex = row.EmoticonIndex;
+                ButtonMessage(tab.gameObject, emoticon, "OnClickSendEmoticon");
             }
             emoticon.Grid_Sprite.transform.parent = emoticon.Grid_Talk.transform.parent = popup.transform;
             popup.SetActive(false);

@@ -808,12 +808,15 @@ namespace GameServer
             kAccount.mPlaced[nBuildingDBKey] = kPlaced;
         }
 
-        // The building stands where the account's moves (or its building) put it.
+        // The building stands where the account's moves (or its building) put it, and stands again if the
+        // account repaired it (see Repair).
         private static void Stand(Account kAccount, WD_Struct.BuildingInfo kInfo)
         {
             WD_Struct.NetFloatPos kPlaced;
             if (kAccount.mPlaced.TryGetValue(kInfo.m_nBuildingDBKey, out kPlaced))
                 kInfo.m_stPos.CopyFrom(kPlaced);
+            if (kAccount.mRepaired.Contains(kInfo.m_nBuildingDBKey) && kInfo.m_eBuildingState == WD_Define.BUILDING_STATE.BS_DESTROY)
+                kInfo.m_eBuildingState = WD_Define.BUILDING_STATE.BS_IDLE;
         }
 
         private static void Build(Account kAccount, Protocol kRequest, Protocol kReply)
@@ -852,7 +855,7 @@ namespace GameServer
         }
 
         // A gimmick the account repaired (CGS_REPAIR_GIMMICK_REQ answered with an ACK: the one it names, or every
-        // one it was last told destroyed) stands again in its later building lists.
+        // one it was last told destroyed) stands again in its later building lists (see Stand).
         private static void Repair(Account kAccount, Protocol kRequest, Protocol kReply)
         {
             WD_ProtocolTown.CGS_REPAIR_GIMMICK_REQ kRepair = kRequest as WD_ProtocolTown.CGS_REPAIR_GIMMICK_REQ;
@@ -862,11 +865,6 @@ namespace GameServer
                         if (kRepair.m_bAllRepair != 0 ? Told(kAccount, szKey, "m_eBuildingState", "BS_DESTROY", false)
                             : szKey == kRepair.m_nBuildingIdentity.ToString(CultureInfo.InvariantCulture))
                             kAccount.mRepaired.Add(long.Parse(szKey, CultureInfo.InvariantCulture));
-            FieldInfo kField = kReply.GetType().GetField("m_UserBuildingList");
-            if (kField != null)
-                foreach (WD_Struct.BuildingInfo kInfo in ((WD_Struct.UserBuildingList)kField.GetValue(kReply)).elementVector)
-                    if (kAccount.mRepaired.Contains(kInfo.m_nBuildingDBKey) && kInfo.m_eBuildingState == WD_Define.BUILDING_STATE.BS_DESTROY)
-                        kInfo.m_eBuildingState = WD_Define.BUILDING_STATE.BS_IDLE;
         }
 
         private static void Recruit(Account kAccount, Protocol kRequest, Protocol kReply)
