@@ -14,6 +14,10 @@ namespace Start
             Prefab("Prefab/Building/Product/LanternFactory", typeof(ProductionItemBuilding));
             // The second soldier kind (WD_Soldier SoldierResource: Prefab/Soldier/<name>).
             Loaded("Prefab/Soldier/Soldier102", Attack, typeof(SoldierUnit));
+            // The soldier kinds as the town's residents (WD_Soldier SoldierResource's resident columns:
+            // Prefab/Resident/<name>): each one recruited walks from the barracks to a house.
+            foreach (string soldier in new[] { "Soldier101", "Soldier102" })
+                Loaded("Prefab/Resident/" + soldier, null, typeof(ResidentSoldier));
         }
 
         // The town scene's views: the slots of the item production queue, the guardian's soldier row,
