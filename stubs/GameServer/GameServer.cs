@@ -27,9 +27,9 @@
 // {"<conditions>": <value>, ...}} sums, over the identities the request's list holds, the value of the
 // first conditions ("<field>=<value>" or ">=<n>") what was told of it meets (see Each). Replies carry the request's
 // tag; pushes (NTF) carry tag 0. Every message received and sent is logged.
-// The chat server and the guild-event server that the replies name ("$port" in the data file) are
-// this same listener: it relays a client's chat or guild event to the room (see Relay). The raids'
-// battle relay is BattleRelay.
+// The chat server and the guild-event server that the replies name ("$port" in the data file, chat
+// channel 2 "$channel2", a port of its own) are this same server: it relays a client's chat or guild
+// event to the room, the channel's or the guild's (see Relay). The raids' battle relay is BattleRelay.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,6 +54,7 @@ namespace GameServer
         private readonly Dictionary<string, ProtocolFactory> mFactories = new Dictionary<string, ProtocolFactory>();
         private readonly Dictionary<string, int> mTimes = new Dictionary<string, int>();
         private TcpListener mListener;
+        private TcpListener mChannel2; // chat channel 2's address (see Start)
         private readonly List<TcpClient> mClients = new List<TcpClient>();
 
         // Messages sent so far, in order (what the client was told).
@@ -100,11 +101,28 @@ namespace GameServer
             mListener.Start();
             Put("$port", Port);
             Log.WriteLine("[GameServer] listening on 127.0.0.1:" + Port);
-            new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer" }.Start();
+            new Thread(() => AcceptLoop(mListener)) { IsBackground = true, Name = "GameServer" }.Start();
+            // Chat channel 2 is this server at an address of its own ("$channel2"), the next free port
+            // below (the channel list's port is a short), so a chat room is known by the address its
+            // members joined (see Room).
+            for (int nPort2 = Port - 1; mChannel2 == null; nPort2--)
+            {
+                try
+                {
+                    mChannel2 = new TcpListener(IPAddress.Loopback, nPort2);
+                    mChannel2.Start();
+                }
+                catch (SocketException)
+                {
+                    mChannel2 = null;
+                }
+            }
+            Put("$channel2", ((IPEndPoint)mChannel2.LocalEndpoint).Port);
+            new Thread(() => AcceptLoop(mChannel2)) { IsBackground = true, Name = "GameServer channel 2" }.Start();
         }
 
         // A value of the data file that starts with the variable gets the value: "$port" is the
-        // port of this listener, "$patch/<file>" a file of the patch server (its host puts the URL).
+        // port of this listener ("$channel2" chat channel 2's), "$patch/<file>" a file of the patch server (its host puts the URL).
         public void Put(string szVariable, JsonData kValue)
         {
             Put(mReplies, szVariable, kValue);
@@ -126,6 +144,7 @@ namespace GameServer
         public void Stop()
         {
             mListener.Stop();
+            mChannel2.Stop();
             lock (mClients)
             {
                 foreach (TcpClient kClient in mClients)
@@ -133,13 +152,13 @@ namespace GameServer
             }
         }
 
-        private void AcceptLoop()
+        private void AcceptLoop(TcpListener kListener)
         {
             try
             {
                 while (true)
                 {
-                    TcpClient kClient = mListener.AcceptTcpClient();
+                    TcpClient kClient = kListener.AcceptTcpClient();
                     lock (mClients)
                         mClients.Add(kClient);
                     new Thread(() => Serve(kClient)) { IsBackground = true, Name = "GameServer client" }.Start();
@@ -580,7 +599,7 @@ namespace GameServer
         // The connections registered on the chat or guild-event server, with their register request.
         private readonly Dictionary<NetworkStream, Protocol> mMembers = new Dictionary<NetworkStream, Protocol>();
 
-        // A register request makes the connection a member of its room (the chat; or its guild). A
+        // A register request makes the connection a member of its room (the chat channel; or its guild). A
         // member's _NTF goes to every member of the room as the _BRC of the same name, carrying the
         // fields of the same name in the sender's register request and in the NTF, and the sender's
         // identity in the identity fields neither names (who chatted, who left).
@@ -597,7 +616,7 @@ namespace GameServer
                 if (kBroadcast == null || !mMembers.TryGetValue(kStream, out kSender))
                     return;
                 foreach (KeyValuePair<NetworkStream, Protocol> kMember in mMembers)
-                    if (Room(kMember.Value) == Room(kSender))
+                    if (Room(kMember.Key, kMember.Value) == Room(kStream, kSender))
                         kRoom.Add(kMember.Key);
             }
             foreach (NetworkStream kMember in kRoom)
@@ -618,11 +637,11 @@ namespace GameServer
             }
         }
 
-        // The message group, and the guild for guild events.
-        private static string Room(Protocol kMember)
+        // The message group, the address the member joined (a chat channel's), and the guild for guild events.
+        private static string Room(NetworkStream kStream, Protocol kMember)
         {
             FieldInfo kGuild = kMember.GetType().GetField("m_nGuildIdentity");
-            return kMember.GetType().Namespace + (kGuild == null ? "" : "/" + kGuild.GetValue(kMember));
+            return kMember.GetType().Namespace + "/" + kStream.Socket.LocalEndPoint + (kGuild == null ? "" : "/" + kGuild.GetValue(kMember));
         }
 
         // "NS.CGS_X" -> "NS.X"
