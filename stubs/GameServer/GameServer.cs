@@ -15,7 +15,9 @@
 // is not sent: the request's NAK is, with its group's not-enough code for that total (eFailure_NotEnoughGold
 // ...), and the totals stay (see Refuse). A condition "<field>~<regex>" holds for the
 // requests whose field matches the expression. What an account (its login's ID) built, cleared, moved,
-// repaired and recruited is kept for its later building lists, building replies and recruit replies, its
+// repaired and recruited is kept for its later building lists, building replies and recruit replies, the
+// soldiers it placed at or returned from each guardian (its own and its guild's) for its later guardian,
+// recruit and guild unit lists (see Guard), its
 // storehouse for its gem combinations, and its guild's members and its friends, as its accepts,
 // refusals, grade changes, kicks, friend requests and deletes left them, for its later member and
 // friend lists (see Keep, Players). What it told the account of each identity (a
@@ -738,7 +740,8 @@ namespace GameServer
         // building info and building list it is told. Its soldiers are the soldier
         // list it was last told, at the levels its level-ups reached; a recruit's ACK queues at the request's
         // building what the data's list holds (each soldier taking its m_nCompleteSec), a completion makes
-        // the queue's first soldier, a zen finish all of them, a cancel takes its count out, and these
+        // the queue's first soldier, a zen finish all of them, a cancel takes its count out, a guardian's
+        // placings and returns take them out and back (see Guard), and these
         // replies and the recruit list carry the soldiers and the queue as they are then. Its storehouse is
         // the item list it was last told (GSC_STOREHOUSE_ITEM_LIST_NTF) with the items replies add (their
         // m_kAdd... items); a gem combination's items are changes of its counts (the gems used, the one
@@ -754,6 +757,8 @@ namespace GameServer
             public readonly Dictionary<string, Dictionary<string, object>> mTold = new Dictionary<string, Dictionary<string, object>>(); // see Tell
             public readonly Dictionary<string, WD_GuildStruct.GuildUserInfo> mMembers = new Dictionary<string, WD_GuildStruct.GuildUserInfo>(); // by nick, see Players; null: out
             public readonly Dictionary<int, WD_Struct.FriendInfo> mFriends = new Dictionary<int, WD_Struct.FriendInfo>(); // by identity; null: gone
+            public readonly Dictionary<string, List<WD_Struct.SoldierInfo>> mGuardians = new Dictionary<string, List<WD_Struct.SoldierInfo>>(); // by "<building DB key>/<type>", see Guard
+            public readonly List<WD_Struct.SoldierInfo> mGuildSoldiers = new List<WD_Struct.SoldierInfo>(); // see Guard
         }
 
         private readonly Dictionary<string, Account> mAccounts = new Dictionary<string, Account>();
@@ -785,6 +790,7 @@ namespace GameServer
                     Store(kAccount, kReply);
                     Repair(kAccount, kRequest, kReply);
                     Players(kAccount, kRequest, kReply);
+                    Guard(kAccount, kRequest, kReply);
                 }
             }
             return kReplies;
@@ -897,7 +903,7 @@ namespace GameServer
             {
                 if (kQueue.Count > 0)
                 {
-                    Make(kAccount, kQueue[0].m_nIndex, 1);
+                    Make(kAccount.mSoldiers, kQueue[0].m_nIndex, 1);
                     Queue(kQueue, kQueue[0].m_nIndex, -1, 0);
                 }
                 kSoldiers = kComplete.m_UnitList;
@@ -907,7 +913,7 @@ namespace GameServer
             {
                 foreach (WD_Struct.RecruitInfo kInfo in kQueue.ToArray())
                 {
-                    Make(kAccount, kInfo.m_nIndex, kInfo.m_wCount);
+                    Make(kAccount.mSoldiers, kInfo.m_nIndex, kInfo.m_wCount);
                     Queue(kQueue, kInfo.m_nIndex, -kInfo.m_wCount, 0);
                 }
                 kSoldiers = kZen.m_SList;
@@ -1029,12 +1035,67 @@ namespace GameServer
             Copy(new List<T>(kKept.Values).FindAll(p => p != null), kList);
         }
 
-        private static void Make(Account kAccount, int nIndex, int nCount)
+        private static void Make(List<WD_Struct.SoldierInfo> kSoldiers, int nIndex, int nCount)
         {
-            WD_Struct.SoldierInfo kSoldier = kAccount.mSoldiers.Find(s => s.m_nUnitIndex == nIndex);
+            WD_Struct.SoldierInfo kSoldier = kSoldiers.Find(s => s.m_nUnitIndex == nIndex);
             if (kSoldier == null)
-                kAccount.mSoldiers.Add(kSoldier = new WD_Struct.SoldierInfo { m_nUnitIndex = nIndex, m_byLevel = 1 });
+                kSoldiers.Add(kSoldier = new WD_Struct.SoldierInfo { m_nUnitIndex = nIndex, m_byLevel = 1 });
             kSoldier.m_nCount = (short)(kSoldier.m_nCount + nCount);
+        }
+
+        // A guardian's soldiers, its own and the guild's (by building and REGISTER_GUARDIAN_TYPE), are those its
+        // first GSC_GUARDIAN_LIST_ACK told, as the account's answered placings (CGS_REGISTER_GUARDIAN_REQ: one of
+        // the kind) and returns (CGS_CANCEL_GUARDIAN_REQ: all of the kind, as the client takes them) left them,
+        // and its later lists carry them. A placed soldier leaves the account's soldiers (RGT_NORMAL) or its
+        // guild's (RGT_GUILD: those its soldier and guild unit lists told, a kind not kept before kept as told,
+        // and those lists carry them), a returned one comes back.
+        private static void Guard(Account kAccount, Protocol kRequest, Protocol kReply)
+        {
+            if (kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_NTF kSoldiers)
+                Muster(kAccount.mGuildSoldiers, kSoldiers.m_kGuildSoldierList.elementVector);
+            else if (kReply is WD_ProtocolGuild.GSC_GUILD_UNIT_LIST_ACK kGuild)
+                Muster(kAccount.mGuildSoldiers, kGuild.m_kGuildSoldierList.elementVector);
+            else if (kReply is WD_ProtocolTown.GSC_GUARDIAN_LIST_ACK kList && kRequest is WD_ProtocolTown.CGS_GUARDIAN_LIST_REQ kAsked)
+            {
+                Guardian(kAccount, kAsked.m_nBuildingDBKey, WD_Define.REGISTER_GUARDIAN_TYPE.RGT_NORMAL, kList.m_kList.elementVector);
+                Guardian(kAccount, kAsked.m_nBuildingDBKey, WD_Define.REGISTER_GUARDIAN_TYPE.RGT_GUILD, kList.m_kGuildUnitList.elementVector);
+            }
+            else if (kReply is WD_ProtocolTown.GSC_REGISTER_GUARDIAN_ACK && kRequest is WD_ProtocolTown.CGS_REGISTER_GUARDIAN_REQ kPlace)
+                Post(kAccount, kPlace.m_nBuildingDBKey, kPlace.eType, kPlace.m_nSoldierIndex, true);
+            else if (kReply is WD_ProtocolTown.GSC_CANCEL_GUARDIAN_ACK && kRequest is WD_ProtocolTown.CGS_CANCEL_GUARDIAN_REQ kReturn)
+                Post(kAccount, kReturn.m_nBuildingDBKey, kReturn.eType, kReturn.m_nSoldierIndex, false);
+        }
+
+        // The guardian's kept soldiers of the type (the told ones at first); a told list becomes them.
+        private static List<WD_Struct.SoldierInfo> Guardian(Account kAccount, long nBuildingDBKey, WD_Define.REGISTER_GUARDIAN_TYPE eType, List<WD_Struct.SoldierInfo> kTold)
+        {
+            string szKey = nBuildingDBKey + "/" + eType;
+            List<WD_Struct.SoldierInfo> kKept;
+            if (!kAccount.mGuardians.TryGetValue(szKey, out kKept))
+                Copy(kTold ?? new List<WD_Struct.SoldierInfo>(), kAccount.mGuardians[szKey] = kKept = new List<WD_Struct.SoldierInfo>());
+            if (kTold != null)
+                Copy(kKept, kTold);
+            return kKept;
+        }
+
+        // One of the kind placed at the guardian out of the account's (or guild's) soldiers, or all of it returned.
+        private static void Post(Account kAccount, long nBuildingDBKey, WD_Define.REGISTER_GUARDIAN_TYPE eType, int nIndex, bool bPlace)
+        {
+            List<WD_Struct.SoldierInfo> kGuardian = Guardian(kAccount, nBuildingDBKey, eType, null);
+            WD_Struct.SoldierInfo kPosted = kGuardian.Find(s => s.m_nUnitIndex == nIndex);
+            int nCount = bPlace ? 1 : kPosted == null ? 0 : -kPosted.m_nCount;
+            Make(eType == WD_Define.REGISTER_GUARDIAN_TYPE.RGT_GUILD ? kAccount.mGuildSoldiers : kAccount.mSoldiers, nIndex, -nCount);
+            Make(kGuardian, nIndex, nCount);
+            kGuardian.RemoveAll(s => s.m_nCount <= 0);
+        }
+
+        // The told soldiers of kinds not kept join the kept ones; the list becomes the kept ones.
+        private static void Muster(List<WD_Struct.SoldierInfo> kKept, List<WD_Struct.SoldierInfo> kTold)
+        {
+            List<WD_Struct.SoldierInfo> kNew = new List<WD_Struct.SoldierInfo>();
+            Copy(kTold.FindAll(t => !kKept.Exists(s => s.m_nUnitIndex == t.m_nUnitIndex)), kNew);
+            kKept.AddRange(kNew);
+            Copy(kKept, kTold);
         }
 
         // The list becomes copies of the items.

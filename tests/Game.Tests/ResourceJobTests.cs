@@ -256,7 +256,8 @@ namespace Game.Tests
 
         // The guardian holds the server's two soldiers; the player's soldier is placed and taken back;
         // the guild's soldiers come from the server and fill the guild's one slot, so a second kind is
-        // refused.
+        // refused. The three taken back are among the soldiers a recruit's completion lists, and the
+        // emptied guardian, reopened, lists the guild's one soldier alone (gone from the guild's list).
         [Fact]
         public void GuardianTakesAndReturnsSoldiersAndTheGuildsUpToItsSlots()
         {
@@ -288,6 +289,17 @@ namespace Game.Tests
                 Assert.Equal("No free slot for another kind of soldier.", TownSession.Warning());
                 Assert.Equal(new[] { REGISTER_GUARDIAN_TYPE.RGT_NORMAL, REGISTER_GUARDIAN_TYPE.RGT_GUILD },
                     TownSession.Received<WD_ProtocolTown.CGS_REGISTER_GUARDIAN_REQ>().Select(r => r.eType));
+
+                s.Command("TownMainViewController GoToBarrack");
+                s.Command("ProductSoldierViewController MakeProductItem ProductSoldierViewController/ProductionItemList/01/Frame/_UIButtonMessage");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(101).m_nCount == 13, 3000));
+                s.Command("TownMaster SelectBuildingMaster Guardian");
+                s.Command("Btn_BT_GUARDIAN OnClick");
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolTown.CGS_GUARDIAN_LIST_REQ>().Count == 2, 3000));
+                s.Frames(10);
+                Assert.Equal(new[] { "0", "1" }, new[] { view.MySoldierSpace.text, view.GuildSoldierSpace.text });
+                s.Command("StrongholdViewController ReqGuildSurportSoldierList");
+                Assert.True(s.Until(() => UserDataManager.Instance.MyGuildSoldierList.elementVector[0].m_nCount == 2, 3000));
             }
         }
     }
