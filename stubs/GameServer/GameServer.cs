@@ -18,7 +18,10 @@
 // repaired and recruited is kept for its later building lists, building replies and recruit replies, its
 // storehouse for its gem combinations, and its guild's members and its friends, as its accepts,
 // refusals, grade changes, kicks, friend requests and deletes left them, for its later member and
-// friend lists (see Keep, Players). What it told the account of each identity (a
+// friend lists (see Keep, Players); a guild it made has its maker alone, and its join request waits in the
+// member lists of the accounts (of every connection) of the guild it names until one accepts or refuses it,
+// and another guild's detail carries the members an account of that guild keeps (see Guild). What it
+// told the account of each identity (a
 // hero's or building's DB key, and their gem slots) is kept (see Tell): a "+<n>"/"-<n>" of a reply to
 // a request naming it changes that, "<request field>.<field>=<value>" (or ">=<n>") tests it, and
 // "$new" is a DB key of its own in the account; a number field's value {"<field>": {"<n>": <value>,
@@ -754,6 +757,9 @@ namespace GameServer
             public readonly Dictionary<string, Dictionary<string, object>> mTold = new Dictionary<string, Dictionary<string, object>>(); // see Tell
             public readonly Dictionary<string, WD_GuildStruct.GuildUserInfo> mMembers = new Dictionary<string, WD_GuildStruct.GuildUserInfo>(); // by nick, see Players; null: out
             public readonly Dictionary<int, WD_Struct.FriendInfo> mFriends = new Dictionary<int, WD_Struct.FriendInfo>(); // by identity; null: gone
+            public WD_ProtocolAuth.GSC_USER_LOGIN_ACK mUser; // its login's reply; its guild and join request: see Guild
+            public string mGuild, mJoin;
+            public WD_GuildStruct.GuildUserInfo mJoining;
         }
 
         private readonly Dictionary<string, Account> mAccounts = new Dictionary<string, Account>();
@@ -785,8 +791,11 @@ namespace GameServer
                     Store(kAccount, kReply);
                     Repair(kAccount, kRequest, kReply);
                     Players(kAccount, kRequest, kReply);
+                    Guild(kAccount, kRequest, kReply);
                 }
             }
+            foreach (Protocol kReply in kReplies)
+                Members(kReply as WD_ProtocolGuild.GSC_OTHER_GUILD_DETAIL_INFO_ACK);
             return kReplies;
         }
 
@@ -1015,6 +1024,95 @@ namespace GameServer
             }
             if (kRequest is WD_ProtocolCommunity.CCS_DELETE_FRIEND_REQ kDelete && kReply is WD_ProtocolCommunity.CSC_DELETE_FRIEND_ACK)
                 kAccount.mFriends[kDelete.m_nDeleteIdentity] = null;
+        }
+
+        // Its guild is the one its guild detail (GSC_MY_GUILD_DETAIL_INFO_NTF) or the guild it made named (its
+        // members then its maker alone, the master, as its login told it), none once it left (GSC_GUILD_OUT_ACK,
+        // which takes back its join request too). Its join request (GSC_JOIN_GUILD_ACK) waits, as a joining
+        // player (its login's), in the member lists of the accounts of the guild it names until one accepts it
+        // (a member then) or refuses it. Another guild's detail carries the members an account of it keeps.
+        private void Guild(Account kAccount, Protocol kRequest, Protocol kReply)
+        {
+            if (kReply is WD_ProtocolAuth.GSC_USER_LOGIN_ACK kLogin)
+                kAccount.mUser = kLogin;
+            if (kReply is WD_ProtocolGuild.GSC_MY_GUILD_DETAIL_INFO_NTF kMine)
+                kAccount.mGuild = kMine.m_GuildInfo.m_szName;
+            if (kReply is WD_ProtocolGuild.GSC_MAKE_GUILD_ACK kMade)
+            {
+                kAccount.mGuild = kMade.m_kGuildInfo.m_szName;
+                kMade.m_kGuildInfo.m_szMasterNick = Player(kAccount, kMade.m_kMasterInfo).m_szUserNick;
+                kAccount.mMembers.Clear();
+                (kAccount.mMembers[kMade.m_kMasterInfo.m_szUserNick] = new WD_GuildStruct.GuildUserInfo()).CopyFrom(kMade.m_kMasterInfo);
+            }
+            if (kReply is WD_ProtocolGuild.GSC_GUILD_OUT_ACK)
+            {
+                kAccount.mGuild = kAccount.mJoin = null;
+                kAccount.mMembers.Clear();
+            }
+            if (kRequest is WD_ProtocolGuild.CGS_JOIN_GUILD_REQ kJoin && kReply is WD_ProtocolGuild.GSC_JOIN_GUILD_ACK)
+            {
+                kAccount.mJoining = Player(kAccount, new WD_GuildStruct.GuildUserInfo { m_byDBIndex = 1, m_eJoinState = WD_Define.GUILD_JOIN_STATE.GJS_REGISTERING, m_eGuilderGrade = WD_Define.GUILDER_GRADE_TYPE.GGT_GUILDER });
+                kAccount.mJoin = kJoin.m_szGuildName;
+            }
+            WD_GuildStruct.GuildUserList kList = (kReply as WD_ProtocolGuild.GSC_MY_GUILD_DETAIL_INFO_NTF)?.m_kUserList ?? (kReply as WD_ProtocolGuild.GSC_GUILD_USER_LIST_ACK)?.m_kUserList;
+            WD_ProtocolGuild.CGS_ACCEPT_JOIN_GUILD_REQ kAnswer = kReply is WD_ProtocolGuild.GSC_ACCEPT_JOIN_GUILD_ACK ? kRequest as WD_ProtocolGuild.CGS_ACCEPT_JOIN_GUILD_REQ : null;
+            WD_GuildStruct.GuildUserInfo kKept;
+            foreach (Account kOther in Accounts())
+            {
+                string szJoin = kOther.mJoin; // set after mJoining
+                WD_GuildStruct.GuildUserInfo kJoiner = kOther.mJoining;
+                if (kOther == kAccount || string.IsNullOrEmpty(kAccount.mGuild) || szJoin != kAccount.mGuild
+                    || kAccount.mMembers.TryGetValue(kJoiner.m_szUserNick, out kKept) && kKept != null)
+                    continue;
+                if (kList != null)
+                    kList.elementVector.Add(kJoiner);
+                if (kAnswer != null && kAnswer.m_szTargetNick == kJoiner.m_szUserNick)
+                {
+                    kOther.mJoin = null;
+                    if (kAnswer.m_bAccept != 0)
+                    {
+                        (kAccount.mMembers[kJoiner.m_szUserNick] = kKept = new WD_GuildStruct.GuildUserInfo()).CopyFrom(kJoiner);
+                        kKept.m_eJoinState = WD_Define.GUILD_JOIN_STATE.GJS_JOINED;
+                    }
+                }
+            }
+        }
+
+        // The member (its identity, nick, level and leader hero) that the account's login told.
+        private static WD_GuildStruct.GuildUserInfo Player(Account kAccount, WD_GuildStruct.GuildUserInfo kMember)
+        {
+            WD_Struct.UserDataInfo kUser = kAccount.mUser.m_UserData;
+            Dictionary<string, object> kLeader;
+            kMember.m_nIdentity = kAccount.mUser.m_UserBase.m_nUserDBKey;
+            kMember.m_szUserNick = kAccount.mUser.m_UserBase.m_szUserNick;
+            kMember.m_nLevel = kUser.m_wLevel;
+            kMember.m_nBattlePoint = kUser.m_nBattlePoint;
+            lock (kAccount.mTold)
+                if (kAccount.mTold.TryGetValue(kUser.m_nLeaderHeroIdentity.ToString(CultureInfo.InvariantCulture), out kLeader))
+                {
+                    kMember.m_nLeaderHeroIndex = Convert.ToInt32(kLeader["UnitIndex"]);
+                    kMember.m_nLeaderHeroLevel = Convert.ToByte(kLeader["Level"]);
+                }
+            return kMember;
+        }
+
+        private void Members(WD_ProtocolGuild.GSC_OTHER_GUILD_DETAIL_INFO_ACK kDetail)
+        {
+            Account kGuild = kDetail == null ? null : Accounts().Find(a => !string.IsNullOrEmpty(a.mGuild) && a.mGuild == kDetail.m_GuildInfo.m_szName);
+            if (kGuild != null)
+                lock (kGuild)
+                    foreach (KeyValuePair<string, WD_GuildStruct.GuildUserInfo> kKept in kGuild.mMembers)
+                    {
+                        kDetail.m_kUserList.elementVector.RemoveAll(m => m.m_szUserNick == kKept.Key);
+                        if (kKept.Value != null && kKept.Value.m_eJoinState == WD_Define.GUILD_JOIN_STATE.GJS_JOINED)
+                            kDetail.m_kUserList.elementVector.Add(kKept.Value);
+                    }
+        }
+
+        private List<Account> Accounts()
+        {
+            lock (mAccounts)
+                return new List<Account>(mAccounts.Values);
         }
 
         // The list's players (by key) become those kept, one not kept before kept as told; the kept
