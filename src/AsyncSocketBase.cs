@@ -667,7 +667,7 @@ public class AsyncSocketBase : MonoBehaviour
     {
 		// Each receive fills mBuffer from offset 0, so RecvPacket must copy the data out before
 		// the next receive begins.
-		mSocket.BeginReceive(mBuffer, 0, MAX_BUFFER_SIZE, SocketFlags.None, Callback_ReceiveComplete, null);
+		mSocket.BeginReceive(mBuffer, 0, MAX_BUFFER_SIZE, SocketFlags.None, Callback_ReceiveComplete, mSocket);
     }
 
 	/// <summary>
@@ -681,9 +681,10 @@ public class AsyncSocketBase : MonoBehaviour
 
 		try
 		{
-			if(this.mSocket == null)		return;
+			// A receive ends on the socket it was begun on; one of a socket closed or replaced since is left alone.
+			if(ar.AsyncState != this.mSocket)		return;
 
-			int recvCount = this.mSocket.EndReceive(ar);
+			int recvCount = ((Socket)ar.AsyncState).EndReceive(ar);
 
 			// 리시브가 '0' 패킷이 올 경우 -> 연결종료
 			if (recvCount == 0)

@@ -537,8 +537,8 @@ public class BlackSmithViewController : UpgradeViewController {
 
     public void DoCancel() {
         if(SelectBuildingScript != null) {
-            // The cancel request uses the currently selected soldier's unit index.
-            SelectBuildingScript.ReqUpgradeSoldierGradeCancel(UserDataManager.Instance.MyBaseInfo.m_nUserDBKey, SelectLevelUpSoldierInfo.m_nUnitIndex);
+            // The cancel request names the soldier being upgraded, whichever row is selected.
+            SelectBuildingScript.ReqUpgradeSoldierGradeCancel(UserDataManager.Instance.MyBaseInfo.m_nUserDBKey, SelectBuildingScript.UpgradingSoldierIndex);
         }
     }
 

@@ -44,8 +44,8 @@ public class MiniGameRouletteGameView : MonoBehaviour
 	{
 		Obj_Result.SetActive(false);
 
-		// Retry restarts through the view's StartCatchThief.
-		_MiniGameView.StartCatchThief();
+		// Retry restarts through the view's StartRoulette.
+		_MiniGameView.StartRoulette();
 	}
 
 	/// <summary>

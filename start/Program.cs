@@ -782,7 +782,7 @@ namespace Start
                 missions.ListGridList.AddRange(new[] { missions.DayListGrid, missions.WeekListGrid, missions.MonthListGrid });
             }, typeof(MenuMission));
             Prefab("Prefab/Panel/MenuRanking", RankingPanel, typeof(RankingView));
-            Prefab("Prefab/Panel/MenuWholeSaleShop", typeof(MenuWholeSaleShop));
+            Prefab("Prefab/Panel/MenuWholeSaleShop", ShopWholeSale, typeof(MenuWholeSaleShop));
             Prefab("Prefab/Panel/NewBattleResult", typeof(NewBattleUI_Result));
             Prefab("Prefab/Panel/Panel(HeroGuide)", typeof(HeroGuideViewController));
 

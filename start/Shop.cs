@@ -1,5 +1,5 @@
-// The start's part for the shop jobs (builders, the Booboo shop, the cash shop): the builder models
-// the builder shop shows (no art: blank objects), the cash shop rows' info buttons, and the Booboo
+// The start's part for the shop jobs (builders, the Booboo shop, the cash shop, the item shop): the builder models
+// the builder shop shows (no art: blank objects), the cash shop's, Booboo's and item shop's row info buttons, and the Booboo
 // row's sold-out cover, which the player taps once the day's purchases are used up.
 using UnityEngine;
 
@@ -29,13 +29,23 @@ namespace Start
         }
 
         // The Booboo row's cover over its buy button, shown when no purchase is left: tapping it
-        // tells the player so.
+        // tells the player so. The row's info button stands beside its buy button, where
+        // OpenBoobooItemInfo finds the row.
         private static void ShopBooboo(GameObject root)
         {
             BoobooShopBtnView row = root.GetComponent<BoobooShopView>().Obj_BoobooShopItemList.GetComponent<BoobooShopBtnView>();
             UIButtonMessage cover = row.Obj_NoRemainCount.AddComponent<UIButtonMessage>();
             cover.target = root;
             cover.functionName = "OpenItemBuyNotAllowedNotice";
+            row.BtnMessage_BoobooItemInfo.transform.parent = row.transform.Find("Buttons");
+        }
+
+        // The item shop row's info button, beside its buy button, opens the item's info window.
+        private static void ShopWholeSale(GameObject root)
+        {
+            ShopItemBtnView row = root.GetComponent<MenuWholeSaleShop>().ItemShopPrefab.GetComponent<ShopItemBtnView>();
+            row.Msg_ItemIndeMessageBtn.functionName = "OpenItemInfoWindow";
+            row.Msg_ItemIndeMessageBtn.transform.parent = row.MessageBtn.transform.parent;
         }
     }
 }

@@ -151,7 +151,8 @@ namespace Game.Tests
         }
 
         // The spirit ring: with the player's points at its gauge the wheel opens spinning; the stop
-        // button slows it to its result, and the result window offers OK and Retry.
+        // button slows it to its result, and the result window offers OK and Retry, which spins the
+        // wheel again (no other game starts).
         [Fact]
         public void RouletteOpensSpinningAndStopsOnItsResult()
         {
@@ -170,6 +171,13 @@ namespace Game.Tests
                 s.Command("View_Roulette StopRouletteGame");
                 Assert.True(s.Until(() => roulette.Obj_Result.activeSelf, 600));
                 Assert.Equal(roulette.gameObject, roulette.Message_Retry.target);
+
+                s.Command("View_Roulette Retry");
+                angle = roulette.Roulette.Wheel.localEulerAngles.z;
+                s.Frames(5);
+                Assert.NotEqual(angle, roulette.Roulette.Wheel.localEulerAngles.z);
+                Assert.False(roulette.Obj_Result.activeSelf);
+                Assert.Empty(TownSession.Received<WD_ProtocolTown.CGS_MINIGAME_START_THIEF_REQ>());
             }
         }
 

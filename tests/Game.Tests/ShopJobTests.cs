@@ -15,6 +15,7 @@ namespace Game.Tests
         const string CrystalRow = "CashShopViewController/menuRootObject/MenuCashShop/Category_Zen/01/Buttons/Msg";
         const string ItemRow = "ItemShopViewController/menuRootObject/MenuWholeSaleShop(Clone)/ItemShopListGrid/200001/Buttons/MessageBtn";
         const string LanternRow = "ItemShopViewController/menuRootObject/MenuWholeSaleShop(Clone)/ItemShopListGrid/300001/Buttons/MessageBtn";
+        const string LanternInfo = "ItemShopViewController/menuRootObject/MenuWholeSaleShop(Clone)/ItemShopListGrid/300001/Buttons/Msg_ItemIndeMessageBtn";
 
         const string Shop = "CashShopViewController/menuRootObject/MenuCashShop/";
         const string Board = "TownMaster/_AttendanceViewController/menuRootObject/MenuAttendance(Clone)/";
@@ -75,13 +76,16 @@ namespace Game.Tests
         // The item shop sends the chosen row and count; the ACK's totals and the count bought land
         // in the player's gold and storehouse. The lantern's row is paid in mana stone: one takes
         // 2,000 of the 3,000; the iron ore bought after it (100 gold each) leaves the mana stone as
-        // it is, and a second lantern, which the rest cannot pay, is refused without a request.
+        // it is, and a second lantern, which the rest cannot pay, is refused without a request. The
+        // lantern row's info button shows the lantern.
         [Fact]
         public void ItemPurchaseSendsTheRowAndCountAndTheAckFillsTheStorehouse()
         {
             using (TownSession s = TownSession.InTown())
             {
                 s.Command("Btn_BT_WHOLESALE_SHOP OnClick");
+                s.Command(LanternInfo + " OnClick");
+                Assert.Equal("Lantern", Object.FindObjectOfType<ItemShopViewController>()._ProductItemInfoWindowView.Label_ItemName.text);
                 s.Command(LanternRow + " OnClick");
                 s.Command("ItemShopViewController BuyItemAccept");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(300001) == 4, 3000));
@@ -268,6 +272,7 @@ namespace Game.Tests
         // A tap on the Booboo NPC in the town opens the shop, which shows the time left until the open reply's
         // closing time, counting down. Each Booboo purchase answers with the player's totals (500 gold less each, the soul kept) and
         // counts; at the day's fifth the row is covered, and tapping the cover tells the player no purchase is left.
+        // The row's info button tells what the row gives.
         [Fact]
         public void BoobooShopOpensFromItsNpcSellsFiveTimesAndThenRefuses()
         {
@@ -297,6 +302,8 @@ namespace Game.Tests
                 s.Command(Booboo + "Grid_BoobooShopList/01/Obj_NoRemainCount OnClick");
                 Assert.Equal("No purchases left today.", TownSession.Warning());
                 Assert.Equal(5, TownSession.Received<CGS_NPC_BUY_ITEM_REQ>().Count);
+                s.Command(Booboo + "Grid_BoobooShopList/01/Buttons/BtnMessage_BoobooItemInfo OnClick");
+                Assert.Equal("Iron ore", TownMaster.Instance._MenuHelpView.Label_Title.text);
             }
         }
 

@@ -269,7 +269,8 @@ namespace Game.Tests
         // next level at the blacksmith (CGS_SOLDIER_LEVELUP_REQ); the ACK starts the blacksmith's
         // work; cancelled, it gives the price back and the blacksmith is idle; started again, when
         // its time is up the completion ACK gives the soldier its new level. The spearman's row then
-        // levels the spearman up for its own price (120 gold).
+        // levels the spearman up for its own price (120 gold); cancelled with the swordsman's row
+        // selected, it is the spearman's upgrade that is cancelled and refunded.
         [Fact]
         public void SoldierLevelUpAtTheBlacksmithRunsItsTimeAndRaisesTheSoldiersLevel()
         {
@@ -298,6 +299,13 @@ namespace Game.Tests
                 Assert.Equal(101, TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_LEVELUP_COMPLETE_REQ>().Single().m_nSoldierIndex);
                 Assert.Equal(BUILDING_STATE.BS_IDLE, UserDataManager.Instance.GetBuildingInfoByDBKey(3006).m_eBuildingState);
 
+                s.Command("BlackSmithViewController SelectLevelUpUnit BlackSmithViewController/UpgradeListGrid/02/Msg_Select");
+                s.Command("BlackSmithViewController DoLevelUp");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetGold() == 4780, 3000));
+                s.Command("BlackSmithViewController SelectLevelUpUnit BlackSmithViewController/UpgradeListGrid/01/Msg_Select");
+                s.Command("BlackSmithViewController DoCancel");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetGold() == 4900, 3000));
+                Assert.Equal(new[] { 101, 102 }, TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_LEVELUP_CANCEL_REQ>().Select(r => r.m_nSoldierIndex));
                 s.Command("BlackSmithViewController SelectLevelUpUnit BlackSmithViewController/UpgradeListGrid/02/Msg_Select");
                 s.Command("BlackSmithViewController DoLevelUp");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetGold() == 4780, 3000));
