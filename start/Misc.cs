@@ -91,6 +91,9 @@ namespace Start
             Add(t => hall.Obj_CatchThief, new[] { typeof(HammerHunt.GameManager.HammerHuntController) }, hall);
             foreach (GameObject game in new[] { hall.View_GetCard.gameObject, hall.View_ChestGame.gameObject, hall.Obj_CatchThief, hall.View_Roulette.gameObject, hall.Obj_NoMinigamePointWindow, hall.View_Roulette.Obj_Result })
                 game.SetActive(false);
+            // The result windows' OK and Retry (their targets set when the result shows).
+            hall.View_Roulette.Message_OK.functionName = hall.View_GetCard.Message_OK.functionName = "CloseUI";
+            hall.View_Roulette.Message_Retry.functionName = hall.View_GetCard.Message_Retry.functionName = "Retry";
             Add(t => new GameObject(t.Name), new[] { typeof(MiniGameViewController) }, hall);
 
             HammerHunt.GameManager.HammerHuntController hunt = hall.Obj_CatchThief.GetComponent<HammerHunt.GameManager.HammerHuntController>();

@@ -172,7 +172,7 @@ namespace Game.Tests
                 Assert.True(s.Until(() => roulette.Obj_Result.activeSelf, 600));
                 Assert.Equal(roulette.gameObject, roulette.Message_Retry.target);
 
-                s.Command("View_Roulette Retry");
+                s.Command("MiniGameView/View_Roulette/Message_Retry OnClick");
                 angle = roulette.Roulette.Wheel.localEulerAngles.z;
                 s.Frames(5);
                 Assert.NotEqual(angle, roulette.Roulette.Wheel.localEulerAngles.z);
