@@ -14,8 +14,10 @@
 // at first, so a reply states what a step changes; a reply whose change would take a total below zero
 // is not sent: the request's NAK is, with its group's not-enough code for that total (eFailure_NotEnoughGold
 // ...), and the totals stay (see Refuse). A condition "<field>~<regex>" holds for the
-// requests whose field matches the expression. What an account (its login's ID) built, cleared, moved,
+// requests whose field matches the expression. What an account (its login's ID) built, upgraded, cleared, moved,
 // repaired and recruited is kept for its later building lists, building replies and recruit replies, its
+// resource buildings' production for its resource lists and harvests (see Produce: the WD_Building sheet rows
+// of stubs/PatchServer/Sheets), its
 // storehouse for its gem combinations, and its guild's members and its friends, as its accepts,
 // refusals, grade changes, kicks, friend requests and deletes left them, for its later member and
 // friend lists (see Keep, Players). What it told the account of each identity (a
@@ -242,6 +244,7 @@ namespace GameServer
                     bool bReply = IsReply(szMessage);
                     Total(kReply, bReply ? kUser : null, kCommunity, false);
                     Fill(kReply, Recall(kAccount, kReply, kEntry, kRequest), kRequest);
+                    Produce(kAccount, kRequest, kReply);
                     Protocol kRefusal = bReply ? Refuse(kRequest, kReply) : null;
                     if (kRefusal != null)
                         return new List<Protocol> { kRefusal };
@@ -729,9 +732,11 @@ namespace GameServer
 
         #region What an account's requests changed
         // What each account (its login's ID) built, cleared, moved, repaired, recruited and was told, kept as a game
-        // server keeps it, since the data file answers every account alike. A building the account built (a
-        // create ACK's building info) is in its later building lists (UserBuildingList: the login's, a
-        // CGS_BUILDING_LIST_REQ's) as the last reply about it told it; an obstacle it cleared
+        // server keeps it, since the data file answers every account alike. A building of the account (one a
+        // building list told it, or a create ACK's) is in its later building lists (UserBuildingList: the login's, a
+        // CGS_BUILDING_LIST_REQ's) as the last list or reply about it (a building info) told it, its time left
+        // counted down since; an upgrade's ACK starts its upgrade (BS_UPGRADE, the ACK's m_nRemainSec), a zen
+        // finish's ends its time, a cancel's makes it idle (a new one's is in none); an obstacle it cleared
         // (CGS_DESTROY_BUILDING_REQ answered with an ACK) is in none; a gimmick it repaired stands (see
         // Repair). A building it moved (CGS_BUILDING_MOVE_REQ,
         // a saved layout's CGS_MOVE_BUILDINGLIST_REQ) or built stands where that put it in every later
@@ -746,11 +751,13 @@ namespace GameServer
         private class Account
         {
             public readonly Dictionary<long, WD_Struct.BuildingInfo> mBuilt = new Dictionary<long, WD_Struct.BuildingInfo>(); // null: cleared
+            public readonly Dictionary<long, DateTime> mSince = new Dictionary<long, DateTime>(); // when each building's time left was told
             public readonly Dictionary<long, WD_Struct.NetFloatPos> mPlaced = new Dictionary<long, WD_Struct.NetFloatPos>();
             public readonly List<WD_Struct.SoldierInfo> mSoldiers = new List<WD_Struct.SoldierInfo>();
             public readonly Dictionary<long, List<WD_Struct.RecruitInfo>> mQueues = new Dictionary<long, List<WD_Struct.RecruitInfo>>();
             public readonly List<WD_Struct.ItemInfo> mItems = new List<WD_Struct.ItemInfo>();
             public readonly HashSet<long> mRepaired = new HashSet<long>(); // see Repair
+            public readonly Dictionary<long, DateTime> mHarvested = new Dictionary<long, DateTime>(); // see Produce
             public readonly Dictionary<string, Dictionary<string, object>> mTold = new Dictionary<string, Dictionary<string, object>>(); // see Tell
             public readonly Dictionary<string, WD_GuildStruct.GuildUserInfo> mMembers = new Dictionary<string, WD_GuildStruct.GuildUserInfo>(); // by nick, see Players; null: out
             public readonly Dictionary<int, WD_Struct.FriendInfo> mFriends = new Dictionary<int, WD_Struct.FriendInfo>(); // by identity; null: gone
@@ -831,27 +838,54 @@ namespace GameServer
                 else
                     Stand(kAccount, kTold);
                 if (bCreated || kAccount.mBuilt.ContainsKey(kTold.m_nBuildingDBKey))
-                {
-                    WD_Struct.BuildingInfo kBuilt = new WD_Struct.BuildingInfo();
-                    kBuilt.CopyFrom(kTold);
-                    kAccount.mBuilt[kBuilt.m_nBuildingDBKey] = kBuilt;
-                }
+                    Hold(kAccount, kTold);
             }
             WD_ProtocolTown.CGS_DESTROY_BUILDING_REQ kClear = kRequest as WD_ProtocolTown.CGS_DESTROY_BUILDING_REQ;
             if (kClear != null && kReply.repository_id().EndsWith("_ACK"))
                 kAccount.mBuilt[kClear.m_nBuildingDBKey] = null;
+            WD_Struct.BuildingInfo kHeld;
+            long nKey = long.TryParse(Identity(kRequest, null), out nKey) ? nKey : 0;
+            if (kAccount.mBuilt.TryGetValue(nKey, out kHeld) && kHeld != null)
+            {
+                if (kReply is WD_ProtocolTown.GSC_BUILDING_UPGRADE_ACK kUpgrade)
+                {
+                    kHeld.m_eBuildingState = WD_Define.BUILDING_STATE.BS_UPGRADE;
+                    kHeld.m_nTotalBuildSec = kHeld.m_nRemainBuildSec = kUpgrade.m_nRemainSec;
+                    kAccount.mSince[nKey] = DateTime.UtcNow;
+                }
+                else if (kReply is WD_ProtocolShop.GSC_BUILDING_USE_ZEN_ACK)
+                    kHeld.m_nRemainBuildSec = 0;
+                else if (kReply is WD_ProtocolTown.GSC_CANCEL_BUILDING_ACK && kHeld.m_eBuildingState == WD_Define.BUILDING_STATE.BS_BUILD)
+                    kAccount.mBuilt[nKey] = null;
+                else if (kReply is WD_ProtocolTown.GSC_CANCEL_BUILDING_ACK)
+                {
+                    kHeld.m_eBuildingState = WD_Define.BUILDING_STATE.BS_IDLE;
+                    kHeld.m_nTotalBuildSec = kHeld.m_nRemainBuildSec = 0;
+                }
+            }
             kField = kReply.GetType().GetField("m_UserBuildingList");
             if (kField == null)
                 return;
             List<WD_Struct.BuildingInfo> kList = ((WD_Struct.UserBuildingList)kField.GetValue(kReply)).elementVector;
-            kList.RemoveAll(b => kAccount.mBuilt.ContainsKey(b.m_nBuildingDBKey));
-            foreach (WD_Struct.BuildingInfo kBuilt in kAccount.mBuilt.Values)
-                if (kBuilt != null)
+            kList.FindAll(b => !kAccount.mBuilt.ContainsKey(b.m_nBuildingDBKey)).ForEach(b => Hold(kAccount, b));
+            kList.Clear();
+            foreach (KeyValuePair<long, WD_Struct.BuildingInfo> kBuilt in kAccount.mBuilt)
+                if (kBuilt.Value != null)
                 {
                     kList.Add(new WD_Struct.BuildingInfo());
-                    kList[kList.Count - 1].CopyFrom(kBuilt);
+                    kList[kList.Count - 1].CopyFrom(kBuilt.Value);
+                    kList[kList.Count - 1].m_nRemainBuildSec = Math.Max(0, kBuilt.Value.m_nRemainBuildSec - (int)(DateTime.UtcNow - kAccount.mSince[kBuilt.Key]).TotalSeconds);
                 }
             kList.ForEach(b => Stand(kAccount, b));
+        }
+
+        // The account's building is as the info tells it, its time left counted from now.
+        private static void Hold(Account kAccount, WD_Struct.BuildingInfo kTold)
+        {
+            WD_Struct.BuildingInfo kBuilt = new WD_Struct.BuildingInfo();
+            kBuilt.CopyFrom(kTold);
+            kAccount.mBuilt[kBuilt.m_nBuildingDBKey] = kBuilt;
+            kAccount.mSince[kBuilt.m_nBuildingDBKey] = DateTime.UtcNow;
         }
 
         // A gimmick the account repaired (CGS_REPAIR_GIMMICK_REQ answered with an ACK: the one it names, or every
@@ -865,6 +899,94 @@ namespace GameServer
                         if (kRepair.m_bAllRepair != 0 ? Told(kAccount, szKey, "m_eBuildingState", "BS_DESTROY", false)
                             : szKey == kRepair.m_nBuildingIdentity.ToString(CultureInfo.InvariantCulture))
                             kAccount.mRepaired.Add(long.Parse(szKey, CultureInfo.InvariantCulture));
+        }
+
+        // A resource building holds what it produced since its last harvest (a CGS_RESOURCE_HARVEST_REQ's ACK), as the
+        // sheet row of its index (WD_Building's BuildingFunction) has it: each <resource>TickSec (or TicSec) above 0
+        // makes that much of the resource a second, up to Max<resource>; before its first harvest, what the data's
+        // resource list states. A resource list's m_nResource is what its building holds; a harvest adds it to the
+        // reply's totals of that resource (see Totals).
+        private void Produce(Account kAccount, Protocol kRequest, Protocol kReply)
+        {
+            lock (kAccount)
+            {
+                if (kReply is WD_ProtocolTown.GCS_PRODUCT_RESOURCELIST_ACK kList)
+                    foreach (WD_Struct.ProductResourceInfo kInfo in kList.m_ResourceInfoList.elementVector)
+                        foreach (long nHeld in Held(kAccount, kInfo.m_nBuildingDBKey, kInfo.m_nResource).Values)
+                            kInfo.m_nResource = (int)nHeld;
+                if (!(kRequest is WD_ProtocolTown.CGS_RESOURCE_HARVEST_REQ kHarvest) || !(kReply is WD_ProtocolTown.GCS_RESOURCE_HARVEST_ACK))
+                    return;
+                Dictionary<string, object> kTold;
+                object kBefore = null;
+                lock (kAccount.mTold)
+                    if (kAccount.mTold.TryGetValue(kHarvest.m_nBuildingIdentity.ToString(CultureInfo.InvariantCulture), out kTold))
+                        kTold.TryGetValue("Resource", out kBefore);
+                foreach (KeyValuePair<string, long> kHeld in Held(kAccount, kHarvest.m_nBuildingIdentity, Convert.ToInt64(kBefore ?? 0, CultureInfo.InvariantCulture)))
+                    Add(kReply, Totals[kHeld.Key], kHeld.Value);
+                kAccount.mHarvested[kHarvest.m_nBuildingIdentity] = DateTime.UtcNow;
+            }
+        }
+
+        // What the building holds of each resource it produces (see Produce); nBefore: before its first harvest.
+        private Dictionary<string, long> Held(Account kAccount, long nBuilding, long nBefore)
+        {
+            Dictionary<string, long> kHeld = new Dictionary<string, long>();
+            WD_Struct.BuildingInfo kBuilt;
+            Dictionary<string, string> kRow;
+            DateTime kHarvested;
+            bool bHarvested = kAccount.mHarvested.TryGetValue(nBuilding, out kHarvested);
+            if (!kAccount.mBuilt.TryGetValue(nBuilding, out kBuilt) || kBuilt == null
+                || !Sheet("WD_Building/BuildingFunction").TryGetValue(kBuilt.m_nBuildingIndex.ToString(CultureInfo.InvariantCulture), out kRow))
+                return kHeld;
+            foreach (KeyValuePair<string, string> kColumn in kRow)
+            {
+                Match kRate = Regex.Match(kColumn.Key, "^(\\w+?)Tick?Sec$");
+                double fRate = kRate.Success ? double.Parse(kColumn.Value, CultureInfo.InvariantCulture) : 0;
+                if (fRate > 0)
+                    kHeld[kRate.Groups[1].Value] = Math.Min(long.Parse(kRow["Max" + kRate.Groups[1].Value], CultureInfo.InvariantCulture),
+                        bHarvested ? (long)(fRate * (DateTime.UtcNow - kHarvested).TotalSeconds) : nBefore);
+            }
+            return kHeld;
+        }
+
+        // Adds n to the reply's totals (in its structs too) of the user's field (m_nGold ...).
+        private static void Add(object kReply, string szUser, long n)
+        {
+            foreach (FieldInfo kField in kReply.GetType().GetFields())
+            {
+                Match kTotal = Regex.Match(kField.Name, "^m_nTot(?:al)?(\\w+)$");
+                string szTotal;
+                if (kTotal.Success && Totals.TryGetValue(kTotal.Groups[1].Value, out szTotal) && szTotal == szUser)
+                    kField.SetValue(kReply, Convert.ChangeType(Convert.ToInt64(kField.GetValue(kReply), CultureInfo.InvariantCulture) + n, kField.FieldType, CultureInfo.InvariantCulture));
+                else if (kField.GetValue(kReply) is Protocol kStruct && !kField.Name.Contains("Add"))
+                    Add(kStruct, szUser, n);
+            }
+        }
+
+        // The sheets the data tables are made from (stubs/PatchServer/Sheets, which the builds copy).
+        private static readonly string Sheets = Path.Combine(AppContext.BaseDirectory, "PatchServer", "Sheets");
+        private readonly Dictionary<string, Dictionary<string, Dictionary<string, string>>> mSheets = new Dictionary<string, Dictionary<string, Dictionary<string, string>>>();
+
+        // A sheet's rows ("<workbook>/<sheet>": a CSV of the column names, their types, two blank lines, then a row a
+        // line) by their first column, each row's values by column name.
+        private Dictionary<string, Dictionary<string, string>> Sheet(string szSheet)
+        {
+            Dictionary<string, Dictionary<string, string>> kRows;
+            lock (mSheets)
+                if (!mSheets.TryGetValue(szSheet, out kRows))
+                {
+                    string[] kLines = File.ReadAllLines(Path.Combine(Sheets, szSheet + ".csv"));
+                    string[] kNames = kLines[0].Split(',');
+                    mSheets[szSheet] = kRows = new Dictionary<string, Dictionary<string, string>>();
+                    for (int i = 4; i < kLines.Length; i++)
+                    {
+                        string[] kCells = kLines[i].Split(',');
+                        kRows[kCells[0]] = new Dictionary<string, string>();
+                        for (int j = 0; j < kNames.Length && j < kCells.Length; j++)
+                            kRows[kCells[0]][kNames[j]] = kCells[j];
+                    }
+                }
+            return kRows;
         }
 
         private static void Recruit(Account kAccount, Protocol kRequest, Protocol kReply)

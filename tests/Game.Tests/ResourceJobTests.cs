@@ -15,7 +15,8 @@ namespace Game.Tests
 
         // The mine is full at town start (the server's resource list holds 1000, its limit); the
         // collect button sends the harvest for it once while the reply is out, the reply's totals are
-        // the player's and the mine starts again from nothing, counting the seconds that pass.
+        // the player's and the mine starts again from nothing, counting the seconds that pass. The
+        // next harvest adds what it made since (10 gold a second, WD_Building), not a full mine.
         [Fact]
         public void CollectingTheFullMineSendsOneHarvestAndTheRepliedTotalsBecomeThePlayers()
         {
@@ -39,6 +40,12 @@ namespace Game.Tests
                 System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
                 s.Until(() => clock.Elapsed.TotalSeconds >= 3, 100000);
                 Assert.InRange(mine.AccumulateTime, clock.Elapsed.TotalSeconds - 0.5, clock.Elapsed.TotalSeconds + 0.5);
+                float held = mine.HaveResourceGold;
+                s.Command("TownMaster SelectBuildingMaster GoldMine");
+                s.Command("TownMainViewController InvokeGetResourceNow");
+                Assert.True(s.Until(() => Gold > 6000, 3000));
+                Assert.InRange(Gold - 6000, held - 20, held + 20);
+                Assert.Equal(2, TownSession.Received<WD_ProtocolTown.CGS_RESOURCE_HARVEST_REQ>().Count);
             }
         }
 

@@ -396,7 +396,9 @@ namespace Game.Tests
 
         // The blacksmith's upgrade window shows the next level's price; its upgrade takes 4800 of
         // the 5000 gold and makes it the level 2 blacksmith; the storehouse's 300 are then more
-        // than the player has: no request, the window offers the 100 short for zen.
+        // than the player has: no request, the window offers the 100 short for zen. The mine's
+        // upgrade (100) then runs; the next building list keeps each: the level 2 blacksmith, the
+        // level 1 storehouse and the mine upgrading with its time left.
         [Fact]
         public void UpgradingAnyBuildingLevelsItUpAndIsRefusedWithoutTheGold()
         {
@@ -413,6 +415,15 @@ namespace Game.Tests
                 Assert.Equal(new long[] { 3006 }, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_UPGRADE_REQ>().Select(r => r.m_nBuildingDBKey));
                 Assert.Equal("(Gold 100)", TownMaster.Instance.TownMainView.Label_ConvertCashUseNeedResourceMsg.text);
                 Assert.Equal(10401, TownSession.Building<DefaultBuilding>(3004).TableIndex);
+
+                StartMineUpgrade(s);
+                TownMaster.Instance._BuildController.ReqBuildingList(UserDataManager.Instance.GetUserDBKey(), false);
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolTown.GSC_BUILDING_LIST_ACK>().Count == 1, 3000));
+                s.Frames(30);
+                Assert.Equal(10502, TownSession.Building<DefaultBuilding>(3006).TableIndex);
+                Assert.Equal(10401, TownSession.Building<DefaultBuilding>(3004).TableIndex);
+                Assert.Equal(BUILDING_STATE.BS_UPGRADE, Mine().BuildingState);
+                Assert.InRange(UserDataManager.Instance.GetBuildingInfoByDBKey(3002).m_nRemainBuildSec, 1, 3);
             }
         }
 
