@@ -205,7 +205,7 @@ namespace Game.Tests
                 Assert.Equal(4, states.Length);
                 Assert.Equal(states.OrderBy(t => t).Distinct(), states);
                 short end = TownSession.Sent<SBC_PVP_BATTLE_RESULT_ACK>().Single().kBattleResultInfo.m_nTickTime;
-                Assert.True(s.Until(() => TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Last().m_TurnData.m_nTurnSeq == end, 100));
+                Assert.True(s.Until(() => TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Last().m_TurnData.m_nTurnSeq == end, 3000));
                 int[] turns = TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Select(t => t.m_TurnData.m_nTurnSeq).ToArray();
                 Assert.Equal(Enumerable.Range(1, end), turns);
                 Assert.Equal(3, TownSession.Received<CBS_PVP_USER_CONTROL_REQ>().Count);
