@@ -82,6 +82,11 @@ namespace Start
             NewSkillTooltipController tooltip = Object.FindObjectOfType<TownMainViewController>().Ctrl_Tooltip;
             tooltip.background = Child<UISprite>(tooltip.gameObject, "background");
             NewSkillTooltipController.HideTooltip();
+            // The building views' close button (their menu base's) goes back to the town menu, as the
+            // menu's buttons do (OnBaseMenu gives its message to the back key).
+            TownMainViewController town = Object.FindObjectOfType<TownMainViewController>();
+            town._GameViewMenuBaseView.CloseButton.AddComponent<ChangeViewParameter>().ViewType = TownMainViewController.ViewType.TownMenu;
+            ButtonMessage(town._GameViewMenuBaseView.CloseButton, town, "InvokeOpenView");
             // The name and level shown over the selected building.
             Holding<FollowTarget>(play.BuildingInfoIconPrefab);
             Holding<BuildingInfoIconView>(play.BuildingInfoIconPrefab);

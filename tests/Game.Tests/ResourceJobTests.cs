@@ -263,8 +263,9 @@ namespace Game.Tests
 
         // The guardian holds the server's two soldiers; the player's soldier is placed and taken back;
         // the guild's soldiers come from the server and fill the guild's one slot, so a second kind is
-        // refused. The three taken back are among the soldiers a recruit's completion lists, and the
-        // emptied guardian, reopened, lists the guild's one soldier alone (gone from the guild's list).
+        // refused. The three taken back are among the soldiers a recruit's completion lists; the view's
+        // close button goes back to the town menu, and the emptied guardian, reopened, lists the guild's
+        // one soldier alone (gone from the guild's list).
         [Fact]
         public void GuardianTakesAndReturnsSoldiersAndTheGuildsUpToItsSlots()
         {
@@ -300,6 +301,8 @@ namespace Game.Tests
                 s.Command("TownMainViewController GoToBarrack");
                 s.Command("ProductSoldierViewController MakeProductItem ProductSoldierViewController/ProductionItemList/01/Frame/_UIButtonMessage");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(101).m_nCount == 13, 3000));
+                s.Command("TownMainViewController/_GameViewMenuBaseView/CloseButton OnClick");
+                Assert.Equal(TownMainViewController.ViewType.TownMenu, TownMaster.Instance.TownMainView.NowViewType);
                 s.Command("TownMaster SelectBuildingMaster Guardian");
                 s.Command("Btn_BT_GUARDIAN OnClick");
                 Assert.True(s.Until(() => TownSession.Received<WD_ProtocolTown.CGS_GUARDIAN_LIST_REQ>().Count == 2, 3000));
