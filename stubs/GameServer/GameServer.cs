@@ -848,13 +848,16 @@ namespace GameServer
             kAccount.mPlaced[nBuildingDBKey] = kPlaced;
         }
 
-        // The building stands where the account's moves (or its building) put it, and stands again if the
-        // account repaired it (see Repair).
+        // The building stands where the account's moves (or its building) put it, else where it was last
+        // told to stand, and stands again if the account repaired it (see Repair).
         private static void Stand(Account kAccount, WD_Struct.BuildingInfo kInfo)
         {
             WD_Struct.NetFloatPos kPlaced;
+            WD_Struct.BuildingInfo kKept;
             if (kAccount.mPlaced.TryGetValue(kInfo.m_nBuildingDBKey, out kPlaced))
                 kInfo.m_stPos.CopyFrom(kPlaced);
+            else if (kAccount.mBuilt.TryGetValue(kInfo.m_nBuildingDBKey, out kKept) && kKept != null)
+                kInfo.m_stPos.CopyFrom(kKept.m_stPos);
             if (kAccount.mRepaired.Contains(kInfo.m_nBuildingDBKey) && kInfo.m_eBuildingState == WD_Define.BUILDING_STATE.BS_DESTROY)
                 kInfo.m_eBuildingState = WD_Define.BUILDING_STATE.BS_IDLE;
         }
