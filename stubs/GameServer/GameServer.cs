@@ -1206,6 +1206,8 @@ namespace GameServer
             WD_GuildStruct.GuildUserList kList = (kReply as WD_ProtocolGuild.GSC_MY_GUILD_DETAIL_INFO_NTF)?.m_kUserList ?? (kReply as WD_ProtocolGuild.GSC_GUILD_USER_LIST_ACK)?.m_kUserList;
             WD_ProtocolGuild.CGS_ACCEPT_JOIN_GUILD_REQ kAnswer = kReply is WD_ProtocolGuild.GSC_ACCEPT_JOIN_GUILD_ACK ? kRequest as WD_ProtocolGuild.CGS_ACCEPT_JOIN_GUILD_REQ : null;
             WD_GuildStruct.GuildUserInfo kKept;
+            if (kList == null && kAnswer == null)
+                return;
             foreach (Account kOther in Accounts())
             {
                 string szJoin = kOther.mJoin; // set after mJoining
