@@ -1003,23 +1003,24 @@ namespace GameServer
         private static readonly string Sheets = Path.Combine(AppContext.BaseDirectory, "PatchServer", "Sheets");
         private readonly Dictionary<string, Dictionary<string, Dictionary<string, string>>> mSheets = new Dictionary<string, Dictionary<string, Dictionary<string, string>>>();
 
-        // A sheet's rows ("<workbook>/<sheet>": a CSV of the column names, their types, two blank lines, then a row a
-        // line) by their first column, each row's values by column name.
+        // A sheet's rows ("<workbook>/<sheet>", read as the tables' ExcelLoad reads it: the column names, their
+        // types, two blank rows, then a row a line) by their first column, each row's values by column name.
         private Dictionary<string, Dictionary<string, string>> Sheet(string szSheet)
         {
             Dictionary<string, Dictionary<string, string>> kRows;
             lock (mSheets)
                 if (!mSheets.TryGetValue(szSheet, out kRows))
                 {
-                    string[] kLines = File.ReadAllLines(Path.Combine(Sheets, szSheet + ".csv"));
-                    string[] kNames = kLines[0].Split(',');
+                    string[] kPath = szSheet.Split('/');
+                    TBL.ExcelImporter kWorkbook = new TBL.ExcelImporter();
+                    kWorkbook.Open(Path.Combine(Sheets, kPath[0]));
+                    string[,] kCells = kWorkbook.GetSheet(kPath[1], null);
                     mSheets[szSheet] = kRows = new Dictionary<string, Dictionary<string, string>>();
-                    for (int i = 4; i < kLines.Length; i++)
+                    for (int i = 4; i < kCells.GetLength(0); i++)
                     {
-                        string[] kCells = kLines[i].Split(',');
-                        kRows[kCells[0]] = new Dictionary<string, string>();
-                        for (int j = 0; j < kNames.Length && j < kCells.Length; j++)
-                            kRows[kCells[0]][kNames[j]] = kCells[j];
+                        kRows[kCells[i, 0]] = new Dictionary<string, string>();
+                        for (int j = 0; j < kCells.GetLength(1); j++)
+                            kRows[kCells[i, 0]][kCells[0, j]] = kCells[i, j];
                     }
                 }
             return kRows;
