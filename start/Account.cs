@@ -1,6 +1,6 @@
 // The start's part for the account jobs: the login scene's withdrawal windows, the town's console line (GamePlayViewController's
 // console window, which F9 opens on Windows; the console's "<object> <method>" lines call its
-// send methods here), the settings' account list and the linked account's window.
+// send methods here), the settings' account list, the linked account's window and the channel link's popup.
 using System.Linq;
 using UnityEngine;
 
@@ -15,6 +15,19 @@ namespace Start
         {
             foreach (GameObject window in new[] { login._SelectAccountWindow.gameObject, login.Obj_WithDrawalCancelWindow, login.Obj_WithDrawalCancelNotice, login.Obj_AlreadyWithDrawalAccountPopup })
                 window.SetActive(false);
+            AuthPopup();
+        }
+
+        // The channel link's popup of the login and the town (a used channel's load or keep), which the code
+        // reaches by its Instance: its OK buttons and its cancel send its handlers.
+        private static void AuthPopup()
+        {
+            GameObject holder = new GameObject("AuthPopupView");
+            Add(t => holder, new[] { typeof(AuthPopupView) });
+            AuthPopupView popup = holder.GetComponent<AuthPopupView>();
+            ButtonMessage(popup.Btn_OKForOne.gameObject, popup, "OnClickOKButton");
+            ButtonMessage(popup.Btn_OKForTwo.gameObject, popup, "OnClickOKButton");
+            ButtonMessage(popup.Btn_Cancel.gameObject, popup, "OnClickCloseButton");
         }
 
         // The battle scene's slots of the runtime soldiers (the special team's, in the setting and in
@@ -56,6 +69,7 @@ namespace Start
             ButtonMessage(support._AlreadyAccountPopup.Btn_Disconnect, support, "ClickAlreadyAccountPopupDisconnectBtn");
             ButtonMessage(support._AlreadyAccountPopup.Btn_NewGame, support, "ClickAlreadyAccountPopupNewGameStartBtn");
             ButtonMessage(support._AlreadyAccountPopup.Btn_Close, support, "ClickAlreadyAccountPopupCloseBtn");
+            AuthPopup();
 
             // The world camera is a main camera of the scene as well (the tutorial's indicators over
             // buildings project through the main camera while the view cameras are off).

@@ -6,7 +6,8 @@
 // field values; "<that key> #<n>" answers the n-th request so matched; a value "$<request field>" is the
 // request's value of that field ("$<field>.<field>" a field of it, summed over a list), and "+<n>" or
 // "-<n>" (n a whole number or "$<request field>") changes the field's value by n, "<m>+<n>" changes m,
-// "<m>*<n>" is m times n), echoes pings, and answers every other request with its ACK at default values
+// "<m>*<n>" is m times n), echoes pings, answers a change of account with the nickname and level the named
+// account's login gives, and answers every other request with its ACK at default values
 // (its NAK where the request has no ACK). The player's totals a reply carries and the data file does
 // not name (gold, mana, zen, soul, mini-game, honor and battle points, wins, defeats, stage and
 // defence-stage keys, level and experience: m_nTotal..., m_nTot..., the key counts, also in its
@@ -233,6 +234,18 @@ namespace GameServer
             if (szName == "WD_ProtocolSystem.CGS_PING_REQ")
             {
                 kReplies.Add(kRequest);
+                return kReplies;
+            }
+            // A change of account is answered with the nickname and level of the account it names, as that account's
+            // login gives them, or with that login's refusal code.
+            if (kRequest is WD_ProtocolAuth.CGS_CHANGE_ACCOUNT_REQ kChange)
+            {
+                WD_ProtocolAuth.CGS_USER_LOGIN_REQ kNamed = new WD_ProtocolAuth.CGS_USER_LOGIN_REQ { m_szPID = kChange.m_szPID };
+                Protocol kNamedLogin = Answer(kNamed, kNamed)[0];
+                WD_ProtocolAuth.GSC_USER_LOGIN_ACK kNamedUser = kNamedLogin as WD_ProtocolAuth.GSC_USER_LOGIN_ACK;
+                kReplies.Add(kNamedUser != null ? new WD_ProtocolAuth.GSC_CHANGE_ACCOUNT_ACK { m_szNick = kNamedUser.m_UserBase.m_szUserNick, m_nLevel = kNamedUser.m_UserData.m_wLevel }
+                    : (Protocol)new WD_ProtocolAuth.GSC_CHANGE_ACCOUNT_NAK { m_wErrorCode = ((WD_ProtocolAuth.GSC_USER_LOGIN_NAK)kNamedLogin).m_wErrorCode });
+                kReplies[0].m_nTag = kRequest.m_nTag;
                 return kReplies;
             }
 

@@ -7,9 +7,11 @@
 // This desktop player has no SDK account, store, social channel or push service, so: sign-in
 // completes as a guest, who gets a player id ("guest1" for the device's first guest, kept in the
 // device's storage until the session is reset, when the next sign-in makes the next guest), no token
-// and the channels linked to that player; connecting a channel links it to the player (a channel id
-// of its own, kept in the device's storage), so the player is no longer a guest, and disconnecting
-// it unlinks it (the accounts permission, the phone's, is granted); the store is open but answers
+// and the channels linked to that player; connecting a channel links it to the player (the device's
+// account on that channel, one id kept in the device's storage), so the player is no longer a guest,
+// unless another player of the device has it linked: then it is used, with the options to load that
+// player (the session becomes that player's) or keep this one; disconnecting it unlinks it (the
+// accounts permission, the phone's, is granted); the store is open but answers
 // every purchase as not paid, and lists no products and no unfinished transactions; coupons list
 // none; web views close at once; dialogs return their cancel choice; push does nothing; the network
 // counts as usable. Like the SDK's UnitySendMessage, each reply reaches the controller on the next frame.
@@ -35,7 +37,8 @@ public class SolriTroUnityPlayerActivity
 	// The signed-in guest's player id and the number of guests made on this device.
 	const string GuestKey = "SolriTroGuestPlayerID";
 	const string GuestCountKey = "SolriTroGuestCount";
-	// A linked channel's id: the key, with the channel's number and the player id after it.
+	// A linked channel's id: the key, with the channel's number and the player id after it; the
+	// device's account on the channel: the key with the channel's number.
 	const string ChannelKey = "SolriTroChannel";
 
 	public const string ClassName = "com.solritro.unitysdk.SolriTroUnityPlayerActivity";
@@ -68,11 +71,10 @@ public class SolriTroUnityPlayerActivity
 			case "solritro_session_getChannelID":
 				return ChannelID((int)a[0]);
 			case "solritro_channel_connectChannel":
-				PlayerPrefs.SetString(LinkKey((int)a[1]), ((SolriTroChannel)(int)a[1]).ToString().ToLowerInvariant() + "-" + PlayerPrefs.GetString(GuestKey, string.Empty));
-				Reply("solritro_connect_channel_callback", a[0], SolriTroResult.SUCCESS, 0);
+				Connect(a[0], (int)a[1]);
 				break;
 			case "solritro_channel_selectChannel":
-				Reply("solritro_select_channel_callback", a[0], SolriTroResult.API_NOT_CONNECTED_CHANNEL, a[1], a[2], a[3], a[4]);
+				Select(a[0], (int)a[1], (SolriTroChannelOptionType)(int)a[2], (string)a[3], (string)a[4]);
 				break;
 			case "solritro_channel_disconnectChannel":
 				Disconnect(a[0], (int)a[1]);
@@ -195,6 +197,50 @@ public class SolriTroUnityPlayerActivity
 				fields.AddRange(new object[] { (int)eChannel, ChannelID((int)eChannel) });
 		fields[2] = (fields.Count - 3) / 2;
 		Reply("solritro_login_session_callback", fields.ToArray());
+	}
+
+	/// Links the device's account on the channel (its id made when the channel is first connected on
+	/// this device) to the player; one linked to another player of this device is used: the options are
+	/// to load that player or to keep this one.
+	static void Connect(object nHandler, int nChannel)
+	{
+		string szPlayerID = PlayerPrefs.GetString(GuestKey, string.Empty);
+		string szChannelID = PlayerPrefs.GetString(ChannelKey + nChannel, ((SolriTroChannel)nChannel).ToString().ToLowerInvariant() + "-" + szPlayerID);
+		string szOwner = Owner(nChannel, szChannelID, szPlayerID);
+		if (szOwner != null)
+		{
+			Reply("solritro_connect_channel_callback", nHandler, SolriTroResult.CONNECT_CHANNEL_USED_CHANNELID, 2,
+				nChannel, (int)SolriTroChannelOptionType.LoadChannelConnection, szChannelID, szOwner,
+				nChannel, (int)SolriTroChannelOptionType.Cancel, szChannelID, szPlayerID);
+			return;
+		}
+		PlayerPrefs.SetString(ChannelKey + nChannel, szChannelID);
+		PlayerPrefs.SetString(LinkKey(nChannel), szChannelID);
+		Reply("solritro_connect_channel_callback", nHandler, SolriTroResult.SUCCESS, 0);
+	}
+
+	/// The device's player, other than szExcept, that the channel id is linked to; null when none.
+	static string Owner(int nChannel, string szChannelID, string szExcept)
+	{
+		for (int i = PlayerPrefs.GetInt(GuestCountKey, 0); i > 0; i--)
+			if ("guest" + i != szExcept && PlayerPrefs.GetString(ChannelKey + nChannel + "guest" + i, null) == szChannelID)
+				return "guest" + i;
+		return null;
+	}
+
+	/// A used channel's option: loading makes the player the channel is linked to the signed-in one,
+	/// keeping this one changes nothing; an option of a channel not so linked is refused.
+	static void Select(object nHandler, int nChannel, SolriTroChannelOptionType eType, string szChannelID, string szPlayerID)
+	{
+		SolriTroResult eResult = SolriTroResult.API_NOT_CONNECTED_CHANNEL;
+		if (eType == SolriTroChannelOptionType.Cancel)
+			eResult = SolriTroResult.SUCCESS;
+		else if (eType == SolriTroChannelOptionType.LoadChannelConnection && Owner(nChannel, szChannelID, PlayerPrefs.GetString(GuestKey, string.Empty)) == szPlayerID)
+		{
+			PlayerPrefs.SetString(GuestKey, szPlayerID);
+			eResult = SolriTroResult.SUCCESS;
+		}
+		Reply("solritro_select_channel_callback", nHandler, eResult, nChannel, (int)eType, szChannelID, szPlayerID);
 	}
 
 	/// Unlinks the channel from the player; a channel not linked is refused.

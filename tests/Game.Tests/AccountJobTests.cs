@@ -123,7 +123,8 @@ namespace Game.Tests
         // account's window opens with its ID (its buttons are not there before), and the Account
         // button opens it again; its disconnect unlinks the channel (the guest's list again). The
         // Facebook row links that one; the window's new game resets the session: the device's next
-        // guest logs in, a guest (the links were guest1's).
+        // guest, whose Facebook (the device's) is guest1's, is offered guest1 (its nickname and level)
+        // at the login; kept, guest2 logs in, a guest; in town its Facebook row loads guest1, who logs in.
         [Fact]
         public void ConnectedChannelOpensTheLinkedWindowItsDisconnectUnlinksAndANewGameLogsInTheNextGuest()
         {
@@ -157,12 +158,28 @@ namespace Game.Tests
                 s.Command("Btn_NewGame OnClick");
                 s.Command("_UserSurportSetting ClickNewGameWarningPopupNewGameStartBtn");
                 Assert.True(s.Until(() => GameObject.Find("_SelectAccountWindow") != null, 3000));
-                GuestToTown(s);
+                s.Command("NewLoginViewController ClickFacebookAccount");
+                Assert.True(s.Until(() => AuthPopupView.Instance != null && AuthPopupView.Instance.IsOpen, 300));
+                Assert.Equal("guest1", TownSession.Received<WD_ProtocolAuth.CGS_CHANGE_ACCOUNT_REQ>().Single().m_szPID);
+                Assert.Contains("Linked: Guest1 (level 1)", AuthPopupView.Instance.Label_Contents.text);
+                s.Command("AuthPopupView/Btn_Cancel OnClick");
+                Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 20000));
+                s.Frames(300);
                 Assert.Equal(new[] { "guest1", "guest2" }, TownSession.Received<WD_ProtocolAuth.CGS_USER_LOGIN_REQ>().Select(r => r.m_szPID));
                 Assert.Equal("guest2", TownSession.Received<WD_ProtocolAuth.CGS_USER_REGISTER_REQ>().Single().m_szPID);
                 Assert.Equal("guest2", UserDataManager.Instance.MyBaseInfo.m_szUserID);
                 Assert.Equal(WD_Define.ACCOUNT_TYPE.AT_GUEST, TownSession.Received<WD_ProtocolAuth.CGS_USER_REGISTER_REQ>().Single().eAccountType);
                 Assert.True(NFreeSDKManager.Instance.IsGuestMode());
+
+                s.Command("Btn_Setting OnClick");
+                s.Command("_SettingViewController ClickAccountManage");
+                s.Command("2 OnClick");
+                Assert.True(s.Until(() => AuthPopupView.Instance.IsOpen, 300));
+                s.Command("AuthPopupView/Btn_OKForTwo OnClick");
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolAuth.CGS_USER_LOGIN_REQ>().Count == 3 && Application.loadedLevelName == "Town" && TownMaster.Instance != null, 20000));
+                Assert.Equal(new[] { "guest1", "guest2", "guest1" }, TownSession.Received<WD_ProtocolAuth.CGS_USER_LOGIN_REQ>().Select(r => r.m_szPID));
+                Assert.Equal(WD_Define.ACCOUNT_TYPE.AT_FACEBOOK, TownSession.Received<WD_ProtocolAuth.CGS_USER_LOGIN_REQ>().Last().eAccountType);
+                Assert.Equal(1803, UserDataManager.Instance.GetUserDBKey());
             }
         }
 
