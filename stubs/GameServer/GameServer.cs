@@ -19,7 +19,8 @@
 // soldiers it placed at or returned from each guardian (its own and its guild's) for its later guardian,
 // recruit and guild unit lists (see Guard), its resource buildings' production for its resource lists and
 // harvests (see Produce: the WD_Building sheet rows of stubs/PatchServer/Sheets), its
-// storehouse for its gem combinations, and its guild's members and its friends, as its accepts,
+// storehouse (with the gems its slots took and gave back) for its gem combinations, its heroes' kinds for its
+// hero book (see Book), and its guild's members and its friends, as its accepts,
 // refusals, grade changes, kicks, friend requests and deletes left them, for its later member and
 // friend lists (see Keep, Players); a guild it made has its maker alone, and its join request waits in the
 // member lists of the accounts (of every connection) of the guild it names until one accepts or refuses it,
@@ -818,7 +819,8 @@ namespace GameServer
                 {
                     Build(kAccount, kRequest, kReply);
                     Recruit(kAccount, kRequest, kReply);
-                    Store(kAccount, kReply);
+                    Store(kAccount, kRequest, kReply);
+                    Book(kAccount, kReply);
                     Repair(kAccount, kRequest, kReply);
                     Players(kAccount, kRequest, kReply);
                     Guard(kAccount, kRequest, kReply);
@@ -1096,7 +1098,7 @@ namespace GameServer
                 kQueue.Remove(kInfo);
         }
 
-        private static void Store(Account kAccount, Protocol kReply)
+        private void Store(Account kAccount, Protocol kRequest, Protocol kReply)
         {
             if (kReply is WD_ProtocolTown.GSC_STOREHOUSE_ITEM_LIST_NTF kList)
                 Copy(kList.m_kList.elementVector, kAccount.mItems);
@@ -1108,11 +1110,62 @@ namespace GameServer
                 else if (kAdd is WD_Struct.ItemInfoList kItems)
                     kItems.elementVector.ForEach(i => Count(kAccount.mItems, i.m_nIndex, i.m_nCount));
             }
+            // A gem set into a slot leaves the storehouse, and the gem a hero's slot was told to hold comes back
+            // when taken out (the slot told empty); an evolution takes its WD_HeroCombination HeroEvolution row's
+            // item (by the base hero's HeroBase TypeClass and Class).
+            if (kReply is WD_ProtocolTown.GSC_HERO_EQUIP_GEM_ACK kHeroGem)
+                Count(kAccount.mItems, kHeroGem.m_kGemSlotInfo.m_nItemIndex, -1);
+            else if (kReply is WD_ProtocolTown.GSC_BUILDING_EQUIP_GEM_ACK kBuildingGem)
+                Count(kAccount.mItems, kBuildingGem.m_kGemSlotInfo.m_nItemIndex, -1);
+            Dictionary<string, object> kTold;
+            object kValue;
+            lock (kAccount.mTold)
+                if (kReply is WD_ProtocolTown.GSC_HERO_UNEQUIP_GEM_ACK && kAccount.mTold.TryGetValue(Identity(kRequest, null), out kTold)
+                    && kTold.TryGetValue("ItemIndex", out kValue) && Convert.ToInt32(kValue, CultureInfo.InvariantCulture) > 0)
+                {
+                    Count(kAccount.mItems, Convert.ToInt32(kValue, CultureInfo.InvariantCulture), 1);
+                    kTold["ItemIndex"] = 0;
+                    kTold["GemIndex"] = -1;
+                }
+                else if (kReply is WD_ProtocolHero.GSC_HERO_EVOLUTION_ACK && kAccount.mTold.TryGetValue(Identity(kRequest, null), out kTold) && kTold.TryGetValue("UnitIndex", out kValue))
+                {
+                    Dictionary<string, string> kHero;
+                    if (Sheet("WD_Hero/HeroBase").TryGetValue(Convert.ToString(kValue, CultureInfo.InvariantCulture), out kHero))
+                        foreach (Dictionary<string, string> kRow in Sheet("WD_HeroCombination/HeroEvolution").Values)
+                            if (kRow["TypeClass"] == kHero["TypeClass"] && kRow["Class"] == kHero["Class"])
+                                Count(kAccount.mItems, int.Parse(kRow["NeedItem_Index"], CultureInfo.InvariantCulture), -int.Parse(kRow["NeedItem_Count"], CultureInfo.InvariantCulture));
+                }
             if (kReply is WD_ProtocolTown.GSC_GEM_COMBINATION_ACK kMix)
             {
                 kMix.m_kList.elementVector.ForEach(i => Count(kAccount.mItems, i.m_nIndex, i.m_nCount));
                 Copy(kAccount.mItems, kMix.m_kList.elementVector);
             }
+        }
+
+        // The hero book (GSC_HERO_ACHIEVEMENT_LIST_ACK) lists the kind of each hero told to the account (its login's and
+        // those its replies made), achieved once one of them was told at its HeroBase row's MaxLevel.
+        private void Book(Account kAccount, Protocol kReply)
+        {
+            WD_ProtocolTown.GSC_HERO_ACHIEVEMENT_LIST_ACK kBook = kReply as WD_ProtocolTown.GSC_HERO_ACHIEVEMENT_LIST_ACK;
+            if (kBook == null)
+                return;
+            lock (kAccount.mTold)
+                foreach (Dictionary<string, object> kTold in kAccount.mTold.Values)
+                {
+                    object kIndex, kLevel, kLevelUp;
+                    Dictionary<string, string> kHero;
+                    if (!kTold.ContainsKey("UnitDBKey") || !kTold.TryGetValue("UnitIndex", out kIndex))
+                        continue;
+                    int nIndex = Convert.ToInt32(kIndex, CultureInfo.InvariantCulture);
+                    WD_Struct.HeroAchievement kGot = kBook.kList.elementVector.Find(h => h.m_nHeroIndex == nIndex);
+                    if (kGot == null)
+                        kBook.kList.elementVector.Add(kGot = new WD_Struct.HeroAchievement { m_nHeroIndex = nIndex });
+                    long nLevel = Math.Max(Convert.ToInt64(kTold.TryGetValue("Level", out kLevel) ? kLevel : 0, CultureInfo.InvariantCulture),
+                        Convert.ToInt64(kTold.TryGetValue("HeroLevel", out kLevelUp) ? kLevelUp : 0, CultureInfo.InvariantCulture));
+                    if (Sheet("WD_Hero/HeroBase").TryGetValue(nIndex.ToString(CultureInfo.InvariantCulture), out kHero) && nLevel >= long.Parse(kHero["MaxLevel"], CultureInfo.InvariantCulture))
+                        kGot.m_bIsAchivement = 1;
+                }
+            kBook.kList.elementVector.Sort((a, b) => a.m_nHeroIndex.CompareTo(b.m_nHeroIndex));
         }
 
         // nCount of the item into the storehouse (out of it when negative).

@@ -25,6 +25,18 @@ namespace Game.Tests
             s.Command("_HeroManageViewController SelectHero " + Start.Program.PathOf(Row(TownMaster.Instance._HeroManageViewController.List_HallOfHeroView, dbKey).Msg_SelectHero.transform));
         }
 
+        // The hero's gem window: the storehouse's gem chosen and set into the slot (1 to 3).
+        static HeroManageGemSettingView SetHeroGem(TownSession s, long dbKey, int item, int slot)
+        {
+            SelectHero(s, dbKey);
+            s.Command("_HeroManageSelectView OpenHeroGemSettingWindow");
+            HeroManageGemSettingView view = HeroMenu()._HeroManageSelectView._HeroManageGemSettingView;
+            s.Command("_HeroManageGemSettingView SelectGem " + Start.Program.PathOf(view.GemViewList.Single(v => v.GemInfo.m_nIndex == item).Msg_SelectGem.transform));
+            s.Command("_HeroManageGemSettingView OpenSettingGemNotice " + Start.Program.PathOf(view._HeroManageGemSlotView.transform) + "/Btn_Slot" + slot + "_GemSetting");
+            s.Command("_HeroManageGemSettingView DoSettingGem");
+            return view;
+        }
+
         static MenuHeroManageView HeroMenu()
         {
             return TownMaster.Instance._HeroManageViewController.menuHeroManageView;
@@ -392,22 +404,24 @@ namespace Game.Tests
             }
         }
 
-        // The memory book asks the server for the achievements and lists the book's adventurers:
-        // the guard reached its top level, the captain is not in the list (not got), the sage's
-        // page opens on its type.
+        // The memory book asks the server for the achievements, the kinds of the account's heroes
+        // (1001 to 1005, the guard 1003 alone at its top level), and lists the book's adventurers:
+        // all got, the guard at its top level, the captain not; the sage's page opens on its type.
         [Fact]
         public void TheMemoryBookShowsTheServersAchievements()
         {
             using (TownSession s = TownSession.InTown())
             {
                 s.Command("Btn_BT_LIBRARY OnClick");
-                Assert.True(s.Until(() => UserDataManager.Instance.MyHeroAchievementList.elementVector.Count == 2, 3000));
+                Assert.True(s.Until(() => UserDataManager.Instance.MyHeroAchievementList.elementVector.Count == 5, 3000));
+                Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1005 }, UserDataManager.Instance.MyHeroAchievementList.elementVector.Select(a => a.m_nHeroIndex));
+                Assert.Equal(new[] { 1003 }, UserDataManager.Instance.MyHeroAchievementList.elementVector.Where(a => a.m_bIsAchivement == 1).Select(a => a.m_nHeroIndex));
                 Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_HERO_ACHIEVEMENT_LIST_REQ>());
                 MemoryBookHeroMenuView book = Object.FindObjectOfType<MemoryBookViewController>()._MemoryBookControlView._MemoryBookHeroMenuView;
                 Assert.Equal(new[] { 1003, 1004, 1005 }, book.List_HeroView.Select(v => v.HeroBaseData.HeroIndex));
                 Assert.True(book.List_HeroView[0].Obj_MaxLevel.activeSelf);
-                Assert.True(book.List_HeroView[1].Obj_NotGot.activeSelf);
-                Assert.False(book.List_HeroView[2].Obj_NotGot.activeSelf);
+                Assert.False(book.List_HeroView[1].Obj_MaxLevel.activeSelf);
+                Assert.DoesNotContain(book.List_HeroView, v => v.Obj_NotGot.activeSelf);
 
                 s.Command("_MemoryBookHeroMenuView SelectHero " + Start.Program.PathOf(book.List_HeroView[2].Msg_Select.transform));
                 Assert.True(book._MemoryBookHeroSelectView.gameObject.activeSelf);
@@ -539,9 +553,11 @@ namespace Game.Tests
         }
 
         // Gems combine only at a workshop of the gem's level: without the workshop chosen the
-        // ruby is refused; at the workshop three rubies go to the server, which answers with the
-        // great ruby, the storehouse (the other items kept) and the mana left; the two rubies left
-        // are too few for another.
+        // ruby is refused. The guard evolves (for its token) into the captain 2015, whose open slot
+        // takes a ruby, the ruby of 2003's slot 1 comes out and the workshop takes another; at the
+        // workshop three of the four rubies go to the server, which answers with the great ruby, the
+        // storehouse they leave (the token and the gems as the steps left them) and the mana left;
+        // the ruby left is too few for another.
         [Fact]
         public void GemsCombineAtTheWorkshop()
         {
@@ -554,16 +570,39 @@ namespace Game.Tests
                 Assert.Equal("Available from building level 1", TownSession.Warning());
                 s.Command("GemMixBoardView OnClickMix");
 
+                SelectHero(s, 2004);
+                s.Command("_HeroManageSelectView OpenHeroEvolveWindow");
+                s.Command("_HeroManageEvolveView DoEvolve");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2015) != null, 3000));
+                HeroManageGemSettingView view = SetHeroGem(s, 2015, 400001, 1);
+                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(400001) == 4, 3000));
+                Assert.Equal(400001, UserDataManager.Instance.GetHeroInfoByDBKey(2015).m_kGemSlotList.elementVector[0].m_nItemIndex);
+                Assert.Equal("Ruby", view._HeroManageGemSlotView.Gem1.Label_GemName.text);
+                SelectHero(s, 2003);
+                s.Command("_HeroManageSelectView OpenHeroGemSettingWindow");
+                s.Command("_HeroManageGemSlotView OnClickSlot1");
+                s.Command("_HeroManageGemSlotView OnClickUnEquip");
+                s.Command("_HeroManageGemSettingView DoGemUnEquip");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(400001) == 5, 3000));
+
                 s.Command("TownMaster SelectBuildingMaster GemWorkshop");
+                s.Command("Btn_BT_GemSetting OnClick");
+                GemBuildingSettingPanelView panel = Object.FindObjectOfType<GemSettingViewController>()._GemBuildingSettingPanelView;
+                s.Command("_GemBuildingSettingPanelView SelectSettingGem " + Start.Program.PathOf(panel.Grid_MyGemList.GetComponentsInChildren<GemSettingListItemView>().First(v => v.ItemIndex == 400001).Msg_SelectGem.transform));
+                s.Command("_GemBuildingSettingPanelView OpenSettingGemNotice " + Start.Program.PathOf(panel._GemSettingSlotView.transform) + "/Btn_Slot1_GemSetting");
+                s.Command("_GemBuildingSettingPanelView DoSettingGem");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(400001) == 4, 3000));
+
+                s.Command("Btn_BT_GemMix OnClick");
                 s.Command("GemMixBoardView OnClickGem " + ruby);
                 Assert.Equal("300", board.Label_NeedManaStone.text);
                 s.Command("GemMixBoardView OnClickMix");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(400002) == 1, 3000));
                 Assert.Equal(400001, TownSession.Received<WD_ProtocolTown.CGS_GEM_COMBINATION_REQ>().Single().m_nItemIndex);
-                Assert.Equal(2, UserDataManager.Instance.GetItemCountByCode(400001));
-                Assert.Equal(2700, UserDataManager.Instance.GetManaStone());
+                Assert.Equal(1, UserDataManager.Instance.GetItemCountByCode(400001));
+                Assert.Equal(1700, UserDataManager.Instance.GetManaStone());
                 Assert.Equal("Great Ruby", board.Label_ResultGemName.text);
-                Assert.Equal((3, 2), (UserDataManager.Instance.GetItemCountByCode(300001), UserDataManager.Instance.GetItemCountByCode(400003)));
+                Assert.Equal((3, 2, 1), (UserDataManager.Instance.GetItemCountByCode(300001), UserDataManager.Instance.GetItemCountByCode(400003), UserDataManager.Instance.GetItemCountByCode(701002)));
                 s.Command("GemMixBoardView OnClickGem " + ruby);
                 s.Command("GemMixBoardView OnClickMix");
                 s.Frames(30);
