@@ -23,7 +23,9 @@
 // refusals, grade changes, kicks, friend requests and deletes left them, for its later member and
 // friend lists (see Keep, Players); a guild it made has its maker alone, and its join request waits in the
 // member lists of the accounts (of every connection) of the guild it names until one accepts or refuses it,
-// and another guild's detail carries the members an account of that guild keeps (see Guild). What it
+// and another guild's detail carries the members an account of that guild keeps (see Guild); its login
+// tells it the guild it waits for, or the one that accepted it (see Joined); a ranking list's own ranking
+// is the account's (see Rank). What it
 // told the account of each identity (a
 // hero's or building's DB key, and their gem slots) is kept (see Tell): a "+<n>"/"-<n>" of a reply to
 // a request naming it changes that, "<request field>.<field>=<value>" (or ">=<n>") tests it, and
@@ -811,6 +813,8 @@ namespace GameServer
             if (!(kLogin is WD_ProtocolAuth.CGS_USER_LOGIN_REQ))
                 return kReplies;
             Account kAccount = Of(kLogin);
+            Joined(kAccount, kLogin, kReplies);
+            kReplies.ForEach(r => Rank(kLogin, r));
             lock (kAccount)
             {
                 Move(kAccount, kRequest);
@@ -1176,7 +1180,7 @@ namespace GameServer
                 kAccount.mFriends[kDelete.m_nDeleteIdentity] = null;
         }
 
-        // Its guild is the one its guild detail (GSC_MY_GUILD_DETAIL_INFO_NTF) or the guild it made named (its
+        // Its guild is the one its guild detail (GSC_MY_GUILD_DETAIL_INFO_NTF, with members) or the guild it made named (its
         // members then its maker alone, the master, as its login told it), none once it left (GSC_GUILD_OUT_ACK,
         // which takes back its join request too). Its join request (GSC_JOIN_GUILD_ACK) waits, as a joining
         // player (its login's), in the member lists of the accounts of the guild it names until one accepts it
@@ -1186,7 +1190,7 @@ namespace GameServer
             if (kReply is WD_ProtocolAuth.GSC_USER_LOGIN_ACK kLogin)
                 kAccount.mUser = kLogin;
             if (kReply is WD_ProtocolGuild.GSC_MY_GUILD_DETAIL_INFO_NTF kMine)
-                kAccount.mGuild = kMine.m_GuildInfo.m_szName;
+                kAccount.mGuild = kMine.m_kUserList.elementVector.Count > 0 ? kMine.m_GuildInfo.m_szName : null;
             if (kReply is WD_ProtocolGuild.GSC_MAKE_GUILD_ACK kMade)
             {
                 kAccount.mGuild = kMade.m_kGuildInfo.m_szName;
@@ -1228,6 +1232,51 @@ namespace GameServer
                     }
                 }
             }
+        }
+
+        // A login's guild detail that names no guild tells the account what its join request led to (and its
+        // members are those told now): while it waits, the guild it waits for with no members (the client's
+        // waiting state); once an account of that guild keeps it joined, the guild's detail as another guild's
+        // (see Members), with the guild-event server. A refused request leaves it none.
+        private void Joined(Account kAccount, Protocol kLogin, List<Protocol> kReplies)
+        {
+            WD_ProtocolGuild.GSC_MY_GUILD_DETAIL_INFO_NTF kMine = kReplies.Find(r => r is WD_ProtocolGuild.GSC_MY_GUILD_DETAIL_INFO_NTF) as WD_ProtocolGuild.GSC_MY_GUILD_DETAIL_INFO_NTF;
+            WD_ProtocolAuth.GSC_USER_LOGIN_ACK kUser = kReplies.Find(r => r is WD_ProtocolAuth.GSC_USER_LOGIN_ACK) as WD_ProtocolAuth.GSC_USER_LOGIN_ACK;
+            if (kMine == null || kUser == null || !string.IsNullOrEmpty(kMine.m_GuildInfo.m_szName))
+                return;
+            string szGuild = kAccount.mJoin;
+            bool bJoined = false;
+            WD_GuildStruct.GuildUserInfo kKept;
+            foreach (Account kOther in Accounts())
+                if (kOther != kAccount)
+                    lock (kOther)
+                        if (!string.IsNullOrEmpty(kOther.mGuild) && kOther.mMembers.TryGetValue(kUser.m_UserBase.m_szUserNick, out kKept)
+                            && kKept != null && kKept.m_eJoinState == WD_Define.GUILD_JOIN_STATE.GJS_JOINED)
+                            (szGuild, bJoined) = (kOther.mGuild, true);
+            lock (kAccount)
+                kAccount.mMembers.Clear();
+            if (string.IsNullOrEmpty(szGuild))
+                return;
+            WD_ProtocolGuild.GSC_OTHER_GUILD_DETAIL_INFO_ACK kDetail = (WD_ProtocolGuild.GSC_OTHER_GUILD_DETAIL_INFO_ACK)Answer(new WD_ProtocolGuild.CGS_OTHER_GUILD_DETAIL_INFO_REQ { m_szGuildName = szGuild }, kLogin)[0];
+            Members(kDetail);
+            kMine.m_GuildInfo.CopyFrom(kDetail.m_GuildInfo);
+            kMine.m_GuildInfo.m_szName = szGuild;
+            kMine.m_GuildInfo.m_szEventServerIP = ((IPEndPoint)mListener.LocalEndpoint).Address.ToString();
+            kMine.m_GuildInfo.m_nEventServerPort = (short)Port;
+            if (bJoined)
+                Copy(kDetail.m_kUserList.elementVector, kMine.m_kUserList.elementVector);
+        }
+
+        // A ranking list's own ranking (m_UserRanking) is the account's, as its CGS_USER_RANKING_REQ is answered,
+        // where the data's names another player; its league list then holds that league's players (none without one).
+        private void Rank(Protocol kLogin, Protocol kReply)
+        {
+            FieldInfo kField = kReply is WD_ProtocolCommunity.GSC_USER_RANKING_LIST_ACK || kReply is WD_ProtocolCommunity.GSC_TOTAL_RANKING_LIST_ACK ? kReply.GetType().GetField("m_UserRanking") : null;
+            WD_Struct.TotalRankingUserInfo kOwn = kField == null ? null : ((WD_ProtocolCommunity.GSC_USER_RANKING_ACK)Answer(new WD_ProtocolCommunity.CGS_USER_RANKING_REQ(), kLogin)[0]).m_UserRanking;
+            if (kOwn == null || kOwn.m_nIdentity == ((WD_Struct.TotalRankingUserInfo)kField.GetValue(kReply)).m_nIdentity)
+                return;
+            kField.SetValue(kReply, kOwn);
+            (kReply as WD_ProtocolCommunity.GSC_USER_RANKING_LIST_ACK)?.m_RankingList.elementVector.RemoveAll(r => kOwn.m_nLeagueGrade <= 0 || r.m_nLeagueGrade != kOwn.m_nLeagueGrade);
         }
 
         // The member (its identity, nick, level and leader hero) that the account's login told.

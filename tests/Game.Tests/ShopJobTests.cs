@@ -366,7 +366,8 @@ namespace Game.Tests
         // The login's season reward request is answered once with its gift; the ranking button asks
         // for the player's league and the top players and lists both. A top player's friend button
         // asks that player to be a friend (a friend's row has none), a league row's visit button
-        // visits that player's town.
+        // visits that player's town. Another account (shielded) sees its own ranking: no league, so
+        // no league list and no total rank.
         [Fact]
         public void RankingListsTheLeagueAndTheTopPlayersAndTheSeasonRewardComesOnce()
         {
@@ -402,6 +403,20 @@ namespace Game.Tests
                 Assert.True(s.Until(() => s.Scenes.Contains("FriendTown") && Object.FindObjectOfType<FriendTownView>().FriendName.text == "Friend1", 3000));
                 Assert.Equal(2002, TownSession.Received<CCS_VISIT_USER_REQ>().Single().m_nVisiterIdentity);
                 Assert.Equal("3", Object.FindObjectOfType<FriendTownView>().FriendLevel.text);
+            }
+            using (TownSession s = TownSession.InTown("shielded"))
+            {
+                s.Command("Btn_Ranking OnClick");
+                Assert.True(s.Until(() => Object.FindObjectOfType<RankingView>()?._UserRankingUserInfo.m_nIdentity == 1011, 3000));
+                s.Frames(10);
+                Assert.True(GameObject.Find(Ranking + "Obj_NoLeague").activeSelf);
+                Assert.Equal("0", Label(Ranking + "Label_MyRankLeague"));
+                Assert.Empty(GameObject.Find(Ranking + "Grid_MyLeagueList").GetComponentsInChildren<RankingMyLeagueListItemView>());
+                Assert.Equal(0, GlobalData.Instance.m_PlayerPrefs_MyLeagueGrade);
+
+                s.Command("_RankingViewController SelectTopUserRanking");
+                Assert.True(s.Until(() => GameObject.Find(Ranking + "Grid_TopUserList/02") != null, 3000));
+                Assert.Equal("-", Label(Ranking + "Label_MyRankTotal"));
             }
         }
 

@@ -187,6 +187,66 @@ namespace Game.Tests
             }
         }
 
+        // A join request's outcome comes with the joiner's next login (a language change goes back to the
+        // login): while it waits, the guild button shows the request to Guild1 and another request is
+        // refused; once guilder has accepted it, the button opens Guild1's own view with its members, and
+        // the joiner registers on the guild's event server.
+        [Fact]
+        public void JoinRequestWaitsAtTheNextLoginAndTheAcceptedJoinerLogsInToItsGuild()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                const string Search = GuildMenu + "_Guild_NoGuildMenuView/Grid_SearchGuildList/";
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                s.Command("Label_FindGuildName OnSelect true");
+                s.Command("Label_FindGuildName OnInput Guild1");
+                s.Command("_Guild_NoGuildMenuView SearchGuild");
+                Assert.True(s.Until(() => GameObject.Find(Search + "Guild1/Msg_Request") != null, 3000));
+                s.Command("_GuildViewController OpenGuildRequestWindow " + Search + "Guild1/Msg_Request");
+                s.Command("_GuildViewController SendRequestJoinGuild");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_JOIN_GUILD_ACK>().Count == 1, 3000));
+
+                LogInAgain(s, "player1", 1);
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                Assert.True(s.Until(() => GameObject.Find(Search + "Guild2/Msg_Request") != null, 3000));
+                Guild_NoGuildMenuView search = TownMaster.Instance._GuildViewController._Guild_NoGuildMenuView;
+                Assert.Equal(WD_Define.GUILD_JOIN_STATE.GJS_REGISTERING, GuildManager.Instance.GetMyGuildJoinState());
+                Assert.True(search.Obj_RequestGuildInfo.activeSelf);
+                Assert.Equal("Guild1", search.RequestGuild.Label_Name.text);
+                s.Command("_GuildViewController OpenGuildRequestWindow " + Search + "Guild2/Msg_Request");
+                s.Command("_GuildViewController SendRequestJoinGuild");
+                s.Frames(100);
+                Assert.Single(TownSession.Received<WD_ProtocolGuild.CGS_JOIN_GUILD_REQ>());
+
+                LogInAgain(s, "guilder", 2);
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                s.Command("_Guild_MyMenuView SelectGuildRequestMenu");
+                s.Command("_Guild_MyMenuView AcceptGuildMember " + GuildMenu + "_Guild_MyMenuView/Grid_RequestList/Player1/Msg_Accept");
+                s.Command(GuildMenu + "guildConfirmPopupView/Btn_OK OnClick");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_ACCEPT_JOIN_GUILD_ACK>().Count == 1, 3000));
+
+                LogInAgain(s, "player1", 1);
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ>().Count == 2, 3000));
+                Assert.Equal(WD_Define.GUILD_JOIN_STATE.GJS_JOINED, GuildManager.Instance.GetMyGuildJoinState());
+                Assert.True(TownMaster.Instance._GuildViewController._Guild_MyMenuView.gameObject.activeSelf);
+                Assert.Equal(new[] { "Elder1", "Guilder", "Member1", "Player1" }, GuildManager.Instance.MyGuildUserList.elementVector.Select(m => m.m_szUserNick).OrderBy(n => n));
+                Assert.Equal(501, TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ>().Last().m_nGuildIdentity);
+            }
+        }
+
+        // The settings' language change (KOR 1, ENG 2) goes back to the login, where the ID is typed.
+        static void LogInAgain(TownSession s, string id, int language)
+        {
+            s.Command("Btn_Setting OnClick");
+            s.Command("_SettingViewController ClickLanguage");
+            s.Command(language + " OnClick");
+            s.Command("_GameOptionSetting ChangeLanguageOK");
+            Assert.True(s.Until(() => Application.loadedLevelName == "NewLogin", 300));
+            Assert.True(s.LogIn(id, () => Application.loadedLevelName == "Town" && TownMaster.Instance != null));
+            s.Frames(1000);
+        }
+
         // The guild master changes the emblem: the editor offers the emblem sheets' parts, and the
         // background and mark picked go in the request; the guild's emblem and gold follow the reply.
         [Fact]
