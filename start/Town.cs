@@ -190,6 +190,8 @@ namespace Start
             Prefab("Prefab/Building/Resource/StoreHouse02", typeof(StoreHouseBuilding));
             Prefab("Prefab/Building/Product/BlackSmith02", typeof(BlacksmithBuilding));
             Loaded("Prefab/Building/Defence/ArrowTower02", null, typeof(DefenceBuilding));
+            Prefab("Prefab/Building/Defence/Guardian02", typeof(BunkerBuilding));
+            Prefab("Prefab/Building/Defence/Guardian03", typeof(BunkerBuilding));
             // The town's obstacles and its gimmick (WD_Building BuildingResource).
             Loaded("Prefab/Building/Elimination/Tree", null, typeof(TownObstacleBuilding));
             Loaded("Prefab/Building/Elimination/Rock", null, typeof(TownObstacleBuilding));

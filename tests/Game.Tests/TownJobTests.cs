@@ -26,7 +26,7 @@ namespace Game.Tests
         // Upgrade window OK → CGS_BUILDING_UPGRADE_REQ for the selected building; the ACK starts the
         // timer and charges the price; only when the table's time is up does the accept button come, and
         // its CGS_BUILDING_STATE_CHANGE_ACK makes the mine the level 2 building in the town and in
-        // the user data.
+        // the user data. The guardian's completion keeps it, and it upgrades again from level 2.
         [Fact]
         public void BuildingUpgradeRunsItsTimeAndTheAcceptedCompletionLevelsTheBuildingUp()
         {
@@ -47,6 +47,17 @@ namespace Game.Tests
                 Assert.Equal(3002, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_STATE_CHANGE_REQ>().Single().m_nBuildingDBKey);
                 Assert.Equal(10202, Mine().TableIndex);
                 Assert.Equal(BUILDING_STATE.BS_IDLE, Mine().BuildingState);
+
+                // The guardian's level 2 has a prefab of its own: its completion keeps the guardian in
+                // the town, whose next upgrade window is the level 2 guardian's (300 gold) and goes out.
+                UpgradeAndAccept(s, "Guardian", 3007, Windows()._UpgradeUI_Guardian, 200, 4700);
+                Assert.Equal(10702, TownSession.Building<DefaultBuilding>(3007).TableIndex);
+                s.Command("TownMaster SelectBuildingMaster Guardian02");
+                s.Command("TownMainViewController InvokeOpenBuildUpgradeWindow");
+                Assert.Equal(TownMaster.Instance.NumberFormatConverter(300), Windows()._UpgradeUI_Guardian.BuildingUpgrade_NeedGold.text);
+                s.Command("TownMainViewController InvokeUpgradeBuilding");
+                Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3007).BuildingState == BUILDING_STATE.BS_UPGRADE, 3000));
+                Assert.Equal(new long[] { 3002, 3007, 3007 }, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_UPGRADE_REQ>().Select(r => r.m_nBuildingDBKey));
             }
         }
 
