@@ -87,6 +87,12 @@ namespace Start
             TownMainViewController town = Object.FindObjectOfType<TownMainViewController>();
             town._GameViewMenuBaseView.CloseButton.AddComponent<ChangeViewParameter>().ViewType = TownMainViewController.ViewType.TownMenu;
             ButtonMessage(town._GameViewMenuBaseView.CloseButton, town, "InvokeOpenView");
+            // The memory book's close button (on its panel's template, kept across towns; the panel is
+            // made when the book first opens) goes back to the town menu the same way (UIOn gives its
+            // message to the back key).
+            GameObject bookClose = ((GameObject)Resources.Load("Prefab/Panel/MenuMemoryBook")).GetComponent<MemoryBookControlView>().CloseButton;
+            Holding<ChangeViewParameter>(bookClose).ViewType = TownMainViewController.ViewType.TownMenu;
+            ButtonMessage(bookClose, town, "InvokeOpenView");
             // The name and level shown over the selected building.
             Holding<FollowTarget>(play.BuildingInfoIconPrefab);
             Holding<BuildingInfoIconView>(play.BuildingInfoIconPrefab);

@@ -392,26 +392,36 @@ namespace Game.Tests
             }
         }
 
-        // The memory book asks the server for the achievements and lists the book's adventurers:
-        // the guard reached its top level, the captain is not in the list (not got), the sage's
-        // page opens on its type.
+        // The memory book asks the server for the achievements and lists the book's adventurers
+        // (the knight and the warrior first): the guard reached its top level, the captain is not in the list (not got), the sage's
+        // page opens on its type. Its close button goes back to the town menu, and the book opened
+        // again lists its rows anew from the achievements it has (no second request).
         [Fact]
         public void TheMemoryBookShowsTheServersAchievements()
         {
             using (TownSession s = TownSession.InTown())
             {
+                s.Command("Btn_TownMenu OnClick");
                 s.Command("Btn_BT_LIBRARY OnClick");
                 Assert.True(s.Until(() => UserDataManager.Instance.MyHeroAchievementList.elementVector.Count == 2, 3000));
                 Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_HERO_ACHIEVEMENT_LIST_REQ>());
                 MemoryBookHeroMenuView book = Object.FindObjectOfType<MemoryBookViewController>()._MemoryBookControlView._MemoryBookHeroMenuView;
-                Assert.Equal(new[] { 1003, 1004, 1005 }, book.List_HeroView.Select(v => v.HeroBaseData.HeroIndex));
-                Assert.True(book.List_HeroView[0].Obj_MaxLevel.activeSelf);
-                Assert.True(book.List_HeroView[1].Obj_NotGot.activeSelf);
-                Assert.False(book.List_HeroView[2].Obj_NotGot.activeSelf);
+                Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1005 }, book.List_HeroView.Select(v => v.HeroBaseData.HeroIndex));
+                Assert.True(book.List_HeroView[2].Obj_MaxLevel.activeSelf);
+                Assert.True(book.List_HeroView[3].Obj_NotGot.activeSelf);
+                Assert.False(book.List_HeroView[4].Obj_NotGot.activeSelf);
 
-                s.Command("_MemoryBookHeroMenuView SelectHero " + Start.Program.PathOf(book.List_HeroView[2].Msg_Select.transform));
+                s.Command("_MemoryBookHeroMenuView SelectHero " + Start.Program.PathOf(book.List_HeroView[4].Msg_Select.transform));
                 Assert.True(book._MemoryBookHeroSelectView.gameObject.activeSelf);
                 Assert.Equal("Melee, Female", book._MemoryBookHeroSelectView.Label_Type.text);
+
+                s.Command(Start.Program.PathOf(Object.FindObjectOfType<MemoryBookViewController>()._MemoryBookControlView.CloseButton.transform) + " OnClick");
+                Assert.Equal(TownMainViewController.ViewType.TownMenu, TownMaster.Instance.TownMainView.NowViewType);
+                Assert.Empty(book.List_HeroView);
+                s.Command("Btn_BT_LIBRARY OnClick");
+                Assert.Equal(5, book.List_HeroView.Count);
+                Assert.True(book.List_HeroView[2].Obj_MaxLevel.activeSelf);
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_HERO_ACHIEVEMENT_LIST_REQ>());
             }
         }
 
