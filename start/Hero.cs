@@ -1,7 +1,8 @@
 // The start's part for the hero jobs (teams, growth, keepers, altar, memory book, hall of heroes,
 // gems): the hero lobby's stage that the town scene held (its camera, the three slots with their
 // hero, arrow and stamina colliders on the TownHero layer, which a "tap X Y" hits), the list rows
-// the hero views instantiate, and the hero prefabs the lobby and the hero views show.
+// the hero views instantiate, the growth result window's close button (shown when its effect ends), and the hero
+// prefabs the lobby and the hero views show.
 using UnityEngine;
 
 namespace Start
@@ -53,6 +54,9 @@ namespace Start
             GetActionResultView result = heroMenu._GetActionResultView;
             result.heroStone = Child<HeroStone>(result.gameObject, "Obj_HeroStone");
             result.Obj_HeroStone = result.heroStone.gameObject;
+            // Its effect ends (ResultEffect) and its close button closes it, as its back key does.
+            result.gameObject.AddComponent<ResultEffect>();
+            ButtonMessage(result.Btn_Close.gameObject, result, "Close");
 
             HeroLobbyViewController lobby = Object.FindObjectOfType<TownMaster>().HeroLobby;
             GameObject camera = new GameObject("Camera_Lobby");

@@ -1,6 +1,7 @@
 // The start's part for the shop jobs (builders, the Booboo shop, the cash shop, the item shop): the builder models
 // the builder shop shows (no art: blank objects), the cash shop's, Booboo's and item shop's row info buttons, and the Booboo
-// row's sold-out cover, which the player taps once the day's purchases are used up.
+// row's sold-out cover, which the player taps once the day's purchases are used up, and the hero summon results'
+// close buttons, shown when their effect ends (ResultEffect).
 using UnityEngine;
 
 namespace Start
@@ -25,6 +26,34 @@ namespace Start
                 ZenShopBtnView row = kinds[i].GetComponent<ZenShopBtnView>();
                 row.InfoBtnMsg.functionName = infos[i];
                 row.InfoBtnMsg.transform.parent = row.Msg.transform.parent;
+            }
+            // The shop's one-hero summon results (its panel, made when the shop first opens, comes from
+            // a template kept across towns): their effect ends (ResultEffect) and their close button
+            // sends CloseGetGoodsWindow to this town's shop, which closes them and shows its hero rows.
+            MenuCashShop panel = ((GameObject)Resources.Load("Prefab/Panel/MenuCashShop")).GetComponent<MenuCashShop>();
+            foreach (GetActionResultView result in new[] { panel.GetNormalItem_1, panel.GetSpecialItem_1 })
+            {
+                if (result.GetComponent<ResultEffect>() == null)
+                    result.gameObject.AddComponent<ResultEffect>();
+                ButtonMessage(result.Btn_Close.gameObject, shop, "CloseGetGoodsWindow");
+            }
+        }
+
+        // A hero result window's effect (GetActionResultView), which the engine plays when the window
+        // shows: its end event sends EndEffect, which shows the window's close button.
+        public sealed class ResultEffect : MonoBehaviour
+        {
+            private const float Seconds = 1.5f; // the window's half second before the stone, and its clip
+
+            private void OnEnable()
+            {
+                StartCoroutine(End());
+            }
+
+            private System.Collections.IEnumerator End()
+            {
+                yield return new WaitForSeconds(Seconds);
+                SendMessage("EndEffect");
             }
         }
 

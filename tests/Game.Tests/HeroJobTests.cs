@@ -157,7 +157,8 @@ namespace Game.Tests
         }
 
         // A hero at its top class does not evolve; the guard at its top level does, for the token
-        // and the mana the table asks: the ACK's hero (the captain) takes its place.
+        // and the mana the table asks: the ACK's hero (the captain) takes its place, and the result
+        // window closes with its close button, shown when its effect ends.
         [Fact]
         public void EvolvingATopLevelHeroReplacesItWithTheNextClass()
         {
@@ -178,6 +179,10 @@ namespace Game.Tests
                 Assert.Equal(2000, UserDataManager.Instance.GetManaStone());
                 Assert.Equal(1, UserDataManager.Instance.GetItemCountByCode(701002));
                 Assert.Equal("Evolved", HeroMenu()._GetActionResultView.Label_Desc.text);
+                GetActionResultView result = HeroMenu()._GetActionResultView;
+                Assert.True(s.Until(() => result.gameObject.activeSelf && result.Btn_Close.gameObject.activeSelf, 600));
+                s.Command(Start.Program.PathOf(result.Btn_Close.transform) + " OnClick");
+                Assert.False(result.gameObject.activeSelf);
             }
         }
 
@@ -361,7 +366,9 @@ namespace Game.Tests
 
         // The hero shop refuses the row the player can't pay (5000 mana); the gold row goes to the
         // server and its hero joins the list for its 1000 gold, and again, another hero with a key
-        // of its own; the gacha box takes its 10 crystals and adds its 500 gold.
+        // of its own; each summon's result window closes with its close button, shown when its
+        // effect ends, and the shop's hero rows show again; the gacha box takes its 10 crystals and
+        // adds its 500 gold.
         [Fact]
         public void BuyingAHeroAndAGachaBoxFromTheShop()
         {
@@ -380,6 +387,13 @@ namespace Game.Tests
                     Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(hero) != null, 3000));
                     Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_HERO_REQ>().Last().m_nShopIndex);
                     Assert.Equal(hero == 2015 ? 4000 : 3000, UserDataManager.Instance.GetGold());
+                    MenuCashShop menu = Object.FindObjectOfType<MenuCashShop>();
+                    Assert.False(menu.Category_Hero.gameObject.activeSelf);
+                    Assert.True(s.Until(() => menu.GetNormalItem_1.Btn_Close.gameObject.activeSelf, 300));
+                    s.Command(Shop + "GetNormalItem_1/Btn_Close OnClick");
+                    Assert.False(menu.GetNormalItem_1.gameObject.activeSelf);
+                    Assert.True(menu.Category_Hero.gameObject.activeSelf);
+                    Assert.False(GlobalData.Instance.BackButtonLock);
                 }
                 Assert.Equal(500, UserDataManager.Instance.GetSoul());
 
