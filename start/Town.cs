@@ -87,6 +87,12 @@ namespace Start
             TownMainViewController town = Object.FindObjectOfType<TownMainViewController>();
             town._GameViewMenuBaseView.CloseButton.AddComponent<ChangeViewParameter>().ViewType = TownMainViewController.ViewType.TownMenu;
             ButtonMessage(town._GameViewMenuBaseView.CloseButton, town, "InvokeOpenView");
+            // The memory book's close button (on its panel's template, kept across towns; the panel is
+            // made when the book first opens) goes back to the town menu the same way (UIOn gives its
+            // message to the back key).
+            GameObject bookClose = ((GameObject)Resources.Load("Prefab/Panel/MenuMemoryBook")).GetComponent<MemoryBookControlView>().CloseButton;
+            Holding<ChangeViewParameter>(bookClose).ViewType = TownMainViewController.ViewType.TownMenu;
+            ButtonMessage(bookClose, town, "InvokeOpenView");
             // The name and level shown over the selected building.
             Holding<FollowTarget>(play.BuildingInfoIconPrefab);
             Holding<BuildingInfoIconView>(play.BuildingInfoIconPrefab);
@@ -190,6 +196,8 @@ namespace Start
             Prefab("Prefab/Building/Resource/StoreHouse02", typeof(StoreHouseBuilding));
             Prefab("Prefab/Building/Product/BlackSmith02", typeof(BlacksmithBuilding));
             Loaded("Prefab/Building/Defence/ArrowTower02", null, typeof(DefenceBuilding));
+            Prefab("Prefab/Building/Defence/Guardian02", typeof(BunkerBuilding));
+            Prefab("Prefab/Building/Defence/Guardian03", typeof(BunkerBuilding));
             // The town's obstacles and its gimmick (WD_Building BuildingResource).
             Loaded("Prefab/Building/Elimination/Tree", null, typeof(TownObstacleBuilding));
             Loaded("Prefab/Building/Elimination/Rock", null, typeof(TownObstacleBuilding));

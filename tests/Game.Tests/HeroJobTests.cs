@@ -169,7 +169,8 @@ namespace Game.Tests
         }
 
         // A hero at its top class does not evolve; the guard at its top level does, for the token
-        // and the mana the table asks: the ACK's hero (the captain) takes its place.
+        // and the mana the table asks: the ACK's hero (the captain) takes its place, and the result
+        // window closes with its close button, shown when its effect ends.
         [Fact]
         public void EvolvingATopLevelHeroReplacesItWithTheNextClass()
         {
@@ -190,6 +191,10 @@ namespace Game.Tests
                 Assert.Equal(2000, UserDataManager.Instance.GetManaStone());
                 Assert.Equal(1, UserDataManager.Instance.GetItemCountByCode(701002));
                 Assert.Equal("Evolved", HeroMenu()._GetActionResultView.Label_Desc.text);
+                GetActionResultView result = HeroMenu()._GetActionResultView;
+                Assert.True(s.Until(() => result.gameObject.activeSelf && result.Btn_Close.gameObject.activeSelf, 600));
+                s.Command(Start.Program.PathOf(result.Btn_Close.transform) + " OnClick");
+                Assert.False(result.gameObject.activeSelf);
             }
         }
 
@@ -373,7 +378,9 @@ namespace Game.Tests
 
         // The hero shop refuses the row the player can't pay (5000 mana); the gold row goes to the
         // server and its hero joins the list for its 1000 gold, and again, another hero with a key
-        // of its own; the gacha box takes its 10 crystals and adds its 500 gold.
+        // of its own; each summon's result window closes with its close button, shown when its
+        // effect ends, and the shop's hero rows show again; the gacha box takes its 10 crystals and
+        // adds its 500 gold.
         [Fact]
         public void BuyingAHeroAndAGachaBoxFromTheShop()
         {
@@ -392,6 +399,13 @@ namespace Game.Tests
                     Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(hero) != null, 3000));
                     Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_HERO_REQ>().Last().m_nShopIndex);
                     Assert.Equal(hero == 2015 ? 4000 : 3000, UserDataManager.Instance.GetGold());
+                    MenuCashShop menu = Object.FindObjectOfType<MenuCashShop>();
+                    Assert.False(menu.Category_Hero.gameObject.activeSelf);
+                    Assert.True(s.Until(() => menu.GetNormalItem_1.Btn_Close.gameObject.activeSelf, 300));
+                    s.Command(Shop + "GetNormalItem_1/Btn_Close OnClick");
+                    Assert.False(menu.GetNormalItem_1.gameObject.activeSelf);
+                    Assert.True(menu.Category_Hero.gameObject.activeSelf);
+                    Assert.False(GlobalData.Instance.BackButtonLock);
                 }
                 Assert.Equal(500, UserDataManager.Instance.GetSoul());
 
@@ -405,27 +419,38 @@ namespace Game.Tests
         }
 
         // The memory book asks the server for the achievements, the kinds of the account's heroes
-        // (1001 to 1005, the guard 1003 alone at its top level), and lists the book's adventurers:
-        // all got, the guard at its top level, the captain not; the sage's page opens on its type.
+        // (1001 to 1005, the guard 1003 alone at its top level), and lists the book's adventurers
+        // (the knight and the warrior first): all got, the guard at its top level, the captain not; the sage's
+        // page opens on its type. Its close button goes back to the town menu, and the book opened
+        // again lists its rows anew from the achievements it has (no second request).
         [Fact]
         public void TheMemoryBookShowsTheServersAchievements()
         {
             using (TownSession s = TownSession.InTown())
             {
+                s.Command("Btn_TownMenu OnClick");
                 s.Command("Btn_BT_LIBRARY OnClick");
                 Assert.True(s.Until(() => UserDataManager.Instance.MyHeroAchievementList.elementVector.Count == 5, 3000));
                 Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1005 }, UserDataManager.Instance.MyHeroAchievementList.elementVector.Select(a => a.m_nHeroIndex));
                 Assert.Equal(new[] { 1003 }, UserDataManager.Instance.MyHeroAchievementList.elementVector.Where(a => a.m_bIsAchivement == 1).Select(a => a.m_nHeroIndex));
                 Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_HERO_ACHIEVEMENT_LIST_REQ>());
                 MemoryBookHeroMenuView book = Object.FindObjectOfType<MemoryBookViewController>()._MemoryBookControlView._MemoryBookHeroMenuView;
-                Assert.Equal(new[] { 1003, 1004, 1005 }, book.List_HeroView.Select(v => v.HeroBaseData.HeroIndex));
-                Assert.True(book.List_HeroView[0].Obj_MaxLevel.activeSelf);
-                Assert.False(book.List_HeroView[1].Obj_MaxLevel.activeSelf);
+                Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1005 }, book.List_HeroView.Select(v => v.HeroBaseData.HeroIndex));
+                Assert.True(book.List_HeroView[2].Obj_MaxLevel.activeSelf);
+                Assert.False(book.List_HeroView[3].Obj_MaxLevel.activeSelf);
                 Assert.DoesNotContain(book.List_HeroView, v => v.Obj_NotGot.activeSelf);
 
-                s.Command("_MemoryBookHeroMenuView SelectHero " + Start.Program.PathOf(book.List_HeroView[2].Msg_Select.transform));
+                s.Command("_MemoryBookHeroMenuView SelectHero " + Start.Program.PathOf(book.List_HeroView[4].Msg_Select.transform));
                 Assert.True(book._MemoryBookHeroSelectView.gameObject.activeSelf);
                 Assert.Equal("Melee, Female", book._MemoryBookHeroSelectView.Label_Type.text);
+
+                s.Command(Start.Program.PathOf(Object.FindObjectOfType<MemoryBookViewController>()._MemoryBookControlView.CloseButton.transform) + " OnClick");
+                Assert.Equal(TownMainViewController.ViewType.TownMenu, TownMaster.Instance.TownMainView.NowViewType);
+                Assert.Empty(book.List_HeroView);
+                s.Command("Btn_BT_LIBRARY OnClick");
+                Assert.Equal(5, book.List_HeroView.Count);
+                Assert.True(book.List_HeroView[2].Obj_MaxLevel.activeSelf);
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_HERO_ACHIEVEMENT_LIST_REQ>());
             }
         }
 
