@@ -27,7 +27,8 @@
 // told the account of each identity (a
 // hero's or building's DB key, and their gem slots) is kept (see Tell): a "+<n>"/"-<n>" of a reply to
 // a request naming it changes that, "<request field>.<field>=<value>" (or ">=<n>") tests it, and
-// "$new" is a DB key of its own in the account; a number field's value {"<field>": {"<n>": <value>,
+// "$new" is a DB key of its own in the account ("$next.<column>": a column of the sheet row of its
+// building's next level, see Next); a number field's value {"<field>": {"<n>": <value>,
 // ...}} is the value of the greatest <n> not above the reply's <field> (a level from the soul),
 // "<list field>=<value>" holds when the request's list holds the value, and a value {"$<list field>":
 // {"<conditions>": <value>, ...}} sums, over the identities the request's list holds, the value of the
@@ -266,7 +267,14 @@ namespace GameServer
                     Protocol kReply = mFactories[szMessage].getProtocol();
                     bool bReply = IsReply(szMessage);
                     Total(kReply, bReply ? kUser : null, kCommunity, false);
-                    Fill(kReply, Recall(kAccount, kReply, kEntry, kRequest), kRequest);
+                    JsonData kValues = Next(kAccount, Recall(kAccount, kReply, kEntry, kRequest), kRequest);
+                    if (kValues == null)
+                    {
+                        Protocol kNak = FindReply(kRequest.repository_id(), "_REQ", "_NAK").getProtocol();
+                        kNak.m_nTag = kRequest.m_nTag;
+                        return new List<Protocol> { kNak };
+                    }
+                    Fill(kReply, kValues, kRequest);
                     Produce(kAccount, kRequest, kReply);
                     Protocol kRefusal = bReply ? Refuse(kRequest, kReply) : null;
                     if (kRefusal != null)
@@ -937,19 +945,30 @@ namespace GameServer
                             kAccount.mRepaired.Add(long.Parse(szKey, CultureInfo.InvariantCulture));
         }
 
-        // A resource building holds what it produced since its last harvest (a CGS_RESOURCE_HARVEST_REQ's ACK), as the
+        // A resource building holds what it produced since its last harvest (a CGS_RESOURCE_HARVEST_REQ's ACK) or its build's
+        // or upgrade's completion (a GSC_BUILDING_STATE_CHANGE_ACK), as the
         // sheet row of its index (WD_Building's BuildingFunction) has it: each <resource>TickSec (or TicSec) above 0
-        // makes that much of the resource a second, up to Max<resource>; before its first harvest, what the data's
-        // resource list states. A resource list's m_nResource is what its building holds; a harvest adds it to the
-        // reply's totals of that resource (see Totals).
+        // makes that much of the resource a second, up to Max<resource>; before either, what the data's
+        // resource list states. A resource list lists the account's resource buildings (their type: BuildingBase's), its
+        // m_nResource what each holds; a harvest adds it to the reply's totals of that resource (see Totals).
         private void Produce(Account kAccount, Protocol kRequest, Protocol kReply)
         {
             lock (kAccount)
             {
+                if (kReply is WD_ProtocolTown.GSC_BUILDING_STATE_CHANGE_ACK kDone)
+                    kAccount.mHarvested[kDone.m_kBuildingInfo.m_nBuildingDBKey] = DateTime.UtcNow;
                 if (kReply is WD_ProtocolTown.GCS_PRODUCT_RESOURCELIST_ACK kList)
-                    foreach (WD_Struct.ProductResourceInfo kInfo in kList.m_ResourceInfoList.elementVector)
-                        foreach (long nHeld in Held(kAccount, kInfo.m_nBuildingDBKey, kInfo.m_nResource).Values)
-                            kInfo.m_nResource = (int)nHeld;
+                {
+                    List<WD_Struct.ProductResourceInfo> kListed = new List<WD_Struct.ProductResourceInfo>(kList.m_ResourceInfoList.elementVector);
+                    kList.m_ResourceInfoList.elementVector.Clear();
+                    foreach (KeyValuePair<long, WD_Struct.BuildingInfo> kBuilt in kAccount.mBuilt)
+                        foreach (long nHeld in Held(kAccount, kBuilt.Key, kListed.Find(i => i.m_nBuildingDBKey == kBuilt.Key)?.m_nResource ?? 0).Values)
+                        {
+                            string szBase = Sheet("WD_Building/BuildingInfo")[kBuilt.Value.m_nBuildingIndex.ToString(CultureInfo.InvariantCulture)]["BaseBuilding_Index"];
+                            kList.m_ResourceInfoList.elementVector.Add(new WD_Struct.ProductResourceInfo { m_nBuildingDBKey = kBuilt.Key, m_nResource = (int)nHeld,
+                                m_eBuildingType = (WD_Define.BUILDING_TYPE)Enum.Parse(typeof(WD_Define.BUILDING_TYPE), Sheet("WD_Building/BuildingBase")[szBase]["BuildingType"]) });
+                        }
+                }
                 if (!(kRequest is WD_ProtocolTown.CGS_RESOURCE_HARVEST_REQ kHarvest) || !(kReply is WD_ProtocolTown.GCS_RESOURCE_HARVEST_ACK))
                     return;
                 Dictionary<string, object> kTold;
@@ -997,6 +1016,24 @@ namespace GameServer
                 else if (kField.GetValue(kReply) is Protocol kStruct && !kField.Name.Contains("Add"))
                     Add(kStruct, szUser, n);
             }
+        }
+
+        // A value "$next.<column>" is that column of the WD_Building BuildingInfo row of the next level (NextBuilding_Index)
+        // of the building the request names, as the account keeps it: its price, time, experience and index. A building
+        // with no next level has none (null: the request's NAK answers).
+        private JsonData Next(Account kAccount, JsonData kEntry, Protocol kRequest)
+        {
+            string szJson = kEntry.ToJson();
+            WD_Struct.BuildingInfo kBuilt;
+            Dictionary<string, string> kRow, kNext = null;
+            long nKey;
+            if (!szJson.Contains("$next."))
+                return kEntry;
+            lock (kAccount)
+                if (long.TryParse(Identity(kRequest, null), out nKey) && kAccount.mBuilt.TryGetValue(nKey, out kBuilt) && kBuilt != null
+                    && Sheet("WD_Building/BuildingInfo").TryGetValue(kBuilt.m_nBuildingIndex.ToString(CultureInfo.InvariantCulture), out kRow))
+                    Sheet("WD_Building/BuildingInfo").TryGetValue(kRow["NextBuilding_Index"], out kNext);
+            return kNext == null ? null : JsonMapper.ToObject(Regex.Replace(szJson, @"\$next\.(\w+)", m => kNext[m.Groups[1].Value]));
         }
 
         // The sheets the data tables are made from (stubs/PatchServer/Sheets, which the builds copy).

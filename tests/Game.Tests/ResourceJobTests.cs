@@ -46,7 +46,52 @@ namespace Game.Tests
                 Assert.True(s.Until(() => Gold > 6000, 3000));
                 Assert.InRange(Gold - 6000, held - 20, held + 20);
                 Assert.Equal(2, TownSession.Received<WD_ProtocolTown.CGS_RESOURCE_HARVEST_REQ>().Count);
+
+                // A mine built now (3016) makes nothing while it is built (its collect sends nothing), then
+                // counts from its completion: a harvest adds what it shows, and after a visit the resource
+                // list gives it back what it made, which the next harvest adds.
+                s.Command("Btn_Build OnClick");
+                s.Command("_BuildViewController OnClickTabProduct");
+                s.Command("TownMainViewController InvokeSelectConstructionBuilding BuildController/_BuildViewController/menuRootObject/MenuBuild(Clone)/BuildScrollView2/Grid/002/Frame/SelectButton");
+                s.Command("TownMainViewController InvokeBuildBarAcceptButton");
+                Assert.True(s.Until(() => TownSession.Building<CollectBuilding>(3016) != null, 3000));
+                Harvest(s, 3016);
+                s.Frames(10);
+                Assert.Equal(2, TownSession.Received<WD_ProtocolTown.CGS_RESOURCE_HARVEST_REQ>().Count);
+                Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 3000));
+                s.Command("BuildController UpgradingCompleteAccept Btn_UpgradeAccept");
+                Assert.True(s.Until(() => TownSession.Building<CollectBuilding>(3016).HaveResourceGold >= 30, 100000));
+                HarvestAddsWhatItShows(s, 3016);
+                Assert.True(s.Until(() => TownSession.Building<CollectBuilding>(3016).HaveResourceGold >= 20, 100000));
+
+                BattleJobTests.EnterStage1_2(s);
+                s.Command("NewBattleUI_Base OnClickBtnExit");
+                s.Command("CommonPopupView OnClickOKButton");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolTown.GCS_PRODUCT_RESOURCELIST_ACK>().Count == 2 && TownSession.Building<CollectBuilding>(3016) != null, 3000));
+                s.Frames(10);
+                WD_Struct.ProductResourceInfo[] listed = TownSession.Sent<WD_ProtocolTown.GCS_PRODUCT_RESOURCELIST_ACK>().Last().m_ResourceInfoList.elementVector.ToArray();
+                Assert.Equal(new long[] { 3002, 3016 }, listed.Select(r => r.m_nBuildingDBKey));
+                Assert.InRange(listed[1].m_nResource, 20, 1000);
+                Assert.Equal(listed[1].m_nResource, TownSession.Building<CollectBuilding>(3016).AlreadyHaveResourceGold);
+                Assert.True(s.Until(() => TownSession.Building<CollectBuilding>(3016).HaveResourceGold > listed[1].m_nResource, 100000));
+                HarvestAddsWhatItShows(s, 3016);
             }
+        }
+
+        static void Harvest(TownSession s, long key)
+        {
+            TownMaster.Instance.SelectBuildingMaster(TownSession.Building<CollectBuilding>(key).gameObject);
+            s.Command("TownMainViewController InvokeGetResourceNow");
+        }
+
+        static void HarvestAddsWhatItShows(TownSession s, long key)
+        {
+            int before = Gold, harvests = TownSession.Received<WD_ProtocolTown.CGS_RESOURCE_HARVEST_REQ>().Count;
+            float held = TownSession.Building<CollectBuilding>(key).HaveResourceGold;
+            Harvest(s, key);
+            Assert.True(s.Until(() => Gold > before, 3000));
+            Assert.Equal(key, TownSession.Received<WD_ProtocolTown.CGS_RESOURCE_HARVEST_REQ>()[harvests].m_nBuildingIdentity);
+            Assert.InRange(Gold - before, held - 20, held + 20);
         }
 
         const string TempleTabs = "CrystalTempleViewController/menuRootObject/MenuCrystalTemple(Clone)/ProductionList_Grids";

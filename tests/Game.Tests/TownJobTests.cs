@@ -144,11 +144,24 @@ namespace Game.Tests
                 Assert.Contains(TownMaster.Instance.TownMainView.ResidentList, r => r.GetComponent<Resident>().UniqueKey == 2001);
                 Assert.DoesNotContain(EntityMaster.Instance.UpdateEntities.ToArray(), e => e is SoldierUnit);
 
+                // Its upgrade is the sheet's next row (10202: 100 gold, 3 s), completed as 3016's level 2; at that
+                // last level the upgrade sends nothing.
+                TownMaster.Instance.SelectBuildingMaster(built.gameObject);
+                UpgradeAndAccept(s, null, 3016, Windows()._UpgradeUI_GoldMine, 100, 4850);
+                Assert.Equal((10202, BUILDING_STATE.BS_IDLE), (UserDataManager.Instance.GetBuildingInfoByDBKey(3016).m_nBuildingIndex, UserDataManager.Instance.GetBuildingInfoByDBKey(3016).m_eBuildingState));
+                Assert.Equal(10202, TownSession.Building<DefaultBuilding>(3016).TableIndex);
+                TownMaster.Instance.SelectBuildingMaster(TownSession.Building<DefaultBuilding>(3016).gameObject);
+                s.Command("TownMainViewController InvokeOpenBuildUpgradeWindow");
+                s.Command("TownMainViewController InvokeUpgradeBuilding");
+                s.Frames(30);
+                Assert.Single(TownSession.Received<WD_ProtocolTown.CGS_BUILDING_UPGRADE_REQ>());
+
                 BattleJobTests.EnterStage1_2(s);
                 s.Command("NewBattleUI_Base OnClickBtnExit");
                 s.Command("CommonPopupView OnClickOKButton");
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownSession.Building<DefaultBuilding>(3016) != null, 3000));
                 Assert.Equal(BUILDING_STATE.BS_IDLE, TownSession.Building<DefaultBuilding>(3016).BuildingState);
+                Assert.Equal(10202, TownSession.Building<DefaultBuilding>(3016).TableIndex);
                 Assert.True(request.m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(3016).m_stPos));
             }
         }
@@ -342,7 +355,8 @@ namespace Game.Tests
         // gold, and the completion is accepted when the time is up.
         static void UpgradeAndAccept(TownSession s, string name, long key, BuildingUpgradeUI window, int price, int goldLeft)
         {
-            s.Command("TownMaster SelectBuildingMaster " + name);
+            if (name != null)
+                s.Command("TownMaster SelectBuildingMaster " + name);
             s.Command("TownMainViewController InvokeOpenBuildUpgradeWindow");
             Assert.Equal(TownMaster.Instance.NumberFormatConverter(price), window.BuildingUpgrade_NeedGold.text);
             s.Command("TownMainViewController InvokeUpgradeBuilding");
