@@ -49,14 +49,11 @@ namespace Game.Tests
                 Assert.Equal(BUILDING_STATE.BS_IDLE, Mine().BuildingState);
 
                 // The guardian's level 2 has a prefab of its own: its completion keeps the guardian in
-                // the town, whose next upgrade window is the level 2 guardian's (300 gold) and goes out.
+                // the town, whose next upgrade is the sheet's level 3 row (300 gold), completed as level 3.
                 UpgradeAndAccept(s, "Guardian", 3007, Windows()._UpgradeUI_Guardian, 200, 4700);
                 Assert.Equal(10702, TownSession.Building<DefaultBuilding>(3007).TableIndex);
-                s.Command("TownMaster SelectBuildingMaster Guardian02");
-                s.Command("TownMainViewController InvokeOpenBuildUpgradeWindow");
-                Assert.Equal(TownMaster.Instance.NumberFormatConverter(300), Windows()._UpgradeUI_Guardian.BuildingUpgrade_NeedGold.text);
-                s.Command("TownMainViewController InvokeUpgradeBuilding");
-                Assert.True(s.Until(() => TownSession.Building<DefaultBuilding>(3007).BuildingState == BUILDING_STATE.BS_UPGRADE, 3000));
+                UpgradeAndAccept(s, "Guardian02", 3007, Windows()._UpgradeUI_Guardian, 300, 4400);
+                Assert.Equal(10703, TownSession.Building<DefaultBuilding>(3007).TableIndex);
                 Assert.Equal(new long[] { 3002, 3007, 3007 }, TownSession.Received<WD_ProtocolTown.CGS_BUILDING_UPGRADE_REQ>().Select(r => r.m_nBuildingDBKey));
             }
         }
