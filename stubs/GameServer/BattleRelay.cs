@@ -14,7 +14,10 @@
 // joined is told the raid's state (SBC_PVP_BATTLE_STATE_NTF) on each change and when it asks; one
 // who joins (load complete) is sent the raid so far. A turn asked for again is sent again.
 // Each raid is recorded in <Replays[0]>/<battle number>.txt as plain ReaL frames, what the attacker
-// was sent (the invasion, the states, the turns, the result): the replay file the client plays. A
+// was sent (the invasion, the states, the turns, the result): the replay file the client plays. A live
+// raid's battle number is one above the largest known (the recorded raids', the battle histories sent);
+// its results' histories carry it, its replay file and the units the attacker placed (its start state),
+// and the defender's result's totals are changes of the defender's (GameServer.Change). A
 // player whose town a recorded raid (in any of the Replays folders) attacked is raided by it when
 // the game asks whether a battle is on (CBS_CHECK_EXIST_PLAYING_GAME_REQ), once a connection: the
 // relay sends the recorded attacker's side again on its own clock, as the live relay did.
@@ -43,6 +46,8 @@ namespace GameServer
         // The player of each connection (its login's nick), and the connections a recorded raid has raided.
         private readonly Dictionary<NetworkStream, string> mPlayers = new Dictionary<NetworkStream, string>();
         private readonly HashSet<NetworkStream> mRaided = new HashSet<NetworkStream>();
+        // The largest battle number known: of the battle histories sent and the raids numbered (see Next).
+        private long mNumber;
 
         private class Raid
         {
@@ -54,7 +59,8 @@ namespace GameServer
             public int End = int.MaxValue;      // the turn of the result
             public int Stamped;                 // the turn of the last state change
             public bool Running;
-            public long Number;
+            public long Number;                 // its battle number (a recorded raid's: its file's)
+            public SBC_PVP_STATE_START_EFFECT_NTF Placed; // what the attacker placed
             public readonly List<BattleTurnUserData> Events = new List<BattleTurnUserData>();
             public readonly List<BattleTurnData> Turns = new List<BattleTurnData>();
             public readonly List<Protocol> Sent = new List<Protocol>();    // the invasion, the states and the turns
@@ -89,6 +95,10 @@ namespace GameServer
                     WD_ProtocolAuth.GSC_USER_LOGIN_ACK kLogin = kReply as WD_ProtocolAuth.GSC_USER_LOGIN_ACK;
                     if (kLogin != null)
                         mPlayers[kStream] = kLogin.m_UserBase.m_szUserNick;
+                    BattleHistoryList kHistory = (kReply as WD_ProtocolTown.SCA_BATTLE_HISTORY_NTF)?.m_kBattleHistoryList
+                        ?? (kReply as WD_ProtocolTown.SCA_BATTLE_HISTORY_ACK)?.m_kBattleHistoryList;
+                    if (kHistory != null)
+                        kHistory.elementVector.ForEach(h => mNumber = Math.Max(mNumber, h.m_nBattleNumber));
                     if (kReply is SBC_INVASION_NTF)
                     {
                         Stop(kRaid);
@@ -133,6 +143,7 @@ namespace GameServer
                     mServer.Log.WriteLine("[GameServer] raid " + Path.GetFileName(szFile) + " on " + mPlayers[kDefender]);
                     Raid kRaid = Start(kInvasion, null, kDefender);
                     kRaid.Recorded = kRecorded;
+                    long.TryParse(Path.GetFileNameWithoutExtension(szFile), out kRaid.Number);
                     Run(kRaid);
                     return kRaid;
                 }
@@ -192,18 +203,61 @@ namespace GameServer
                 if (kResult != null)
                 {
                     kRaid.End = Stamp(kRaid);
-                    kRaid.Number = kResult.m_kBattleHistory.m_nBattleNumber;
+                    kRaid.Number = kRaid.Number != 0 ? kRaid.Number : Next();
+                    History(kRaid, kResult.m_kBattleHistory);
                     kResult.kBattleResultInfo.m_nTickTime = (short)kRaid.End;
                     // On the raid's timeline, to the battle's parser: not a reply to the request.
                     kResult.m_nTag = 0;
                 }
                 SBC_PVP_BATTLE_RESULT_NTF kDefended = kReply as SBC_PVP_BATTLE_RESULT_NTF;
                 if (kDefended != null)
+                {
                     kDefended.kBattleResultInfo.m_nTickTime = (short)kRaid.End;
+                    History(kRaid, kDefended.m_kBattleHistory);
+                }
+                if (kReply is SBC_PVP_STATE_START_EFFECT_NTF)
+                    kRaid.Placed = (SBC_PVP_STATE_START_EFFECT_NTF)kReply;
                 FieldInfo kTick = kReply.GetType().GetField("m_nTickTime");
                 if (kTick != null && IsState(kReply))
                     kTick.SetValue(kReply, Stamp(kRaid));
             }
+        }
+
+        // A raid's number: one above the largest known, the recorded raids' (their files' names) too.
+        private long Next()
+        {
+            long nRecorded;
+            foreach (string szFolder in Replays)
+                foreach (string szFile in Directory.Exists(szFolder) ? Directory.GetFiles(szFolder, "*.txt") : new string[0])
+                    if (long.TryParse(Path.GetFileNameWithoutExtension(szFile), out nRecorded))
+                        mNumber = Math.Max(mNumber, nRecorded);
+            return ++mNumber;
+        }
+
+        // A result's battle history is the raid's: its number, its replay file (<number>.txt where the data's
+        // names one), the soldiers (by kind and level, WD_Soldier's SoldierBase of their auto index) and heroes
+        // the attacker placed.
+        private void History(Raid kRaid, BattleHistoryInfo kHistory)
+        {
+            kHistory.m_nBattleNumber = kRaid.Number;
+            if (kHistory.m_szURL != "")
+                kHistory.m_szURL = kHistory.m_szURL.Substring(0, kHistory.m_szURL.LastIndexOf('/') + 1) + kRaid.Number + ".txt";
+            if (kRaid.Placed == null)
+                return;
+            kHistory.m_SoldierList.elementVector.Clear();
+            kHistory.m_HeroList.elementVector.Clear();
+            foreach (SoldierPlacementInfo kSoldier in kRaid.Placed.m_kSoldierList.elementVector)
+            {
+                Dictionary<string, string> kRow = mServer.Sheet("WD_Soldier/SoldierBase")[kSoldier.m_nSoldierAutoIndex.ToString()];
+                int nIndex = int.Parse(kRow["SoldierIndex"]);
+                short nLevel = short.Parse(kRow["Level"]);
+                UnitInfo kUnit = kHistory.m_SoldierList.elementVector.Find(u => u.m_nIndex == nIndex && u.m_nLevel == nLevel);
+                if (kUnit == null)
+                    kHistory.m_SoldierList.elementVector.Add(kUnit = new UnitInfo { m_nIndex = nIndex, m_nLevel = nLevel });
+                kUnit.m_nCount++;
+            }
+            foreach (HeroPlacementInfo kHero in kRaid.Placed.m_kHeroList.elementVector)
+                kHistory.m_HeroList.elementVector.Add(new UnitInfo { m_nIndex = kHero.m_nHeroIndex, m_nLevel = kHero.m_nHeroLevel, m_nGrade = kHero.m_nHeroGrade });
         }
 
         // A state notification (SBC_PVP_STATE_WAIT_NTF, _ARRANGE_NTF, _START_EFFECT_NTF, _BATTLE_NTF).
@@ -295,7 +349,11 @@ namespace GameServer
             if (kRaid == null)
                 Send(null, kStream, kMessage);
             else if (kMessage is SBC_PVP_BATTLE_RESULT_NTF)
+            {
+                // Its totals are changes of the defender's (the plunder taken off them).
+                mServer.Change(kRaid.Defender, kMessage);
                 Send(null, kRaid.Defender, kMessage);
+            }
             else if (kMessage is SBC_PVP_BATTLE_RESULT_ACK)
                 Send(kRaid, kRaid.Attacker, kMessage);
             else if (IsState(kMessage))

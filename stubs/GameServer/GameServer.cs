@@ -17,9 +17,10 @@
 // requests whose field matches the expression. What an account (its login's ID) built, upgraded, cleared, moved,
 // repaired and recruited is kept for its later building lists, building replies and recruit replies, the
 // soldiers it placed at or returned from each guardian (its own and its guild's) for its later guardian,
-// recruit and guild unit lists (see Guard), its resource buildings' production for its resource lists and
+// recruit, soldier and guild unit lists (see Guard), its resource buildings' production for its resource lists and
 // harvests (see Produce: the WD_Building sheet rows of stubs/PatchServer/Sheets), its
-// storehouse for its gem combinations, and its guild's members and its friends, as its accepts,
+// storehouse for its gem combinations, its bought shield for its shield time replies (see Shield),
+// and its guild's members and its friends, as its accepts,
 // refusals, grade changes, kicks, friend requests and deletes left them, for its later member and
 // friend lists (see Keep, Players); a guild it made has its maker alone, and its join request waits in the
 // member lists of the accounts (of every connection) of the guild it names until one accepts or refuses it,
@@ -662,6 +663,20 @@ namespace GameServer
         // Each connection's totals (Serve's): a push's (a raid's result to its defender) are the connection's too.
         private readonly Dictionary<NetworkStream, WD_Struct.UserDataInfo> mUsers = new Dictionary<NetworkStream, WD_Struct.UserDataInfo>();
 
+        // A push whose totals are changes (a raid's result to its defender, answered on the attacker's connection)
+        // takes them to the totals of the connection it goes to (none: as they are).
+        internal void Change(NetworkStream kStream, Protocol kPush)
+        {
+            WD_Struct.UserDataInfo kUser = null;
+            lock (mUsers)
+                if (kStream != null)
+                    mUsers.TryGetValue(kStream, out kUser);
+            if (kUser != null)
+                foreach (string szUser in new HashSet<string>(Totals.Values))
+                    if (typeof(WD_Struct.UserDataInfo).GetField(szUser) is FieldInfo kTotal)
+                        Add(kPush, szUser, Convert.ToInt64(kTotal.GetValue(kUser), CultureInfo.InvariantCulture));
+        }
+
         internal void Send(NetworkStream kStream, Protocol kReply)
         {
             WD_Struct.UserDataInfo kUser;
@@ -764,7 +779,8 @@ namespace GameServer
         // Repair). A building it moved (CGS_BUILDING_MOVE_REQ,
         // a saved layout's CGS_MOVE_BUILDINGLIST_REQ) or built stands where that put it in every later
         // building info and building list it is told. Its soldiers are the soldier
-        // list it was last told, at the levels its level-ups reached; a recruit's ACK queues at the request's
+        // list it was last told (a soldier list NTF after its login's, a guardian return's, carries them),
+        // at the levels its level-ups reached; a recruit's ACK queues at the request's
         // building what the data's list holds (each soldier taking its m_nCompleteSec), a completion makes
         // the queue's first soldier, a zen finish all of them, a cancel takes its count out, a guardian's
         // placings and returns take them out and back (see Guard), and these
@@ -790,6 +806,8 @@ namespace GameServer
             public WD_ProtocolAuth.GSC_USER_LOGIN_ACK mUser; // its login's reply; its guild and join request: see Guild
             public string mGuild, mJoin;
             public WD_GuildStruct.GuildUserInfo mJoining;
+            public WD_ProtocolShop.GSC_BUY_USE_ITEM_ACK mShield; // see Shield
+            public DateTime mShielded;
         }
 
         private readonly Dictionary<string, Account> mAccounts = new Dictionary<string, Account>();
@@ -823,6 +841,7 @@ namespace GameServer
                     Players(kAccount, kRequest, kReply);
                     Guard(kAccount, kRequest, kReply);
                     Guild(kAccount, kRequest, kReply);
+                    Shield(kAccount, kReply);
                 }
             }
             foreach (Protocol kReply in kReplies)
@@ -1005,7 +1024,7 @@ namespace GameServer
 
         // A sheet's rows ("<workbook>/<sheet>", read as the tables' ExcelLoad reads it: the column names, their
         // types, two blank rows, then a row a line) by their first column, each row's values by column name.
-        private Dictionary<string, Dictionary<string, string>> Sheet(string szSheet)
+        internal Dictionary<string, Dictionary<string, string>> Sheet(string szSheet)
         {
             Dictionary<string, Dictionary<string, string>> kRows;
             lock (mSheets)
@@ -1036,8 +1055,10 @@ namespace GameServer
 
             WD_Struct.SoldierInfoList kSoldiers = null; // the soldiers the reply carries
             WD_Struct.RecruitInfoList kRecruits = null; // the queue it carries
-            if (kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_NTF kSoldierNtf)
+            if (kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_NTF kSoldierNtf && kRequest.GetType().Namespace == "WD_ProtocolAuth")
                 Copy(kSoldierNtf.m_kSoldierList.elementVector, kAccount.mSoldiers);
+            else if (kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_NTF kLaterNtf)
+                kSoldiers = kLaterNtf.m_kSoldierList; // a later step's (a guardian's return): the kept soldiers
             else if (kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_ACK kSoldierAck)
                 Copy(kSoldierAck.m_kSoldierList.elementVector, kAccount.mSoldiers);
             else if (kReply is WD_ProtocolTown.GSC_SOLDIER_LEVELUP_COMPLETE_ACK kLevel)
@@ -1230,6 +1251,25 @@ namespace GameServer
             }
         }
 
+        // Its shield is the one its last shield buy (a GSC_BUY_USE_ITEM_ACK with a buff time) gave, its time left
+        // counted down since: its shield time replies (GSC_PROTECT_BUFF_TIME_ACK) carry it while it lasts, with the
+        // buy's attack count (0).
+        private static void Shield(Account kAccount, Protocol kReply)
+        {
+            if (kReply is WD_ProtocolShop.GSC_BUY_USE_ITEM_ACK kBought && kBought.m_nBuffRemainSec > 0)
+            {
+                kAccount.mShield = kBought;
+                kAccount.mShielded = DateTime.UtcNow;
+            }
+            int nLeft = kAccount.mShield == null ? 0 : kAccount.mShield.m_nBuffRemainSec - (int)(DateTime.UtcNow - kAccount.mShielded).TotalSeconds;
+            if (kReply is WD_ProtocolTown.GSC_PROTECT_BUFF_TIME_ACK kShield && nLeft > 0)
+            {
+                kShield.m_nBuffIndex = (short)kAccount.mShield.m_nBuffIndex;
+                kShield.m_nBuffRemainSec = nLeft;
+                kShield.m_nShieldAttackCount = 0;
+            }
+        }
+
         // The member (its identity, nick, level and leader hero) that the account's login told.
         private static WD_GuildStruct.GuildUserInfo Player(Account kAccount, WD_GuildStruct.GuildUserInfo kMember)
         {
@@ -1328,6 +1368,8 @@ namespace GameServer
             List<WD_Struct.SoldierInfo> kGuardian = Guardian(kAccount, nBuildingDBKey, eType, null);
             WD_Struct.SoldierInfo kPosted = kGuardian.Find(s => s.m_nUnitIndex == nIndex);
             int nCount = bPlace ? 1 : kPosted == null ? 0 : -kPosted.m_nCount;
+            if (nCount == 0)
+                return; // none of the kind there to return
             Make(eType == WD_Define.REGISTER_GUARDIAN_TYPE.RGT_GUILD ? kAccount.mGuildSoldiers : kAccount.mSoldiers, nIndex, -nCount);
             Make(kGuardian, nIndex, nCount);
             kGuardian.RemoveAll(s => s.m_nCount <= 0);

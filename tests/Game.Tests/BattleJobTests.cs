@@ -135,7 +135,8 @@ namespace Game.Tests
         // the player sends from the popup (a sprite, then a talk one: no second one while its open
         // button waits) show in the attacker's bubble, and they and the hero's auto mode the player
         // sets come back in a turn; the turns until the result, the storehouse's plunder, and the
-        // result's gold; back to town.
+        // result's gold; the new battle-log row is the raid's own (a number above the login's, its
+        // recording, the soldiers and hero placed); back to town.
         [Fact]
         public void RaidFromTheBattleMenuRunsOnTheRelaysTurnsToItsResult()
         {
@@ -211,6 +212,14 @@ namespace Game.Tests
                 Assert.Equal(3, TownSession.Received<CBS_PVP_USER_CONTROL_REQ>().Count);
                 foreach (CBS_PVP_USER_CONTROL_REQ control in TownSession.Received<CBS_PVP_USER_CONTROL_REQ>())
                     Assert.Single(TownSession.Sent<SBC_PVP_TURN_DATA_NTF>(), t => t.m_TurnData.BattleTurnDataList.elementVector.Any(e => e.m_kTurnInfo.elementVector.SequenceEqual(control.m_TurnUserData.m_kTurnInfo.elementVector)));
+                WD_Struct.BattleHistoryInfo row = UserDataManager.Instance.MyBattleHistoryList.elementVector.Last();
+                Assert.Equal(3L, row.m_nBattleNumber);
+                Assert.EndsWith("/Replay/3.txt", row.m_szURL);
+                Assert.Equal(new[] { 101, 1, 2 }, row.m_SoldierList.elementVector.SelectMany(u => new[] { u.m_nIndex, u.m_nLevel, u.m_nCount }));
+                Assert.Equal(1001, row.m_HeroList.elementVector.Single().m_nIndex);
+                string replays = Start.Program.Server.Battles.Replays[0];
+                Assert.True(s.Until(() => System.IO.File.Exists(System.IO.Path.Combine(replays, "3.txt")), 300));
+                Assert.False(System.IO.File.Exists(System.IO.Path.Combine(replays, "1.txt")));
 
                 s.Command("NewBattleUI_Result OnClickGoToTown");
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));

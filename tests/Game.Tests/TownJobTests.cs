@@ -577,7 +577,8 @@ namespace Game.Tests
 
         // The shielded account's shield at the town's start is shown counting down; the week's
         // shield (150 zen) is more zen than it has: no request; the day's (10 zen) is bought
-        // (CGS_BUY_USE_ITEM_REQ with its shop row) and replaces it.
+        // (CGS_BUY_USE_ITEM_REQ with its shop row) and replaces it, and is still shown (counting
+        // down) back from a visit to a player the friend search found.
         [Fact]
         public void TheShieldAtTheStartIsShownAndABoughtShieldReplacesIt()
         {
@@ -599,6 +600,22 @@ namespace Game.Tests
                 Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_USE_ITEM_REQ>().Single().m_nShopIndex);
                 Assert.Equal(90, UserDataManager.Instance.GetCash());
                 s.Frames(10);
+                Assert.InRange(UserDataManager.Instance.MyShield.m_fRemainSec, 86000f, 86400f);
+                Assert.Equal(TownMaster.Instance.SecondToViewTime(UserDataManager.Instance.MyShield.m_fRemainSec), TownMaster.Instance.Label_RemainTime.text);
+
+                const string Found = "FriendsViewController/_SearchFindListView/DPanel_FriendList/FriendListGrid/Friend1/MyFriend_VisitBtnMsg";
+                s.Command("Btn_TownMenu OnClick");
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Friend");
+                s.Command("SearchInput OnSelect true");
+                s.Command("SearchInput OnInput Friend1");
+                s.Command("FriendsViewController SearchFriend");
+                Assert.True(s.Until(() => GameObject.Find(Found) != null, 3000));
+                s.Command("FriendsViewController VisitTown " + Found);
+                Assert.True(s.Until(() => s.Scenes.Contains("FriendTown"), 3000));
+                s.Command("FriendTownView ExitFriendTown");
+                Assert.True(s.Until(() => TownSession.Received<WD_ProtocolTown.CGS_PROTECT_BUFF_TIME_REQ>().Count == 2 && TownMaster.Instance != null, 3000));
+                s.Frames(10);
+                Assert.Equal(901, UserDataManager.Instance.MyShield.m_nBuffIndex);
                 Assert.InRange(UserDataManager.Instance.MyShield.m_fRemainSec, 86000f, 86400f);
                 Assert.Equal(TownMaster.Instance.SecondToViewTime(UserDataManager.Instance.MyShield.m_fRemainSec), TownMaster.Instance.Label_RemainTime.text);
             }
