@@ -33,8 +33,7 @@ namespace Start
             MenuCashShop panel = ((GameObject)Resources.Load("Prefab/Panel/MenuCashShop")).GetComponent<MenuCashShop>();
             foreach (GetActionResultView result in new[] { panel.GetNormalItem_1, panel.GetSpecialItem_1 })
             {
-                if (result.GetComponent<ResultEffect>() == null)
-                    result.gameObject.AddComponent<ResultEffect>();
+                Holding<ResultEffect>(result.gameObject);
                 ButtonMessage(result.Btn_Close.gameObject, shop, "CloseGetGoodsWindow");
             }
         }
