@@ -774,7 +774,19 @@ namespace Start
                 GuildPanel(guild);
             }, typeof(MenuGuild));
             Prefab("Prefab/Panel/MenuHeroDecomposition", typeof(MenuHeroDecomposition));
-            Prefab("Prefab/Panel/MenuMemoryBook", typeof(MemoryBookControlView));
+            // The memory book's tabs, one per book category (HEROBOOK_CATEGORY): each carries its
+            // category and sends SelectCategoryTab to the hero list.
+            Prefab("Prefab/Panel/MenuMemoryBook", root =>
+            {
+                MemoryBookHeroMenuView list = root.GetComponent<MemoryBookControlView>()._MemoryBookHeroMenuView;
+                for (int i = 0; i < (int)WD_Define.HEROBOOK_CATEGORY.HBC_MAX; i++)
+                {
+                    GameObject tab = new GameObject("Tab_" + (WD_Define.HEROBOOK_CATEGORY)i);
+                    tab.transform.parent = list.transform;
+                    tab.AddComponent<ButtonObjectController>().BtnIndex = i;
+                    ButtonMessage(tab, list, "SelectCategoryTab");
+                }
+            }, typeof(MemoryBookControlView));
             // The mission view's grids (day, week, month), which it empties before it lists again.
             Prefab("Prefab/Panel/MenuMisson", root =>
             {

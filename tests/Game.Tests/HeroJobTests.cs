@@ -421,8 +421,9 @@ namespace Game.Tests
         // The memory book asks the server for the achievements, the kinds of the account's heroes
         // (1001 to 1005, the guard 1003 alone at its top level), and lists the book's adventurers
         // (the knight and the warrior first): all got, the guard at its top level, the captain not; the sage's
-        // page opens on its type. Its close button goes back to the town menu, and the book opened
-        // again lists its rows anew from the achievements it has (no second request).
+        // page opens on its type, then the warrior's on its own. The legends' tab lists none, the
+        // adventurers' lists them again, and the tab shown is not listed anew. Its close button goes back
+        // to the town menu, and the book opened again lists its rows anew from the achievements it has (no second request).
         [Fact]
         public void TheMemoryBookShowsTheServersAchievements()
         {
@@ -443,6 +444,17 @@ namespace Game.Tests
                 s.Command("_MemoryBookHeroMenuView SelectHero " + Start.Program.PathOf(book.List_HeroView[4].Msg_Select.transform));
                 Assert.True(book._MemoryBookHeroSelectView.gameObject.activeSelf);
                 Assert.Equal("Melee, Female", book._MemoryBookHeroSelectView.Label_Type.text);
+                s.Command("_MemoryBookHeroMenuView SelectHero " + Start.Program.PathOf(book.List_HeroView[1].Msg_Select.transform));
+                Assert.Equal("Melee, Male", book._MemoryBookHeroSelectView.Label_Type.text);
+
+                s.Command("Tab_HBC_LEGEND OnClick");
+                Assert.Equal(WD_Define.HEROBOOK_CATEGORY.HBC_LEGEND, book.SelectCategory);
+                Assert.Empty(book.List_HeroView);
+                s.Command("Tab_HBC_ADVENTURER OnClick");
+                Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1005 }, book.List_HeroView.Select(v => v.HeroBaseData.HeroIndex));
+                MemoryBookHeroListItemView knight = book.List_HeroView[0];
+                s.Command("Tab_HBC_ADVENTURER OnClick");
+                Assert.Same(knight, book.List_HeroView[0]);
 
                 s.Command(Start.Program.PathOf(Object.FindObjectOfType<MemoryBookViewController>()._MemoryBookControlView.CloseButton.transform) + " OnClick");
                 Assert.Equal(TownMainViewController.ViewType.TownMenu, TownMaster.Instance.TownMainView.NowViewType);
