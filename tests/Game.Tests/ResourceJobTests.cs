@@ -62,16 +62,20 @@ namespace Game.Tests
                 s.Command("BuildController UpgradingCompleteAccept Btn_UpgradeAccept");
                 Assert.True(s.Until(() => TownSession.Building<CollectBuilding>(3016).HaveResourceGold >= 30, 100000));
                 HarvestAddsWhatItShows(s, 3016);
+                System.DateTime harvested = System.DateTime.UtcNow;
                 Assert.True(s.Until(() => TownSession.Building<CollectBuilding>(3016).HaveResourceGold >= 20, 100000));
 
                 BattleJobTests.EnterStage1_2(s);
+                // The stand-in counts the mine's 10 a second on its clock from the harvest (before its reply was
+                // seen) to the list (asked for after the exit).
+                System.DateTime left = System.DateTime.UtcNow;
                 s.Command("NewBattleUI_Base OnClickBtnExit");
                 s.Command("CommonPopupView OnClickOKButton");
                 Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolTown.GCS_PRODUCT_RESOURCELIST_ACK>().Count == 2 && TownSession.Building<CollectBuilding>(3016) != null, 3000));
                 s.Frames(10);
                 WD_Struct.ProductResourceInfo[] listed = TownSession.Sent<WD_ProtocolTown.GCS_PRODUCT_RESOURCELIST_ACK>().Last().m_ResourceInfoList.elementVector.ToArray();
                 Assert.Equal(new long[] { 3002, 3016 }, listed.Select(r => r.m_nBuildingDBKey));
-                Assert.InRange(listed[1].m_nResource, 20, 1000);
+                Assert.InRange(listed[1].m_nResource, (int)(10 * (left - harvested).TotalSeconds), 1000);
                 Assert.Equal(listed[1].m_nResource, TownSession.Building<CollectBuilding>(3016).AlreadyHaveResourceGold);
                 Assert.True(s.Until(() => TownSession.Building<CollectBuilding>(3016).HaveResourceGold > listed[1].m_nResource, 100000));
                 HarvestAddsWhatItShows(s, 3016);

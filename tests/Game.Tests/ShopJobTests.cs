@@ -280,10 +280,13 @@ namespace Game.Tests
             {
                 s.Command("Btn_TownMenu OnClick");
                 Vector3 npc = LandCamera.Instance.TargetCamera.WorldToScreenPoint(GameObject.Find("ObjectManager/Obj_BoobooField/Booboo").transform.position);
+                // The client takes the whole seconds from its clock at the reply to the closing time: the reply
+                // comes between the tap and the shop's showing.
+                System.DateTime close = new System.DateTime(2030, 12, 31, 23, 59, 59), tapped = GlobalData.Instance.GetNowTime();
                 s.Command("tap " + npc.x + " " + npc.y);
                 Assert.True(s.Until(() => GameObject.Find(Booboo + "Grid_BoobooShopList/01/Buttons/Btn_Buy") != null, 3000));
                 int left = UserDataManager.Instance.m_nRemainEventShopTime;
-                Assert.InRange((new System.DateTime(2030, 12, 31, 23, 59, 59) - GlobalData.Instance.GetNowTime()).TotalSeconds - left, 0, 10);
+                Assert.InRange(left, (int)(close - GlobalData.Instance.GetNowTime()).TotalSeconds, (int)(close - tapped).TotalSeconds);
                 Assert.Equal("Booboo stays for " + TownMaster.Instance.SecondToViewTime(left), Label(Booboo + "Label_ActiveTime"));
                 // The time left counts down from the reply's: 10 s of frames take 10 s off (a float this large keeps steps of 4-8 s).
                 float before = GlobalData.Instance.BoobooRemainTime;
