@@ -54,8 +54,8 @@ namespace Start
             GetActionResultView result = heroMenu._GetActionResultView;
             result.heroStone = Child<HeroStone>(result.gameObject, "Obj_HeroStone");
             result.Obj_HeroStone = result.heroStone.gameObject;
-            // Its effect ends (ResultEffect) and its close button closes it, as its back key does.
-            result.gameObject.AddComponent<ResultEffect>();
+            // Its stone's effect ends (ResultEffect) and its close button closes it, as its back key does.
+            result.Obj_HeroStone.AddComponent<ResultEffect>();
             ButtonMessage(result.Btn_Close.gameObject, result, "Close");
 
             HeroLobbyViewController lobby = Object.FindObjectOfType<TownMaster>().HeroLobby;
@@ -102,9 +102,9 @@ namespace Start
 
         private static void RegisterHero()
         {
-            // The account's other heroes (WD_Hero HeroResource: Prefab/Hero/<name>), shown in the
-            // lobby and the hero views.
-            foreach (string hero in new[] { "Hero1003", "Hero1004", "Hero1005" })
+            // The account's other heroes and the cash shop's class-3 summon (WD_Hero HeroResource:
+            // Prefab/Hero/<name>), shown in the lobby, the hero views and the summon results.
+            foreach (string hero in new[] { "Hero1003", "Hero1004", "Hero1005", "Hero1006" })
                 Loaded("Prefab/Hero/" + hero, null, typeof(HeroUnit), typeof(Animation));
             // The altar (WD_Building BuildingResource: Prefab/Building/<type>/<name>), whose statue shows
             // the hero placed on it.

@@ -792,8 +792,9 @@ namespace Start
             Prefab("Prefab/Building/Product/Barracks", typeof(ProductionSoldierBuilding));
             Prefab("Prefab/Building/Resource/StoreHouse", typeof(StoreHouseBuilding));
             Prefab("Prefab/Building/Defence/Guardian", typeof(BunkerBuilding));
-            Prefab("Prefab/Effect/HeroStone_normal", typeof(HeroStone));
-            Prefab("Prefab/Effect/HeroStone_special", typeof(HeroStone));
+            // The hero result windows' stones, whose effect ends each time they show (ResultEffect).
+            Prefab("Prefab/Effect/HeroStone_normal", typeof(HeroStone), typeof(ResultEffect));
+            Prefab("Prefab/Effect/HeroStone_special", typeof(HeroStone), typeof(ResultEffect));
 
             RegisterBattle();
             RegisterTown();

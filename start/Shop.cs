@@ -1,7 +1,7 @@
 // The start's part for the shop jobs (builders, the Booboo shop, the cash shop, the item shop): the builder models
 // the builder shop shows (no art: blank objects), the cash shop's, Booboo's and item shop's row info buttons, and the Booboo
 // row's sold-out cover, which the player taps once the day's purchases are used up, and the hero summon results'
-// close buttons, shown when their effect ends (ResultEffect).
+// close buttons, shown when their stone's effect ends (ResultEffect).
 using UnityEngine;
 
 namespace Start
@@ -28,21 +28,21 @@ namespace Start
                 row.InfoBtnMsg.transform.parent = row.Msg.transform.parent;
             }
             // The shop's one-hero summon results (its panel, made when the shop first opens, comes from
-            // a template kept across towns): their effect ends (ResultEffect) and their close button
-            // sends CloseGetGoodsWindow to this town's shop, which closes them and shows its hero rows.
+            // a template kept across towns): their stone's effect ends (ResultEffect, on the stone
+            // prefabs) and their close button sends CloseGetGoodsWindow to this town's shop, which
+            // closes them and shows its hero rows.
             MenuCashShop panel = ((GameObject)Resources.Load("Prefab/Panel/MenuCashShop")).GetComponent<MenuCashShop>();
             foreach (GetActionResultView result in new[] { panel.GetNormalItem_1, panel.GetSpecialItem_1 })
-            {
-                Holding<ResultEffect>(result.gameObject);
                 ButtonMessage(result.Btn_Close.gameObject, shop, "CloseGetGoodsWindow");
-            }
         }
 
-        // A hero result window's effect (GetActionResultView), which the engine plays when the window
-        // shows: its end event sends EndEffect, which shows the window's close button.
+        // A hero result window's stone effect, which the engine plays each time the stone shows: with
+        // its window, or at each opening of a window kept open ("one more" hides the stone,
+        // OneMoreBuyClose, and the next opening shows it again, IEnumerator_Open). Its end event sends
+        // EndEffect to the window (GetActionResultView), which shows the window's close button.
         public sealed class ResultEffect : MonoBehaviour
         {
-            private const float Seconds = 1.5f; // the window's half second before the stone, and its clip
+            private const float Seconds = 1f; // the stone's clip
 
             private void OnEnable()
             {
@@ -52,7 +52,7 @@ namespace Start
             private System.Collections.IEnumerator End()
             {
                 yield return new WaitForSeconds(Seconds);
-                SendMessage("EndEffect");
+                GetComponentInParent<GetActionResultView>().EndEffect();
             }
         }
 

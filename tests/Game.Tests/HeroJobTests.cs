@@ -379,8 +379,9 @@ namespace Game.Tests
         // The hero shop refuses the row the player can't pay (5000 mana); the gold row goes to the
         // server and its hero joins the list for its 1000 gold, and again, another hero with a key
         // of its own; each summon's result window closes with its close button, shown when its
-        // effect ends, and the shop's hero rows show again; the gacha box takes its 10 crystals and
-        // adds its 500 gold.
+        // effect ends, and the shop's hero rows show again; "one more" from the second result buys a
+        // third hero in the window kept open, which hides its close button and shows it again when
+        // that opening's effect ends; the gacha box takes its 10 crystals and adds its 500 gold.
         [Fact]
         public void BuyingAHeroAndAGachaBoxFromTheShop()
         {
@@ -402,6 +403,16 @@ namespace Game.Tests
                     MenuCashShop menu = Object.FindObjectOfType<MenuCashShop>();
                     Assert.False(menu.Category_Hero.gameObject.activeSelf);
                     Assert.True(s.Until(() => menu.GetNormalItem_1.Btn_Close.gameObject.activeSelf, 300));
+                    if (hero == 2016)
+                    {
+                        s.Command("CashShopViewController ClickOneMoreBuy");
+                        Assert.True(s.Until(() => UserDataManager.Instance.GetHeroInfoByDBKey(2017) != null, 3000));
+                        Assert.Equal(3, TownSession.Received<WD_ProtocolShop.CGS_BUY_HERO_REQ>().Count(r => r.m_nShopIndex == 1));
+                        Assert.Equal(2000, UserDataManager.Instance.GetGold());
+                        Assert.False(menu.GetNormalItem_1.Btn_Close.gameObject.activeSelf);
+                        Assert.True(GlobalData.Instance.BackButtonLock);
+                        Assert.True(s.Until(() => menu.GetNormalItem_1.Btn_Close.gameObject.activeSelf, 300));
+                    }
                     s.Command(Shop + "GetNormalItem_1/Btn_Close OnClick");
                     Assert.False(menu.GetNormalItem_1.gameObject.activeSelf);
                     Assert.True(menu.Category_Hero.gameObject.activeSelf);
@@ -413,7 +424,7 @@ namespace Game.Tests
                 s.Command("CashShopViewController BuyGachaBoxAccept");
                 Assert.True(s.Until(() => UserDataManager.Instance.GetCash() == 90, 3000));
                 Assert.Equal(1, TownSession.Received<WD_ProtocolShop.CGS_BUY_GACHAITEM_REQ>().Single().m_nIndex);
-                Assert.Equal(3500, UserDataManager.Instance.GetGold());
+                Assert.Equal(2500, UserDataManager.Instance.GetGold());
                 Assert.Equal("*500", Object.FindObjectOfType<MenuCashShop>()._GetItemResultView.Label_ItemCount.text);
             }
         }
