@@ -432,7 +432,7 @@ namespace Game.Tests
         // The memory book asks the server for the achievements, the kinds of the account's heroes
         // (1001 to 1005, the guard 1003 alone at its top level), and lists the book's adventurers
         // (the knight and the warrior first): all got, the guard at its top level, the captain not; the sage's
-        // page opens on its type, then the warrior's on its own. The legends' tab lists none, the
+        // page opens on its type, then the warrior's on its own. The legends' tab lists the champion (1006), not got, the
         // adventurers' lists them again, and the tab shown is not listed anew. Its close button goes back
         // to the town menu, and the book opened again lists its rows anew from the achievements it has (no second request).
         [Fact]
@@ -460,7 +460,8 @@ namespace Game.Tests
 
                 s.Command("Tab_HBC_LEGEND OnClick");
                 Assert.Equal(WD_Define.HEROBOOK_CATEGORY.HBC_LEGEND, book.SelectCategory);
-                Assert.Empty(book.List_HeroView);
+                Assert.Equal(1006, book.List_HeroView.Single().HeroBaseData.HeroIndex);
+                Assert.True(book.List_HeroView[0].Obj_NotGot.activeSelf);
                 s.Command("Tab_HBC_ADVENTURER OnClick");
                 Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1005 }, book.List_HeroView.Select(v => v.HeroBaseData.HeroIndex));
                 MemoryBookHeroListItemView knight = book.List_HeroView[0];
