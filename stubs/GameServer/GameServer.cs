@@ -802,8 +802,8 @@ namespace GameServer
         // (CGS_DESTROY_BUILDING_REQ answered with an ACK) is in none; a gimmick it repaired stands (see
         // Repair). A building it moved (CGS_BUILDING_MOVE_REQ,
         // a saved layout's CGS_MOVE_BUILDINGLIST_REQ) or built stands where that put it in every later
-        // building info and building list it is told. Its soldiers are the soldier
-        // list it was last told (a soldier list NTF after its login's, a guardian return's, carries them),
+        // building info and building list it is told. Its soldiers are the soldier list its first
+        // login told it, or a soldier list ACK (a later login's soldier list NTF, a guardian return's, carries them),
         // at the levels its level-ups reached; a recruit's ACK queues at the request's
         // building what the data's list holds (each soldier taking its m_nCompleteSec), a completion makes
         // the queue's first soldier, a zen finish all of them, a cancel takes its count out, a guardian's
@@ -818,6 +818,7 @@ namespace GameServer
             public readonly Dictionary<long, DateTime> mSince = new Dictionary<long, DateTime>(); // when each building's time left was told
             public readonly Dictionary<long, WD_Struct.NetFloatPos> mPlaced = new Dictionary<long, WD_Struct.NetFloatPos>();
             public readonly List<WD_Struct.SoldierInfo> mSoldiers = new List<WD_Struct.SoldierInfo>();
+            public bool mMustered; // its first login's soldier list came (see Recruit)
             public readonly Dictionary<long, List<WD_Struct.RecruitInfo>> mQueues = new Dictionary<long, List<WD_Struct.RecruitInfo>>();
             public readonly List<WD_Struct.ItemInfo> mItems = new List<WD_Struct.ItemInfo>();
             public readonly HashSet<long> mRepaired = new HashSet<long>(); // see Repair
@@ -1111,10 +1112,10 @@ namespace GameServer
 
             WD_Struct.SoldierInfoList kSoldiers = null; // the soldiers the reply carries
             WD_Struct.RecruitInfoList kRecruits = null; // the queue it carries
-            if (kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_NTF kSoldierNtf && kRequest.GetType().Namespace == "WD_ProtocolAuth")
+            if (kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_NTF kSoldierNtf && kRequest.GetType().Namespace == "WD_ProtocolAuth" && !kAccount.mMustered)
                 Copy(kSoldierNtf.m_kSoldierList.elementVector, kAccount.mSoldiers);
             else if (kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_NTF kLaterNtf)
-                kSoldiers = kLaterNtf.m_kSoldierList; // a later step's (a guardian's return): the kept soldiers
+                kSoldiers = kLaterNtf.m_kSoldierList; // a later login's or step's (a guardian's return): the kept soldiers
             else if (kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_ACK kSoldierAck)
                 Copy(kSoldierAck.m_kSoldierList.elementVector, kAccount.mSoldiers);
             else if (kReply is WD_ProtocolTown.GSC_SOLDIER_LEVELUP_COMPLETE_ACK kLevel)
@@ -1159,6 +1160,7 @@ namespace GameServer
                 Copy(kQueue, kRecruits.elementVector);
             if (kSoldiers != null)
                 Copy(kAccount.mSoldiers, kSoldiers.elementVector);
+            kAccount.mMustered |= kReply is WD_ProtocolTown.GSC_SOLDIER_LIST_NTF;
         }
 
         // nCount soldiers of the kind into the queue (out of it when negative), each taking the kind's seconds.

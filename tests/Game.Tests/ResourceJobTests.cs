@@ -310,7 +310,8 @@ namespace Game.Tests
         // the guild's soldiers come from the server and fill the guild's one slot, so a second kind is
         // refused. The three taken back are among the soldiers a recruit's completion lists; the view's
         // close button goes back to the town menu, and the emptied guardian, reopened, lists the guild's
-        // one soldier alone (gone from the guild's list).
+        // one soldier alone (gone from the guild's list). A second login in the same start is told the kept
+        // soldiers, not the data's ten.
         [Fact]
         public void GuardianTakesAndReturnsSoldiersAndTheGuildsUpToItsSlots()
         {
@@ -355,6 +356,12 @@ namespace Game.Tests
                 Assert.Equal(new[] { "0", "1" }, new[] { view.MySoldierSpace.text, view.GuildSoldierSpace.text });
                 s.Command("StrongholdViewController ReqGuildSurportSoldierList");
                 Assert.True(s.Until(() => UserDataManager.Instance.MyGuildSoldierList.elementVector[0].m_nCount == 2, 3000));
+
+                SocialJobTests.LogInAgain(s, "player1", 1);
+                Assert.Equal(2, TownSession.Received<WD_ProtocolAuth.CGS_USER_LOGIN_REQ>().Count);
+                Assert.Equal(13, TownSession.Sent<WD_ProtocolTown.GSC_SOLDIER_LIST_NTF>().Last().m_kSoldierList.elementVector.Single(k => k.m_nUnitIndex == 101).m_nCount);
+                Assert.Equal(13, UserDataManager.Instance.GetSoldierInfo(101).m_nCount);
+                Assert.Equal(2, UserDataManager.Instance.MyGuildSoldierList.elementVector[0].m_nCount);
             }
         }
     }

@@ -236,7 +236,7 @@ namespace Game.Tests
         }
 
         // The settings' language change (KOR 1, ENG 2) goes back to the login, where the ID is typed.
-        static void LogInAgain(TownSession s, string id, int language)
+        internal static void LogInAgain(TownSession s, string id, int language)
         {
             s.Command("Btn_Setting OnClick");
             s.Command("_SettingViewController ClickLanguage");
