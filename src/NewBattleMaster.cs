@@ -444,6 +444,7 @@ public class NewBattleMaster : MonoBehaviour
 
         // Runs last, so a leave the player asked for during loading is applied to a fully built
         // scene.
+        NewBattleUI_Base.Instance.BattleLoadingUI.IsLoadingFinished = true;
         DoProcessCheckReserveLeave();
     }
 

@@ -119,6 +119,15 @@ namespace Game.Tests
             }
         }
 
+        // The battle log's row of a battle: its replay played to its end, the replay-again button shown.
+        static void ReplayToItsEnd(TownSession s, BattleMsgListItemView row)
+        {
+            s.Command(Start.Program.PathOf(row.ReplayBtn.transform) + " OnClick");
+            Assert.True(s.Until(() => NewBattleMaster.Instance != null && NetBattleData.Instance.IsReplayMode && EntityMaster.Instance.GetMaxServerFrame() > 0
+                && EntityMaster.Instance.CurrentFrame == EntityMaster.Instance.GetMaxServerFrame() && BattleReplayUIViewController.Instance.Btn_ReplayAgain.activeSelf, 30000));
+            Assert.Equal(new[] { "Town", "Loading", "NewBattle" }, s.Scenes.Skip(s.Scenes.Count - 3));
+        }
+
         // The raid's battle scene has loaded and waits for the attacker (the relay's first state).
         static void InRaid(TownSession s, string defender)
         {
@@ -136,7 +145,8 @@ namespace Game.Tests
         // button waits) show in the attacker's bubble, and they and the hero's auto mode the player
         // sets come back in a turn; the turns until the result, the storehouse's plunder, and the
         // result's gold; the new battle-log row is the raid's own (a number above the login's, its
-        // recording, the soldiers and hero placed); back to town.
+        // recording, the soldiers and hero placed); back to town, where the raid's replay from the
+        // battle log plays to its end.
         [Fact]
         public void RaidFromTheBattleMenuRunsOnTheRelaysTurnsToItsResult()
         {
@@ -224,6 +234,13 @@ namespace Game.Tests
                 s.Command("NewBattleUI_Result OnClickGoToTown");
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
                 Assert.Equal(5300, UserDataManager.Instance.GetGold());
+
+                // The raid's replay, in the session of the raid, plays to its end.
+                s.Command("Btn_BT_MessageBox OnClick");
+                s.Frames(2);
+                s.Command("MessageBoxViewController OpenBattleMsgUI TapList0");
+                ReplayToItsEnd(s, MessageBoxViewController.Instance.BattleMsgListGrid.GetComponentsInChildren<BattleMsgListItemView>().Single(r => r._BattleHistoryInfo.m_nBattleNumber == 3));
+                Assert.Equal("Defender1", NetBattleData.Instance.m_DefenderInfo.m_szUserNick);
             }
         }
 
@@ -262,7 +279,8 @@ namespace Game.Tests
         // one on Defender1 that the replay holds) when the game checks for a battle at login; the
         // board tells the state; joining is refused while another view is open, then from the town
         // the battle loads, catches up with the raid's turns and ends with the defender's result,
-        // the gold left in the storehouse.
+        // the gold left in the storehouse, the raid in the history once; back in town, the defence
+        // tab's row of the raid replays it to its end.
         [Fact]
         public void DefenderJoinsTheRaidOnTheTownAndSeesItsResult()
         {
@@ -288,9 +306,17 @@ namespace Game.Tests
                 Assert.Equal(1600, UserDataManager.Instance.GetGold());
                 Assert.True(s.Until(() => TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Last().m_TurnData.m_nTurnSeq == result.kBattleResultInfo.m_nTickTime, 100));
                 Assert.Equal(result.kBattleResultInfo.m_nTickTime, EntityMaster.Instance.GetMaxServerFrame());
-                Assert.Contains(UserDataManager.Instance.MyBattleHistoryList.elementVector, h => h.m_nBattleNumber == 1 && h.m_szAttackerNick == "Player1");
+                Assert.Single(UserDataManager.Instance.MyBattleHistoryList.elementVector, h => h.m_nBattleNumber == 1);
+                Assert.Equal("Player1", UserDataManager.Instance.MyBattleHistoryList.elementVector.Single(h => h.m_nBattleNumber == 1).m_szAttackerNick);
                 s.Command("NewBattleUI_Result OnClickGoToTown");
                 Assert.True(s.Until(() => Application.loadedLevelName == "Town" && TownMaster.Instance != null, 3000));
+
+                // The battle log's defence tab holds the raid once; its replay, after the raid in the
+                // same session, plays to its end.
+                s.Command("Btn_BT_MessageBox OnClick");
+                s.Frames(2);
+                ReplayToItsEnd(s, MessageBoxViewController.Instance.BattleMsg_Defence_ListGrid.GetComponentsInChildren<BattleMsgListItemView>().Single());
+                Assert.Equal("Defender1", NetBattleData.Instance.m_DefenderInfo.m_szUserNick);
             }
         }
 
