@@ -442,8 +442,8 @@ public class NewBattleMaster : MonoBehaviour
 
         MakeResident();
 
-        // Runs last, so a leave the player asked for during loading is applied to a fully built
-        // scene.
+        // The battle's loading ends here. Runs last, so a leave the player asked for during loading
+        // is applied to a fully built scene.
         NewBattleUI_Base.Instance.BattleLoadingUI.IsLoadingFinished = true;
         DoProcessCheckReserveLeave();
     }

@@ -297,8 +297,9 @@ namespace Game.Tests
                 Assert.Empty(TownSession.Received<CBS_BATTLE_LOAD_COMPLETE_REQ>());
                 s.Command("Btn_TownMenu OnClick");
                 s.Command("DefenceBattle ClickGoToDefenceBattle");
-                Assert.True(s.Until(() => NewBattleMaster.Instance != null && TownSession.Received<CBS_PVP_JOIN_BATTLE_REQ>().Count == 1, 3000));
+                Assert.True(s.Until(() => NewBattleMaster.Instance != null && TownSession.Sent<SBC_PVP_JOIN_BATTLE_ACK>().Count > 0, 3000));
                 Assert.False(NetBattleData.Instance.IsAttacker);
+                Assert.Single(TownSession.Received<CBS_PVP_JOIN_BATTLE_REQ>());
                 Assert.Single(TownSession.Sent<SBC_PVP_JOIN_BATTLE_ACK>());
 
                 Assert.True(s.Until(() => NewBattleUI_Result.Instance.IsBattleEnded && UserDataManager.Instance.Existed == 0, 100000));
