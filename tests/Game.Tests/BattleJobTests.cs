@@ -357,10 +357,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { "1001", "99999", "99999" }, detail.EnterHeroListGrid.GetComponentsInChildren<BattleDetailHeroListItemView>().Select(h => h.name));
                 Assert.Equal("1", detail.EnterHeroListGrid.transform.Find("1001").GetComponent<BattleDetailHeroListItemView>().Hero_Level.text);
                 Assert.True(attacked.ReplayBtn.gameObject.activeInHierarchy);
-                s.Command(Start.Program.PathOf(attacked.ReplayBtn.transform) + " OnClick");
-                System.Func<bool> ended = () => NewBattleMaster.Instance != null && NetBattleData.Instance.IsReplayMode && EntityMaster.Instance.GetMaxServerFrame() > 0
-                    && EntityMaster.Instance.CurrentFrame == EntityMaster.Instance.GetMaxServerFrame() && BattleReplayUIViewController.Instance.Btn_ReplayAgain.activeSelf;
-                Assert.True(s.Until(ended, 30000));
+                ReplayToItsEnd(s, attacked);
                 Assert.Equal("Defender1", NetBattleData.Instance.m_DefenderInfo.m_szUserNick);
                 Assert.DoesNotContain(EntityMaster.Instance.UpdateBuildings.ToArray(), b => b.IsAlive());
                 // Replay again: the replay starts over (its button hidden until its end) and plays to its end once more.
