@@ -59,6 +59,8 @@ public class WD_ProtocolTownParser : ProtocolTown_Parser<AsyncSocket>
 		{
 			if (NewLoginViewController.Instance != null)
 				NewLoginViewController.Instance.GSC_SOLDIER_LIST_NTF(protocol);
+			else if (TownMaster.Instance != null) // pushed in the town after the login
+				TownMaster.Instance.GSC_SOLDIER_LIST_NTF(protocol);
 		}
 		else if (GlobalData.Instance.LoginType == LoginArea.Town) // 마을 접속시
 		{

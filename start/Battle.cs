@@ -166,6 +166,10 @@ namespace Start
             // The result's stage key popup and the hero death pop-up start closed.
             UnityEngine.Object.FindObjectOfType<NewBattleUI_Result>()._StageKeyBuyView.gameObject.SetActive(false);
             inBattle.Ctrl_HeroDeathEffect.gameObject.SetActive(false);
+            // The pop-up's tween: at its end the pop-up shows the next one queued, or hides.
+            TweenAlpha popup = inBattle.Ctrl_HeroDeathEffect.gameObject.AddComponent<TweenAlpha>();
+            popup.eventReceiver = inBattle.Ctrl_HeroDeathEffect.gameObject;
+            popup.callWhenFinished = "OnCompleteTweenAlpha";
             // The soldier list scrolls with its own camera.
             Has(setting.Draggable_SoldierList.gameObject, typeof(Camera), typeof(UICamera));
             // The replay's replay-again button, which its end shows, and its stop button, shown while

@@ -128,6 +128,15 @@ namespace Game.Tests
             Assert.Equal(new[] { "Town", "Loading", "NewBattle" }, s.Scenes.Skip(s.Scenes.Count - 3));
         }
 
+        // A message on a connection of the test's own, framed as the client frames it.
+        static void Write(System.Net.Sockets.NetworkStream stream, Protocol message)
+        {
+            Packet packet = new Packet();
+            message.WritePacket(packet);
+            packet.setValidPacket(true);
+            stream.Write(packet.getPacketBuffer(), 0, packet.getPacketSize());
+        }
+
         // The raid's battle scene has loaded and waits for the attacker (the relay's first state).
         static void InRaid(TownSession s, string defender)
         {
@@ -140,11 +149,12 @@ namespace Game.Tests
         // A live raid as the attacker. A named target already in battle is refused first (the
         // console's attack line). Then the match from the battle menu: its fight money, the
         // invasion; the relay's states, each on a turn of its own, as the player starts the arrange
-        // (placing soldiers and the hero where the arrange view lands) and the battle; the emoticons
+        // (placing soldiers and the hero where the arrange view lands) and the battle; the defender,
+        // online, joins and its pop-up shows (the states and turns go to it too); the emoticons
         // the player sends from the popup (a sprite, then a talk one: no second one while its open
         // button waits) show in the attacker's bubble, and they and the hero's auto mode the player
         // sets come back in a turn; the turns until the result, the storehouse's plunder, and the
-        // result's gold; the new battle-log row is the raid's own (a number above the login's, its
+        // result's gold, the result screen after the pop-up; the new battle-log row is the raid's own (a number above the login's, its
         // recording, the soldiers and hero placed); back to town, where the raid's replay from the
         // battle log plays to its end.
         [Fact]
@@ -162,6 +172,10 @@ namespace Game.Tests
                 Assert.Equal("Town", Application.loadedLevelName);
                 Assert.Empty(TownSession.Sent<SBC_INVASION_NTF>());
 
+                // Defender1 is online (a connection of its own, read and dropped) when the match finds it.
+                System.Net.Sockets.NetworkStream defender = new System.Net.Sockets.TcpClient("127.0.0.1", Start.Program.Server.Port).GetStream();
+                defender.CopyToAsync(System.IO.Stream.Null);
+                Write(defender, new WD_ProtocolAuth.CGS_USER_LOGIN_REQ { m_szPID = "defender1" });
                 s.Command("BtnMessage_SearchBtn OnClick");
                 s.Command("_SearchViewController OnClickDoBattle");
                 InRaid(s, "Defender1");
@@ -183,9 +197,12 @@ namespace Game.Tests
                 s.Command("NewBattleUI_BattleSetting OnClickBattleStart");
                 s.Command("NewBattleUI_SoldierWarnningMsg OnClickBtnOK");
                 Assert.True(s.Until(() => NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Battle, 3000));
-                SBC_PVP_STATE_START_EFFECT_NTF start = TownSession.Sent<SBC_PVP_STATE_START_EFFECT_NTF>().Single();
+                SBC_PVP_STATE_START_EFFECT_NTF start = TownSession.Sent<SBC_PVP_STATE_START_EFFECT_NTF>().Distinct().Single();
                 Assert.Equal(2, start.m_kSoldierList.elementVector.Count);
                 Assert.Equal(2001L, start.m_kHeroList.elementVector.Single().m_nHeroUniqueKey);
+                // The defender joins: its pop-up shows, and ends before the result.
+                Write(defender, new CBS_PVP_JOIN_BATTLE_REQ { m_bFlag = 1 });
+                Assert.True(s.Until(() => NewBattleUI_InBattle.Instance.Ctrl_HeroDeathEffect.gameObject.activeSelf, 300));
 
                 BattleEmoticonView bubble = BattleEmoticonUIViewController.Instance.View_Attacker;
                 s.Command("Btn_OpenEmoticonAttacker OnClick");
@@ -211,17 +228,17 @@ namespace Game.Tests
 
                 // The states' turns rise one at a time at least, the turns run 1, 2, 3 ... to the
                 // result's, and the emoticons and the auto mode came back in one of them each.
-                int[] states = TownSession.Sent<Protocol>().Where(m => m.GetType().Name.StartsWith("SBC_PVP_STATE_"))
+                int[] states = TownSession.Sent<Protocol>().Distinct().Where(m => m.GetType().Name.StartsWith("SBC_PVP_STATE_"))
                     .Select(m => (int)m.GetType().GetField("m_nTickTime").GetValue(m)).ToArray();
                 Assert.Equal(4, states.Length);
                 Assert.Equal(states.OrderBy(t => t).Distinct(), states);
                 short end = TownSession.Sent<SBC_PVP_BATTLE_RESULT_ACK>().Single().kBattleResultInfo.m_nTickTime;
                 Assert.True(s.Until(() => TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Last().m_TurnData.m_nTurnSeq == end, 3000));
-                int[] turns = TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Select(t => t.m_TurnData.m_nTurnSeq).ToArray();
+                int[] turns = TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Distinct().Select(t => t.m_TurnData.m_nTurnSeq).ToArray();
                 Assert.Equal(Enumerable.Range(1, end), turns);
                 Assert.Equal(3, TownSession.Received<CBS_PVP_USER_CONTROL_REQ>().Count);
                 foreach (CBS_PVP_USER_CONTROL_REQ control in TownSession.Received<CBS_PVP_USER_CONTROL_REQ>())
-                    Assert.Single(TownSession.Sent<SBC_PVP_TURN_DATA_NTF>(), t => t.m_TurnData.BattleTurnDataList.elementVector.Any(e => e.m_kTurnInfo.elementVector.SequenceEqual(control.m_TurnUserData.m_kTurnInfo.elementVector)));
+                    Assert.Single(TownSession.Sent<SBC_PVP_TURN_DATA_NTF>().Distinct(), t => t.m_TurnData.BattleTurnDataList.elementVector.Any(e => e.m_kTurnInfo.elementVector.SequenceEqual(control.m_TurnUserData.m_kTurnInfo.elementVector)));
                 WD_Struct.BattleHistoryInfo row = UserDataManager.Instance.MyBattleHistoryList.elementVector.Last();
                 Assert.Equal(3L, row.m_nBattleNumber);
                 Assert.EndsWith("/Replay/3.txt", row.m_szURL);

@@ -312,7 +312,8 @@ namespace Game.Tests
 
         // The guardian holds the server's two soldiers; the player's soldier is placed and taken back;
         // the guild's soldiers come from the server and fill the guild's one slot, so a second kind is
-        // refused. The three taken back are among the soldiers a recruit's completion lists; the view's
+        // refused. The three taken back are the player's again at once (the soldier list sent after the
+        // return), and among the soldiers a recruit's completion lists; the view's
         // close button goes back to the town menu, and the emptied guardian, reopened, lists the guild's
         // one soldier alone (gone from the guild's list). A second login in the same start is told the kept
         // soldiers, not the data's ten.
@@ -336,6 +337,7 @@ namespace Game.Tests
                 WD_ProtocolTown.CGS_CANCEL_GUARDIAN_REQ cancel = TownSession.Received<WD_ProtocolTown.CGS_CANCEL_GUARDIAN_REQ>().Single();
                 Assert.Equal(3007, cancel.m_nBuildingDBKey);
                 Assert.Equal(101, cancel.m_nSoldierIndex);
+                Assert.True(s.Until(() => UserDataManager.Instance.GetSoldierInfo(101).m_nCount == 12, 3000));
 
                 s.Command("StrongholdViewController ReqGuildSurportSoldierList");
                 Assert.True(s.Until(() => UserDataManager.Instance.MyGuildSoldierList.elementVector.Count == 2, 3000));
