@@ -56,7 +56,7 @@ public class AdsRewardManager : MonoBehaviour
 
 	/// <summary>
 	/// The SDK processing flag is set before the ready check. When the ad is not ready, the
-	/// callback gets Failed at once and the flag is not cleared here.
+	/// callback gets Failed at once and the flag is cleared again first.
 	/// </summary>
 	public void ShowRewardsUnityAds(OnCompleteShowUnityAds callback)
 	{
@@ -64,6 +64,7 @@ public class AdsRewardManager : MonoBehaviour
 		SolriTroSDKManager.Instance.SetProcessingFlag(true);
 		if( Advertisement.IsReady("rewardedVideo") == false)
 		{
+			SolriTroSDKManager.Instance.SetProcessingFlag(false);
 			mCallback.Invoke(ShowResult.Failed);
 			mCallback = null;
 			PjwdLogUtility.UnityAds_ViewStart(false);
