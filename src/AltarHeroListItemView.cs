@@ -340,7 +340,7 @@ public class AltarHeroListItemView : MonoBehaviour
 			TownMaster.Instance.SetSpriteImage(ref Spr_HeroImg, TableManager.GetHeroResource(kHeroInfo.m_nUnitIndex).SpriteName1, TableManager.GetHeroResource(kHeroInfo.m_nUnitIndex).AtlasName);
 			Label_Prefix.text = TableManager.GetHeroTypeName(kHeroInfo.m_nUnitIndex);
 			Label_Name.text = TableManager.GetHeroName(kHeroInfo.m_nUnitIndex);
-			szHeroName = Label_Name.ToString();
+			szHeroName = Label_Name.text;
 			TBL.WD_Hero.HeroSkill.Values heroSkill = TableManager.GetHeroSkill(kHeroInfo.m_nUnitIndex);
 			// The skill icon and tooltip appear only when the hero has a first defence skill
 			// greater than 0.
