@@ -29,8 +29,8 @@ public class AsyncSocket : AsyncSocketBase
     static bool IsLoadProtocol = false;
     public static bool IsCheckNetworkUsable = false;
     /// <summary>
-    /// A ping goes out every 180 s. Each reply pushes the receive deadline PingReceiveTimeout
-    /// seconds ahead.
+    /// A ping goes out every 180 s. Each reply pushes the receive deadline one ping interval plus
+    /// PingReceiveTimeout seconds ahead.
     /// </summary>
     public float SendPingPacketInterval = (60.0f * 3);
     public float PingReceiveTimeout = 5.0f;
@@ -208,7 +208,7 @@ public class AsyncSocket : AsyncSocketBase
     public void SetPingReceiveTimeOut()
     {
         mDisconnectTime = Time.realtimeSinceStartup + mTryTimeForDisconnected;
-        mPrevReceivePingTime = Time.realtimeSinceStartup + PingReceiveTimeout;
+        mPrevReceivePingTime = Time.realtimeSinceStartup + SendPingPacketInterval + PingReceiveTimeout;
     }
 
     void RealSendPing()
@@ -233,7 +233,7 @@ public class AsyncSocket : AsyncSocketBase
             WD_ProtocolSystem.CGS_PING_REQ Ping = Recv_Protocol as WD_ProtocolSystem.CGS_PING_REQ;
             if (null != Ping)
             {
-                mPrevReceivePingTime = Time.realtimeSinceStartup + PingReceiveTimeout;
+                mPrevReceivePingTime = Time.realtimeSinceStartup + SendPingPacketInterval + PingReceiveTimeout;
                 mPingTime = Time.realtimeSinceStartup - mPingSendTime;
             }
         };
@@ -248,7 +248,7 @@ public class AsyncSocket : AsyncSocketBase
 
     public void ProcessReceivePing()
     {
-        mPrevReceivePingTime = Time.realtimeSinceStartup + PingReceiveTimeout;
+        mPrevReceivePingTime = Time.realtimeSinceStartup + SendPingPacketInterval + PingReceiveTimeout;
     }
 
     /// <summary>
@@ -366,7 +366,7 @@ public class AsyncSocket : AsyncSocketBase
         base.OnCompleteConnect();
 
         // Arms the ping deadline and turns on the reachability check in Send from now on.
-        mPrevReceivePingTime = Time.realtimeSinceStartup + PingReceiveTimeout;
+        mPrevReceivePingTime = Time.realtimeSinceStartup + SendPingPacketInterval + PingReceiveTimeout;
 
         IsCheckNetworkUsable = true;
 
@@ -409,7 +409,7 @@ public class AsyncSocket : AsyncSocketBase
             {
                 // While the SDK is busy, the deadline keeps moving forward so its screens cannot
                 // trigger a timeout.
-                mPrevReceivePingTime = Time.realtimeSinceStartup + PingReceiveTimeout;
+                mPrevReceivePingTime = Time.realtimeSinceStartup + SendPingPacketInterval + PingReceiveTimeout;
             }
         }
 
@@ -510,7 +510,10 @@ public class AsyncSocket : AsyncSocketBase
                         mErrorProcess = null;
                     }
 
-                    mQueueFunc.Remove(CallBack);
+                    lock (mQueueFunc)
+                    {
+                        mQueueFunc.Remove(CallBack);
+                    }
 
                     // A callback that sets PassProcedure stops the loop here; later entries stay
                     // queued for the next step.
