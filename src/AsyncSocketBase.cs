@@ -556,8 +556,10 @@ public class AsyncSocketBase : MonoBehaviour
 	//-------------------------------------------------------
 	private void DoProcessSocketEvent()
 	{
-		// Events are added from socket threads without a lock while this loop reads and clears the
-		// list.
+		// Events are added from socket threads under the same lock this loop holds while it reads
+		// and clears the list.
+		lock (mCallbackEvents)
+		{
 		for (int i=0; i<mCallbackEvents.Count; ++i)
 		{
 			if (mCallbackEvents[i] == null)
@@ -570,6 +572,7 @@ public class AsyncSocketBase : MonoBehaviour
 		}
 
 		mCallbackEvents.Clear();
+		}
 	}
 
 	private void SetSocketEvent(AsyncNetwork.SocketEventType eType, AsyncNetwork.Telegram kBuf)
@@ -578,7 +581,10 @@ public class AsyncSocketBase : MonoBehaviour
 		kEvent.mType = eType;
 	    kEvent.mNetBuffer = kBuf;
 
-		mCallbackEvents.Add(kEvent);
+		lock (mCallbackEvents)
+		{
+			mCallbackEvents.Add(kEvent);
+		}
 	}
 
 	//-------------------------------------------------------
@@ -815,7 +821,7 @@ public class AsyncSocketBase : MonoBehaviour
 			mDisconnectTime = Time.realtimeSinceStartup + mTryTimeForDisconnected;
 		}
 
-		Shutdown(true, AsyncNetwork.DisconnectReason.Client_Disconnect);
+		Shutdown(true, AsyncNetwork.DisconnectReason.Client_Disconnect, true);
 	}
 
 	public void SetDefaultValueSendAfterAck()
