@@ -126,20 +126,22 @@ public class AuthPopupView : MonoBehaviour
 
     public void OnClickOKButton()
     {
-        // The callbacks are cleared after firing, so each one runs at most once per Show; callers
+        // The callbacks are cleared before firing, so each one runs at most once per Show; callers
         // must assign them again for each popup.
-        if ( onOKMethod != null )
-        {
-            onOKMethod();
-        }
+        OnPopupMethod okMethod = onOKMethod;
 
-        // Clearing happens after the callback, so a callback that opens a new popup and assigns
-        // new handlers has them wiped here.
+        // Clearing and hiding happen before the callback, so a callback that opens a new popup and
+        // assigns new handlers keeps them.
         onOKMethod = null;
         onCloseMethod = null;
 
         gameObject.SetActive( false );
         IsOpen = false;
+
+        if ( okMethod != null )
+        {
+            okMethod();
+        }
     }
 
     public void OnClickCloseButton()
