@@ -231,12 +231,15 @@ public class AutoMaintenanceSystem : MonoBehaviour
 
                 UserDataManager.Instance.SetBP(gsc.m_nCurBattlePoint);
 
-                // TownMaster.Instance is used here without the null check used above.
-                TownMaster.Instance._RankingRewardWindowView.SettingInfoBPRenew();
+                // The reward window is shown only while TownMaster.Instance exists.
+                if (TownMaster.Instance != null)
+                {
+                    TownMaster.Instance._RankingRewardWindowView.SettingInfoBPRenew();
 
-                TownMaster.Instance._RankingRewardWindowView.SettingInfoRankingReward(GlobalData.Instance.RankingRewardMailBoxIndex);
+                    TownMaster.Instance._RankingRewardWindowView.SettingInfoRankingReward(GlobalData.Instance.RankingRewardMailBoxIndex);
 
-                TownMaster.Instance._RankingRewardWindowView.OnBPRenewWindow();
+                    TownMaster.Instance._RankingRewardWindowView.OnBPRenewWindow();
+                }
 
                 // Set only on a handled ACK; on a socket error it stays false, so a later
                 // CheckNowMaintenanceState call in Town may ask again.
