@@ -35,12 +35,12 @@ public sealed class BattleDataManager
 
         IsLoadSinCosValues = true;
 
-        // Mathf.Sin and Mathf.Cos take radians, so entry i holds the value at i radians, not i
-        // degrees; callers indexing by degree get unrelated values.
+        // Mathf.Sin and Mathf.Cos take radians, so each index is converted and entry i holds the
+        // value at i degrees.
         for (int i = 0; i < 360; ++i)
         {
-            SinValues.Add(Mathf.Sin(i));
-            CosValues.Add(Mathf.Cos(i));
+            SinValues.Add(Mathf.Sin(i * Mathf.Deg2Rad));
+            CosValues.Add(Mathf.Cos(i * Mathf.Deg2Rad));
         }
     }
     public Dictionary<string, HitTimeInfo> HitTimeList = new Dictionary<string, HitTimeInfo>();
