@@ -219,7 +219,7 @@ public class BattleEmoticonUIViewController : MonoBehaviour
 
             if (aStr != null)
             {
-                if (aStr.Length > 1)
+                if (aStr.Length > 0)
                 {
                     string sText = aStr[Random.Range(0, aStr.Length)];
 
