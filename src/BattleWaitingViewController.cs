@@ -147,8 +147,18 @@ public class BattleWaitingViewController : MonoBehaviour
 					// list, and the request repeats with the continue flag set.
 					if (gsc_BUILDING_LIST_ACK.m_byContinue == 1)
 					{
-						UserDataManager.Instance.MyBuildingList = null;
-						UserDataManager.Instance.MyBuildingList = gsc_BUILDING_LIST_ACK.m_UserBuildingList;
+						if (ReRequest)
+						{
+							foreach (WD_Struct.BuildingInfo item in gsc_BUILDING_LIST_ACK.m_UserBuildingList.elementVector)
+							{
+								UserDataManager.Instance.MyBuildingList.elementVector.Add(item);
+							}
+						}
+						else
+						{
+							UserDataManager.Instance.MyBuildingList = null;
+							UserDataManager.Instance.MyBuildingList = gsc_BUILDING_LIST_ACK.m_UserBuildingList;
+						}
 						this.ReqBuildingList(UserDBKey, true);
 						return;
 					}
