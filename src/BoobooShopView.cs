@@ -729,6 +729,7 @@ public class BoobooShopView : MonoBehaviour {
 						if(TableManager.GetItemBase(ack.m_kAddItemInfo.m_nIndex).ItemCategory == WD_Define.ITEM_CATEGORY.IC_HEROEVOLUTION.ToString())
 						{
 							TownMaster.Instance.OnNoticeMessage(TableManager.GetETCString(350001228, eRegionCode.NONE));
+							GlobalData.Instance.BackButtonLock = false;
 						}
 						else
 						{
@@ -742,6 +743,7 @@ public class BoobooShopView : MonoBehaviour {
 				else
 				{
 					TownMaster.Instance.OnNoticeMessage(TableManager.GetETCString(350001228, eRegionCode.NONE));
+					GlobalData.Instance.BackButtonLock = false;
 				}
 				
 				// Rebuilds the list and labels for every ack, whatever kind of reward was given.
