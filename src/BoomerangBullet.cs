@@ -83,6 +83,13 @@ public class BoomerangBullet : Bullet
                 DamageCheckTime = DamageCheckPeriod;
             }
         }
+        else if (DamageCheckTime >= 0f)
+        {
+            // An immediate boomerang checks the whole path once; the timer is set negative so the
+            // check runs only once until the next Initialize.
+            CheckPenetrateForImmediate();
+            DamageCheckTime = -1f;
+        }
 
         // The bullet is removed only on the return leg, since the start and end point can be close
         // to the owner.
