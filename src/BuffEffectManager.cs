@@ -19,7 +19,7 @@ public class BuffEffectManager : MonoBehaviour
 
 	void Awake()
 	{
-        if (mInstance == null)
+        if (mInstance == null || mInstance == this)
         {
             mInstance = this;
             DontDestroyOnLoad(gameObject);
