@@ -1091,7 +1091,7 @@ public class BuildController : MonoBehaviour
 		}
 		if (find)
 		{
-			findelement = Building;
+			findelement.CopyFrom(Building);
 		}
 	}
 
@@ -1231,8 +1231,14 @@ public class BuildController : MonoBehaviour
 
 				if (protocol_packet != null) {
 					if (protocol_packet.m_byContinue == 1) {
-						UserDataManager.Instance.MyBuildingList = null;
-						UserDataManager.Instance.MyBuildingList = protocol_packet.m_UserBuildingList;
+						if (ReRequest) {
+							for (int i = 0; i < protocol_packet.m_UserBuildingList.elementVector.Count; i++) {
+								UserDataManager.Instance.MyBuildingList.elementVector.Add((WD_Struct.BuildingInfo)protocol_packet.m_UserBuildingList.elementVector[i]);
+							}
+						} else {
+							UserDataManager.Instance.MyBuildingList = null;
+							UserDataManager.Instance.MyBuildingList = protocol_packet.m_UserBuildingList;
+						}
 						ReqBuildingList(UserDBKey, Update, true);
 						return;
 					} else {
