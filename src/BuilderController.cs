@@ -48,7 +48,7 @@ public class BuilderController : MonoBehaviour
 	{
 		// Keeps the first instance and destroys any later copy, so a scene that also holds this
 		// object does not create a duplicate.
-		if (mInstance == null) 
+		if (mInstance == null || mInstance == this) 
 		{
 			mInstance = this;
 			DontDestroyOnLoad(gameObject);
