@@ -27,8 +27,8 @@ public class Shopbuilding : DefaultBuilding
         if (BuildingNoticePrefab == null)
             BuildingNoticePrefab = BundleResources.Load(BuildingNoticePrefab_path) as GameObject;
 
-        if (BuildingNoticeInst == null)
-            BuildingNoticeInst = BundleResources.Load(BuildingNoticeInst_path) as GameObject;
+        if (BuildingNoticePrefab == null)
+            BuildingNoticePrefab = BundleResources.Load(BuildingNoticeInst_path) as GameObject;
     }
 
     protected override void Start2()
@@ -677,8 +677,8 @@ public class StoreHouseBuilding : DefaultBuilding
         if (Obj_FullEffect == null)
             Obj_FullEffect = BundleResources.Load(Obj_FullEffect_path) as GameObject;
 
-        if (Obj_FullEffectInst == null)
-            Obj_FullEffectInst = BundleResources.Load(Obj_FullEffectInst_path) as GameObject;
+        if (Obj_FullEffect == null)
+            Obj_FullEffect = BundleResources.Load(Obj_FullEffectInst_path) as GameObject;
 
         if (ZenDamageObj == null)
             ZenDamageObj = BundleResources.Load(ZenDamageObj_path) as GameObject;
