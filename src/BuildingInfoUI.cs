@@ -412,6 +412,8 @@ public class BuildingInfoUI
                 // 버프가 %로 상승시켜주는 체력
                 float AddPercentHP = TableManager.GetBuffBattle(Info.m_nBuffIndex).Stat_MulHP;
                 int PercentBuffHP = (int)Mathf.Round(BuildingHP * AddPercentHP * 0.01f);
+
+                OnBuffHP += PercentBuffHP;
             }
 
             // 건축물에 박혀있는 모든 보석이 상승시켜주는 체력
