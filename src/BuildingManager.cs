@@ -150,9 +150,9 @@ public class BuildingManager
 
 	public void UnloadAllBuildings()
 	{
-		// UnloadBuilding removes from UpdateBuildings while this loop walks it forward by index,
-		// so entries can shift under the loop.
-		for ( int i = 0; i < EntityMaster.Instance.UpdateBuildings.size; ++i )
+		// UnloadBuilding removes from UpdateBuildings while this loop walks it, so it walks
+		// backward by index to keep the remaining entries in place.
+		for ( int i = EntityMaster.Instance.UpdateBuildings.size - 1; i >= 0; --i )
 		{
 			DefaultBuilding building = EntityMaster.Instance.UpdateBuildings[i];
 
@@ -196,12 +196,16 @@ public class BuildingManager
 				if (BuildingInstances[i].name.CompareTo(prefab.name) == 0)
 				{
 					DefaultBuilding building = BuildingInstances[i].GetComponent<DefaultBuilding>();
-					// Reused buildings keep their old DBKey and are always added as entities,
-					// ignoring both DBKey and bAddEntity.
+					// Reused buildings take the new DBKey and unique key and are added as entities only
+					// when bAddEntity is set.
 					building.TableIndex = index;
+					building.DBKey = building.UniqueKey = DBKey;
 
                     building.gameObject.SetActive(true);					
-					EntityMaster.Instance.AddEntity( building );
+					if ( bAddEntity == true )
+					{
+						EntityMaster.Instance.AddEntity( building );
+					}
 
 					DefenceBuilding defenceBuilding = BuildingInstances[i].GetComponent<DefenceBuilding>();
 					if ( null != defenceBuilding )
@@ -257,9 +261,7 @@ public class BuildingManager
 			Animator[] anims = child.GetComponents<Animator>();
 			foreach (Animator anim in anims)
 			{
-				// Animators disable their whole GameObject, not just the component, so any mesh on
-				// that object is hidden too.
-				anim.gameObject.SetActive(false);
+				// Only the Animator component is disabled, so any mesh on that object stays visible.
 				anim.enabled = false;
 			}
 
