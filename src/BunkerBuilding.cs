@@ -50,9 +50,9 @@ public class BunkerBuilding : DefenceBuilding
             BuildingNoticePrefab = BundleResources.Load(BuildingNoticePrefab_path) as GameObject;
         }
 		
-        if (BuildingNoticeInst == null)
+        if (BuildingNoticeInst == null && BuildingNoticePrefab == null)
         {
-            BuildingNoticeInst = BundleResources.Load(BuildingNoticeInst_path) as GameObject;
+            BuildingNoticePrefab = BundleResources.Load(BuildingNoticeInst_path) as GameObject;
         }
     }
 
