@@ -1871,29 +1871,29 @@ public class CashShopViewController : GameViewController
 
         menuCashShop._CashShopBuyPanelView.Obj_CashType.SetActive (false);
         if (TableManager.GetEStoneShop(Item_Script.ShopIndex).NeedGold > 0) {
-            if (UserDataManager.Instance.GetGold() < Item_Script.NeedCash) {
+            if (UserDataManager.Instance.GetGold() < Item_Script.NeedGold) {
                 TownMaster.Instance.OnNoticeMessage(TableManager.GetETCString(350002069));
                 return;
             }
             menuCashShop._CashShopBuyPanelView.Spr_PriceIcon.spriteName = "IconGold00";
         } else if (TableManager.GetEStoneShop(Item_Script.ShopIndex).NeedManastone > 0) {
-            if (UserDataManager.Instance.GetManaStone() < Item_Script.NeedCash) {
+            if (UserDataManager.Instance.GetManaStone() < Item_Script.NeedManaStone) {
                 TownMaster.Instance.OnNoticeMessage(TableManager.GetETCString(350002069));
                 return;
             }
             menuCashShop._CashShopBuyPanelView.Spr_PriceIcon.spriteName = "IconManaStone00";
         }  else if (TableManager.GetEStoneShop(Item_Script.ShopIndex).NeedSoul > 0) {
-            if (UserDataManager.Instance.GetSoul() < Item_Script.NeedCash) {
+            if (UserDataManager.Instance.GetSoul() < Item_Script.NeedSoul) {
                 TownMaster.Instance.OnNoticeMessage(TableManager.GetETCString(350002069));
                 return;
             }
             menuCashShop._CashShopBuyPanelView.Spr_PriceIcon.spriteName = "IconSoul00";
         } else if (TableManager.GetEStoneShop(Item_Script.ShopIndex).NeedCrystal > 0) {
-            if (Item_Script.NeedCash > UserDataManager.Instance.GetCash()) {
+            if (Item_Script.NeedCrystal > UserDataManager.Instance.GetCash()) {
                 this.OpenGoCashShop();
                 return;
             }
-            if (UserDataManager.Instance.GetCash() < Item_Script.NeedCash) {
+            if (UserDataManager.Instance.GetCash() < Item_Script.NeedCrystal) {
                 TownMaster.Instance.OnNoticeMessage(TableManager.GetETCString(350001222));
                 return;
             }
