@@ -108,6 +108,8 @@ public class ChallengeViewController : GameViewController
     void OnDestroy()
     {
         Instance = null; //외부에서 못 건드리게 싱글톤에 널 처리해준다.
+        if (GlobalData.mInstance != null && QuestManager.Instance.onRewardedChallenge == OnRewardedChallenge)
+            QuestManager.Instance.onRewardedChallenge = null;
     }
 
     // Use this for initialization
@@ -147,6 +149,7 @@ public class ChallengeViewController : GameViewController
 
         IsViewing = false;
         QuestManager.Instance.onRewardedQuest = null;
+        QuestManager.Instance.onRewardedChallenge = null;
         QuestManager.Instance.onAddChallenge = null;
         SetCameraActive(false);
 
