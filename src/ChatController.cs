@@ -538,15 +538,14 @@ public class ChatController : MonoBehaviour
         for (int i = 0; i < GuildSocket.Instance.List_SaveGuildMsg.Count; i++)
         {
             char[] tokens = new char[] { ',' };
-            // Each saved entry is split on every comma and only the first two fields are used, so
-            // a message containing commas is cut short at its second comma. An entry with no comma
-            // throws.
-            string[] values = GuildSocket.Instance.List_SaveGuildMsg[i].Split(tokens);
+            // Each saved entry is split at its first comma into nickname and message; an entry
+            // with no comma gives an empty message.
+            string[] values = GuildSocket.Instance.List_SaveGuildMsg[i].Split(tokens, 2);
 
             GuildChatData _GuildChatData = new GuildChatData();
 
             _GuildChatData.UserNickName = values[0];
-            _GuildChatData.Msg = values[1];
+            _GuildChatData.Msg = values.Length > 1 ? values[1] : string.Empty;
             _GuildChatData.MsgType = WD_Define.GUILD_MESSAGE_TYPE.GMT_NORMAL_MESSAGE;
 
             Instance.AddGuildChatList(_GuildChatData);
