@@ -92,9 +92,12 @@ public class ChatSocket : AsyncSocketBase
         if(IsConnected())
             return;
 
-        // MaxTime is compared with Time.time, which counts seconds since the game started. From 15
+        if (CurTime < 0.0f)
+            CurTime = Time.time;
+
+        // MaxTime is compared with the seconds elapsed since the first failed connect. From 15
         // s onward, the next Update reports failure and stops retrying.
-        if (Time.time >= MaxTime)
+        if (Time.time - CurTime >= MaxTime)
         {
             if(null != onFailureConnect)
                 onFailureConnect();
@@ -183,6 +186,8 @@ public class ChatSocket : AsyncSocketBase
     {
         base.OnFailureConnect();
 
+        if (false == mReconnectUsable)
+            CurTime = -1.0f;
         mReconnectUsable = true;
     }
 
@@ -326,7 +331,10 @@ public class ChatSocket : AsyncSocketBase
             }
 
             // The entry is removed only after its callback returns.
-            mQueueFunc.Remove(CallBack);
+            lock (mQueueFunc)
+            {
+                mQueueFunc.Remove(CallBack);
+            }
         }
     }
 
