@@ -700,7 +700,7 @@ namespace ChestGame
         }
       }
 
-      if (AsyncSocket.Instance.IsConnected())
+      if (AsyncSocket.Instance.IsConnected() && net_item_code != 0)
       {
         int random_select = Random.Range(0, ItemUIList.Count);
 
