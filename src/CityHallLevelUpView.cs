@@ -422,7 +422,6 @@ public class CityHallLevelUpView : MonoBehaviour
 		}
 
         IsCityHallLevelUpViewOpen = false;
-		TownMaster.Instance._PopupViewController.CheckNextPopup();
 
         if ( GlobalData.Instance.IsTutorialPlaying == true )
         {
