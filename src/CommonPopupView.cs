@@ -136,12 +136,9 @@ public class CommonPopupView : MonoBehaviour {
 
     public void OnClickOKButton()
     {
-        // The callback runs before the callbacks are cleared, so a callback that sets new ones
-        // loses them.
-        if(onOKMethod != null)
-        {
-			onOKMethod();
-		}
+        // The callbacks are cleared and the window hidden before the callback runs, so a callback
+        // that opens a new popup keeps it.
+        OnPopupMethod okMethod = onOKMethod;
 
         onOKMethod = null;
         onCloseMethod = null;
@@ -150,14 +147,16 @@ public class CommonPopupView : MonoBehaviour {
         IsOpen = false;
 
         GlobalData.Instance.isOpenPVPEndPopup = false;
+
+        if(okMethod != null)
+        {
+			okMethod();
+		}
     }
 
     public void OnClickCloseButton()
     {
-        if(onCloseMethod != null)
-        {
-			onCloseMethod();
-		}
+        OnPopupMethod closeMethod = onCloseMethod;
 
         onOKMethod = null;
         onCloseMethod = null;
@@ -166,5 +165,10 @@ public class CommonPopupView : MonoBehaviour {
         IsOpen = false;
 
         GlobalData.Instance.isOpenPVPEndPopup = false;
+
+        if(closeMethod != null)
+        {
+			closeMethod();
+		}
     }
 }
