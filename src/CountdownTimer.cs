@@ -26,11 +26,11 @@ public class CountdownTimer : MonoBehaviour
 	{
 		if(IsStart)
 		{
-			// When the seconds run out a minute is borrowed; the timer stops once Minutes is 1 or
-			// less, so the final minute is never counted down.
+			// When the seconds run out a minute is borrowed; the timer stops once no whole
+			// minute remains.
 			if(Seconds <= 0.0f)
 			{
-				if(Minutes > 1.0f)
+				if(Minutes >= 1.0f)
 				{
 					Minutes --;
 					Seconds = 59.0f;
