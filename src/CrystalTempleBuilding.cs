@@ -48,9 +48,9 @@ public class CrystalTempleBuilding : DefaultBuilding
             BuildingNoticePrefab = BundleResources.Load(BuildingNoticePrefab_path) as GameObject;
         }
 
-        if (BuildingNoticeInst == null)
+        if (BuildingNoticePrefab == null)
         {
-            BuildingNoticeInst = BundleResources.Load(BuildingNoticeInst_path) as GameObject;
+            BuildingNoticePrefab = BundleResources.Load(BuildingNoticeInst_path) as GameObject;
         }
 
         AddBehavior(ProductBehavior);
@@ -76,8 +76,7 @@ public class CrystalTempleBuilding : DefaultBuilding
         {
             if (BuildingNoticeInst != null)
             {
-                // Awake2 may load this field from a path, so Destroy here can target a loaded
-                // asset rather than a scene instance.
+                // This field only holds the scene instance created by MakeBuildingNotice.
                 Destroy(BuildingNoticeInst);
             }
         }
@@ -242,7 +241,7 @@ public class CrystalTempleBuilding : DefaultBuilding
 
     /// <summary>
     /// Starts a buff on the server. IsRequestOK stays false from send until an ACK or NAK arrives.
-    /// The error handler does nothing, so after a network error IsRequestOK stays false.
+    /// The error handler also sets IsRequestOK back to true after a network error.
     /// </summary>
     public void ReqProductBuff(long UserDBKey, int BuffIndex)
     {
@@ -336,6 +335,10 @@ public class CrystalTempleBuilding : DefaultBuilding
         (
             delegate(System.Exception error)
             {
+                if (_CrystalTempleViewController != null)
+                {
+                    _CrystalTempleViewController.IsRequestOK = true;
+                }
                 return;
             }
         );
