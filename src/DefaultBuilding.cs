@@ -769,8 +769,8 @@ public partial class DefaultBuilding : Entity
     }
 
     /// <summary>
-    /// Finds the produce row of the building at max level in the same base family. The cache is
-    /// filled only when empty, so once set, it is returned unchanged.
+    /// Finds the produce row of the building at max level in the same base family. The row is
+    /// read from the table on each call and is not cached.
     /// </summary>
     public TBL.WD_Building.BuildingProduce.Values GetMaxProduce()
     {
@@ -789,15 +789,10 @@ public partial class DefaultBuilding : Entity
             {
                 continue;
             }
-            if(    BuildingProduce_DB == null
-                || BuildingProduce_DB.BuildingIndex == 0 )
-            {
-                BuildingProduce_DB = TBL.WD_Building.BuildingProduce.map[kInfo.BuildingIndex];
-                return BuildingProduce_DB;
-            }
+            return TBL.WD_Building.BuildingProduce.map[kInfo.BuildingIndex];
         }
 
-        return BuildingProduce_DB;
+        return null;
     }
 
     /// <summary>
