@@ -155,7 +155,7 @@ public class EffectData : MonoBehaviour
 		{
 			AnimatorStateInfo info	= data.TargetObject.GetCurrentAnimatorStateInfo(0);
 			// The clip restarts from normalized time zero on layer 0.
-			data.TargetObject.Play(info.ToString(), 0, 0.0f);
+			data.TargetObject.Play(info.nameHash, 0, 0.0f);
 		}
 	}
 	

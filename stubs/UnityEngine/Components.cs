@@ -286,6 +286,11 @@ namespace UnityEngine
             current = stateName;
         }
 
+        // States are known here by name only; a hash leaves the current state as it is.
+        public void Play(int stateNameHash, int layer, float normalizedTime)
+        {
+        }
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             return new AnimatorStateInfo { nameHash = current == null ? 0 : current.GetHashCode() };
