@@ -89,14 +89,14 @@ public class EffectManager
 			}
 
 			
-			// Scale multiplies the current scale; y stays unless bScaleWithYPos, e.g. (1,2,1)*3
+			// Scale multiplies the prefab scale; y stays unless bScaleWithYPos, e.g. (1,2,1)*3
 			// becomes (3,2,3).
 			if (size > 0f)
 			{
-				Vector3 changedSize = resultInstance.transform.localScale * size;
+				Vector3 changedSize = prefab.transform.localScale * size;
 				if (!bScaleWithYPos)
 				{
-					changedSize.y = resultInstance.transform.localScale.y;
+					changedSize.y = prefab.transform.localScale.y;
 				}
 				resultInstance.transform.localScale = changedSize;
 			}
