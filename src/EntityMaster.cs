@@ -636,8 +636,8 @@ public class EntityMaster : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only buildings of the requested type lower the distance limit, but any closer building of
-	/// another type still replaces the result, so a building of a different type can be returned.
+	/// Only buildings of the requested type lower the distance limit and can be returned, so the
+	/// nearest building of that type is the result.
 	/// </summary>
 	public DefaultBuilding GetBuildingByTypeNearBy(WD_Define.BUILDING_TYPE eType, EntitySystem.Entity kOwner)
 	{
@@ -657,7 +657,7 @@ public class EntityMaster : MonoBehaviour
 		for(int i=0; i<kEntities.size; i++)
 		{
 			float fDistance = kOwner.GetDistance(kEntities[i]);
-			if (fDistance < distance)
+			if (fDistance < distance && (kEntities[i] as DefaultBuilding).Type == eType)
 			{
 				findBuilding = kEntities[i] as DefaultBuilding;
 				if (findBuilding.Type == eType)
@@ -1551,8 +1551,8 @@ public class EntityMaster : MonoBehaviour
 			EntitySystem.Entity kEntity = UpdateEntities[i] as EntitySystem.Entity;
 			if(kEntity == null) continue;
 			
-			// Only entities not on eTeam are changed; TeamType.MAX changes every entity.
-			if(TeamType.MAX != eTeam &&  kEntity.Team == eTeam) continue;
+			// Only entities on eTeam are changed; TeamType.MAX changes every entity.
+			if(TeamType.MAX != eTeam &&  kEntity.Team != eTeam) continue;
 			
 			kEntity.SetCurHP(iHP);
 		}
