@@ -645,8 +645,8 @@ namespace EntitySystem
                 return;
             
             Bullet kBullet = CurrentSkill.Bullet.GetComponent<Bullet>();
-            // A skill object without a Bullet component and with no current target fires nothing.
-            if (kBullet == null && Owner.GetAttackTarget() == null)
+            // A skill object without a Bullet component fires nothing.
+            if (kBullet == null)
                 return; // 원형 범위 공격등은 넘어간다
 
             Bullet bullet = BulletManager.Instance.AllocBullet(CurrentSkill.Bullet);
@@ -1010,7 +1010,8 @@ namespace EntitySystem
 			{
 				// When the skill has a bullet, the direct-damage loop is skipped, and at most one
 				// bullet is fired below.
-				nBulletCount = CurrentSkill.Bullet.GetComponent<Bullet>().BulletCount;
+				Bullet kSkillBullet = CurrentSkill.Bullet.GetComponent<Bullet>();
+				nBulletCount = (kSkillBullet != null) ? kSkillBullet.BulletCount : 0;
 				bExistBulletForAttack = true;
 			}
 
