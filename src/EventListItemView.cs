@@ -199,7 +199,7 @@ public class EventListItemView : MonoBehaviour
 			WWW www = new WWW(szWWWPath);
 			yield return www;
 			
-			if (www.isDone)
+			if (string.IsNullOrEmpty(www.error))
 			{		
 				Tex2D_TexpImage = www.texture;
 
@@ -207,7 +207,9 @@ public class EventListItemView : MonoBehaviour
 				{
 					// A fresh RGB24 texture is created and filled by LoadImageIntoTexture, so the
 					// banner drops any alpha channel from the downloaded image.
-					Tex2D_TexpImage = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
+					Texture2D kDownloaded = Tex2D_TexpImage;
+					Tex2D_TexpImage = new Texture2D(kDownloaded.width, kDownloaded.height, TextureFormat.RGB24, false);
+					Destroy(kDownloaded);
 					
 					www.LoadImageIntoTexture(Tex2D_TexpImage);
 					
@@ -232,6 +234,10 @@ public class EventListItemView : MonoBehaviour
 				// Writes the downloaded bytes to the cache path used by the size check above, so
 				// the next call with the same file name can load the image from disk.
 				File.WriteAllBytes(szLocalPath, www.bytes);
+			}
+			else if( TownMaster.Instance != null )
+			{
+				TownMaster.Instance.ShowProcessing(false);
 			}
 		}
 	}
@@ -296,13 +302,15 @@ public class EventListItemView : MonoBehaviour
             WWW www = new WWW(szWWWPath);
             yield return www;
 
-            if (www.isDone)
+            if (string.IsNullOrEmpty(www.error))
             {
                 Tex2D_TexpImage_Use = www.texture;
 
                 if (UITexture_ItemImg_Use != null)
                 {
-                    Tex2D_TexpImage_Use = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
+                    Texture2D kDownloaded = Tex2D_TexpImage_Use;
+                    Tex2D_TexpImage_Use = new Texture2D(kDownloaded.width, kDownloaded.height, TextureFormat.RGB24, false);
+                    Destroy(kDownloaded);
                     www.LoadImageIntoTexture(Tex2D_TexpImage_Use);
 
                     Material mat = new Material(Shader.Find("Unlit/Transparent Colored"));
@@ -321,6 +329,10 @@ public class EventListItemView : MonoBehaviour
                 }
 
                 File.WriteAllBytes(szLocalPath, www.bytes);
+            }
+            else if (TownMaster.Instance != null)
+            {
+                TownMaster.Instance.ShowProcessing(false);
             }
         }
     }
