@@ -118,6 +118,8 @@ public class EventMenuView : MonoBehaviour
 
 	private void OnLoadMonthlyPackageImage( int iID, WWW www )
 	{
+		if (iID != 501)
+			return;
 		WWWHelper.Instance.OnHttpRequest -= OnLoadMonthlyPackageImage;
 
 		if (www.error == null && iID == 501)
@@ -129,11 +131,11 @@ public class EventMenuView : MonoBehaviour
 			mat.mainTexture = Tex2D_MonthlyPackageImage;
 			UITexture_MonthlyPackage.material = mat;
 			IsMonthlyPackageLoaded = true;
+		}
 
-			if( TownMaster.Instance != null )
-			{
-				TownMaster.Instance.ShowProcessing( false );
-			}
+		if( TownMaster.Instance != null )
+		{
+			TownMaster.Instance.ShowProcessing( false );
 		}
 	}
 
@@ -169,6 +171,8 @@ public class EventMenuView : MonoBehaviour
 
 	private void OnLoadBeginnerPackageImage( int iID, WWW www )
 	{
+		if (iID != 502)
+			return;
 		WWWHelper.Instance.OnHttpRequest -= OnLoadBeginnerPackageImage;
 
 		if (www.error == null && iID == 502)
@@ -180,11 +184,11 @@ public class EventMenuView : MonoBehaviour
 			mat.mainTexture = Tex2D_BeginnerPackageImage;
 			UITexture_BeginnerPackage.material = mat;
 			IsBeginnerPackageLoaded = true;
+		}
 
-			if( TownMaster.Instance != null )
-			{
-				TownMaster.Instance.ShowProcessing( false );
-			}
+		if( TownMaster.Instance != null )
+		{
+			TownMaster.Instance.ShowProcessing( false );
 		}
 	}
 
@@ -221,6 +225,8 @@ public class EventMenuView : MonoBehaviour
 
 	private void OnLoadSurprisePackageImage( int iID, WWW www )
 	{
+		if (iID != 503)
+			return;
 		WWWHelper.Instance.OnHttpRequest -= OnLoadSurprisePackageImage;
 
 		if (www.error == null && iID == 503)
@@ -232,11 +238,11 @@ public class EventMenuView : MonoBehaviour
 			mat.mainTexture = Tex2D_SurprisePackageImage;
 			UITexture_SurprisePackage.material = mat;
 			IsSurprisePackageLoaded = true;
+		}
 
-			if( TownMaster.Instance != null )
-			{
-				TownMaster.Instance.ShowProcessing( false );
-			}
+		if( TownMaster.Instance != null )
+		{
+			TownMaster.Instance.ShowProcessing( false );
 		}
 	}
 
@@ -584,6 +590,7 @@ public class EventMenuView : MonoBehaviour
 			if(kEvent.EventShopItem != null && kEvent.EventShopItem.ShopIndex == nShopIndex)
 			{
 				GameObject.Destroy(kEvent.gameObject);
+				List_EventViewList.RemoveAt(i);
 				Grid_EventList.repositionNow = true;
 
 				return;
