@@ -154,7 +154,7 @@ public partial class FriendTownView : MonoBehaviour{
                 UserDataManager.Instance.MyCommunityInfo.m_nDeleteFriendCount++;
             }
 
-            if (recvProtocol.repository_id() == "WD_ProtocolCommunity.GSC_DELETE_FRIEND_NAK")
+            if (recvProtocol.repository_id() == "WD_ProtocolCommunity.CSC_DELETE_FRIEND_NAK")
             {
                 WD_ProtocolCommunity.CSC_DELETE_FRIEND_NAK Nak = recvProtocol as WD_ProtocolCommunity.CSC_DELETE_FRIEND_NAK;
 
