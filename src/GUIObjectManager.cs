@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class GUIObjectManager : MonoBehaviour
 {
 	/// <summary>
-	/// Holds the last instance that woke; OnDestroy clears it, so check for null.
+	/// Holds the last instance that woke; OnDestroy of that instance clears it, so check for null.
 	/// </summary>
 	public static GUIObjectManager Instance;
 
@@ -17,6 +17,7 @@ public class GUIObjectManager : MonoBehaviour
 	}
 	void OnDestroy()
 	{
-		Instance = null;
+		if (Instance == this)
+			Instance = null;
 	}
 }
