@@ -528,7 +528,10 @@ namespace GameCore
             }
 
             if (response != null)
+            {
                 long.TryParse(response.Headers.Get("Content-Length"), out contentLength);
+                response.Close();
+            }
 
             return contentLength > 0;
         }
@@ -568,7 +571,6 @@ namespace GameCore
             {
                 SetRandomSeed(1024);
             }
-            else
             {
                 lock (mNetRandom)
                 {
@@ -588,6 +590,7 @@ namespace GameCore
                 HttpWebResponse response = (HttpWebResponse)req.GetResponse();
 
                 long ContentLength = response.ContentLength;
+                response.Close();
 
                 return ContentLength;
             }
@@ -615,7 +618,6 @@ namespace GameCore
             {
                 SetRandomSeed(1024);
             }
-            else
             {
                 lock (mNetRandom)
                 {
