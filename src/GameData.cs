@@ -33,7 +33,7 @@ public partial class GameData : MonoBehaviour
 	{
 		// The first instance survives scene loads and any later duplicate destroys itself, so
 		// settings are loaded only once.
-		if(mInstance == null )
+		if(mInstance == null || mInstance == this)
 	   	{
 			mInstance = this;
 			DontDestroyOnLoad(this.gameObject);
@@ -61,7 +61,7 @@ public partial class GameData : MonoBehaviour
                 return mInstance;
 
             // Falls back to an existing object, then to the prefab, so callers before Awake still
-            // get one instance. Awake then sees mInstance set and skips loading a second time.
+            // get one instance. A found object's Awake then sees itself as mInstance and finishes setup.
             mInstance = GameObject.FindObjectOfType(typeof( GameData )) as GameData;
 			if( mInstance == null )
 			{
