@@ -85,6 +85,10 @@ public class GameOptionSetting : MonoBehaviour {
 	int StartNoticeTitleIndex = 450000009;
 	int StartNoticeDescIndex  = 451000001;
 
+	// Language and string state from before the pending language request, restored if it fails.
+	private int m_PendingPrevLanguage = -1;
+	private bool m_PendingPrevStringLoaded = true;
+
 	void Start () {
 
 		BackgroundSoundLabel.text 	= TableManager.GetOptionMessageString(450000005, eRegionCode.NONE);
@@ -627,6 +631,9 @@ public class GameOptionSetting : MonoBehaviour {
     		if(previousLanguageIndex == GlobalData.Instance.m_PlayerPrefs_Language)
     			return;
 
+    		m_PendingPrevLanguage = previousLanguageIndex;
+    		m_PendingPrevStringLoaded = TableManager.isLoadedString;
+
     		InitData();
 
     		SendContryOption(SelectLanguageView.GetCountryIndex());
@@ -979,6 +986,17 @@ public class GameOptionSetting : MonoBehaviour {
   	}
 
 
+  	private void RestorePreviousLanguage()
+  	{
+  		if(m_PendingPrevLanguage < 0)
+  			return;
+
+  		GlobalData.Instance.m_PlayerPrefs_Language = m_PendingPrevLanguage;
+  		GlobalData.Instance.SetRegionCode((eRegionCode)m_PendingPrevLanguage);
+  		TableManager.isLoadedString = m_PendingPrevStringLoaded;
+  		m_PendingPrevLanguage = -1;
+  	}
+
   	public void SendContryOption( int languageType )
   	{
 		AsyncSocketBase.Send_Process  SEND_VERIFY_USER_IFNO = null;
@@ -1053,6 +1071,8 @@ public class GameOptionSetting : MonoBehaviour {
 			{
 				GSC_SET_LANGUAGE_TYPE_NAK nak = response as GSC_SET_LANGUAGE_TYPE_NAK;
 
+				RestorePreviousLanguage();
+
 				if( TownMaster.Instance != null )
 					TownMaster.Instance.ShowProcessing( false );
 
@@ -1064,6 +1084,8 @@ public class GameOptionSetting : MonoBehaviour {
 		
 		ERROR_VERIFY_USER_INFO = delegate(Exception error)
 		{
+			RestorePreviousLanguage();
+
 			if( TownMaster.Instance != null )
 				TownMaster.Instance.ShowProcessing( false );
 		};
