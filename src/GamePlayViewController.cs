@@ -432,7 +432,7 @@ public class GamePlayViewController : GameViewController {
         //Check Touch UI.
         RaycastHit hit;
         Ray ray = _UICamera.ScreenPointToRay(Input.mousePosition);
-        int layerMask = ~(1 << (LayerMask.NameToLayer("Camera") | LayerMask.NameToLayer("CameraMovable") | LayerMask.NameToLayer("NPC")));
+        int layerMask = ~((1 << LayerMask.NameToLayer("Camera")) | (1 << LayerMask.NameToLayer("CameraMovable")) | (1 << LayerMask.NameToLayer("NPC")));
         // A hit from the UI camera means the tap landed on a 3D UI element, so it must not also
         // select anything in the world.
         if (Physics.Raycast(ray, out hit, 5000.0f, layerMask))
