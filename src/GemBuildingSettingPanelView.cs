@@ -198,10 +198,11 @@ public class GemBuildingSettingPanelView : MonoBehaviour
 				AddStat += (int)TableManager.GetBuffBattle(Buff.m_nBuffIndex).Stat_AddHP;
 				float PercentStat = TableManager.GetBuffBattle(Buff.m_nBuffIndex).Stat_MulHP;
 				
-				// This percentage is computed but never added to AddStat, so an HP buff shows only
-				// its flat Stat_AddHP. The AP, DP, range and speed methods do add their
-				// percentage.
+				// This percentage is added to AddStat along with the flat Stat_AddHP. The AP, DP,
+				// range and speed methods add their percentage the same way.
 				int AddPercentStat = (int)Mathf.Round(BaseStat * PercentStat * 0.01f);
+				
+				AddStat += AddPercentStat;
 			}
 			
 			if(BuildingInfo != null)
