@@ -149,12 +149,6 @@ public class GetActionResultView : MonoBehaviour
 
     public void WaitingOpen()
     {
-        while (true)
-        {
-            if (HeroPrefab_Inst != null)
-                break;
-        }
-
         this.gameObject.SetActive(true);
 
         if (GlobalData.Instance != null)
@@ -169,7 +163,15 @@ public class GetActionResultView : MonoBehaviour
 
         OffEffectObjList();
 
-        StartCoroutine(IEnumerator_Open());
+        StartCoroutine(IEnumerator_WaitingOpen());
+    }
+
+    private IEnumerator IEnumerator_WaitingOpen()
+    {
+        while (HeroPrefab_Inst == null)
+            yield return null;
+
+        yield return StartCoroutine(IEnumerator_Open());
     }
 
     IEnumerator IEnumerator_Open()
