@@ -36,6 +36,14 @@ public class GimmickBulletChangeController : MonoBehaviour
 		TargetBuilding.onDelSkillBuff += new EntitySystem.Entity.OnSkillBuff(OnDelSkillBuff);
 	}
 
+	void OnDestroy()
+	{
+		TargetBuilding.onAddBuff -= new EntitySystem.Entity.OnBuff(OnAddBuff);
+		TargetBuilding.onDelBuff -= new EntitySystem.Entity.OnBuff(OnDelBuff);
+		TargetBuilding.onAddSkillBuff -= new EntitySystem.Entity.OnSkillBuff(OnAddSkillBuff);
+		TargetBuilding.onDelSkillBuff -= new EntitySystem.Entity.OnSkillBuff(OnDelSkillBuff);
+	}
+
 	public void OnAddBuff(BuffActive kInfo)
 	{
 		// Only buffs whose index is in BuffIndexes swap the visuals; all others are ignored.
