@@ -99,19 +99,24 @@ public class GuildSocket : AsyncSocketBase
         }
         if (IsConnected()  == true)
         {
+            CurTime = 0.0f;
             return;
         }
 
-        // MaxTime is compared with Time.time, which counts seconds since startup, not since the
-        // first retry. After 15 seconds of game time, the first disconnected frame here reports
-        // failure and stops retrying.
-        if ( Time.time >= MaxTime )
+        // MaxTime is measured from the first disconnected frame of this retry round. Once it has
+        // passed, failure is reported and retrying stops.
+        if ( CurTime <= 0.0f )
+        {
+            CurTime = Time.time;
+        }
+        if ( Time.time - CurTime >= MaxTime )
         {
             if ( onFailureConnect != null )
             {
                 onFailureConnect();
             }
             mReconnectUsable						= false;
+            CurTime = 0.0f;
         }
         else if ( Time.time - PrevTryTime >= RECONNECT_INTERVAL )
         {
@@ -361,7 +366,10 @@ public class GuildSocket : AsyncSocketBase
                 // scope of that request.
                 mErrorProcess							= null;
             }
-            mQueueFunc.Remove(pair);
+            lock (mQueueFunc)
+            {
+                mQueueFunc.Remove(pair);
+            }
         }
 
     }
