@@ -40,9 +40,10 @@ public class Guild_BattleDetailLogView : MonoBehaviour
 	{
 		foreach(WD_Struct.UnitInfo UnitInfo in UnitInfoList.elementVector)
 		{
-			// The created objects are never given a parent here, so they do not go into the grid
-			// passed in.
+			// The created objects are parented to the grid passed in.
 			GameObject Obj = (GameObject)Instantiate(EnterHeroPrefab, new Vector3(0.0f, 0.0f, 0.0f), Quaternion.identity);
+			Obj.transform.parent = EnterHeroGrid.transform;
+			Obj.transform.localScale = Vector3.one;
 			BattleDetailHeroListItemView HeroInfo = Obj.GetComponent<BattleDetailHeroListItemView>();
 
 			HeroInfo.Heroindex = UnitInfo.m_nIndex;
@@ -53,6 +54,7 @@ public class Guild_BattleDetailLogView : MonoBehaviour
 			HeroInfo.Hero_Grade.text = TownMaster.Instance.ChangeGradeToStarNoBlank(TableManager.GetHeroBase(UnitInfo.m_nIndex).Class,
 																					TableManager.GetHeroBase(UnitInfo.m_nIndex).MaxClass);
 		}
+		EnterHeroGrid.Reposition();
 	}
 
 	private void		SettingEnterSoldier(GameObject EnterSoldiePrefab, UIGrid EnterSoldieGrid, WD_Struct.UnitInfoList UnitInfoList)
@@ -60,6 +62,8 @@ public class Guild_BattleDetailLogView : MonoBehaviour
 		foreach(WD_Struct.UnitInfo UnitInfo in UnitInfoList.elementVector)
 		{
 			GameObject Obj = (GameObject)Instantiate(EnterSoldiePrefab, new Vector3(0.0f, 0.0f, 0.0f), Quaternion.identity);
+			Obj.transform.parent = EnterSoldieGrid.transform;
+			Obj.transform.localScale = Vector3.one;
 			BattleDetailSoldierListItemView SoldierInfo = Obj.GetComponent<BattleDetailSoldierListItemView>();
 
 			SoldierInfo.UnitIndex = UnitInfo.m_nIndex;
@@ -69,5 +73,6 @@ public class Guild_BattleDetailLogView : MonoBehaviour
 			SoldierInfo.Soldier_Count.text = "*" + UnitInfo.m_nCount.ToString();
 			SoldierInfo.Soldier_Grade.text = UnitInfo.m_nLevel.ToString();
 		}
+		EnterSoldieGrid.Reposition();
 	}
 }
