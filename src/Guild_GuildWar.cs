@@ -807,6 +807,13 @@ public class Guild_GuildWar : MonoBehaviour
         {
             System.Exception exception = error;
             IsServerRequest = false;
+
+            if (TownMaster.Instance != null)
+            {
+                TownMaster.Instance.ShowProcessing(false);
+            }
+
+            Debug.LogException(exception);
         };
 
         AsyncSocket.Instance.AsyncProcess(req, success, fail);
