@@ -470,10 +470,11 @@ public class Guild_HonorShopView : MonoBehaviour {
                 break;
         }
 
-        // The dialog's back-button entry is removed before sending, because the ACK pops the back
-        // stack once more.
+        // A showing warning's back-button entry is removed before sending, because the ACK pops
+        // the dialog's entry.
+        if (Obj_WarnningWindow != null && Obj_WarnningWindow.activeSelf)
+            BackButtonManager.Instance.DeleteBackMessage();
         OffWarnningWindow();
-        BackButtonManager.Instance.DeleteBackMessage();
         ReqHonorShopBuy(SelectHonorShopItem.ShopIndex);
     }
 
