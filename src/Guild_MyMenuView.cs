@@ -200,16 +200,12 @@ public class Guild_MyMenuView : MonoBehaviour
         // 쪽지목록에 추가만 한다.
         AddGuildBoard(Msg);
 
-		// BoardCount counts down as server messages arrive. Once it reaches 1 or less it jumps to
-		// 999, so the next AddGuildChatBoard or AddGuildChatBoardBase call wipes the board grid
+		// BoardCount counts up as server messages arrive, like the add paths. Once it reaches
+		// 999, the next AddGuildChatBoard or AddGuildChatBoardBase call wipes the board grid
 		// and starts counting again from 0.
-		if (TownMaster.Instance._GuildViewController.BoardCount <= 1)
+		if (TownMaster.Instance._GuildViewController.BoardCount < 999)
 		{
-			TownMaster.Instance._GuildViewController.BoardCount = 999;
-		}
-		else
-		{
-			TownMaster.Instance._GuildViewController.BoardCount--;
+			TownMaster.Instance._GuildViewController.BoardCount++;
 		}
     }
 
@@ -219,15 +215,11 @@ public class Guild_MyMenuView : MonoBehaviour
         // 쪽지목록에 추가만 한다.
 		AddGuildBoard(Msg);
 
-		// Same countdown as OnAddNormalMsg. Both message kinds share one BoardCount, so mixing
-		// them still triggers the same reset at 999.
-		if (TownMaster.Instance._GuildViewController.BoardCount <= 1)
+		// Same count as OnAddNormalMsg. Both message kinds share one BoardCount, so mixing
+		// them counts toward the same reset at 999.
+		if (TownMaster.Instance._GuildViewController.BoardCount < 999)
 		{
-			TownMaster.Instance._GuildViewController.BoardCount = 999;
-		}
-		else
-		{
-			TownMaster.Instance._GuildViewController.BoardCount--;
+			TownMaster.Instance._GuildViewController.BoardCount++;
 		}
     }
 
