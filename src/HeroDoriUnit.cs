@@ -73,13 +73,20 @@ public class HeroDoriUnit : HeroUnit
 	}
 
 	/// <summary>
-	/// Removing any listed buff clears the flag, even when another listed buff is still active.
+	/// Removing a listed buff clears the flag only when no other listed buff is still active. The
+	/// removed buff has already left the buff list, and a refresh also raises the add event, so
+	/// the list is asked rather than the events counted.
 	/// </summary>
 	public void DelSkillBuff(SkillBuffActive kInfo)
 	{
 		if (SkillChangeBuffIndexes.Contains(kInfo.Index.get()))
 		{
 			UseBaseSkill3 = false;
+			foreach (int iBuffIndex in SkillChangeBuffIndexes)
+			{
+				if (BuffList.GetSkillBuff(iBuffIndex) != null)
+					UseBaseSkill3 = true;
+			}
 		}
 	}
 	
