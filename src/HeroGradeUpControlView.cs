@@ -488,9 +488,9 @@ public class HeroGradeUpControlView : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Runs for every menu mode, yet it always prices the selection with the grade-up formula. This
-	/// overwrites the mix, evolve or limit-break price that the menu showed, and that price is
-	/// later passed to the accept window as NeedPrice.
+	/// Runs for every menu mode. Only grade-up reprices the selection here; the mix, evolve or
+	/// limit-break price that the menu showed is kept and later passed to the accept window as
+	/// NeedPrice.
 	/// </summary>
 	public void SettingFoodHero(FoodHeroListItemView FoodHero)
 	{
@@ -515,7 +515,7 @@ public class HeroGradeUpControlView : MonoBehaviour
 		short ClassDiff = (short)( TableManager.GetHeroBase( BasetHeroInfo.m_nUnitIndex ).Class - TableManager.GetHeroBase( FoodHero.HeroInfo.m_nUnitIndex ).Class );
 		if( ClassDiff < 0 ) ClassDiff = 0;
 		
-		NeedPrice = TableManager.GetHeroGradeUpPrice(TableManager.GetHeroBase(BasetHeroInfo.m_nUnitIndex).Class, BasetHeroInfo.m_byGrade);
+		if( Msg_GradeUpStart.functionName == "DoGradeUp" ) NeedPrice = TableManager.GetHeroGradeUpPrice(TableManager.GetHeroBase(BasetHeroInfo.m_nUnitIndex).Class, BasetHeroInfo.m_byGrade);
 		Label_NeedResource.text 		= NeedPrice.ToString();
 		
 		// Only here does the start button become enabled. The Setting*Menu methods all leave it
