@@ -1011,10 +1011,11 @@ public class HeroLobbyViewController : MonoBehaviour
 				continue;
 			}
 			WD_Struct.HeroInfo heroInfoByDBKey = UserDataManager.Instance.GetHeroInfoByDBKey((int)heroTeamInfo.m_kHeroList.elementVector[j]);
-			// Unlike an empty slot, these skips add nothing to MadeHeroList, so later entries
-			// would no longer match their slot index.
+			// A hero missing from user data also gets a placeholder, so later entries still
+			// match their slot index.
 			if (heroInfoByDBKey == null)
 			{
+				MadeHeroList.Add(new GameObject());
 				continue;
 			}
 			// The model is built on layer 1 and moved to this object's layer once it is placed.
