@@ -61,7 +61,8 @@ public class HeroManageAcceptView : MonoBehaviour {
 		Label_BaseHeroTypeName.text = TableManager.GetHeroTypeName (TargetHeroInfo.m_nUnitIndex);
 		Label_BaseHeroLV.text = TargetHeroInfo.m_byLevel.ToString ();
 		Label_BaseHeroGrade.text = "+" + TargetHeroInfo.m_byGrade.ToString ();
-		// The base hero's type icon is not refreshed here, unlike the consumed hero's icon.
+		// The base hero's type icon is refreshed here, like the consumed hero's icon.
+		TownMaster.Instance.SetHeroTypeImg (ref Spr_BaseHeroTypeImg, TargetHeroInfo);
 		Label_BaseHeroClass.text = TownMaster.Instance.ChangeGradeToStarNoBlank (TableManager.GetHeroBase (TargetHeroInfo.m_nUnitIndex).Class, TableManager.GetHeroBase (TargetHeroInfo.m_nUnitIndex).MaxClass);
 
 		this.FoodHeroInfo = FoodHeroInfo;
