@@ -745,7 +745,7 @@ public class HeroManageGradeUpView : MonoBehaviour
 		
 		if (TownMaster.Instance._HeroManageViewController.menuHeroManageView._HeroMixReadyView != null)
 		{
-			TownMaster.Instance._HeroManageViewController.menuHeroManageView._GetActionResultView.SettingActionResultView(BaseUnit, "+" + (BaseUnit.m_byGrade + 1).ToString() + " " + TableManager.GetETCString(350002360), true, false, false, false);
+			TownMaster.Instance._HeroManageViewController.menuHeroManageView._GetActionResultView.SettingActionResultView(BaseUnit, "+" + BaseUnit.m_byGrade.ToString() + " " + TableManager.GetETCString(350002360), true, false, false, false);
 			TownMaster.Instance._HeroManageViewController.menuHeroManageView._HeroMixReadyView.SettingBaseHeroData(BaseUnit);
 			TownMaster.Instance._HeroManageViewController.menuHeroManageView._HeroMixReadyView.SettingFoodHeroData(FoodUnit);
 			TownMaster.Instance._HeroManageViewController.menuHeroManageView._HeroMixReadyView.DelayTime = DelayEffectTime;
