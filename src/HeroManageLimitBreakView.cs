@@ -1055,9 +1055,8 @@ public class HeroManageLimitBreakView : MonoBehaviour
 				
 				if( TownMaster.Instance._HeroManageViewController.menuHeroManageView._HeroMixReadyView != null )
 				{
-					// The level in the result text is BaseUnit's level plus 1, where BaseUnit is
-					// the hero passed in when the request was made.
-					TownMaster.Instance._HeroManageViewController.menuHeroManageView._GetActionResultView.SettingActionResultView(BaseUnit, "+" + (BaseUnit.m_byTranscendenceLevel + 1).ToString() + " " + TableManager.GetETCString(350002363, eRegionCode.NONE), true, false, false, false);
+					// The level in the result text is the limit-break level returned in the reply.
+					TownMaster.Instance._HeroManageViewController.menuHeroManageView._GetActionResultView.SettingActionResultView(BaseUnit, "+" + recvpacket.m_byTranscendenceLevel.ToString() + " " + TableManager.GetETCString(350002363, eRegionCode.NONE), true, false, false, false);
 					OnSimpleEffect();
 					
 					#region 전투씬 디펜스
