@@ -928,8 +928,8 @@ public class HeroMixView : MonoBehaviour
 		AsyncSocketBase.Recv_Process AD_Complete = delegate(object protocol)
 		{
 			Protocol recvProtocol = (Protocol)protocol;
-			// The ACK is matched by its repository id string and the NAK by a different namespace
-			// string, so renaming either protocol type silently stops that branch from running.
+			// The ACK and the NAK are matched by their repository id strings, so renaming either
+			// protocol type silently stops that branch from running.
 			if (recvProtocol.repository_id() == "WD_ProtocolHero.GSC_HERO_COMPOSE_ACK")
 			{
 				GSC_HERO_COMPOSE_ACK composeAck = recvProtocol as GSC_HERO_COMPOSE_ACK;
@@ -1033,7 +1033,7 @@ public class HeroMixView : MonoBehaviour
 				QuestManager.Instance.CheckAllQuestCondition(QUEST_CONDITION.QT_HERO_COMBINATION_AMOUNT, composeAck.m_kHeroInfo.m_nUnitIndex, 1);
 				PjwdLogUtility.Hero_Mix(tempCompose.NeedGold, tempCompose.NeedManaStone, ref Mix_Hero_Index, ref Mix_Hero_DBKey, composeAck.m_kHeroInfo.m_nUnitIndex, composeAck.m_kItemInfo.m_nIndex, composeAck.m_kItemInfo.m_nCount);
 			}
-			if (recvProtocol.repository_id() == "WD_ProtocolTown.GSC_HERO_COMPOSE_NAK")
+			if (recvProtocol.repository_id() == "WD_ProtocolHero.GSC_HERO_COMPOSE_NAK")
 			{
 				GSC_HERO_COMPOSE_NAK composeNak = recvProtocol as GSC_HERO_COMPOSE_NAK;
 				TownMaster.Instance.DetectTownWarnning(composeNak.m_wErrorCode, "WD_ProtocolTown");
