@@ -58,9 +58,9 @@ public class ItemShopViewController : GameViewController
 
         InitItemShoptList();
 
-        // ShopItemBtnViews is filled only while it is empty. On a later UIOn it keeps the views
-        // gathered the first time, even though InitItemShoptList has queued the grid children for
-        // destruction and created new ones.
+        // ShopItemBtnViews is emptied and refilled from the grid children that InitItemShoptList
+        // has just created.
+        _MenuWholeSaleShop.ShopItemBtnViews.Clear();
         if (_MenuWholeSaleShop.ShopItemBtnViews.Count == 0)
             MakeItemTransforms();
 
@@ -149,10 +149,11 @@ public class ItemShopViewController : GameViewController
             for (int i = 0; i < _MenuWholeSaleShop.ItemShopListGrid.transform.childCount; i++)
             {
                 childList[i] = _MenuWholeSaleShop.ItemShopListGrid.transform.GetChild(i);
-                // Destroy takes effect at the end of the frame. Until then the old children still
-                // count in childCount next to the new ones.
+                // Destroy takes effect at the end of the frame, so the old children are also
+                // detached from the grid below.
                 GameObject.Destroy(childList[i].gameObject);
             }
+            _MenuWholeSaleShop.ItemShopListGrid.transform.DetachChildren();
 
             _MenuWholeSaleShop.ItemShopListGrid.repositionNow = true;
             _MenuWholeSaleShop.ItemShopListGrid.Reposition();
@@ -373,6 +374,11 @@ public class ItemShopViewController : GameViewController
 
         BuyItemNeedGold = TableManager.GetItemShop(ItemShopIndex).BuyGold;
 		BuyItemNeedManaStone = TableManager.GetItemShop(ItemShopIndex).BuyManaStone;
+        if (TownMaster.Instance.TownMainView._GamePlayViewController.SelectDefaultBuildingScript != null)
+        {
+            BuyItemNeedGold = TownMaster.Instance.TownMenuView.NowBuff_GetItemShop_Gold(ItemShopIndex);
+            BuyItemNeedManaStone = TownMaster.Instance.TownMenuView.NowBuff_GetItemShop_MansStone(ItemShopIndex);
+        }
 
         _MenuWholeSaleShop.Btn_Buy.isEnabled = true;
         // BuyItemCount still holds the previous selection's count at this point, so this colouring
