@@ -194,6 +194,7 @@ public partial class KeeperSettingMenuView : MonoBehaviour
 			BuildingPrefab_Inst.transform.localScale = OrigSize;
 			BuildingPrefab_Inst.transform.localEulerAngles = new Vector3( 14, 228, 15 );
 
+			NowKeeperInfo = null;
 			SettingNowKeeper( View.KeeperInfo );
 			SettingKeeperList( View.BuildingBaseIndex );
 		}
@@ -527,7 +528,7 @@ public partial class KeeperSettingMenuView : MonoBehaviour
 			{
 				Temp = ChildTransform.Hero_Level;
 			}
-			ChildTransform.transform.name += "_" + Temp.ToString();
+			ChildTransform.transform.name += "_" + Temp.ToString( "D3" );
 
 			Temp = 999 - ChildTransform.Hero_Class;
 			ChildTransform.transform.name += "_" + Temp.ToString();
