@@ -78,8 +78,8 @@ public class LoadTableLabel : MonoBehaviour {
 	{
 		if(NowtableType == TableType.LoginString)
 		{
-			// This waits only one frame, not until the table has finished loading.
-			if(!TableManager.isLoadedLoginStringTable)
+			// This waits until the table has finished loading.
+			while(!TableManager.isLoadedLoginStringTable)
 			{
 				yield return 0;
 			}
