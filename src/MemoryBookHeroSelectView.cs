@@ -489,9 +489,13 @@ public class MemoryBookHeroSelectView : MonoBehaviour
 	
 	public void SelectHeroInfoTap()
 	{
+		if (Obj_HeroInfo != null)
+		{
+			Obj_HeroInfo.SetActive(true);
+		}
 		if (Obj_HeroSkill != null)
 		{
-			Obj_HeroSkill.SetActive(true);
+			Obj_HeroSkill.SetActive(false);
 		}
 	}
 	public void SelectHeroSkillTap()
