@@ -46,8 +46,8 @@ public class MiniGameGetCardView : MonoBehaviour
 	Coroutine threadContainer = null;
 
 	/// <summary>
-	/// Set by the receive callback on both the ACK and the NAK, so SelectedCrystal stops waiting
-	/// either way. SelectedCrystal clears it again after use.
+	/// Set on the ACK, the NAK and a request error, so SelectedCrystal stops waiting either way.
+	/// SelectedCrystal clears it again after use.
 	/// </summary>
 	public bool isSusccess = false;
 
@@ -157,9 +157,10 @@ public class MiniGameGetCardView : MonoBehaviour
 			}
 		};
 
-		// Errors are ignored. isSusccess then stays false, and SelectedCrystal keeps waiting.
+		// Errors are handled like the NAK, so SelectedCrystal stops waiting.
 		error_proc = (error) =>
 		{
+			isSusccess = true;
 		};
 
 		AsyncSocket.Instance.AsyncProcess(send_proc, recv_proc, error_proc);
@@ -191,7 +192,7 @@ public class MiniGameGetCardView : MonoBehaviour
 		// order.
 		for(int i = 0; i < List_DropBoxitemInfo.Count; ++i)
 		{
-			if(List_DropBoxitemInfo[i].isSelectItem == false)
+			if(List_DropBoxitemInfo[i].isSelectItem == false && count < arrRandom.Length)
 			{
 				TownMaster.Instance.SetSpriteImage(ref List_DropBoxitemInfo[i].itemSprite, TableManager.GetItemBase(arrRandom[count].itemCode).SpriteName, TableManager.GetItemBase(arrRandom[count].itemCode).AtlasName);
                 
@@ -292,30 +293,31 @@ public class MiniGameGetCardView : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Picks five different entries from RandomRewards, none with the real prize's item code. Both
-	/// while loops assume enough such entries exist.
+	/// Picks up to five different entries from RandomRewards, none with the real prize's item code.
+	/// Fewer are returned when fewer such entries exist.
 	/// </summary>
 	RandomReward[] GetRandomItems()
 	{
 		List<RandomReward> randomItems = new List<RandomReward>();
+		List<RandomReward> candidates = RandomRewards.FindAll(r => r.itemCode != rewardItem);
 
-		for(int i = 0; i < 5; ++i) 
+		for(int i = 0; i < 5 && i < candidates.Count; ++i) 
 		{
-			int index = UnityEngine.Random.Range(0, RandomRewards.Count);
+			int index = UnityEngine.Random.Range(0, candidates.Count);
 
-			while(rewardItem == RandomRewards[index].itemCode)
+			while(rewardItem == candidates[index].itemCode)
 			{
-				index = UnityEngine.Random.Range(0, RandomRewards.Count);
+				index = UnityEngine.Random.Range(0, candidates.Count);
 			}
 
 			// Contains compares references, so two entries with equal values still count as
 			// different.
-			while(randomItems.Contains(RandomRewards[index]))
+			while(randomItems.Contains(candidates[index]))
 			{
-				index = UnityEngine.Random.Range(0, RandomRewards.Count);
+				index = UnityEngine.Random.Range(0, candidates.Count);
 			}
 
-			randomItems.Add(RandomRewards[index]);
+			randomItems.Add(candidates[index]);
 		}
 
 		return randomItems.ToArray();
