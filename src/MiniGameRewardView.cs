@@ -56,6 +56,9 @@ public class MiniGameRewardView : MonoBehaviour
 
 		// arrItems stays null for any other game type. List_Reward needs at least as many slots as
 		// there are items.
+		if(arrItems == null)
+			return;
+
 		if(arrItems.Length > 1)
 		{
 			for(int i = 0; i < arrItems.Length; ++i)
