@@ -783,6 +783,7 @@ public class NFreeSDKManager : MonoBehaviour {
 		}
 		else
 		{
+			SetProcessingFlag(false);
 			CannotConnectGooglePlayForPermission();
 		}
 	}
