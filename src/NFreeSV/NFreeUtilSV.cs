@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
+using System.Threading;
 
 namespace NFreeSV
 {
@@ -316,7 +317,7 @@ namespace NFreeSV
 
     /// <summary>
     /// Global registry from handle to NFreeSV. It is not locked, so it is meant for one thread;
-    /// finalizers that call ReleaseSecureVariable run on another thread.
+    /// releases from other threads, such as finalizers, are queued and applied at the next create.
     /// </summary>
     public static class NFreeSVWrapper
     {
@@ -329,6 +330,20 @@ namespace NFreeSV
         private static int mHandle = 0;
         private static bool mInitialized = false;
         private static Dictionary<int, NFreeSV> mMapParity = new Dictionary<int, NFreeSV>();
+        private static int mOwnerThreadId = 0;
+        private static List<int> mPendingRelease = new List<int>();
+
+        private static void ApplyPendingReleases()
+        {
+            lock (mPendingRelease)
+            {
+                for (int i = 0; i < mPendingRelease.Count; i++)
+                {
+                    mMapParity.Remove(mPendingRelease[i]);
+                }
+                mPendingRelease.Clear();
+            }
+        }
 
         public static void RegisterCallback(DelegateMemoryModulation kCallback)
         {
@@ -355,12 +370,14 @@ namespace NFreeSV
 
             mMapParity.Clear();
             mHandle = 1;
+            mOwnerThreadId = Thread.CurrentThread.ManagedThreadId;
             mInitialized = true;
         }
 
         public static int CreateSecureVar_4Bytes()
         {
             Initialize();
+            ApplyPendingReleases();
 
             int handle = mHandle;
             // Handles only count up and are never reused after release. After int.MaxValue
@@ -378,6 +395,7 @@ namespace NFreeSV
         public static int CreateSecureVar_8Bytes()
         {
             Initialize();
+            ApplyPendingReleases();
 
             int handle = mHandle;
             mHandle++;
@@ -392,6 +410,15 @@ namespace NFreeSV
         public static void ReleaseSecureVariable(int handle)
         {
             // An unknown handle is ignored. Later calls with it return false or 0.
+            // Calls from other threads are queued and applied at the next create.
+            if (mOwnerThreadId != 0 && Thread.CurrentThread.ManagedThreadId != mOwnerThreadId)
+            {
+                lock (mPendingRelease)
+                {
+                    mPendingRelease.Add(handle);
+                }
+                return;
+            }
             mMapParity.Remove(handle);
         }
 
