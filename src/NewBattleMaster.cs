@@ -1738,11 +1738,11 @@ public class NewBattleMaster : MonoBehaviour
     /// <summary>
     /// Gives crystal energy. Soldier type adds straight to the gauge (capped at max). Other types
     /// spawn a pickup object whose value depends on type and time, converted to gauge points. An
-    /// amount of zero or less returns before anything happens.
+    /// amount of zero or less returns before anything happens, except for world type.
     /// </summary>
     private void MakeCrystalEnergy(CrystalEneryType eType, Vector3 kPos, float fAmount)
     {
-        if (fAmount <= 0.0f)
+        if (fAmount <= 0.0f && eType != CrystalEneryType.WorldType)
         {
             return;
         }

@@ -278,6 +278,9 @@ namespace Start
             Loaded("Prefab/GUI/Battle/AttackerHeroItem2", null, typeof(HeroController));
             Loaded("Prefab/GUI/Battle/DefenderHeroItem", null, typeof(HeroController));
             Loaded("Prefab/Stage/Stage01", Field, typeof(TileLayerHelper));
+            // The defender's crystal pickups (NewBattleMaster.MakeCrystalEnergy: world, building, hero): blank art.
+            foreach (string crystal in new[] { "Prefab/Etc/CrystalEnergy1", "Prefab/Etc/CrystalEnergy2", "Prefab/Etc/CrystalEnergy3" })
+                Loaded(crystal, null, typeof(CrystalEnergy));
             // Art the battle shows: blank.
             foreach (string art in new[] { "Prefab/Effect/New/E_Target_round_Magenta", "Prefab/Effect/New/E_Target_round_Blue" })
                 PlayerLoopHost.RegisterPrefab(art, root => { });
