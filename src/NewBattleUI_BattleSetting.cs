@@ -367,7 +367,7 @@ public class NewBattleUI_BattleSetting : MonoBehaviour
                     int iUnitCount = UserDataManager.Instance.GetSoldierCount(kSoldierInfo.m_nUnitIndex, true);
                     if(iUnitCount != 0)
                     {
-                        _SettingSoldierGrid(ref kSoldierInfo, kSoldierInfo.m_nUnitIndex, iUnitCount, true);                         
+                        _SettingSoldierGrid(ref kSoldierInfo, GlobalData.Instance.ShowAllSoldier ? iGridCount : kSoldierInfo.m_nUnitIndex, iUnitCount, true);
                         ++iGridCount;                        
                     }                              
                 }          
