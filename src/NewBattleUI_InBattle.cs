@@ -2132,7 +2132,7 @@ public class NewBattleUI_InBattle : MonoBehaviour
 			kData.Direction = kDirection;
 			kData.SkillIndex = iSkillIndex;
 			kData.ToByteArray(ref kPacket.m_TurnUserData.m_kTurnInfo);
-			SelectedHero.IsEventMoveOrAttack = true;
+			kSelectedHero.IsEventMoveOrAttack = true;
 			
 			kPacket.m_nTickTime = EntityMaster.Instance.GetNextCtrlTickTime ();
 			AsyncSocket.Instance.Send(kPacket, recv_proc);
@@ -3215,7 +3215,9 @@ public class NewBattleUI_InBattle : MonoBehaviour
 		};
 		
 		AsyncSocketBase.Error_Process error_proc = delegate(Exception error) 
-		{};
+		{
+			ProcessedGameEnd = false;
+		};
 		
 		AsyncSocket.Instance.AsyncProcess(send_proc, recv_proc, error_proc);
 	}
@@ -3376,7 +3378,9 @@ public class NewBattleUI_InBattle : MonoBehaviour
 		};
 		
 		AsyncSocketBase.Error_Process error_proc = delegate(Exception error) 
-		{};
+		{
+			ProcessedGameEnd = false;
+		};
 		
 		AsyncSocket.Instance.AsyncProcess(send_proc, recv_proc, error_proc);
 	}
