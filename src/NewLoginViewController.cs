@@ -2381,7 +2381,10 @@ public class NewLoginViewController : MonoBehaviour
                     Debug.Log("[GSC_GUILD_BATTLEINFO_LIST_NAK] m_Code is  " + recv_protocol.m_Code.ToString());
                 }
 
-                TownMaster.Instance.DetectTownWarnning(recv_protocol.m_wErrorCode, "WD_ProtocolGuild");
+                if (TownMaster.Instance != null)
+                {
+                    TownMaster.Instance.DetectTownWarnning(recv_protocol.m_wErrorCode, "WD_ProtocolGuild");
+                }
             }
         };
 
