@@ -141,17 +141,18 @@ public class ObjectManager : MonoBehaviour
 
         TimeToCheck = t2;
 
-        return tres.Milliseconds;
+        return (float)tres.TotalMilliseconds;
     }
 
     void Update()
     {
         // Town Buff Update
+        float fElapsed = GetElapsedTime();
         if (mTownBuffManager != null)
-            mTownBuffManager.Update2(GetElapsedTime());
+            mTownBuffManager.Update2(fElapsed);
 
         if (mShadowRenderer != null)
-            mShadowRenderer.Update2(GetElapsedTime());
+            mShadowRenderer.Update2(fElapsed);
     }
     // Initialize
     public void Initialize()
