@@ -1245,6 +1245,11 @@ public class PatchManager : MonoBehaviour
                         }                        
                     }
                     fPrevProgress = www.progress;
+                    if (mTimeOut >= DOWNLOAD_TIMEOUT)
+                    {
+                        bIsTimeout = true;
+                        break;
+                    }
                 }
 
                 if (www.error != null)
