@@ -78,9 +78,11 @@ public class PjwdLogUtility
 
 		// OS 종류
 		int OSType = (int)e_SolriTroLog_OSType.Android;
-		// Starts as Android. It is switched to iOS only for the OSX player and editor, so an
-		// iPhone build or any other platform is reported as Android.
-		if( Application.platform == RuntimePlatform.OSXPlayer )
+		// Starts as Android. It is switched to iOS for iPhone builds and the OSX player and
+		// editor, so any other platform is reported as Android.
+		if( Application.platform == RuntimePlatform.IPhonePlayer )
+			OSType = (int)e_SolriTroLog_OSType.iOS;
+		else if( Application.platform == RuntimePlatform.OSXPlayer )
 			OSType = (int)e_SolriTroLog_OSType.iOS;
 		else if( Application.platform == RuntimePlatform.OSXEditor )
 			OSType = (int)e_SolriTroLog_OSType.iOS;
