@@ -201,9 +201,19 @@ public class PresentListItemView : MonoBehaviour {
 			{
 				TownMaster.Instance.SetSpriteImage(ref Spr_GiftImg, ItemBase.SpriteName, ItemBase.AtlasName);
 			}
-			// Which amount field goes into the description is decided by the package's item
-			// category, not by the gift category.
-			Label_GiftDesc.text= GetCashPackagePresentDesc( Gift , MailBoxItem );
+			// When an item row exists, which amount field goes into the description is decided by
+			// the package's item category, not by the gift category.
+			if ( ItemBase == null)
+			{
+				string TempPackageString = TableManager.GetETCString( 350001625 );
+				TempPackageString = TempPackageString.Replace( "%1", TableManager.GetGiftTypeString( Gift.m_eGiftType ) );
+				TempPackageString = TempPackageString.Replace( "%2", TableManager.GetMailItemValueByType(MailBoxItem.Index));
+				Label_GiftDesc.text = TempPackageString;
+			}
+			else
+			{
+				Label_GiftDesc.text= GetCashPackagePresentDesc( Gift , MailBoxItem );
+			}
 			Label_GiftCount.text = string.Empty;
 			break;
 		}
