@@ -325,7 +325,7 @@ public class ProductViewController : GameViewController
 		}
 		// While the selected default building is farming, every item is locked with one message
 		// and no costs are refreshed.
-		if (TownMaster.Instance.TownMainView._GamePlayViewController.SelectDefaultBuildingScript.BuildingState == WD_Define.BUILDING_STATE.BS_FARMING)
+		if (TownMaster.Instance.TownMainView._GamePlayViewController.SelectDefaultBuildingScript != null && TownMaster.Instance.TownMainView._GamePlayViewController.SelectDefaultBuildingScript.BuildingState == WD_Define.BUILDING_STATE.BS_FARMING)
 		{
 			this.LockProducting(TableManager.GetETCString(350001392, eRegionCode.NONE));
 			return;
