@@ -133,6 +133,9 @@ public class PvPGainResourceController : MonoBehaviour
             Label_GoldAmount.text = "0";
             Label_CrystalAmount.text = "0";
             Label_SoulAmount.text = "0";
+            GainGold.set(0);
+            GainCrystal.set(0);
+            GainSoul.set(0);
             gameObject.SetActive(true);
 
             Calculate();
@@ -730,6 +733,7 @@ public class PvPGainResourceController : MonoBehaviour
             }
         }
 
+        if (produceValue != null)
         {
             int nLevelAddedCrystal = (int)(produceValue.ProduceManaStone / TableManager.GetBalanceBattleResultCalcTable(BATTLE_RESULT_CALC_TYPE.BRC_SOLDIERDESTROYREWARD_MANA1).Value) * 2;
             nLevelAddedCrystal = (int)((float)nLevelAddedCrystal * (float)kUnit.Level / TableManager.GetBalanceBattleResultCalcTable(BATTLE_RESULT_CALC_TYPE.BRC_SOLDIERDESTROYREWARD_MANA2).Value);
