@@ -95,6 +95,7 @@ public class QuestViewController : GameViewController {
 
     private float FirstListPosX_Total;
     private float FirstListPosY_Total;
+    private bool IsFirstLoad_Total = true;
 
     public UIDraggablePanel DPanel_Total;
 
@@ -299,8 +300,8 @@ public class QuestViewController : GameViewController {
     }
     private void SaveQuestListPos()
     {
-        // Only the first call records the panel's start position. SaveListPos shares this flag, so
-        // whichever runs first stops the other from recording.
+        // Only the first call records the panel's start position. SaveListPos keeps its own flag
+        // for the challenge panel.
         if (IsFirstLoad == true)
         {
             if (QuestListPanel != null)
@@ -418,6 +419,8 @@ public class QuestViewController : GameViewController {
             itemView.Quest_State_Img_DoneEffect.gameObject.SetActive(true);
 
             itemView.Quest_State_Img_New.gameObject.SetActive(false);
+
+            itemView.Btn_GetReward.gameObject.SetActive(true);
 
             sb.Append("1_");
 
@@ -713,7 +716,7 @@ public class QuestViewController : GameViewController {
         _Quest.Quest_Reward_Count[2].text = "0";
 
         // Reward slots fill in the fixed order gold, mana stone, soul, cash, item. There are only
-        // three slots, so the index must stay at 2 or below. The gold and soul branches do not
+        // three slots, so the index must stay at 2 or below. The gold branch does not
         // check the bound.
         int arrayPos = 0;
 
@@ -757,6 +760,8 @@ public class QuestViewController : GameViewController {
             _Quest.Quest_Reward_Count[arrayPos].gameObject.SetActive(true);
 
             ++arrayPos;
+            if (arrayPos > 2)
+                return;
             
         }
         if (TableManager.GetQuestReward(QuestIndex).Reward_Cash > 0)
@@ -1781,7 +1786,7 @@ public class QuestViewController : GameViewController {
     #region Achievement
     private void SaveListPos()
     {
-        if (IsFirstLoad == true)
+        if (IsFirstLoad_Total == true)
         {
             if (DPanel_Total != null)
             {
@@ -1790,7 +1795,7 @@ public class QuestViewController : GameViewController {
             }
 
 
-            IsFirstLoad = false;
+            IsFirstLoad_Total = false;
         }
     }
 
@@ -2522,6 +2527,7 @@ public class QuestViewController : GameViewController {
 
 
             OnMissionRewardWindow();
+            dayProgress = 0;
             SettingMissionList();
         }
     }
