@@ -204,8 +204,8 @@ public class QuickLogin : MonoBehaviour
 				}
 
 				//출첵보상 열림 ( 초성으로 옮김) 
-				if(protoAck.m_UserCommunity.m_byAttendanceView == 1)                                        GlobalData.Instance.IsAttendanceOpen = false;
-                else                                                                                        GlobalData.Instance.IsAttendanceOpen = true;
+				if(protoAck.m_UserCommunity != null && protoAck.m_UserCommunity.m_byAttendanceView == 1)    GlobalData.Instance.IsAttendanceOpen = false;
+                else if(protoAck.m_UserCommunity != null)                                                   GlobalData.Instance.IsAttendanceOpen = true;
 
 
                 if(BuilderController.Instance != null)                                                                       BuilderController.Instance.ReLoad(UserDataManager.Instance.MyEventInfo.kList);
