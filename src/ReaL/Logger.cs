@@ -28,9 +28,8 @@ public class Logger
         {
             if (logger != null)
             {
-                // The timer is never created in the shown code, so this dereference has nothing to
-                // dispose unless it is set.
-                logger.timer.Dispose();
+                // The timer is never created in the shown code, so it is disposed only when set.
+                if (logger.timer != null) logger.timer.Dispose();
             }
         }
 
