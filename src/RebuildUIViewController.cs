@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 using ClientCommon;
@@ -972,7 +973,7 @@ public class RebuildUIViewController : MonoBehaviour
             // Draft line format is "DBKey,IsMirror,x,z", for example "1234,False,12.5,-3".
             // LoadFromTempData and TestTownMovingBuilding split on ',' and read these four fields
             // by position, so the order must not change. Height is not stored.
-            kList.Add(building.DBKey + "," + building.IsMirror + "," + kPos.x + "," + kPos.z);
+            kList.Add(building.DBKey + "," + building.IsMirror + "," + kPos.x.ToString(CultureInfo.InvariantCulture) + "," + kPos.z.ToString(CultureInfo.InvariantCulture));
         }
 
         // Only active, non-obstacle buildings are written. Buildings sitting in the inventory are
@@ -1041,8 +1042,8 @@ public class RebuildUIViewController : MonoBehaviour
             // missing or non-numeric field, and this method does not catch it.
             long nKey = Convert.ToInt64(kData[0]);
             bool bMirror = Convert.ToBoolean(kData[1]);
-            kPos.x = (float)Convert.ToDouble(kData[2]);
-            kPos.z = (float)Convert.ToDouble(kData[3]);
+            kPos.x = (float)Convert.ToDouble(kData[2], CultureInfo.InvariantCulture);
+            kPos.z = (float)Convert.ToDouble(kData[3], CultureInfo.InvariantCulture);
 
             // Keys in the draft that no longer match a live entity are skipped, so a removed
             // building just drops out of the layout.
@@ -1200,8 +1201,8 @@ public class RebuildUIViewController : MonoBehaviour
             Vector3 kPos = new Vector3(0f, 0.02f, 0f);
             long nKey = Convert.ToInt64(kData[0]);
             bool bMirror = Convert.ToBoolean(kData[1]);
-            kPos.x = (float)Convert.ToDouble(kData[2]);
-            kPos.z = (float)Convert.ToDouble(kData[3]);
+            kPos.x = (float)Convert.ToDouble(kData[2], CultureInfo.InvariantCulture);
+            kPos.z = (float)Convert.ToDouble(kData[3], CultureInfo.InvariantCulture);
 
             BuildingInfo kBuilding = new BuildingInfo();
             kBuilding.m_nBuildingDBKey = nKey;
