@@ -49,6 +49,8 @@ public class RentFriendHeroListItemView : MonoBehaviour
 
     public GameObject Obj_LimitButton;
 
+    private Color? mBGColor = null;
+
     /// <summary>
     /// Renames the GameObject by grade, or by level below, so rows can be ordered by name; does
     /// nothing before SettingData has run.
@@ -296,8 +298,8 @@ public class RentFriendHeroListItemView : MonoBehaviour
     }
 
     /// <summary>
-    /// SetUsed and SetLimited hide the checkbox, and SetNotUse doesn't show it again, so a row
-    /// reused for a pickable hero keeps it hidden.
+    /// SetUsed and SetLimited hide the checkbox and gray the row, and SetNotUse shows it again
+    /// and restores the row colour.
     /// </summary>
     public void SetUsed()
     {
@@ -308,6 +310,7 @@ public class RentFriendHeroListItemView : MonoBehaviour
 
         if (Spr_BG != null)
         {
+            if (mBGColor == null) mBGColor = Spr_BG.color;
             Spr_BG.color = Color.gray;
         }
 
@@ -326,6 +329,7 @@ public class RentFriendHeroListItemView : MonoBehaviour
 
         if (Spr_BG != null)
         {
+            if (mBGColor == null) mBGColor = Spr_BG.color;
             Spr_BG.color = Color.gray;
         }
 
@@ -340,6 +344,11 @@ public class RentFriendHeroListItemView : MonoBehaviour
     public void SetNotUse()
     {
         IsUsed = false;
+        CheckBox_Selected.gameObject.SetActive(true);
+        if (Spr_BG != null && mBGColor.HasValue)
+        {
+            Spr_BG.color = mBGColor.Value;
+        }
         Obj_UsedButton.SetActive(false);
         Obj_LimitButton.SetActive(false);
     }
