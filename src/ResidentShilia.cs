@@ -72,7 +72,7 @@ public class ResidentShilia : Resident
     {
         base.Awake2();
         // Only the first instance becomes the singleton; any later copy destroys its own game
-        // object, and OnDestroy then clears the singleton reference.
+        // object, and OnDestroy clears the singleton reference only for the instance holding it.
         if (_Instance == null)
         {
             _Instance = this;
@@ -95,7 +95,8 @@ public class ResidentShilia : Resident
     //------------------------------------------------------------------------
     private void OnDestroy()
     {
-        _Instance = null;
+        if (_Instance == this)
+            _Instance = null;
     }
     //------------------------------------------------------------------------
     public static void RemoveEventTutorial(int nTutorial)
@@ -695,9 +696,11 @@ public class ResidentShilia : Resident
             }
         });
 
-        // On a transport error IsProcessing stays true, so LogicUpdate does not re-check events.
+        // On a transport error the local clear is undone and updates resume, as with a NAK.
         AsyncSocketBase.Error_Process Error_Func = ((System.Exception error) =>
         {
+            IsProcessing = false;
+            RemoveEventTutorial(nTutorialNum);
         });
 
         AsyncSocket.Instance.AsyncProcess(Send_Func, Recv_Func, Error_Func);
