@@ -32,11 +32,11 @@ public class ResidentSoldier : Resident
         {
             for (int i = 0; i < psMeshs.Length; i++)
             {
-                if (psMeshs[i].material != null)
+                if (psMeshs[i].sharedMaterial != null)
                 {
                     // Only renderers that use one of the two base materials are recolored by
                     // level.
-                    if (psMeshs[i].material == this.kOriginalMaterial || psMeshs[i].material == this.kOriginalMaterial2)
+                    if (psMeshs[i].sharedMaterial == this.kOriginalMaterial || psMeshs[i].sharedMaterial == this.kOriginalMaterial2)
                     {
                         TargetRenderers.Add(psMeshs[i]);
                     }
