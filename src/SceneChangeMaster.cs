@@ -95,6 +95,7 @@ public class SceneChangeMaster : MonoBehaviour
 						script.enabled = false;
 				}
 				Obj_TownBuildings.transform.GetChild(0).parent = null;
+				Destroy( building );
 			}
 		}
 
