@@ -25,7 +25,7 @@ public class SearchViewController : GameViewController
 	public RentHeroSettingViewController	_RentHeroSettingViewController;
 
 
-	private int SelectPVEStageIndex = 37;
+	private int SelectPVEStageIndex = 0;
 
 	public GameObject CloseButton;
 	public bool IsEnterWorldMap = false;
@@ -542,7 +542,7 @@ public class SearchViewController : GameViewController
 	{
         if (menuSearch.ShieldWarnningWindow != null)
         {
-            // The table value is the number of minutes the shield will be reduced by, based on how
+            // The table value is the number of seconds the shield will be reduced by, based on how
             // many shield attacks the user has made.
             int decreaseReducetimeMinute = TableManager.GetBalanceShieldAttack(UserDataManager.Instance.GetUserData().m_nShieldAttackCount);
             menuSearch.Label_ReduceShield.text = TownMaster.Instance.SecondToViewTimeSimple(decreaseReducetimeMinute);
