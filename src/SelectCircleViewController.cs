@@ -22,7 +22,9 @@ public class SelectCircleViewController : MonoBehaviour {
     private Vector3 originSize = Vector3.zero;
     public bool UpdateRotate = true;
     void Start() {
-        originSize = transform.localScale;
+        if(GameCore.Math.VectorApproximately(originSize, Vector3.zero)) {
+            originSize = transform.localScale;
+        }
     }
     /// <summary>
     /// Arrows are toggled only when the requested state differs from the last one, so repeated
