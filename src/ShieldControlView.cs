@@ -44,7 +44,7 @@ public class ShieldControlView : MonoBehaviour {
     {
         // The first instance to wake becomes the singleton and survives scene loads; any later
         // copy destroys itself so only one countdown runs.
-        if (mInstance == null)
+        if (mInstance == null || mInstance == this)
         {
             mInstance = this;
             DontDestroyOnLoad(gameObject);
@@ -85,6 +85,7 @@ public class ShieldControlView : MonoBehaviour {
                 IsStart = false;
                 UserDataManager.Instance.MyShield.m_fRemainSec = 0.0f;
                 Init(); 
+                ObjectManager.Instance.OffShield();
             }
         }
     }
