@@ -31,11 +31,11 @@ public class SoldierSkillUpAcceptWindowView : MonoBehaviour {
                     TableManager.GetItemBase(TableManager.GetSkillCondition(View.SkillIndex).NeedItem).AtlasName
                     );
                 Label_NeedItem2.text = "*" + TableManager.GetSkillCondition(View.SkillIndex).NeedItemAmount.ToString();
+                Obj_NeedItem2.SetActive(true);
             }
             else
             {
-                // Nothing here re-activates Obj_NeedItem2, so once hidden it stays hidden for
-                // later skills that do need an item.
+                // Obj_NeedItem2 is shown again above for later skills that do need an item.
                 Obj_NeedItem2.SetActive(false);
             }
         }
