@@ -980,7 +980,7 @@ public class SoldierUnit : DefaultUnit
         {
             if (this.SkillList[i].SkillEnableTime > 0)
             {
-                this.SkillList[i].SkillEnableTime = Mathf.Clamp(this.SkillList[i].SkillEnableTime + fAddTime, 0, this.SkillList[i].SkillEnableTime);
+                this.SkillList[i].SkillEnableTime = Mathf.Max(this.SkillList[i].SkillEnableTime + fAddTime, 0);
             }
         }
     }
