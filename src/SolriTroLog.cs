@@ -122,6 +122,10 @@ public class SolriTroLog
 			this.mLogWriteTime = this.LOG_SEND_INTERVAL_AFTER_FAILED;
 		}
 	}
+
+	private void OnImmediateSendResult(SolriTroResult eResult, string szKey)
+	{
+	}
 	
 	/// <summary>
 	/// Dropped entirely when UseLog is off. bImmediate sends right away, bypassing both the pause
@@ -133,7 +137,9 @@ public class SolriTroLog
 
 		if (bImmediate) 
 		{
-			this.SendGameLog(kData);
+			int nHandler = SolriTroUnityController.IncrementHandler ();
+			SolriTroUnityController.HANDLER_DIC.Add(nHandler, new DelegateSendGameLog(this.OnImmediateSendResult));
+			SolriTroUnityController.solritro_send_game_log(nHandler, kData.Contents, kData.DB, kData.Table, kData.Contents);
 		} 
 		else 
 		{
