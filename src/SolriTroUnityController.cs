@@ -1306,6 +1306,8 @@ public class SolriTroUnityController : MonoBehaviour
                 for (int i = 0; i < nCount; i++)
                 {
                     string szID = string.Empty;
+                    SolriTroParamParser.GetStringValue(ref result, ref szID);
+                    ids.Add(szID);
                 }
             }
 
