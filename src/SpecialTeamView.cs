@@ -95,8 +95,8 @@ public class SpecialTeamView : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite its name, this both adds and removes one unit, with no population check. On
-    /// decrement the clamp keeps the count at zero or above.
+    /// Despite its name, this both adds and removes one unit, and adds only while the total stays
+    /// within MaxPop. On decrement the clamp keeps the count at zero or above.
     /// </summary>
     private void IncrementTeamCount(int iTeamIndex, bool bDecrement)
     {
@@ -107,7 +107,7 @@ public class SpecialTeamView : MonoBehaviour
             {
                 teamSoldierByIndex.UnitCount = UnityEngine.Mathf.Clamp(teamSoldierByIndex.UnitCount - 1, 0, teamSoldierByIndex.UnitCount);
             }
-            else
+            else if ((TableManager.GetSoldierBase(teamSoldierByIndex.UnitIndex, 1) == null) || (((teamSoldierByIndex.UnitCount + 1) * TableManager.GetSoldierBase(teamSoldierByIndex.UnitIndex, 1).Population) <= this.MaxPop))
             {
                 teamSoldierByIndex.UnitCount++;
             }
