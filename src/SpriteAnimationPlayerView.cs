@@ -27,6 +27,10 @@ public class SpriteAnimationPlayerView : MonoBehaviour
         // empty list fails in InitAni.
         this.MaxFrame = this.ImageList.Count;
         this.InitAni();
+    }
+
+    private void OnEnable()
+    {
         base.StartCoroutine(this.AniUpdate());
         this.LastUpdateTime = Time.time;
     }
@@ -52,6 +56,7 @@ public class SpriteAnimationPlayerView : MonoBehaviour
                     else if (this.Loop)
                     {
                         this.NowFrame = 0;
+                        this._Material.SetTexture("_MainTex", this.ImageList[this.NowFrame]);
                     }
                     else
                     {
