@@ -449,7 +449,7 @@ public class StageMakerBuildingSetting : MonoBehaviour {
             {
                 // Only a StatueBuilding stores a hero. The old statue hero is cleared before the
                 // new index, level, transcendence and grade are set and the statue is rebuilt.
-                // SetAltarHeroTranscendence is never set except when loaded from the statue.
+                // SetAltarHeroTranscendence comes only from the statue it was loaded from, else 0.
                 if(_NewStageMaker.SelectDefaultBuilding is StatueBuilding)
                 {
                     (_NewStageMaker.SelectDefaultBuilding as StatueBuilding).ClearStatueHero();
@@ -539,6 +539,7 @@ public class StageMakerBuildingSetting : MonoBehaviour {
             SetAltarHeroMaxLevel = 1;
 			SetAltarHeroGrade = 0;
 			SetAltarHeroMaxGrade = 0;
+            SetAltarHeroTranscendence = 0;
             
             if(Label_SetAltarHeroLevel != null)
                 Label_SetAltarHeroLevel.text = SetAltarHeroLevel.ToString();
