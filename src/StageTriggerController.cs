@@ -97,8 +97,8 @@ public class StageTriggerController : MonoBehaviour
         // destroy rate 체크
         else if ( kInfo.m_DestroyRate > 0.0f )
         {
-            // Fires once the current destroy rate is at or below m_DestroyRate.
-            if ( kInfo.m_DestroyRate >= NetBattleData.Instance.BattleDestroyRate.get() )
+            // Fires once the current destroy rate reaches or exceeds m_DestroyRate.
+            if ( NetBattleData.Instance.BattleDestroyRate.get() >= kInfo.m_DestroyRate )
             {
                 return DoTriggerEvent( kInfo );
             }           
