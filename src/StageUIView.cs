@@ -69,7 +69,7 @@ public class StageUIView : MonoBehaviour
         Checked = true;
 
 
-        bool BFindStage = true;
+        bool BFindStage = false;
         if (eType == WD_Define.STAGE_LEVEL_TYPE.SLT_EASY)
         {
             // The world and stage numbers are narrowed to short for the table lookup.
