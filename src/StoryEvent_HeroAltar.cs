@@ -304,11 +304,12 @@ public class StoryEvent_HeroAltar : MainTutorialBase
 		{
 			StatueBuilding kBuilding			= EntityMaster.Instance.GetBuildingByType( WD_Define.BUILDING_TYPE.BT_ALTAR ) as StatueBuilding;
 			// A statue already on the altar means the arrange step is done, so the tooltip step
-			// runs first; the arrange indicator code below still runs afterwards.
+			// runs instead of the arrange indicator code below.
 			if ( kBuilding != null && kBuilding.StatueUnitIndex > 0 )
 			{
 				mEvent 							= SubEvent.ViewTooltip;
 				DoSubEvent( mEvent );
+				return;
 			}
 
 			Parent.Obj_Background.gameObject.SetActive( false );
