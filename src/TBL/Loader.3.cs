@@ -19,9 +19,11 @@ namespace WD_Present {
       * Init each table
       */
     public void Init() {
-      // Only registers the factory. Present.list and Present.map are not cleared here, so
-      // ReadStream adds to whatever they already hold.
+      // Registers the factory and clears Present.list and Present.map, so ReadStream starts
+      // from an empty table.
       Present.Values.Factory.Init();
+      Present.list.Clear();
+      Present.map.Clear();
     }
 
     /**
