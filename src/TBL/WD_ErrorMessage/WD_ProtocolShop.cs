@@ -41,6 +41,7 @@ namespace TBL.WD_ErrorMessage
                 // Data starts at row index 4.
                 var array = reader.GetSheet("WD_ProtocolShop", language);
                 list.Clear();
+                map.Clear();
                 for (row = 4; row < array.GetLength(0); row++)
                 {
                     var item = new Values();
