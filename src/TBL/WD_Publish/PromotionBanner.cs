@@ -108,6 +108,7 @@ namespace TBL.WD_Publish
 				excel.Open(path);
 				string[,] sheet = excel.GetSheet("PromotionBanner", language);
 				list.Clear();
+				map.Clear();
 
 				// Row[0]~[3]은 헤더정보이다. 실제 데이터는 Row[4]부터다.
 				for (row = 4; row < sheet.GetLength(0); ++row) {
