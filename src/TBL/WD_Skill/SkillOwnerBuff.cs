@@ -377,9 +377,10 @@ namespace TBL.WD_Skill
 				excel.Open(  path );
 				string[,] grid = excel.GetSheet( "SkillOwnerBuff", language );
 
-				// Clearing the list first means a second load replaces the rows instead of
+				// Clearing the list and map first means a second load replaces the rows instead of
 				// appending to them. It also keeps the duplicate scan limited to this load.
 				list.Clear();
+				map.Clear();
 
 				// Grid rows 0 to 3 are header rows. Data starts at the fifth spreadsheet row.
 				for( row = 4; row < grid.GetLength( 0 ); ++row ) {
