@@ -38,6 +38,7 @@ namespace TBL.WD_String {
 				// or find the sheet leaves the earlier contents in place.
 				string[,] contents = importer.GetSheet("ETCMessage", language);
 				list.Clear();
+				map.Clear();
 				int maxDay = contents.GetLength(0);
 				// Rows 0 to 3 are header rows, so data starts at index 4. An "EOF" marker or an
 				// empty key cell ends the table early.
@@ -231,6 +232,7 @@ namespace TBL.WD_String {
 				importer.Open(path);
 				string[,] contents = importer.GetSheet("OptionMessage", language);
 				list.Clear();
+				map.Clear();
 				int maxDay = contents.GetLength(0);
 				for (i = 4; i < maxDay; i++) {
 					Values temp = new Values();
@@ -397,6 +399,7 @@ namespace TBL.WD_String {
 				importer.Open(path);
 				string[,] contents = importer.GetSheet("UnlockMessage", language);
 				list.Clear();
+				map.Clear();
 				int maxDay = contents.GetLength(0);
 				for (i = 4; i < maxDay; i++) {
 					Values temp = new Values();
@@ -557,6 +560,7 @@ namespace TBL.WD_String {
 				importer.Open(path);
 				string[,] contents = importer.GetSheet("BuffName", language);
 				list.Clear();
+				map.Clear();
 				int maxDay = contents.GetLength(0);
 				for (i = 4; i < maxDay; i++) {
 					Values temp = new Values();
@@ -718,6 +722,7 @@ namespace TBL.WD_String {
 				importer.Open(path);
 				string[,] contents = importer.GetSheet("BuffDescription", language);
 				list.Clear();
+				map.Clear();
 				int maxDay = contents.GetLength(0);
 				for (i = 4; i < maxDay; i++) {
 					Values temp = new Values();
@@ -879,6 +884,7 @@ namespace TBL.WD_String {
 				importer.Open(path);
 				string[,] contents = importer.GetSheet("TooltipMessage", language);
 				list.Clear();
+				map.Clear();
 				int maxDay = contents.GetLength(0);
 				for (i = 4; i < maxDay; i++) {
 					Values temp = new Values();
