@@ -209,7 +209,7 @@ public class TableManager
 	// 스킬 효과 영역 테이블        44개
 	public static WD_Skill.SkillOwnerBuff.Values GetSkillOwnerBuff( int iIndex )
 	{
-		if(WD_Skill.SkillBase.map.ContainsKey( iIndex ) == false)
+		if(WD_Skill.SkillOwnerBuff.map.ContainsKey( iIndex ) == false)
 		{
 			return null;
 		}
