@@ -202,7 +202,8 @@ public class TalkBoxManager : MonoBehaviour {
 
 	/// <summary>
 	/// Release runs before the callback, so onDoTutorial can open a new talk box without it being
-	/// hidden again. Both callbacks are cleared afterwards so a second click cannot fire them.
+	/// hidden again. Both callbacks are cleared before the chosen one runs, so a second click
+	/// cannot fire them and callbacks a new panel sets there are kept.
 	/// </summary>
 	private void OnClickDoTutorial() {
 		Release();
@@ -211,9 +212,10 @@ public class TalkBoxManager : MonoBehaviour {
 			if(TownMaster.Instance.TownMainView != null) TownMaster.Instance.TownMainView.SetCameraActive(false);
 			if(TownMaster.Instance.TownMenuView != null) TownMaster.Instance.TownMenuView.SetCameraActive(true);
 		}
-		if(onDoTutorial != null) onDoTutorial();
+		OnClickTutorial kDo = onDoTutorial;
 		onCancelTutorial = null;
 		onDoTutorial = null;
+		if(kDo != null) kDo();
 	}
 
 	/// <summary>
@@ -227,9 +229,10 @@ public class TalkBoxManager : MonoBehaviour {
 			if(TownMaster.Instance.TownMainView != null) TownMaster.Instance.TownMainView.SetCameraActive(false);
 			if(TownMaster.Instance.TownMenuView != null) TownMaster.Instance.TownMenuView.SetCameraActive(true);
 		}
-		if(onCancelTutorial != null) onCancelTutorial();
+		OnClickTutorial kCancel = onCancelTutorial;
 		onCancelTutorial = null;
 		onDoTutorial = null;
+		if(kCancel != null) kCancel();
 	}
 
 	private void OnClickCancelTutorial() {
@@ -297,12 +300,8 @@ public class TalkBoxManager : MonoBehaviour {
 		mCurrentStory = null;
 		IsPlaying = false;
 		
+		OnFinishedTalkBox kComplete = onComplete;
 		if(bCallComplte == true) {
-			// Story sequences report completion only to MainTutorial. onComplete is used only by
-			// script sequences.
-			if(IsStoryType == true) MainTutorial.Instance.OnFinishedSubEvent(iIndex);
-			else if(onComplete != null) onComplete(iIndex);
-
 			if(TownMaster.Instance != null) {
 				if(TownMaster.Instance.TownMainView != null) TownMaster.Instance.TownMainView.SetCameraActive(false);
 				if(TownMaster.Instance.TownMenuView != null) TownMaster.Instance.TownMenuView.SetCameraActive(true);
@@ -315,9 +314,16 @@ public class TalkBoxManager : MonoBehaviour {
 		if(Info_Left.mTweenTalk != null) Info_Left.mTweenTalk.enabled = false;
 		if(Info_Left.mTweenName != null) Info_Left.mTweenName.enabled = false;
 		
-		// onComplete is cleared after it has been called, so a single Release(true) reports
+		// onComplete is cleared before it is called, so a single Release(true) reports
 		// completion at most once. A plain Release() drops the callback without calling it.
 		onComplete = null;
+
+		if(bCallComplte == true) {
+			// Story sequences report completion only to MainTutorial. onComplete is used only by
+			// script sequences.
+			if(IsStoryType == true) MainTutorial.Instance.OnFinishedSubEvent(iIndex);
+			else if(kComplete != null) kComplete(iIndex);
+		}
 	}
 
 	public void ShowStory(int iBeginStoryIndex, OnFinishedTalkBox onClear = null, OnFinishedTalkBox onFinished = null) {
