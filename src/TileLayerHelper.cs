@@ -1380,7 +1380,7 @@ public class TileLayerHelper : MonoBehaviour
         {
             for (int y = kIndex.Y - iExtent; y <= kIndex.Y + iExtent; ++y)
             {
-                if (Pathfinder.Instance.IsExistUnit(kPos, lDBKey))
+                if (Pathfinder.Instance.IsExistUnit(IndexToWorld(x, y), lDBKey))
                 {
                     return true;
                 }
