@@ -85,6 +85,14 @@ public class TimeEventBase
     {
         //이벤트와 맞았으면, 인터벌을 더해준다.
         eventTime = eventTime.AddMinutes((double)interval);
+        // Intervals already past are skipped in one step, so a late start fires once, not once
+        // per missed interval.
+        DateTime now = GlobalData.Instance.GetNowTime();
+        if (interval > 0 && eventTime < now)
+        {
+            long nIntervalTicks = TimeSpan.FromMinutes(interval).Ticks;
+            eventTime = eventTime.AddTicks(((now - eventTime).Ticks / nIntervalTicks + 1) * nIntervalTicks);
+        }
 
         // A zero interval makes the event one-shot by moving eventTime to endTime.
         if (interval == 0)
