@@ -669,6 +669,7 @@ public class InfoUI_Guardian : BuildingInfoUI
 
 		SettingUI_HP(ref BuildingInfo_BuildingHP, BuildingIndex);
 		SettingUI_DP(ref BuildingInfo_BuildingDP, BuildingIndex);
+		SettingSoldierPop(BuildingIndex);
 	}
 
 	public void SettingSoldierPop(int BuildingIndex)
