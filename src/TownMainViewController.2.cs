@@ -872,7 +872,7 @@ public partial class TownMainViewController : GameViewController
 			// If the given view has no controller, no view is turned off.
 			if(ViewControllers[(int)viewType] != null)
 			{
-				if(ViewControllers[i] == ViewControllers[(int)viewType])
+				if(ViewControllers[i] == null || ViewControllers[i] == ViewControllers[(int)viewType])
 					continue;
 
 				ViewControllers[i].UIOff();
