@@ -97,6 +97,7 @@ public partial class TownMainViewController : GameViewController
 				// missing building only skips the visual and local-data updates.
 				if( DefaultBuildingScript == null )
 				{
+					StartCoroutine("IEnumerator_UnLockInputBlock");
 					return;
 				}
 				
@@ -424,6 +425,9 @@ public partial class TownMainViewController : GameViewController
 	//
 	public void			ReqDestroyBuilding( System.Int64 UserDBKey, System.Int64 BuildingDBKey, DefaultBuilding DefaultBuildingScript )
 	{
+		// The table index for the destroy log is read now, while the building still stands.
+		int DestroyTableIndex = ( DefaultBuildingScript != null ) ? DefaultBuildingScript.TableIndex : 0;
+
 		AsyncSocketBase.Send_Process SendProcess = null;
 		
 		AsyncSocketBase.Recv_Process RecvProcess = null;
@@ -501,7 +505,7 @@ public partial class TownMainViewController : GameViewController
 
 				// Gold and mana are logged as the spent amounts (before-minus-after). Soul and
 				// cash are logged as gains.
-				PjwdLogUtility.Building_Destroy( TempBeforeGetGold, TempBeforeGetMana,0,0,TempGetSoul,TempGetCashPoint,DefaultBuildingScript.TableIndex,BuildingDBKey );
+				PjwdLogUtility.Building_Destroy( TempBeforeGetGold, TempBeforeGetMana,0,0,TempGetSoul,TempGetCashPoint,DestroyTableIndex,BuildingDBKey );
 			}
 			else if( recv_buff.repository_id() == "WD_ProtocolTown.GSC_DESTROY_BUILDING_NAK" )
 			{
