@@ -129,7 +129,7 @@ public partial class TownMainViewController : GameViewController
 			{
 				ReaL.Protocol tempPro = ( ReaL.Protocol )protocol;
 				
-				if( tempPro.repository_id() == "WD_ProtocolCommunity.SCC_FRIEND_LIST_ACK" )
+				if( tempPro.repository_id() == "WD_ProtocolCommunity.CSC_FRIEND_LIST_ACK" )
 				{
 					WD_ProtocolCommunity.CSC_FRIEND_LIST_ACK recvData = tempPro as WD_ProtocolCommunity.CSC_FRIEND_LIST_ACK;
 					
