@@ -143,16 +143,16 @@ public partial class  TownMaster : MonoBehaviour
 			byte byNationIndex = GuildFunctions.IntToEmblemData(EmblemIndex).byNationIndex;
 			if( byNationIndex == 0 )
 			{
-				BG.gameObject.SetActive(true);
-				Mark.gameObject.SetActive(true);
-				Frame.gameObject.SetActive(true);
+				if(BG != null) BG.gameObject.SetActive(true);
+				if(Mark != null) Mark.gameObject.SetActive(true);
+				if(Frame != null) Frame.gameObject.SetActive(true);
 				Nation.gameObject.SetActive(false);
 			}
 			else
 			{
-				BG.gameObject.SetActive(false);
-				Mark.gameObject.SetActive(false);
-				Frame.gameObject.SetActive(false);
+				if(BG != null) BG.gameObject.SetActive(false);
+				if(Mark != null) Mark.gameObject.SetActive(false);
+				if(Frame != null) Frame.gameObject.SetActive(false);
 				Nation.gameObject.SetActive(true);
 			}
 		}
