@@ -848,7 +848,8 @@ public partial class TownMaster : MonoBehaviour
 			}
 			
 			//수행병력이 설정되지 않았을 경우
-			if (UserDataManager.Instance.IsSpecialTeamSoldierCountHave() == false )
+			if (TableManager.IsOpenableContents(WD_Define.CONTENTS_TYPE.CT_SPECIALTEAM_1_LOCKOFF_LEVEL) == true &&
+				UserDataManager.Instance.IsSpecialTeamSoldierCountHave() == false )
 			{
 				battleNoticeView.NoticeSpecialTeamOn();
 				checkBattleNotice = true;
