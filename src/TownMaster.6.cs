@@ -600,7 +600,7 @@ public partial class TownMaster : MonoBehaviour {
 			}
 		case TOWN_LINK.LT_GEMSHOP_LEVELUP: {
 				if( true == UserDataManager.Instance.FindAndSetBuildingByType(
-						    WD_Define.BUILDING_TYPE.BT_GEMSTONEMIXSHOP, true ) ) {
+						    WD_Define.BUILDING_TYPE.BT_GEMSTONESHOP, true ) ) {
 					TownMainView.ChangeView(
 						TownMainViewController.ViewType.TownMenu, false );
 					Instance.TownMainView.InvokeOpenBuildUpgradeWindow( );
