@@ -634,12 +634,32 @@ public partial class TownMaster : MonoBehaviour
 			if (ProtocolResult.repository_id() == "WD_ProtocolAuth.GSC_USER_LOGIN_NAK")
 			{
 				var Protocol = ProtocolResult as WD_ProtocolAuth.GSC_USER_LOGIN_NAK;
+
+				if (Debug.isDebugBuild == true)
+				{
+					Debug.Log("WD_ProtocolAuth.GSC_USER_LOGIN_NAK" + Protocol.m_wErrorCode);
+				}
+
+				if (TownMaster.Instance != null)
+				{
+					TownMaster.Instance.DetectTownError(Protocol.m_wErrorCode, "WD_ProtocolAuth");
+				}
 			}
 		};
 		
 		Error_Func = delegate(Exception error)
 		{
 			Exception Error = error;
+
+			if (Debug.isDebugBuild == true)
+			{
+				Debug.Log("ReqUserLogin Error : " + Error.Message);
+			}
+
+			if (TownMainView != null)
+			{
+				TownMainView.ShowNetErrorMessage(true);
+			}
 		};
 		
 		AsyncSocket.Instance.AsyncProcess(Send_Func, Recv_Func, Error_Func);
