@@ -279,12 +279,12 @@ public class TownMenuViewController : GameViewController
     }
 
     /// <summary>
-    /// A null list skips the refresh; an empty list still refreshes the main view's lists and
-    /// buildings.
+    /// A null list or a missing main view skips the refresh; an empty list still refreshes the
+    /// main view's lists and buildings.
     /// </summary>
     void CheckBuff()
     {
-        if (_NowOnBuffList == null)
+        if (_NowOnBuffList == null || TownMaster.Instance.TownMainView == null)
             return;
 
         TownMaster.Instance.TownMainView.UpdateAllViewList();
@@ -299,6 +299,7 @@ public class TownMenuViewController : GameViewController
         {
             foreach (WD_Struct.BuffInfo _element in UserDataManager.Instance.MyBuffList.elementVector)
             {
+                if (TableManager.GetBuffBase(_element.m_nBuffIndex) == null) { continue; }
                 OnBuffInfo _OnBuffInfo = new OnBuffInfo();
                 _OnBuffInfo.m_nBuffIndex = _element.m_nBuffIndex;
                 _OnBuffInfo.m_dwRemainSec = _element.m_fRemainSec;                
