@@ -251,16 +251,20 @@ public class UnitFadeController : MonoBehaviour
         {
             for (int i = 0; i < fadeInfo.Length; i++)
             {
-                // The backup is taken fresh on each fade start; if a fade starts while the
-                // transparent shader is active, the transparent shader name is what gets saved.
-                fadeInfo[i].originShaderName = new string[fadeInfo[i].materialsLen];
+                // The backup is kept across fades; if a fade starts while the transparent shader
+                // is active, the previously saved original name is kept.
+                if (fadeInfo[i].originShaderName == null)
+                    fadeInfo[i].originShaderName = new string[fadeInfo[i].materialsLen];
 
                 for (int j = 0; j < fadeInfo[i].materialsLen; j++)
                 {
                     if (fadeInfo[i].smr == null)
                         continue;
                     // 쉐이더를 백업해둠
-                    fadeInfo[i].originShaderName[j] = fadeInfo[i].smr.materials[j].shader.name;
+                    string curShaderName = fadeInfo[i].smr.materials[j].shader.name;
+                    if (fadeInfo[i].originShaderName[j] == null
+                        || (curShaderName != "Transparent/VertexLit" && curShaderName != "Custom/Unit/Transparent (Alpha)"))
+                        fadeInfo[i].originShaderName[j] = curShaderName;
                     // Renderers named exactly "Shadow" get a different transparent shader from the
                     // unit body.
                     if (fadeInfo[i].smr.name == "Shadow")
