@@ -711,9 +711,8 @@ public class UnitManager
 		// Make New Resident ( Norman )
 		GameObject new_object = GameObject.Instantiate( prefab ) as GameObject;
 		Resident newResident = new_object.GetComponent< Resident >();
-		// nIndex is not used; TableIndex comes from NormanIndex for every resident made through
-		// this method.
-		newResident.TableIndex 		= NormanIndex;
+		// TableIndex comes from nIndex for every resident made through this method.
+		newResident.TableIndex 		= nIndex;
 		newResident.UniqueKey 		= 0;
 		
 		EntityMaster.Instance.AddEntity( newResident );
