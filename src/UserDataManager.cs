@@ -364,9 +364,9 @@ public sealed class UserDataManager
                     == BUILDING_TYPE.BT_CITYHALL.ToString())
             {
                 // CH_BuildCounts is indexed by city-hall level minus one. Level 1 reads element 0,
-                // and a level beyond the array length throws. This overload reads the city hall's
-                // own row, not BuildingItem's.
-                return TableManager.GetBuildingBase(TableManager.GetBuildingInfo(BuildingInfo.m_nBuildingIndex).BaseBuilding_Index).CH_BuildCounts[(int)TableManager.GetBuildingInfo(BuildingInfo.m_nBuildingIndex).BuildingLevel - 1];
+                // and a level beyond the array length throws. This overload reads BuildingItem's
+                // row.
+                return TableManager.GetBuildingBase(BuildingItem.BaseBuilding_Index).CH_BuildCounts[(int)TableManager.GetBuildingInfo(BuildingInfo.m_nBuildingIndex).BuildingLevel - 1];
             }
         }
         return -1;
@@ -1042,10 +1042,9 @@ public sealed class UserDataManager
         {
             if (SlotNumber != i)
             {
-                // An empty or unknown slot returns false at once, even if a later slot holds the
-                // same kind.
+                // An empty or unknown slot is skipped, so later slots are still checked.
                 if ( Instance.GetHeroInfoByDBKey(Instance.MyHeroTeam.m_kHeroTeamInfoList.elementVector[TeamNumber - 1].m_kHeroList.elementVector[i]) == null)
-                    return false;
+                    continue;
 
                 if ( Kind == TableManager.GetHeroBase(Instance.GetHeroInfoByDBKey(Instance.MyHeroTeam.m_kHeroTeamInfoList.elementVector[TeamNumber - 1].m_kHeroList.elementVector[i]).m_nUnitIndex).Kind)
                 {
@@ -3082,10 +3081,9 @@ public sealed class UserDataManager
             heroInfo.m_byLevel = (byte)HeroLevel;
             heroInfo.m_byGrade = (byte)HeroGrade;
 
-            GemSlotInfo buildingSlot = new GemSlotInfo();
-
             for(int i = 0; i < 3; i++)
             {
+                GemSlotInfo buildingSlot = new GemSlotInfo();
                 heroInfo.m_kGemSlotList.elementVector.Add(buildingSlot);               
             }
 
