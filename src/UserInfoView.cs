@@ -216,9 +216,9 @@ public class UserInfoView : MonoBehaviour
 			bShow = false;
 		}
 		
-		// Also hidden outside PvP. NetBattleData.Instance is not null-checked here, unlike in
+		// Also hidden outside PvP, including when NetBattleData.Instance is null, as in
 		// SettingData.
-		if ( NetBattleData.Instance.IsNetPvPType() == false )
+		if ( null == NetBattleData.Instance || NetBattleData.Instance.IsNetPvPType() == false )
 		{
 			bShow = false;
 		}
