@@ -820,13 +820,24 @@ public class VisitMainViewController : MonoBehaviour
 
                 if (recvProtocol != null)
                 {
-                    // A reply with m_byContinue 1 means more pages follow. It stores this page as
-                    // the list and at once asks for the next page with ReRequest true. The scene
-                    // is not loaded until a page arrives with m_byContinue 0.
+                    // A reply with m_byContinue 1 means more pages follow. It stores the first page
+                    // as the list, appends later pages to it, and at once asks for the next page
+                    // with ReRequest true. The scene is not loaded until a page arrives with
+                    // m_byContinue 0.
                     if (recvProtocol.m_byContinue == 1)
                     {
-                        UserDataManager.Instance.MyBuildingList = null;
-                        UserDataManager.Instance.MyBuildingList = recvProtocol.m_UserBuildingList;
+                        if (ReRequest == true)
+                        {
+                            foreach (BuildingInfo Tmp in recvProtocol.m_UserBuildingList.elementVector)
+                            {
+                                UserDataManager.Instance.MyBuildingList.elementVector.Add(Tmp);
+                            }
+                        }
+                        else
+                        {
+                            UserDataManager.Instance.MyBuildingList = null;
+                            UserDataManager.Instance.MyBuildingList = recvProtocol.m_UserBuildingList;
+                        }
 
                         ReqBuildingList(UserDBKey, true);
                     }
