@@ -164,7 +164,8 @@ public class VisitTownMaster : MonoBehaviour
 		//건물 오브젝트 아래 자식으로 설정하기
 		tempObj.transform.parent = _Buildings.transform;
 		// 각 오브젝트별 스크립트 가지고 있는것들 
-        UserDefaultBuildingScripts.Add(Script);
+        if (Script != null)
+            UserDefaultBuildingScripts.Add(Script);
     }
 
     /// <summary>
