@@ -32,6 +32,7 @@ public class WorldIndicator : MonoBehaviour
     {
         // Stop runs first so any running iTween is removed before a new motion starts.
         Stop();
+        List_Positions.Clear();
         if (Pos.Count == 0)
             return;
         for (int i = 0; i < Pos.Count; i++)
@@ -93,7 +94,7 @@ public class WorldIndicator : MonoBehaviour
         HideObjects.ForEach(x => x.SetActive(false));
 
         mFinished = true;
-        mElapsedTime = 0.0f;
+        mElapsedTime = mRepeatIdleTime;
 
         // The count is compared after StartMoveFromTo has incremented it, so the check matches the
         // play that just ended.
