@@ -2242,8 +2242,8 @@ public class WorldMapUIViewController : MonoBehaviour
 
     /// <summary>
     /// Finds the scene view for the next stage of the current difficulty by searching every
-    /// chapter. It returns null when no chapter holds a matching view. The next-stage lookups here
-    /// are used without a null check.
+    /// chapter. It returns null when no chapter holds a matching view, and also when no next stage
+    /// is found.
     /// </summary>
     public StageUIView GetCurrentStage()
     {
@@ -2253,18 +2253,24 @@ public class WorldMapUIViewController : MonoBehaviour
         if (Difficulty == WD_Define.STAGE_LEVEL_TYPE.SLT_EASY)
         {
             Stage_Easy.Values EasyStage = TableManager.GetNextEasyStage(UserDataManager.Instance.GetUserData().m_nEasyStageIndex, (int)StageTheme.Theme_4);
+            if (EasyStage == null)
+                return null;
             theme = EasyStage.StageThema;
             number = EasyStage.StageNumber;
         }
         else if (Difficulty == WD_Define.STAGE_LEVEL_TYPE.SLT_NORMAL)
         {
             Stage_Normal.Values NormalStage = TableManager.GetNextNormalStage(UserDataManager.Instance.GetUserData().m_nNormalStageIndex, (int)StageTheme.Theme_4);
+            if (NormalStage == null)
+                return null;
             theme = NormalStage.StageThema;
             number = NormalStage.StageNumber;
         }
         else if (Difficulty == WD_Define.STAGE_LEVEL_TYPE.SLT_HARD)
         {
             Stage_Hard.Values HardStage = TableManager.GetNextHardStage(UserDataManager.Instance.GetUserData().m_nHardStageIndex, (int)StageTheme.Theme_4);
+            if (HardStage == null)
+                return null;
             theme = HardStage.StageThema;
             number = HardStage.StageNumber;
         }
@@ -2767,8 +2773,8 @@ public class WorldMapUIViewController : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the progress cover before sending the request. The cover is hidden only on an ACK or a
-    /// NAK, so a request with neither reply leaves it up.
+    /// Shows the progress cover before sending the request. The cover is hidden on an ACK, a NAK or
+    /// a transport failure.
     /// </summary>
     public void ReqEnterStage(int iStageIndex, WD_Define.STAGE_LEVEL_TYPE eType, string szXMLName, string szTriggerXML)
     {
@@ -3212,11 +3218,13 @@ public class WorldMapUIViewController : MonoBehaviour
             }
         };
 
-        // Transport failures are caught and discarded. The progress cover stays up and
-        // IsRequestEnter is not reset.
+        // Transport failures hide the progress cover and reset IsRequestEnter so the request can
+        // be sent again.
         _fn_fail_join = (error_message) =>
         {
             System.Exception a_error = error_message;
+            ShowProgress(false);
+            Popup_Enter.IsRequestEnter = false;
         };
         
         AsyncSocket.Instance.AsyncProcess(_fn_send_join, _fn_recv_join, _fn_fail_join);
