@@ -358,6 +358,10 @@ namespace Game.Tests
             Assert.Equal(0f, BattleFormula.GetAtkPoint(kSoldier, kTower, kSoldier.BaseSkill));
             kSoldier.AttackableBehavior.Fire(0f, kSoldier.BaseSkill, false);
             Assert.Equal(0, kTower.GetCurHP());
+
+            // A skill object without a Bullet component (an area skill's) fires without an error.
+            kSoldier.BaseSkill.Bullet = new GameObject("Area");
+            kSoldier.AttackableBehavior.Fire(0f, kSoldier.BaseSkill, false);
         }
     }
 }
