@@ -627,7 +627,7 @@ public class HeroManageMixView : MonoBehaviour {
 				}
 			}
 			
-			if (protocol.repository_id() == "WD_ProtocolTown.GSC_HERO_COMPOSE_NAK")
+			if (protocol.repository_id() == "WD_ProtocolHero.GSC_HERO_COMPOSE_NAK")
 			{
 				if(Debug.isDebugBuild)
 					Debug.LogWarning("GSC_HERO_COMPOSE_NAK!");
