@@ -111,6 +111,24 @@ namespace Game.Tests
             }
         }
 
+        // The item shop opened a second time builds its rows anew; a purchase then counts in the
+        // new lantern row.
+        [Fact]
+        public void ItemShopOpenedAgainCountsAPurchaseInItsNewRow()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                s.Command("Btn_BT_WHOLESALE_SHOP OnClick");
+                s.Command("Btn_TownMenu OnClick");
+                s.Command("Btn_BT_WHOLESALE_SHOP OnClick");
+                s.Frames(2);
+                s.Command(LanternRow + " OnClick");
+                s.Command("ItemShopViewController BuyItemAccept");
+                Assert.True(s.Until(() => UserDataManager.Instance.GetItemCountByCode(300001) == 4, 3000));
+                Assert.Equal("4", GameObject.Find(LanternRow).transform.parent.parent.GetComponent<ShopItemBtnView>().Label_HaveCount.text);
+            }
+        }
+
         // The resource trade and the gacha answer with what each step changes, the soul kept: the
         // trade's 5 crystals and 1,000 gold, the box's 10 crystals and its 500 gold; the gem box's
         // gems land in the storehouse and its result view; a box dearer than the player's crystals
