@@ -240,7 +240,7 @@ public class EventMenuViewController : GameViewController
 			WWW www = new WWW(szWWWPath);
 			yield return www;	//	part of coroutine pauses here.
 			
-			if (www.isDone) {
+			if (string.IsNullOrEmpty(www.error)) {
 				Tex2D_MonthlyPackageImage = www.texture;
 				// The texture read on the line above is replaced at once by a new RGB24 texture of
 				// the same size, into which the downloaded image is then loaded.
@@ -283,7 +283,7 @@ public class EventMenuViewController : GameViewController
 			WWW www = new WWW(szWWWPath);
 			yield return www;	//	part of coroutine pauses here.
 			
-			if (www.isDone) {
+			if (string.IsNullOrEmpty(www.error)) {
 				Tex2D_BeginnerPackageImage = www.texture;
 				Tex2D_BeginnerPackageImage = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
 				www.LoadImageIntoTexture(Tex2D_BeginnerPackageImage);
@@ -322,7 +322,7 @@ public class EventMenuViewController : GameViewController
 			WWW www = new WWW(szWWWPath);
 			yield return www;	//	part of coroutine pauses here.
 			
-			if (www.isDone) {
+			if (string.IsNullOrEmpty(www.error)) {
 				Tex2D_SurprisePackageImage = www.texture;
 				Tex2D_SurprisePackageImage = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
 				www.LoadImageIntoTexture(Tex2D_SurprisePackageImage);
@@ -356,7 +356,7 @@ public class EventMenuViewController : GameViewController
 			WWW www = new WWW(szWWWPath);
 			yield return www;	//	part of coroutine pauses here.
 			
-			if (www.isDone) {
+			if (string.IsNullOrEmpty(www.error)) {
 				Tex2D_AttendEventImage = www.texture;
 				Tex2D_AttendEventImage = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
 				www.LoadImageIntoTexture(Tex2D_AttendEventImage);
@@ -412,7 +412,7 @@ public class EventMenuViewController : GameViewController
 			WWW www = new WWW(szWWWPath);
 			yield return www;	//	part of coroutine pauses here.
 			
-			if (www.isDone) {
+			if (string.IsNullOrEmpty(www.error)) {
 				
 				if( IsUsed ) {
 					Tex2D_MonthlyPackageBannerImage_Used = www.texture;
@@ -459,7 +459,7 @@ public class EventMenuViewController : GameViewController
 			WWW www = new WWW(szWWWPath);
 			yield return www;	//	part of coroutine pauses here.
 			
-			if (www.isDone) {
+			if (string.IsNullOrEmpty(www.error)) {
 				Tex2D_BeginnerPackageBannerImage = www.texture;
 				Tex2D_BeginnerPackageBannerImage = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
 				www.LoadImageIntoTexture(Tex2D_BeginnerPackageBannerImage);
@@ -498,7 +498,7 @@ public class EventMenuViewController : GameViewController
 			WWW www = new WWW(szWWWPath); 
 			yield return www;	//	part of coroutine pauses here.
 			
-			if (www.isDone) {
+			if (string.IsNullOrEmpty(www.error)) {
 				Tex2D_SurprisePackageBannerImage = www.texture;
 				Tex2D_SurprisePackageBannerImage = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
 				www.LoadImageIntoTexture(Tex2D_SurprisePackageBannerImage);
