@@ -18,7 +18,7 @@ public class MainTutorial_103 : MainTutorialBase
 			return false;
 
 		// 비등업 팝업이 노출 중인 경우도 튜토리얼 시작 안되도록.. 팝업이 닫힐 때 바로 실행됨
-		if (TownMaster.Instance != null && TownMaster.Instance._UserLevelUpView.IsOpen)
+		if (TownMaster.Instance != null && TownMaster.Instance._UserLevelUpView != null && TownMaster.Instance._UserLevelUpView.IsOpen)
 			return false;
 
 		// 월드맵 진입 중인 경우도 포함...
