@@ -1433,7 +1433,7 @@ public class MainTutorial : MonoBehaviour {
 	{
 		// While the level-up view is open or the world map is entered, the tutorial is held back
 		// and no popups are closed. Both checks come before any UI is changed.
-		if( TownMaster.Instance != null && TownMaster.Instance._UserLevelUpView.IsOpen ) {return false;}
+		if( TownMaster.Instance != null && TownMaster.Instance._UserLevelUpView != null && TownMaster.Instance._UserLevelUpView.IsOpen ) {return false;}
 		if( SearchViewController.Instance != null && SearchViewController.Instance.IsEnterWorldMap ) {return false;}
 
 		// From here on TownMaster.Instance is used without a null check, so this path assumes the
