@@ -49,6 +49,15 @@ namespace Game.Tests
                 Assert.Equal(5500, UserDataManager.Instance.GetGold());
                 Assert.Equal("Daily bonus", TownMaster.Instance._QuestViewController.Label_MissionBonusItemTitle.text);
                 Assert.True(TownMaster.Instance._QuestViewController.Obj_MissionRewardWindow.activeSelf);
+
+                // The quest the claim opened is listed as new; clearing an obstacle completes it,
+                // and its row then offers its reward.
+                QuestListItemView next = GameObject.Find(QuestList + "2_000000_40020").GetComponent<QuestListItemView>();
+                Assert.False(next.Btn_GetReward.gameObject.activeSelf);
+                s.Command("TownMaster SelectBuildingMaster Tree");
+                s.Command("RebuildUIViewController OnClick_RemoveElimination");
+                Assert.True(s.Until(() => next.name == "1_000000_40020", 3000));
+                Assert.True(next.Btn_GetReward.gameObject.activeSelf);
             }
         }
 
