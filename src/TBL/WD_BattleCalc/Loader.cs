@@ -10,6 +10,10 @@ namespace TBL.WD_BattleCalc
 		{
 			TBL.WD_BattleCalc.BattleResultCalc.Values.Factory.Init();
 			TBL.WD_BattleCalc.DestroyCalc.Values.Factory.Init();
+			TBL.WD_BattleCalc.BattleResultCalc.list.Clear();
+			TBL.WD_BattleCalc.BattleResultCalc.map.Clear();
+			TBL.WD_BattleCalc.DestroyCalc.list.Clear();
+			TBL.WD_BattleCalc.DestroyCalc.map.Clear();
 		}
 		public void ExcelLoad(string path, string language)
 		{
