@@ -20,6 +20,10 @@ namespace TBL.WD_BuildingShop
 		{
             Base.Values.Factory.Init();
             Need.Values.Factory.Init();
+            Base.list.Clear();
+            Base.map.Clear();
+            Need.list.Clear();
+            Need.map.Clear();
 		}
 
         public void ExcelLoad(string path, string language)
