@@ -11,6 +11,8 @@ public class Loader : ILoader{
 
 	public void Init(){
 		GemCompose.Values.Factory.Init();
+		GemCompose.list.Clear();
+		GemCompose.map.Clear();
 	}
 	public void ExcelLoad(string path, string language){
 
@@ -87,8 +89,8 @@ GemCompose.ExcelLoad( path, language);
 		return "WD_GemCombination";
 	}
 	/// <summary>
-	/// Registers the factories before decoding, since createProtocol needs them. Rows are appended
-	/// without clearing, so reading twice doubles the list.
+	/// Registers the factories before decoding, since createProtocol needs them, and clears the
+	/// rows already loaded, so reading twice does not double the list.
 	/// </summary>
 	public void ReadStream(Stream stream){
 		Init();
