@@ -10,12 +10,14 @@ namespace TBL.WD_Name
     public class Loader : ILoader
     {
         /// <summary>
-        /// Unlike the other loaders, Init does not clear Base.list or Base.map, so a second
-        /// ReadStream appends to the rows already loaded.
+        /// Like the other loaders, Init clears Base.list and Base.map, so a second ReadStream
+        /// replaces the rows already loaded.
         /// </summary>
         public void Init()
         {
             Base.Values.Factory.Init();
+            Base.list.Clear();
+            Base.map.Clear();
         }
 
         public void ExcelLoad( string path, string language )
@@ -88,7 +90,7 @@ namespace TBL.WD_Name
 
         public void ReadStream( Stream stream )
         {
-            // Registers the factory. The containers are not cleared here.
+            // Registers the factory and clears the containers.
             Init();
             byte[] buffer = new byte[ 1024 ];
             Packet packet = new Packet();
