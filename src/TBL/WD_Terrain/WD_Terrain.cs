@@ -13,6 +13,8 @@ namespace TBL.WD_Terrain
 		public void Init()
 		{
 			TerrainBase.Values.Factory.Init();
+			TerrainBase.list.Clear();
+			TerrainBase.map.Clear();
 		}
 		
 		public void ExcelLoad( string path, string language )
