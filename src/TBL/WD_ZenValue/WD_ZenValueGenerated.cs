@@ -12,6 +12,8 @@ namespace TBL.WD_ZenValue
     	public void Init()
 		{
 			ZenValue.Values.Factory.Init();
+			ZenValue.list.Clear();
+			ZenValue.map.Clear();
 		}
 		public void ExcelLoad(string path, string language)
 		{
@@ -122,9 +124,8 @@ namespace TBL.WD_ZenValue
 						switch( protocol.repository_id() )
 						{
 							case "TBL.WD_ZenValue.ZenValue":
-								// Records are appended and never cleared here, so reading a stream
-								// twice without clearing list leaves duplicates in list; map keeps
-								// the last record for each index.
+								// Init, called above, cleared the records, so reading a stream
+								// twice leaves no duplicates in list.
 								ZenValue.Add((ZenValue.Values)protocol);
 								break;
 						}
