@@ -642,5 +642,21 @@ namespace Game.Tests
                 Assert.Equal(TownMaster.Instance.SecondToViewTime(UserDataManager.Instance.MyShield.m_fRemainSec), TownMaster.Instance.Label_RemainTime.text);
             }
         }
+
+        // A shield whose countdown runs out in the town turns the town's shield off, as a shield
+        // the login tells ended does.
+        [Fact]
+        public void AShieldThatRunsOutIsNoLongerShown()
+        {
+            using (TownSession s = TownSession.InTown("shielded"))
+            {
+                Assert.True(ObjectManager.Instance.Obj_ShieldOn.activeSelf);
+                UserDataManager.Instance.MyShield.m_fRemainSec = 1f;
+                TownMaster.Instance.CheckNowActiveShield();
+                Assert.True(s.Until(() => !ShieldControlView.Instance.IsStart, 300));
+                Assert.False(ObjectManager.Instance.Obj_ShieldOn.activeSelf);
+                Assert.True(ObjectManager.Instance.Obj_ShieldOff.activeSelf);
+            }
+        }
     }
 }
