@@ -35,7 +35,7 @@ public class GlobalBuffManager : MonoBehaviour
 	void Awake()
 	{
 		// A second instance destroys itself so the lists stay held by one object.
-		if(mInstance == null) {
+		if(mInstance == null || mInstance == this) {
 			mInstance = this;
 			DontDestroyOnLoad(gameObject);
 
