@@ -42,7 +42,7 @@ public class HeroTiredController : MonoBehaviour
 
 	void Awake ()
 	{
-		if (mInstance == null)
+		if (mInstance == null || mInstance == this)
 		{
 			mInstance = this;
 			DontDestroyOnLoad( gameObject );
