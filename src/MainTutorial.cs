@@ -275,7 +275,7 @@ public class MainTutorial : MonoBehaviour {
 	{
 		// The first instance becomes the singleton and lives across scenes. Later copies destroy
 		// themselves before Initialize, so the sub events' Parent links are set only once.
-		if(mInstance == null)
+		if(mInstance == null || mInstance == this)
 		{
 			mInstance = this;
 
