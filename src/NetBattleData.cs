@@ -458,7 +458,7 @@ public class NetBattleData : MonoBehaviour {
 
     private void Awake()
     {
-        if (mInstance == null)
+        if (mInstance == null || mInstance == this)
         {
             mInstance = this;
             InitializeUniqueKey(true, true);
