@@ -8,7 +8,7 @@ public class ThirdPartyManager : MonoBehaviour
 	void Awake()
     {
         // First instance survives scene loads; any later copy destroys itself so only one remains.
-        if( mInstance == null )
+        if( mInstance == null || mInstance == this )
         {
             mInstance = this;
             DontDestroyOnLoad( gameObject );
