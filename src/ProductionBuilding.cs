@@ -104,9 +104,9 @@ public class ProductionBuilding : DefaultBuilding
             BuildingNoticePrefab = BundleResources.Load(BuildingNoticePrefab_path) as GameObject;
         }
 
-        if (BuildingNoticeInst == null)
+        if (BuildingNoticePrefab == null)
         {
-            BuildingNoticeInst = BundleResources.Load(BuildingNoticeInst_path) as GameObject;
+            BuildingNoticePrefab = BundleResources.Load(BuildingNoticeInst_path) as GameObject;
         }
 
         if (BuildingCanWorkPrefab == null)
