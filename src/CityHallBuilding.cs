@@ -33,16 +33,15 @@ public class CityHallBuilding : DefaultBuilding
             Obj_LevelUp = BundleResources.Load(Obj_LevelUp_path) as GameObject;
         }
 
-        // The Inst field is loaded from its path here too, so before the first Make call it may
-        // hold a loaded asset and not a scene instance.
+        // The Inst field only holds the scene instance MakeChallengeClearEffect creates.
         if (Obj_ChallengeClearEffect == null)
         {
             Obj_ChallengeClearEffect = BundleResources.Load(Obj_ChallengeClearEffect_path) as GameObject;
         }
 
-        if (Obj_ChallengeClearEffectInst == null)
+        if (Obj_ChallengeClearEffect == null)
         {
-            Obj_ChallengeClearEffectInst = BundleResources.Load(Obj_ChallengeClearEffectInst_path) as GameObject;
+            Obj_ChallengeClearEffect = BundleResources.Load(Obj_ChallengeClearEffectInst_path) as GameObject;
         }
     }
 
