@@ -524,6 +524,37 @@ namespace Game.Tests
             }
         }
 
+        // On a device whose locale writes decimal commas, the edit mode's draft of the active layout
+        // (written when the editor opens) still reads back as the layout: once another layout is the
+        // active one, the first layout's tab shows the mine where it stood (14.5, 20.5).
+        [Fact]
+        public void TheLayoutDraftReadsBackInACommaLocale()
+        {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            string cache = PlayerLoopHost.TemporaryCachePath;
+            PlayerLoopHost.TemporaryCachePath = System.IO.Directory.CreateTempSubdirectory("town-cache").FullName;
+            try
+            {
+                using (TownSession s = TownSession.InTown())
+                {
+                    System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                    s.Command("TownMaster SelectBuildingMaster GoldMine");
+                    s.Command("TownMainViewController InvokeBuildEditModeOn");
+                    s.Command("RebuildUIViewController OnClick_RebuildEnd");
+                    UserDataManager.Instance.GetUserData().m_eBDDeckType = BUILDING_DECK_TYPE.BD_DECK_2;
+                    s.Command("TownMaster SelectBuildingMaster GoldMine");
+                    s.Command("TownMainViewController InvokeBuildEditModeOn");
+                    s.Command("RebuildUIViewController SelectTown_1");
+                    Assert.Equal(new[] { 14.5f, 20.5f }, new[] { Mine().GetPosition().x, Mine().GetPosition().z });
+                }
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+                PlayerLoopHost.TemporaryCachePath = cache;
+            }
+        }
+
         // The tree's removal takes its 2 s and then asks the server (CGS_DESTROY_BUILDING_REQ):
         // its 100 gold are paid, the ACK's zen found is the player's and the tree is gone, also from
         // the next building list; the boulder's 6000 gold are more than the player has (no request);
