@@ -47,7 +47,7 @@ public class AutoMaintenanceSystem : MonoBehaviour
 
     void Awake()
     {
-        if (mInstance == null)
+        if (mInstance == null || mInstance == this)
         {
             mInstance = this;
             DontDestroyOnLoad(gameObject);
