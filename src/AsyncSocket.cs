@@ -137,7 +137,7 @@ public class AsyncSocket : AsyncSocketBase
 
         ReaL.Packet.SetEncrypt(mEncryptType, EncryptKey);
 
-        if (mInstance == null)
+        if (mInstance == null || mInstance == this)
         {
             if (false == IsLoadProtocol)
             {
