@@ -104,7 +104,7 @@ public class DefenceBattleBoard : MonoBehaviour {
     /// still loaded here, and Start loads them again.
     /// </summary>
     private void Awake() {
-        if(null == mInstance) {
+        if(null == mInstance || mInstance == this) {
             mInstance = this;
             DontDestroyOnLoad(gameObject);
         } else {
