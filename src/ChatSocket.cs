@@ -64,7 +64,7 @@ public class ChatSocket : AsyncSocketBase
 
     void Awake()
     {
-        if (mInstance == null)
+        if (mInstance == null || mInstance == this)
         {
             if (false == mIsLoadProtocol)
             {
