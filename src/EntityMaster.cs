@@ -224,7 +224,7 @@ public class EntityMaster : MonoBehaviour
 	{
 		// The first instance survives scene loads; any later copy destroys itself so only one
 		// drives the game loop.
-		if( mInstance == null )
+		if( mInstance == null || mInstance == this )
 		{
 			mInstance = this;
 			DontDestroyOnLoad(gameObject);
