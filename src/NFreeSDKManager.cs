@@ -136,7 +136,7 @@ public class NFreeSDKManager : MonoBehaviour {
     /// </summary>
     void Awake()
     {
-        if (mInstance == null)
+        if (mInstance == null || mInstance == this)
         {
             mInstance = this;
             DontDestroyOnLoad(this.gameObject);
