@@ -118,7 +118,7 @@ public class ObjectManager : MonoBehaviour
     // Unity
     void Awake()
     {
-        if (mInstance == null)
+        if (mInstance == null || mInstance == this)
         {
             mInstance = this;
             DontDestroyOnLoad(gameObject);
