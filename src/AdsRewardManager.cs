@@ -18,7 +18,7 @@ public class AdsRewardManager : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		if( mInstance == null )
+		if( mInstance == null || mInstance == this )
 		{
 			mInstance = this;
 			GameObject.DontDestroyOnLoad( gameObject );
