@@ -1045,7 +1045,7 @@ public class GlobalData : MonoBehaviour
     {
         ChangeFont();
 
-        if (mInstance == null)
+        if (mInstance == null || mInstance == this)
         {
             mInstance = this;
             DontDestroyOnLoad(base.gameObject);
