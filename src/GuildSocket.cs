@@ -73,7 +73,7 @@ public class GuildSocket : AsyncSocketBase
     {
         // The first instance wins and loads the guild protocol table once per process. Any later
         // copy destroys itself.
-        if ( mInstance == null )
+        if ( mInstance == null || mInstance == this )
         {
             if ( mIsLoadProtocol == false )
             {
