@@ -60,7 +60,7 @@ public class BattleDebugger : MonoBehaviour
 
     void Awake()
     {
-        if (mInstance == null)
+        if (mInstance == null || mInstance == this)
             mInstance = this;
     }
 
