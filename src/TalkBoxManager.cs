@@ -34,7 +34,7 @@ public class TalkBoxManager : MonoBehaviour {
 	/// their own GameObject.
 	/// </summary>
 	private void Awake() {
-		if(mInstance == null) {
+		if(mInstance == null || mInstance == this) {
 			mInstance = this;
 			Release();
 		}
