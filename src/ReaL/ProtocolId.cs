@@ -6,7 +6,7 @@ namespace ReaL
 	/// Factory ids in the "WD_Struct" group: the position of the struct's Factory.Init() in
 	/// WD_Struct_Init.Init().
 	/// </summary>
-	public enum Privelix
+	public enum eWD_StructType
 	{
 		PlunderResource = 61,
 		AttackerReqResultDataInfo = 62,

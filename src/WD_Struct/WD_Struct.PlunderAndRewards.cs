@@ -199,7 +199,7 @@ public class PlunderResource : ReaL.Protocol
         {
             // Registration is keyed by the "WD_Struct" group and this type's enum id. The returned
             // factory is kept as the shared instance.
-            selfInstance = (WD_Struct.PlunderResource.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.Privelix.PlunderResource ,new WD_Struct.PlunderResource.Factory());
+            selfInstance = (WD_Struct.PlunderResource.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.eWD_StructType.PlunderResource ,new WD_Struct.PlunderResource.Factory());
         }
 
         public static WD_Struct.PlunderResource.Factory Instance()
@@ -428,7 +428,7 @@ public class AttackerReqResultDataInfo : ReaL.Protocol
         /// </summary>
         public static void Init()
         {
-            selfInstance = (WD_Struct.AttackerReqResultDataInfo.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.Privelix.AttackerReqResultDataInfo ,new WD_Struct.AttackerReqResultDataInfo.Factory());
+            selfInstance = (WD_Struct.AttackerReqResultDataInfo.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.eWD_StructType.AttackerReqResultDataInfo ,new WD_Struct.AttackerReqResultDataInfo.Factory());
         }
 
         public static WD_Struct.AttackerReqResultDataInfo.Factory Instance()
@@ -614,7 +614,7 @@ public class ServerAddRewardInfo : ReaL.Protocol
         /// </summary>
         public static void Init()
         {
-            selfInstance = (WD_Struct.ServerAddRewardInfo.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.Privelix.ServerAddRewardInfo ,new WD_Struct.ServerAddRewardInfo.Factory());
+            selfInstance = (WD_Struct.ServerAddRewardInfo.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.eWD_StructType.ServerAddRewardInfo ,new WD_Struct.ServerAddRewardInfo.Factory());
         }
 
         public static WD_Struct.ServerAddRewardInfo.Factory Instance()
@@ -782,7 +782,7 @@ public class AcquireResourceInfo : ReaL.Protocol
         /// </summary>
         public static void Init()
         {
-            selfInstance = (WD_Struct.AcquireResourceInfo.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.Privelix.AquireResourceInfo ,new WD_Struct.AcquireResourceInfo.Factory());
+            selfInstance = (WD_Struct.AcquireResourceInfo.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.eWD_StructType.AquireResourceInfo ,new WD_Struct.AcquireResourceInfo.Factory());
         }
 
         public static WD_Struct.AcquireResourceInfo.Factory Instance()
@@ -912,7 +912,7 @@ public class PlunderResourceInfo : ReaL.Protocol
         /// </summary>
         public static void Init()
         {
-            selfInstance = (WD_Struct.PlunderResourceInfo.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.Privelix.PlunderResourceInfo ,new WD_Struct.PlunderResourceInfo.Factory());
+            selfInstance = (WD_Struct.PlunderResourceInfo.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.eWD_StructType.PlunderResourceInfo ,new WD_Struct.PlunderResourceInfo.Factory());
         }
 
         public static WD_Struct.PlunderResourceInfo.Factory Instance()
@@ -1037,7 +1037,7 @@ public class DestroyResourceInfo : ReaL.Protocol
         /// </summary>
         public static void Init()
         {
-            selfInstance = (WD_Struct.DestroyResourceInfo.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.Privelix.DestroyResourceInfo ,new WD_Struct.DestroyResourceInfo.Factory());
+            selfInstance = (WD_Struct.DestroyResourceInfo.Factory)ReaL.ProtocolBroker.registProtocolFactory("WD_Struct", (int)ReaL.eWD_StructType.DestroyResourceInfo ,new WD_Struct.DestroyResourceInfo.Factory());
         }
 
         public static WD_Struct.DestroyResourceInfo.Factory Instance()
