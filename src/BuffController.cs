@@ -51,8 +51,7 @@ public class BuffController : MonoBehaviour
             // The remaining seconds value is a duration from the login, which set the booster end
             // date from it, so the countdown runs to that end date, as the active buff list's does;
             // e.g. 3600 stored shows 3500 at 100 seconds after the login, also after a town reload.
-            DateTime kEndDate = new DateTime(UserDataManager.Instance.BoosterEndDate.m_Year, UserDataManager.Instance.BoosterEndDate.m_nMonth, UserDataManager.Instance.BoosterEndDate.m_Day, UserDataManager.Instance.BoosterEndDate.m_Hour, UserDataManager.Instance.BoosterEndDate.m_Minute, UserDataManager.Instance.BoosterEndDate.m_Second);
-            Seconds = (float)(kEndDate - DateTime.Now).TotalSeconds;
+            Seconds = (float)(TownBuffManager.ToDateTime(UserDataManager.Instance.BoosterEndDate, DateTime.Now) - DateTime.Now).TotalSeconds;
 
             Label_NowBuffRemainTime.text = TownMaster.Instance.SecondToViewTime(Seconds);
 
