@@ -693,6 +693,7 @@ public class HeroGradeUpControlView : MonoBehaviour
 			
 			// 베이스캐릭터
 			CGSProtocol.m_nBaseHeroIdentity = BaseUnit.m_nUnitDBKey;
+			CGSProtocol.m_nMaterialIdentity = FoodUnit.m_nUnitDBKey;
 			
 			AsyncSocket.Instance.Send(CGSProtocol, recv_proc);
 			
