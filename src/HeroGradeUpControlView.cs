@@ -756,6 +756,11 @@ public class HeroGradeUpControlView : MonoBehaviour
 			// 프로토콜생성
 			WD_ProtocolHero.CGS_HERO_COMPOSE_REQ	CGSProtocol	= WD_ProtocolHero.CGS_HERO_COMPOSE_REQ.CreateInstance();
 			
+			// 베이스캐릭터, 재료캐릭터
+			CGSProtocol.m_byClass = (byte)TableManager.GetHeroBase(BaseUnit.m_nUnitIndex).Class;
+			CGSProtocol.m_kHeros.elementVector.Add(BaseUnit.m_nUnitDBKey);
+			CGSProtocol.m_kHeros.elementVector.Add(FoodUnit.m_nUnitDBKey);
+			
 			AsyncSocket.Instance.Send(CGSProtocol, recv_proc);
 			
 			return;
