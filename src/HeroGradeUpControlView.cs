@@ -1016,8 +1016,10 @@ public class HeroGradeUpControlView : MonoBehaviour
 			// 베이스캐릭터
 			CGSProtocol.m_nBaseHeroIdentity = BaseUnitDBKey;
 			
-			// Food_List is created but never attached to the request.
+			// 재료캐릭터
 			WD_Struct.LongLongList Food_List = new WD_Struct.LongLongList();
+			Food_List.elementVector.Add(FoodUnitDBKey);
+			CGSProtocol.m_kMaterialHeros = Food_List;
 			
 			AsyncSocket.Instance.Send(CGSProtocol, recv_proc);
 			
