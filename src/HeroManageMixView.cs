@@ -553,6 +553,9 @@ public class HeroManageMixView : MonoBehaviour {
 		send_proc = delegate(AsyncSocketBase.Recv_Process _recv_proc)
 		{
 			WD_ProtocolHero.CGS_HERO_COMPOSE_REQ send_packet = WD_ProtocolHero.CGS_HERO_COMPOSE_REQ.CreateInstance();
+			send_packet.m_byClass = (byte)TableManager.GetHeroBase(BaseUnit.m_nUnitIndex).Class;
+			send_packet.m_kHeros.elementVector.Add(BaseUnit.m_nUnitDBKey);
+			send_packet.m_kHeros.elementVector.Add(FoodUnit.m_nUnitDBKey);
 
 			if(Debug.isDebugBuild)
 			{
