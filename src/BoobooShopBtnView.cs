@@ -310,7 +310,8 @@ public class BoobooShopBtnView : MonoBehaviour
 		}		
 		
 		// When two prices are shown, the first goes to x -65 and the second to x 45. The pairs run
-		// in the order gold-mana, gold-soul, mana-soul.
+		// in the order gold-mana, gold-soul, mana-soul. All three are spaced the same around the
+		// same middle, at x -120, -10 and 100.
 		if( isGoldNeed && isManaNeed)
 		{
 			this.Obj_GoldNeed.transform.localPosition = new Vector3(-65, 0, 0);
@@ -326,6 +327,12 @@ public class BoobooShopBtnView : MonoBehaviour
 			this.Obj_ManaStoneNeed.transform.localPosition = new Vector3(-65, 0, 0);
 			this.Obj_SoulNeed.transform.localPosition = new Vector3(45, 0, 0);			
 		}		
+		if( isGoldNeed && isManaNeed && isSoulNeed)
+		{
+			this.Obj_GoldNeed.transform.localPosition = new Vector3(-120, 0, 0);
+			this.Obj_ManaStoneNeed.transform.localPosition = new Vector3(-10, 0, 0);
+			this.Obj_SoulNeed.transform.localPosition = new Vector3(100, 0, 0);
+		}
 		
 // NoTouchable - can't buy
         if (canBuy)

@@ -325,6 +325,15 @@ namespace Game.Tests
                 Assert.Equal(5, TownSession.Received<CGS_NPC_BUY_ITEM_REQ>().Count);
                 s.Command(Booboo + "Grid_BoobooShopList/01/Buttons/BtnMessage_BoobooItemInfo OnClick");
                 Assert.Equal("Iron ore", TownMaster.Instance._MenuHelpView.Label_Title.text);
+
+                // A row paid in gold, mana stone and soul at once shows the three prices side by side.
+                WD_Struct.NpcShop three = new WD_Struct.NpcShop();
+                three.CopyFrom(UserDataManager.Instance.MyNpcShopList.elementVector[0]);
+                three.BuyManaStone = 100;
+                three.BuySoul = 100;
+                BoobooShopBtnView row = GameObject.Find(Booboo + "Grid_BoobooShopList/01").GetComponent<BoobooShopBtnView>();
+                row.SettingShopItemInfo(three, true);
+                Assert.Equal(3, new[] { row.Obj_GoldNeed, row.Obj_ManaStoneNeed, row.Obj_SoulNeed }.Select(o => o.transform.localPosition.x).Distinct().Count());
             }
         }
 
