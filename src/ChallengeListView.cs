@@ -267,53 +267,53 @@ public class ChallengeListView : MonoBehaviour {
 		}
 		
 		
-		Challenge_Reward_Count.text = "*" + "0";
+		TotalMission_Reward_Count.text = "*" + "0";
 		int type = 0;
 		if(TableManager.GetQuestReward(QuestIndex).Reward_Gold != -1)
 		{
-            Challenge_Reward_Image.atlas = Spr_Gold.atlas;
-            Challenge_Reward_Image.spriteName = Spr_Gold.spriteName;
-            Challenge_Reward_Count.text = TownMaster.Instance.NumberFormatConverter(TBL.WD_Quest.QuestReward.map[QuestIndex].Reward_Gold);
+            TotalMission_Reward_Image.atlas = Spr_Gold.atlas;
+            TotalMission_Reward_Image.spriteName = Spr_Gold.spriteName;
+            TotalMission_Reward_Count.text = TownMaster.Instance.NumberFormatConverter(TBL.WD_Quest.QuestReward.map[QuestIndex].Reward_Gold);
 
-            Challenge_Reward_Image.gameObject.SetActive(true);
-            Challenge_Reward_Count.gameObject.SetActive(true);
+            TotalMission_Reward_Image.gameObject.SetActive(true);
+            TotalMission_Reward_Count.gameObject.SetActive(true);
             return;
 		}
 		else if (TableManager.GetQuestReward(QuestIndex).Reward_Soul != -1)
 		{
-            Challenge_Reward_Image.atlas = Spr_Soul.atlas;
-            Challenge_Reward_Image.spriteName = Spr_Soul.spriteName;
-            Challenge_Reward_Count.text = TownMaster.Instance.NumberFormatConverter(TBL.WD_Quest.QuestReward.map[QuestIndex].Reward_Soul);
+            TotalMission_Reward_Image.atlas = Spr_Soul.atlas;
+            TotalMission_Reward_Image.spriteName = Spr_Soul.spriteName;
+            TotalMission_Reward_Count.text = TownMaster.Instance.NumberFormatConverter(TBL.WD_Quest.QuestReward.map[QuestIndex].Reward_Soul);
 
-            Challenge_Reward_Image.gameObject.SetActive(true);
-            Challenge_Reward_Count.gameObject.SetActive(true);
+            TotalMission_Reward_Image.gameObject.SetActive(true);
+            TotalMission_Reward_Count.gameObject.SetActive(true);
             return;
 		}
 		else if (TableManager.GetQuestReward(QuestIndex).Reward_ManaStone != -1)
 		{
 
-            Challenge_Reward_Image.atlas = Spr_ManaStone.atlas;
-            Challenge_Reward_Image.spriteName = Spr_ManaStone.spriteName;
-            Challenge_Reward_Count.text = TownMaster.Instance.NumberFormatConverter(TBL.WD_Quest.QuestReward.map[QuestIndex].Reward_ManaStone);
+            TotalMission_Reward_Image.atlas = Spr_ManaStone.atlas;
+            TotalMission_Reward_Image.spriteName = Spr_ManaStone.spriteName;
+            TotalMission_Reward_Count.text = TownMaster.Instance.NumberFormatConverter(TBL.WD_Quest.QuestReward.map[QuestIndex].Reward_ManaStone);
 
-            Challenge_Reward_Image.gameObject.SetActive(true);
-            Challenge_Reward_Count.gameObject.SetActive(true);
+            TotalMission_Reward_Image.gameObject.SetActive(true);
+            TotalMission_Reward_Count.gameObject.SetActive(true);
             return;
             
 		}
 		else if (TableManager.GetQuestReward(QuestIndex).Reward_Cash != -1)
 		{
-            Challenge_Reward_Image.atlas = Spr_Crystal.atlas;
-            Challenge_Reward_Image.spriteName = Spr_Crystal.spriteName;
+            TotalMission_Reward_Image.atlas = Spr_Crystal.atlas;
+            TotalMission_Reward_Image.spriteName = Spr_Crystal.spriteName;
             if (TableManager.GetQuestReward(QuestIndex) != null)
             {
                 if (TownMaster.Instance != null)
                 {
-                    Challenge_Reward_Count.text = TownMaster.Instance.NumberFormatConverter(TableManager.GetQuestReward(QuestIndex).Reward_Cash);
+                    TotalMission_Reward_Count.text = TownMaster.Instance.NumberFormatConverter(TableManager.GetQuestReward(QuestIndex).Reward_Cash);
                 }
                 else
                 {
-                    Challenge_Reward_Count.text = TableManager.GetQuestReward(QuestIndex).Reward_Cash.ToString();
+                    TotalMission_Reward_Count.text = TableManager.GetQuestReward(QuestIndex).Reward_Cash.ToString();
                 }
             }
             else
@@ -324,8 +324,8 @@ public class ChallengeListView : MonoBehaviour {
                 }
             }
 
-            Challenge_Reward_Image.gameObject.SetActive(true);
-            Challenge_Reward_Count.gameObject.SetActive(true);
+            TotalMission_Reward_Image.gameObject.SetActive(true);
+            TotalMission_Reward_Count.gameObject.SetActive(true);
 
             return;
 		}
@@ -335,19 +335,19 @@ public class ChallengeListView : MonoBehaviour {
 
             UIAtlas atlas = BundleResources.Load("Atlases/" + TBL.WD_Item.ItemInfo.map[itemidx].AtlasName, typeof(UIAtlas)) as UIAtlas;
 
-            Challenge_Reward_Image.atlas = atlas;
+            TotalMission_Reward_Image.atlas = atlas;
 
-            Challenge_Reward_Image.spriteName = TBL.WD_Item.ItemInfo.map[itemidx].SpriteName;
-			Challenge_Reward_Count.text = "1";
+            TotalMission_Reward_Image.spriteName = TBL.WD_Item.ItemInfo.map[itemidx].SpriteName;
+			TotalMission_Reward_Count.text = "1";
 
-            Challenge_Reward_Image.gameObject.SetActive(true);
-            Challenge_Reward_Count.gameObject.SetActive(true);
+            TotalMission_Reward_Image.gameObject.SetActive(true);
+            TotalMission_Reward_Count.gameObject.SetActive(true);
             return;
 		}
-		else if (Challenge_Reward_Count.text == "*0")
+		else if (TotalMission_Reward_Count.text == "*0")
 		{
-            Challenge_Reward_Image.gameObject.SetActive(false);
-            Challenge_Reward_Count.gameObject.SetActive(false);
+            TotalMission_Reward_Image.gameObject.SetActive(false);
+            TotalMission_Reward_Count.gameObject.SetActive(false);
 		}
 	}
 

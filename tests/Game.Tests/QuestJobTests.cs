@@ -138,6 +138,9 @@ namespace Game.Tests
                 Assert.Equal("Hero hunter", cleared.Challenge_Name.text);
                 Assert.True(cleared.Challenge_ClearLabel.gameObject.activeSelf);
                 Assert.False(cleared.Challenge_Btn_GetReward.gameObject.activeSelf);
+                // A row set up as a total mission shows the mission's reward in its own count.
+                cleared.SettingTotalMissionReward(60010);
+                Assert.Equal("100", cleared.TotalMission_Reward_Count.text);
                 // A claimed challenge is not claimed again: a tap on its row's button asks nothing.
                 s.Command(Grid + "1_08999900/Challenge_Btn_GetReward OnClick");
                 s.Frames(30);
