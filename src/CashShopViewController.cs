@@ -2651,16 +2651,16 @@ public class CashShopViewController : GameViewController
             return;
         }
 
-        // Each guide image is fetched until it has loaded once. All handlers listen on the same
-        // shared WWWHelper event, so each checks the request id and removes itself on its first
-        // call.
+        // Each guide image is fetched, under its own request id, until it has loaded once. All
+        // handlers listen on the same shared WWWHelper event, so each listens only while its
+        // request runs, skips the other ids and removes itself on its own reply.
         if (menuCashShop.IsBeginnerPackageBuyGuideLoaded == false)
         {
             WWWHelper WwwInst = WWWHelper.Instance;
-            WwwInst.OnHttpRequest += new WWWHelper.HttpRequestDelegate(OnLoadDownloadImage_Beginner);
             string URL_Beginner = TableManager.GetPackageGuideURL(WD_Define.PACKAGEITEM_TYPE.PIT_BEGINNER);
 
             if(String.Empty != URL_Beginner) {
+                WwwInst.OnHttpRequest += new WWWHelper.HttpRequestDelegate(OnLoadDownloadImage_Beginner);
                 WwwInst.get(401, URL_Beginner);
             }
         }
@@ -2668,28 +2668,30 @@ public class CashShopViewController : GameViewController
         if (menuCashShop.IsSurpriseBasicPackageBuyGuideLoaded == false)
         {
             WWWHelper WwwInst_Surprise_Basic = WWWHelper.Instance;
-            WwwInst_Surprise_Basic.OnHttpRequest += new WWWHelper.HttpRequestDelegate(this.OnLoadDownloadImage_Surprise_Basic);
             string URL_Surprise_Basic = TableManager.GetPackageGuideURL(WD_Define.PACKAGEITEM_TYPE.PIT_BASIC_SURPRISE);
 
             if (String.Empty != URL_Surprise_Basic) {
-                WwwInst_Surprise_Basic.get(401, URL_Surprise_Basic);
+                WwwInst_Surprise_Basic.OnHttpRequest += new WWWHelper.HttpRequestDelegate(this.OnLoadDownloadImage_Surprise_Basic);
+                WwwInst_Surprise_Basic.get(403, URL_Surprise_Basic);
             }
         }
 
         if (menuCashShop.IsSurprisePrimiumPackageBuyGuideLoaded == false)
         {
             WWWHelper WwwInst_Surprise_Primium = WWWHelper.Instance;
-            WwwInst_Surprise_Primium.OnHttpRequest += new WWWHelper.HttpRequestDelegate(this.OnLoadDownloadImage_Surprise_Primium);
             string URL_Surprise_Primium = TableManager.GetPackageGuideURL(WD_Define.PACKAGEITEM_TYPE.PIT_PREMIUM_SURPRISE);
 
             if (String.Empty != URL_Surprise_Primium) {
-                WwwInst_Surprise_Primium.get(401, URL_Surprise_Primium);
+                WwwInst_Surprise_Primium.OnHttpRequest += new WWWHelper.HttpRequestDelegate(this.OnLoadDownloadImage_Surprise_Primium);
+                WwwInst_Surprise_Primium.get(404, URL_Surprise_Primium);
             }
         }
     }
 
     void OnLoadDownloadImage_Beginner (int iID, WWW www)
     {
+        if (iID != 401)
+            return;
         WWWHelper.Instance.OnHttpRequest -= new WWWHelper.HttpRequestDelegate(this.OnLoadDownloadImage_Beginner);
 
         if(www.error == null && iID == 401)
@@ -2704,9 +2706,11 @@ public class CashShopViewController : GameViewController
 
     void OnLoadDownloadImage_Surprise_Basic (int iID, WWW www)
     {
+        if (iID != 403)
+            return;
         WWWHelper.Instance.OnHttpRequest -= new WWWHelper.HttpRequestDelegate(this.OnLoadDownloadImage_Surprise_Basic);
 
-        if (www.error == null && iID == 401)
+        if (www.error == null && iID == 403)
         {
             menuCashShop.Tex2D_SurpriseBasicPackageBuyGuideImage = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
             www.LoadImageIntoTexture(menuCashShop.Tex2D_SurpriseBasicPackageBuyGuideImage);
@@ -2716,9 +2720,11 @@ public class CashShopViewController : GameViewController
 
     void OnLoadDownloadImage_Surprise_Primium (int iID, WWW www)
     {
+        if (iID != 404)
+            return;
         WWWHelper.Instance.OnHttpRequest -= new WWWHelper.HttpRequestDelegate(this.OnLoadDownloadImage_Surprise_Primium);
 
-        if (www.error == null && iID == 401)
+        if (www.error == null && iID == 404)
         {
             menuCashShop.Tex2D_SurprisePrimiumPackageBuyGuideImage = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
             www.LoadImageIntoTexture(menuCashShop.Tex2D_SurprisePrimiumPackageBuyGuideImage);
