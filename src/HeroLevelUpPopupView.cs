@@ -178,7 +178,7 @@ public class HeroLevelUpPopupView : MonoBehaviour {
 	#endregion
 	
 	/// <summary>
-	/// Sends only the hero key; the chosen step count is not part of the request.
+	/// Sends the hero key with the soul the chosen step count costs (NeedSoul).
 	/// </summary>
 	public void DoLevelUp()
 	{
@@ -278,6 +278,7 @@ public class HeroLevelUpPopupView : MonoBehaviour {
 		             {
 			WD_ProtocolHero.CGS_HERO_LEVEUP_REQ request = WD_ProtocolHero.CGS_HERO_LEVEUP_REQ.CreateInstance();
 			request.m_nHeroIdentity = HeroDBKey;
+			request.m_nReqSoul = NeedSoul;
 			
 			if(Debug.isDebugBuild)
 			{
