@@ -212,11 +212,14 @@ public sealed class GuildManager
 	//---------------------------------------------------------------
 	public void UpdateUnitMsgCount(int nMsgSeq, short sCurCnt, short sMaxCnt, bool bRedraw = true)
 	{
-		// The counts passed in are not written to the stored message. This only asks listeners to
-		// redraw a message that is already known.
+		// The counts passed in are written to the stored message, and listeners redraw a message
+		// that is already known.
 		GuildMsg_Unit kOriginMessage = MyGuildUnitMsgList.elementVector.Find( x => x.m_nMsgSeq == nMsgSeq );
 		if( kOriginMessage != null)
 		{
+			kOriginMessage.m_nCurrentCount = (byte)sCurCnt;
+			kOriginMessage.m_nMaxCount = (byte)sMaxCnt;
+
 			if( onAddUnitMsg != null && bRedraw )
 			{
 				onAddUnitMsg(kOriginMessage);
