@@ -3316,9 +3316,20 @@ public class Guild_MyMenuView : MonoBehaviour
 
             if (recv_packet.repository_id() == "WD_ProtocolGuild.GSC_FIND_GUILD_ACK")
             {
-                // A successful search only resets the scroll position here. The rows are built by
-                // SettingFindGuildList.
+                // The found guild is shown as the one row of SettingFindGuildList.
                 WD_ProtocolGuild.GSC_FIND_GUILD_ACK Msg = (WD_ProtocolGuild.GSC_FIND_GUILD_ACK)recv_packet;
+
+                WD_GuildStruct.GuildRankInfo FindGuild = new WD_GuildStruct.GuildRankInfo();
+                FindGuild.m_szGuildName = Msg.m_kInfo.m_szGuildName;
+                FindGuild.m_nRank = Msg.m_kInfo.m_nRank;
+                FindGuild.m_nGrade = Msg.m_kInfo.m_nGrade;
+                FindGuild.m_nEmblem = Msg.m_kInfo.m_nEmblem;
+                FindGuild.m_nGuildPoint = Msg.m_kInfo.m_nGuildPoint;
+                FindGuild.m_nCurUserCnt = Msg.m_kInfo.m_nCurUserCnt;
+
+                WD_GuildStruct.GuildRankInfoList FindList = new WD_GuildStruct.GuildRankInfoList();
+                FindList.elementVector.Add(FindGuild);
+                SettingFindGuildList(FindList);
 
                 // 스크롤 처리.
                 Grid_SearchGuildList.transform.parent.GetComponent<UIDraggablePanel>().ResetPosition();

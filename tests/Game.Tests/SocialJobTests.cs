@@ -274,6 +274,27 @@ namespace Game.Tests
             }
         }
 
+        // A guild member searches guilds by name from the guild's own view: the found guild
+        // replaces the suggested ones in the list.
+        [Fact]
+        public void GuildSearchFromTheGuildsOwnViewListsTheFoundGuild()
+        {
+            using (TownSession s = TownSession.InTown("guilder"))
+            {
+                s.Command("TownMainViewController InvokeOpenView Btn_BT_Guild");
+                s.Command("_Guild_MyMenuView OpenSearchGuildMenu");
+                Guild_MyMenuView my = TownMaster.Instance._GuildViewController._Guild_MyMenuView;
+                Assert.True(s.Until(() => my.List_SearchGuildList.Count == 1, 3000));
+                my.Label_FindGuildName.text = "Guild3";
+                s.Command("_Guild_MyMenuView SearchGuild");
+                Assert.True(s.Until(() => TownSession.Sent<WD_ProtocolGuild.GSC_FIND_GUILD_ACK>().Count == 1, 3000));
+                s.Frames(10);
+                Assert.Equal("Guild3", TownSession.Received<WD_ProtocolGuild.CGS_FIND_GUILD_REQ>().Single().m_szGuildName);
+                Assert.Equal(new[] { "Guild3" }, my.List_SearchGuildList.Select(r => r.Label_Name.text));
+                Assert.Equal("100", my.List_SearchGuildList[0].Label_GP.text);
+            }
+        }
+
         // The guild ranking lists the guilds of the reply, the top-guild reward brings its gifts
         // once, and the honor shop sells for honor: a row dearer than the player's honor is
         // refused, an item goes to the storehouse, gold past the storage is bought only when
