@@ -324,16 +324,16 @@ public class ChatSocket : AsyncSocketBase
         {
             CallBackPair CallBack = mTempQueueFunc[i];
 
+            // The entry is removed before its callback runs, so one that throws is not run again.
+            lock (mQueueFunc)
+            {
+                mQueueFunc.Remove(CallBack);
+            }
+
             if (null != CallBack.mCallbackFunc)
             {
                 CallBack.mCallbackFunc(CallBack.mArg);
                 mErrorProcess = null;
-            }
-
-            // The entry is removed only after its callback returns.
-            lock (mQueueFunc)
-            {
-                mQueueFunc.Remove(CallBack);
             }
         }
     }

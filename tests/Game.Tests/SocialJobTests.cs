@@ -29,6 +29,19 @@ namespace Game.Tests
                 Assert.Equal("hello town", TownSession.Received<WD_ProtocolChat.CCTS_USER_CHATTING_NTF>().Single().m_szMessage);
                 Assert.Equal(1001, UserDataManager.Instance.List_GlobalChatData.Last(c => c.zMessage == "hello town").UserIdentity);
                 Assert.Equal(string.Empty, ChatController.Instance._ChatSystemUI.Input_ChatMsg.text);
+
+                // A reply handler that throws runs once, and the lines after it still come in.
+                int runs = 0;
+                ChatSocket.Instance.AsyncProcess(
+                    delegate (AsyncSocketBase.Recv_Process recv) { ChatSocket.Instance.Send(TownSession.Received<WD_ProtocolChat.CCTS_USER_REGISTER_REQ>().Single(), recv); },
+                    delegate (object reply) { runs++; throw new System.InvalidOperationException("reply handler fault"); },
+                    delegate (System.Exception e) { });
+                Assert.True(s.Until(() => runs > 0 && !ChatController.Instance.IsChatLock, 3000));
+                s.Command("Input_ChatMsg OnSelect true");
+                s.Command("Input_ChatMsg OnInput hello again");
+                s.Command("ChatController SendMsg");
+                Assert.True(s.Until(() => ChatSystemUI.GlobalTextList.Any(l => l.Contains("[ Player1 ] hello again")), 3000));
+                Assert.Equal(1, runs);
             }
         }
 
