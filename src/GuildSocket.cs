@@ -359,16 +359,17 @@ public class GuildSocket : AsyncSocketBase
         {
             AsyncNetwork.CallBackPair pair				= mTempQueueFunc[i];
 
+            // The entry is removed before its callback runs, so one that throws is not run again.
+            lock (mQueueFunc)
+            {
+                mQueueFunc.Remove(pair);
+            }
             if ( pair.mCallbackFunc != null )
             {
                 pair.mCallbackFunc(pair.mArg);
                 // The error handler is cleared after each delivered reply, which ends the error
                 // scope of that request.
                 mErrorProcess							= null;
-            }
-            lock (mQueueFunc)
-            {
-                mQueueFunc.Remove(pair);
             }
         }
 

@@ -379,6 +379,13 @@ namespace Game.Tests
                 s.Command("_Guild_MyMenuView CancelSendSoldier " + Send + "Grid_SendSoldier/101/Msg_Button");
                 s.Command("_Guild_MyMenuView OpenSendSoldierPopup");
                 Assert.Equal("3", TownMaster.Instance._GuildViewController._Guild_SendSoldierView.Label_SendSoldierHonorPoint.text);
+                // A guild-event reply handler that throws runs once, and the news after it still comes in.
+                int runs = 0;
+                GuildSocket.Instance.AsyncProcess(
+                    delegate (AsyncSocketBase.Recv_Process recv) { GuildSocket.Instance.Send(TownSession.Received<WD_ProtocolGuildEvent.CGES_USER_REGISTER_REQ>().Single(), recv); },
+                    delegate (object reply) { runs++; throw new System.InvalidOperationException("reply handler fault"); },
+                    delegate (System.Exception e) { });
+                Assert.True(s.Until(() => runs > 0, 3000));
                 s.Command("_Guild_MyMenuView SendSoldierExe");
 
                 Assert.True(s.Until(() => UserDataManager.Instance.GetHonor() == 1003, 3000));
@@ -387,6 +394,7 @@ namespace Game.Tests
                 Assert.Equal(7, UserDataManager.Instance.GetSoldierCount(101));
                 // The other members hear of it from the guild-event server, and so does the player's own list.
                 Assert.True(s.Until(() => GuildManager.Instance.MyGuildMsgList.elementVector.Single(m => m.m_nMsgSeq == 7000).m_nCurrent == 5, 3000));
+                Assert.Equal(1, runs);
             }
         }
 
