@@ -490,6 +490,13 @@ public class AsyncSocket : AsyncSocketBase
                 for (int i = 0; i < mTempQueueFunc.Count; i++)
                 {
                     CallBackPair CallBack = mTempQueueFunc[i];
+
+                    // The entry is removed before its callback runs, so one that throws is not run again.
+                    lock (mQueueFunc)
+                    {
+                        mQueueFunc.Remove(CallBack);
+                    }
+
                     if (null != CallBack.mCallbackFunc)
                     {
                         // Release builds swallow callback exceptions so one bad handler does not
@@ -508,11 +515,6 @@ public class AsyncSocket : AsyncSocketBase
                             CallBack.mCallbackFunc(CallBack.mArg);
 
                         mErrorProcess = null;
-                    }
-
-                    lock (mQueueFunc)
-                    {
-                        mQueueFunc.Remove(CallBack);
                     }
 
                     // A callback that sets PassProcedure stops the loop here; later entries stay

@@ -305,6 +305,27 @@ namespace Game.Tests
                 Assert.Equal("Guild3", TownSession.Received<WD_ProtocolGuild.CGS_FIND_GUILD_REQ>().Single().m_szGuildName);
                 Assert.Equal(new[] { "Guild3" }, my.List_SearchGuildList.Select(r => r.Label_Name.text));
                 Assert.Equal("100", my.List_SearchGuildList[0].Label_GP.text);
+
+                // A debug build lets a reply handler's fault surface: it runs once, and the replies
+                // after it still come in.
+                int runs = 0;
+                PlayerLoopHost.IsDebugBuild = true;
+                try
+                {
+                    AsyncSocket.Instance.AsyncProcess(
+                        delegate (AsyncSocketBase.Recv_Process recv) { AsyncSocket.Instance.Send(WD_ProtocolGuild.CGS_SUGGEST_GUILD_REQ.CreateInstance(), recv); },
+                        delegate (object reply) { runs++; throw new System.InvalidOperationException("reply handler fault"); },
+                        delegate (System.Exception e) { });
+                    Assert.True(s.Until(() => runs > 0, 3000));
+                    my.Label_FindGuildName.text = "Guild1";
+                    s.Command("_Guild_MyMenuView SearchGuild");
+                    Assert.True(s.Until(() => my.List_SearchGuildList.Count == 1 && my.List_SearchGuildList[0].Label_Name.text == "Guild1", 3000));
+                    Assert.Equal(1, runs);
+                }
+                finally
+                {
+                    PlayerLoopHost.IsDebugBuild = false;
+                }
             }
         }
 
