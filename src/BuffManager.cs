@@ -53,17 +53,17 @@ public class BuffManager
 
     /// <summary>
     /// Forces one state on or off by hand. Stun from active skill buffs takes precedence: a stun of
-    /// 1 leaves the array untouched, and 2 turns any request into 1.
+    /// 2 (immunity) leaves the array untouched, and 1 turns any request into 1.
     /// </summary>
     public void SetAbsoluteBuff( DebuffType type, bool enable )
     {
         byte val = ( byte )( enable ? 1 : 0 );
 
         //스턴 면역이면 계산하지말자.
-        if ( CheckStun() == 1 ) return;
+        if ( CheckStun() == 2 ) return;
 
         //스턴 강제이면 계속 강제하자.
-        if ( CheckStun() == 2 )
+        if ( CheckStun() == 1 )
             val = ( byte )1;
         
         mByImmunities[(int)type] = val;

@@ -135,6 +135,22 @@ namespace Game.Tests
             kObjects.Prefab_HPBar_Building = kObjects.Prefab_HPBar_Soldier;
         }
 
+        // A skill buff's stun immunity (2) keeps a forced stun off; its active stun (1) keeps the
+        // unit stunned whatever is asked.
+        [Fact]
+        public void ForcedStateFollowsTheSkillBuffsStunImmunityAndStun()
+        {
+            BuffManager kBuffs = new BuffManager();
+            SkillBuffActive kBuff = new SkillBuffActive { IsOwner = true, OwnerInfo = new TBL.WD_Skill.SkillOwnerBuff.Values { Stun = 2 } };
+            kBuffs.SkillBuffList.Add(kBuff);
+            kBuffs.SetAbsoluteBuff(DebuffType.Stun, true);
+            Assert.False(kBuffs.IsStun());
+
+            kBuff.OwnerInfo.Stun = 1;
+            kBuffs.SetAbsoluteBuff(DebuffType.Stun, false);
+            Assert.True(kBuffs.IsStun());
+        }
+
         // A state that writes what the machine makes it do. Keep: how many Executes return true
         // before it ends; SwitchTo: instead of ending, it switches itself to that state.
         class LoggedState : FiniteStateMachineBehavior.IState
