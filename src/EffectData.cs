@@ -61,6 +61,9 @@ public class EffectData : MonoBehaviour
 				// The countdown restarts from the configured delay, so a reused pooled instance
 				// times out again from the full value.
 				tmpData.fStartTime = tmpData.fDestroyTime;
+				// This pooling mode only hid the target, so the reused instance shows it again.
+				if(poolingType2 == true && tmpData.TargetObject != null)
+					tmpData.TargetObject.SetActive(true);
 			}
 		}
 		
@@ -279,8 +282,7 @@ public class EffectData : MonoBehaviour
 				}
 				else if(poolingType2 == true && PoolOwner != null)
 				{
-					gameObject.SetActive(false);
-					gameObject.transform.parent	= PoolOwner;
+					data.TargetObject.SetActive(false);
 				}
 				else
 				{

@@ -151,6 +151,35 @@ namespace Game.Tests
             Assert.True(kBuffs.IsStun());
         }
 
+        // A skill's effect kept under its unit (the second pooling mode): a timed entry with a target
+        // hides that target alone and the effect plays on; the effect's reuse shows the target again.
+        [Fact]
+        public void TimedDestroyOfASkillsPooledEffectHidesOnlyItsTarget()
+        {
+            MakeBattleScene();
+            GameObject kObject = new GameObject("Effect");
+            kObject.SetActive(false);
+            GameObject kFlash = new GameObject("Flash");
+            kFlash.transform.parent = kObject.transform;
+            EffectData kEffect = kObject.AddComponent<EffectData>();
+            kEffect.DestroyDataList = new[] { new DestroyData { TargetObject = kFlash, fDestroyTime = 0.05f } };
+            kEffect.LinkEffectDataList = new LinkEffectData[0];
+            kEffect.ResetAnimationDataList = new ResetAnimationData[0];
+            kEffect.ResetAnimatorDataList = new ResetAnimatorData[0];
+            kEffect.PoolOwner = new GameObject("Hero").transform;
+            kEffect.poolingType2 = true;
+            kObject.SetActive(true);
+
+            for (int i = 0; i < 5; ++i)
+                PlayerLoopHost.Step();
+            Assert.True(kObject.activeSelf);
+            Assert.False(kFlash.activeSelf);
+
+            kObject.SetActive(false);
+            kObject.SetActive(true);
+            Assert.True(kFlash.activeSelf);
+        }
+
         // A state that writes what the machine makes it do. Keep: how many Executes return true
         // before it ends; SwitchTo: instead of ending, it switches itself to that state.
         class LoggedState : FiniteStateMachineBehavior.IState
