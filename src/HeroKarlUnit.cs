@@ -42,10 +42,10 @@ public class HeroKarlUnit : HeroUnit
 	{
 		float AtkPoint = base.GetBaseAtkPoint();
 
-		int nCategory = TableManager.GetHeroBase(TableIndex).Class;
+		string szTypeClass = TableManager.GetHeroBase(TableIndex).TypeClass;
 		// Tanker heroes add defence times Karl_AtkAddtionalPoint to attack; e.g. 100 defence at
 		// 0.3 adds 30.
-		if (nCategory == (int)SOLDIER_CLASS.SOLDIER_CLASS_TANKER) //  탱커 직업
+		if (szTypeClass == WD_Define.HERO_TYPE.HT_DEFENCE.ToString()) //  탱커 직업
 		{
 			AtkPoint += GetDefPoint() * Karl_AtkAddtionalPoint;
 		}

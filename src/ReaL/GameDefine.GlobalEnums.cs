@@ -306,11 +306,6 @@ public enum OPEN_EVENTSHOP
 	CLOSE_SHOP
 }
 
-public enum SOLDIER_CLASS
-{
-	SOLDIER_CLASS_TANKER
-}
-
 public enum eHARDCODING
 {
 	NTIME_DAY = 350010001,

@@ -180,6 +180,32 @@ namespace Game.Tests
             Assert.True(kFlash.activeSelf);
         }
 
+        // Karl, a defence-type (tanker) hero of three stars, adds half his defence to his attack.
+        [Fact]
+        public void KarlOfTheDefenceTypeAddsDefenceToAttack()
+        {
+            MakeBattleScene();
+            TBL.WD_Hero.HeroBase.Values kBase = new TBL.WD_Hero.HeroBase.Values { HeroIndex = 9901, TypeClass = "HT_DEFENCE", Class = 3 };
+            TBL.WD_Hero.HeroStat.Values kStat = new TBL.WD_Hero.HeroStat.Values { HeroIndex = 9901, AtkPoint = 40f, DefPoint = 20f };
+            TBL.WD_Hero.HeroBase.Add(kBase);
+            TBL.WD_Hero.HeroStat.Add(kStat);
+            try
+            {
+                HeroKarlUnit kKarl = new GameObject("Karl").AddComponent<HeroKarlUnit>();
+                kKarl.TableIndex = 9901;
+                kKarl.Level = 1;
+                kKarl.Karl_AtkAddtionalPoint = 0.5f;
+                Assert.Equal(50f, kKarl.GetBaseAtkPoint());
+            }
+            finally
+            {
+                TBL.WD_Hero.HeroBase.list.Remove(kBase);
+                TBL.WD_Hero.HeroBase.map.Remove(9901);
+                TBL.WD_Hero.HeroStat.list.Remove(kStat);
+                TBL.WD_Hero.HeroStat.map.Remove(9901);
+            }
+        }
+
         // A state that writes what the machine makes it do. Keep: how many Executes return true
         // before it ends; SwitchTo: instead of ending, it switches itself to that state.
         class LoggedState : FiniteStateMachineBehavior.IState
