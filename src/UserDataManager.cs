@@ -1230,7 +1230,9 @@ public sealed class UserDataManager
         int SkillIndex2 = TableManager.GetSoldierSkill(SoldierIndex, 1).PassiveSkill_2;
         int SkillIndex3 = TableManager.GetSoldierSkill(SoldierIndex, 1).PassiveSkill_3;
 
-        MySoldierList.elementVector.Add(soldierInfo);
+        // A held soldier keeps its entry; an unowned one is added with count 0.
+        if (GetSoldierInfo(SoldierIndex) == null)
+            MySoldierList.elementVector.Add(soldierInfo);
     }
 
     public SoldierInfo GetSoldierInfo(int Index)

@@ -305,6 +305,7 @@ namespace Game.Tests
                 WD_ProtocolTown.CGS_SOLDIER_UPGRADE_SKILL_REQ skill = TownSession.Received<WD_ProtocolTown.CGS_SOLDIER_UPGRADE_SKILL_REQ>().Single();
                 Assert.Equal(101, skill.m_nSoldierIndex);
                 Assert.Equal(1101, skill.m_nSkillIndex);
+                Assert.Single(UserDataManager.Instance.MySoldierList.elementVector, x => x.m_nUnitIndex == 101);
             }
         }
 
