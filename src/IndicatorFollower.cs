@@ -83,10 +83,6 @@ public class IndicatorFollower : MonoBehaviour
         }
 
 
-        if (TargetTransform != null )
-        {
-            SetTransform(TargetTransform, AddedPosition, true);
-        }
         MyTransform = gameObject.transform;
         
         DefenceBattleLayer = LayerMask.NameToLayer("DefenceBattle");
@@ -98,6 +94,11 @@ public class IndicatorFollower : MonoBehaviour
 
         if (HeroLobbyViewController .Instance != null)
             CachedLobbyCamera = HeroLobbyViewController.Instance.Camera_Lobby;  
+
+        if (TargetTransform != null )
+        {
+            SetTransform(TargetTransform, AddedPosition, true);
+        }
     }
     #region Building
 

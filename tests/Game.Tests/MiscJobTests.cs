@@ -37,6 +37,12 @@ namespace Game.Tests
                 Assert.True(s.Until(() => UserDataManager.Instance.GetUserData().m_byTutorialStep == 1, 100));
                 Assert.Equal("Newbie1", UserDataManager.Instance.GetMyNick());
                 Assert.False(MainTutorial.Instance.Obj_MakeNick.activeSelf);
+
+                // An indicator that holds its target when its tweens load (as a prefab may) glides to it.
+                IndicatorFollower pointer = Object.Instantiate(MainTutorial.Instance.Indicator_2D);
+                pointer.TargetTransform = TalkBoxManager.Instance.transform;
+                pointer.LoadTweens();
+                Assert.True(pointer.GetComponents<TweenPosition>().Single(t => t.tweenGroup == 0).enabled);
             }
         }
     
