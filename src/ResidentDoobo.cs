@@ -62,10 +62,12 @@ public class ResidentDoobo : Resident
         /// 시나리오를 세팅한다.
         ScenarioInfo ToInfo = TalkableResident.GetRandomScenario();
         ScenarioInfo FromInfo = this.GetRandomScenario();
-        // If either side has no scenario, the talk reservation already made on the partner stays
-        // set.
+        // If either side has no scenario, the talk reservation made on the partner is released.
         if (ToInfo == null || FromInfo == null)
+        {
+            TalkableResident.IsReserveTalk = false;
             return;
+        }
         // Scenarios are crossed: the partner plays this resident's scenario and this resident
         // plays the partner's.
         TalkableResident.PlayScenario(FromInfo);

@@ -689,5 +689,23 @@ namespace Game.Tests
                 Assert.True(ObjectManager.Instance.Obj_ShieldOff.activeSelf);
             }
         }
+
+        // A chatty resident whose idle time is up but who has no talk of its own leaves the
+        // resident beside it free for others to talk to.
+        [Fact]
+        public void AChattyResidentWithNoTalkLeavesItsNeighbourFree()
+        {
+            using (TownSession s = TownSession.InTown())
+            {
+                ResidentDoobo doobo = new GameObject("Doobo").AddComponent<ResidentDoobo>();
+                doobo.TalkIdleTime = 0f;
+                Resident neighbour = new GameObject("Neighbour").AddComponent<Resident>();
+                Assert.True(s.Until(() => EntityMaster.Instance.UpdateEntities.Contains(neighbour), 30));
+                neighbour.Stop();
+                s.Frames(30);
+                Assert.False(neighbour.IsReserveTalk);
+                Assert.True(neighbour.IsTalkableResident());
+            }
+        }
     }
 }
