@@ -1742,8 +1742,9 @@ public class TileLayerHelper : MonoBehaviour
 
         if (Physics.Raycast(worldRay, out hit, 10000, mask))
         {
-            kFoundPos = GetNearEmptyPos(new Vector3(hit.point.x, 0.02f, hit.point.z), fSize, bIsBuilding, bWriteDisable, bForTutorial, bCheckArrangeArea, bCheckWater);
-            return kFoundPos != Vector3.zero;
+            Vector3 kStartPos = new Vector3(hit.point.x, 0.02f, hit.point.z);
+            kFoundPos = GetNearEmptyPos(kStartPos, fSize, bIsBuilding, bWriteDisable, bForTutorial, bCheckArrangeArea, bCheckWater);
+            return kFoundPos != kStartPos;
         }
 
         return GetRandomEmptyPos(fSize, ref kFoundPos, bIsBuilding, bWriteDisable, bForTutorial, bCheckArrangeArea, bCheckWater);
@@ -1756,8 +1757,10 @@ public class TileLayerHelper : MonoBehaviour
         int iX = EntityMaster.Instance.RandomRange((int)Pathfinder.Instance.MapStartPosition.x, (int)Pathfinder.Instance.MapEndPosition.x);
         int iY = EntityMaster.Instance.RandomRange((int)Pathfinder.Instance.MapStartPosition.y, (int)Pathfinder.Instance.MapEndPosition.y);
 
-        kFoundPos = GetNearEmptyPos(new Vector3(iX, 0.02f, iY), fSize, bIsBuilding, bWriteDisable, bForTutorial, bCheckArrangeArea, bCheckWater);
-        return kFoundPos != Vector3.zero;
+        // GetNearEmptyPos hands back its start unchanged when no square passes.
+        Vector3 kStartPos = new Vector3(iX, 0.02f, iY);
+        kFoundPos = GetNearEmptyPos(kStartPos, fSize, bIsBuilding, bWriteDisable, bForTutorial, bCheckArrangeArea, bCheckWater);
+        return kFoundPos != kStartPos;
     }
 
     /// <summary>

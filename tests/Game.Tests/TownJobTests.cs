@@ -141,6 +141,9 @@ namespace Game.Tests
                 Assert.Equal(BUILDING_STATE.BS_BUILD, built.BuildingState);
                 Assert.Equal(4950, UserDataManager.Instance.GetGold());
                 Assert.True(request.m_kPos.Compare(UserDataManager.Instance.GetBuildingInfoByDBKey(3016).m_stPos));
+                // A square wider than the town has no free spot anywhere.
+                Vector3 spot = Vector3.zero;
+                Assert.False(TileLayerHelper.Instance.GetRandomEmptyPos(40f, ref spot));
 
                 Assert.True(s.Until(() => GameObject.Find("Btn_UpgradeAccept") != null, 3000));
                 s.Command("BuildController UpgradingCompleteAccept Btn_UpgradeAccept");
