@@ -44,7 +44,7 @@ public class GuideGridTile : MonoBehaviour
 
 	void LateUpdate()
 	{
-		// Colour is set every frame from the flag that OnTriggerStay updates.
+		// Colour is set every frame from the flag that OnTriggerStay and OnTriggerExit update.
 		SetWarning(_IsBuildPossible);
 	}
 
@@ -56,14 +56,15 @@ public class GuideGridTile : MonoBehaviour
 
 	void OnTriggerStay(Collider other)
 	{
-		// Every tag listed sets placement as allowed; other tags leave the flag unchanged.
+		// A building under the tile makes placement impossible; every other tag listed sets it
+		// allowed, and other tags leave the flag unchanged.
 		switch(other.tag)
 		{
 			case "LightArea":
 				_IsBuildPossible = true;
 				break;
 			case "Building":
-				_IsBuildPossible = true;
+				_IsBuildPossible = false;
 				break; 
 			case "MapField":
 				_IsBuildPossible = true;
@@ -79,6 +80,11 @@ public class GuideGridTile : MonoBehaviour
 
 	void OnTriggerExit(Collider other)
 	{
+		// Off the building, placement is possible again.
+		if (other.tag == "Building")
+		{
+			_IsBuildPossible = true;
+		}
 	}
 
 	public void ResetScale(Vector2 scale)

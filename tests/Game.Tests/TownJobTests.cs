@@ -693,6 +693,28 @@ namespace Game.Tests
             }
         }
 
+        // A placement guide tile over a building turns red (building there is not possible), and
+        // back to green once it is off the building.
+        [Fact]
+        public void AGuideTileOverABuildingShowsThatItCannotBeBuiltThere()
+        {
+            PlayerLoopHost.Reset();
+            BoxCollider building = new GameObject("Building") { tag = "Building" }.AddComponent<BoxCollider>();
+            GuideGridTile tile = new GameObject("GuideGridTile").AddComponent<GuideGridTile>();
+            tile.GridMaterialGreen = new Material((Shader)null) { color = Color.green };
+            tile.GridMaterialRed = new Material((Shader)null) { color = Color.red };
+            tile.renderer.sharedMaterial = new Material((Shader)null);
+
+            tile.SendMessage("OnTriggerStay", building);
+            tile.SendMessage("LateUpdate");
+            Assert.False(tile.IsWarning());
+            Assert.Equal(Color.red, tile.renderer.material.color);
+            tile.SendMessage("OnTriggerExit", building);
+            tile.SendMessage("LateUpdate");
+            Assert.Equal(Color.green, tile.renderer.material.color);
+            PlayerLoopHost.Reset();
+        }
+
         // A chatty resident whose idle time is up but who has no talk of its own leaves the
         // resident beside it free for others to talk to.
         [Fact]
