@@ -98,13 +98,13 @@ public class GuideGridTile : MonoBehaviour
 	{
 		if ( warning )
 		{
-			// This writes to the shared material, so every tile that uses it turns the same
+			// This writes to the tile's own copy of the material, so each tile shows its own
 			// colour.
-			renderer.sharedMaterial.color = GridMaterialGreen.color;
+			renderer.material.color = GridMaterialGreen.color;
 		}
 		else
 		{
-			renderer.sharedMaterial.color = GridMaterialRed.color;
+			renderer.material.color = GridMaterialRed.color;
 		}
 	}
 

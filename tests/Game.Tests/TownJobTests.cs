@@ -694,21 +694,30 @@ namespace Game.Tests
         }
 
         // A placement guide tile over a building turns red (building there is not possible), and
-        // back to green once it is off the building.
+        // back to green once it is off the building; a tile beside it, on the same material,
+        // keeps its own colour.
         [Fact]
         public void AGuideTileOverABuildingShowsThatItCannotBeBuiltThere()
         {
             PlayerLoopHost.Reset();
             BoxCollider building = new GameObject("Building") { tag = "Building" }.AddComponent<BoxCollider>();
-            GuideGridTile tile = new GameObject("GuideGridTile").AddComponent<GuideGridTile>();
-            tile.GridMaterialGreen = new Material((Shader)null) { color = Color.green };
-            tile.GridMaterialRed = new Material((Shader)null) { color = Color.red };
-            tile.renderer.sharedMaterial = new Material((Shader)null);
+            Material grid = new Material((Shader)null);
+            GuideGridTile[] tiles = new GuideGridTile[2];
+            for (int i = 0; i < 2; i++)
+            {
+                tiles[i] = new GameObject("GuideGridTile").AddComponent<GuideGridTile>();
+                tiles[i].GridMaterialGreen = new Material((Shader)null) { color = Color.green };
+                tiles[i].GridMaterialRed = new Material((Shader)null) { color = Color.red };
+                tiles[i].renderer.sharedMaterial = grid;
+            }
+            GuideGridTile tile = tiles[0];
 
             tile.SendMessage("OnTriggerStay", building);
             tile.SendMessage("LateUpdate");
+            tiles[1].SendMessage("LateUpdate");
             Assert.False(tile.IsWarning());
             Assert.Equal(Color.red, tile.renderer.material.color);
+            Assert.Equal(Color.green, tiles[1].renderer.material.color);
             tile.SendMessage("OnTriggerExit", building);
             tile.SendMessage("LateUpdate");
             Assert.Equal(Color.green, tile.renderer.material.color);
