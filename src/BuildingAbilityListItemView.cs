@@ -26,10 +26,10 @@ public class BuildingAbilityListItemView : MonoBehaviour
 	}
 	public void OnActive()
 	{
-		ActiveImg.gameObject.SetActive(false);
+		ActiveImg.gameObject.SetActive(true);
 	}
 	public void OffActive()
 	{
-		ActiveImg.gameObject.SetActive(true);
+		ActiveImg.gameObject.SetActive(false);
 	}
 }
