@@ -711,8 +711,29 @@ public class HeroGradeUpControlView : MonoBehaviour
 			{
 				WD_ProtocolHero.GSC_HERO_STRENGTH_ACK GSCProtocol = Protocol as WD_ProtocolHero.GSC_HERO_STRENGTH_ACK;
 				
-				// The quest is credited with the grade held before the request. BaseUnit is not
-				// refreshed from the reply.
+				if( null != FoodHeroObj ) FoodHeroObj.SetActive(false);
+				
+				UserDataManager.Instance.SetManaStone( GSCProtocol.m_nTotalManaStone, false );
+				
+				_HallOfHeroViewController.BaseInitUSerDataSetting();
+				
+				DeleteFoodHeroListItem(FoodUnit.m_nUnitDBKey);
+				
+				_HallOfHeroViewController.DeleteHeroListItem(FoodUnit.m_nUnitDBKey);
+				
+				UserDataManager.Instance.RemoveHeroList(FoodUnit.m_nUnitDBKey);
+				
+				// BaseUnit is the hall item's roster entry, so the reply's grade and points reach
+				// the roster, the item's label and the quest.
+				BaseUnit.m_bAddStrengthValue	= GSCProtocol.m_nAddValue;
+				BaseUnit.m_byGrade				= GSCProtocol.m_nGrade;
+				Label_BaseHeroGrade.text 		= "+" + BaseUnit.m_byGrade.ToString();
+				
+				foreach( HallOfHeroListItemView Item in _HallOfHeroViewController.List_HallOfHeroView )
+				{
+					if( Item.HeroInfo.m_nUnitDBKey == BaseUnit.m_nUnitDBKey ) Item.Label_Grade.text = Label_BaseHeroGrade.text;
+				}
+				
 				QuestManager.Instance.CheckAllQuestCondition( WD_Define.QUEST_CONDITION.QT_HERO_STRENGTH_AMOUNT, BaseUnit.m_nUnitIndex, BaseUnit.m_byGrade );
 			}
 			
