@@ -5014,11 +5014,11 @@ public class TableManager
 	}
 		
 	//Table Index로 Stage Index를 구한다. 
-	public static int GetStageIndexByThemeAndNumber( short sThema, short sNumber )
+	public static int GetStageIndexByThemeAndNumber( short sThema, short sNumber, int iDifficulty = 1 )
 	{
-		// The first argument picks the table here: 1 is easy, 2 normal, 3 hard, and the same value
-		// is also matched as the row's StageThema.
-		if( sThema == 1 )
+		// The difficulty picks the table, as in GetStageKeyCount: 1 is easy (the default), 2 normal,
+		// 3 hard; the theme and number are matched in that table's rows.
+		if( iDifficulty == 1 )
 		{
 			WD_Stage.Stage_Easy.Values _data = GetEasyStageByNumber( sThema, sNumber );
 			if( _data != null )
@@ -5026,7 +5026,7 @@ public class TableManager
 				return _data.StageIndex;
 			}
 		}
-		else if( sThema == 2 )
+		else if( iDifficulty == 2 )
 		{
 			WD_Stage.Stage_Normal.Values _data = GetNormalStageByNumber( sThema, sNumber );
 			if( _data != null )
@@ -5034,7 +5034,7 @@ public class TableManager
 				return _data.StageIndex;
 			}
 		}
-		else if( sThema == 3 )
+		else if( iDifficulty == 3 )
 		{
 			WD_Stage.Stage_Hard.Values _data = GetHardStageByNumber( sThema, sNumber );
 			if( _data != null )

@@ -87,6 +87,8 @@ namespace Game.Tests
                 s.Command("Popup_Enter OnClick_EnterStage");
                 Assert.True(s.Until(() => NewBattleMaster.Instance != null && NewBattleMaster.Instance.GetBattleState() == NewBattleMaster.BattleState.Arrange, 3000));
                 Assert.Equal(new short[] { 2, 3 }, TownSession.Received<CBS_STAGE_JOIN_REQ>().Select(r => r.m_nStageIndex));
+                // Looked up by theme and number, 2-1 is that easy stage's index, not a normal table's miss.
+                Assert.Equal(3, TableManager.GetStageIndexByThemeAndNumber(2, 1));
             }
         }
 
