@@ -2122,14 +2122,14 @@ public class QuestViewController : GameViewController {
 
     public void AddTotalMissionItem()
     {
-        Label_TotalMissionProgress.text = "[ffffff](" + dayProgress.ToString() + "/[55C307]" + QuestManager.Instance.MyQuestList_Mission.Count.ToString() + "[ffffff])";
+        Label_TotalMissionProgress.text = "[ffffff](" + dayProgress.ToString() + "/[55C307]" + DayViewList.Count.ToString() + "[ffffff])";
 
         SettingTotalMissionReward(QuestManager.Instance.MyQuestDayBonus.m_QuestIndex);
 
 
-        // The bonus becomes claimable once the number of rewarded daily missions reaches the size
-        // of the mission list. Until it is claimed, the button is active.
-        if (dayProgress >= QuestManager.Instance.MyQuestList_Mission.Count)
+        // The bonus becomes claimable once the number of rewarded daily missions reaches the number
+        // of daily missions listed. Until it is claimed, the button is active.
+        if (dayProgress >= DayViewList.Count)
         {
 
 
