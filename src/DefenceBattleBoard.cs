@@ -873,8 +873,7 @@ public class DefenceBattleBoard : MonoBehaviour {
     public bool IsUsableSoul(int iSoul)
     {
         if(0 == UserDataManager.Instance.Existed) return true;
-        // This check compares against the mana stone balance rather than a soul balance.
-        if(UserDataManager.Instance.GetManaStone() - iSoul < UserDataManager.Instance.PvPUnusableSoul) return false;
+        if(UserDataManager.Instance.GetSoul() - iSoul < UserDataManager.Instance.PvPUnusableSoul) return false;
         return true;
     }
     #endregion
